@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for pickups. Subclasses react only to enterTrigger.
+/// </summary>
+public abstract class AGoods : JRActor {
+
+	public ActorTrigger enterTrigger;
+
+	protected AGoods() {
+		// 禁止被实例化
+	}
+
+	void Awake() {
+		if (null == enterTrigger) {
+			Log.Error("AGoods.Awake: enterTrigger unassigned!name=" + name);
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BigJump: AGoods {
+
+	float duration = 10f;
+
+	// override JRActor
+	public override EActorType GetActorType() {
+		return EActorType.BigJump;
+	}
+
+	public override void OnTrigger(ActorTrigger trigger) {
+		if (enterTrigger == trigger) {
+			// Returns the pickup to the pool before applying the effect, so it cannot trigger
+			// twice.
+			BlockCtrl.Instance.PutJRActor(this);
+			// Adds 8 seconds. The duration field is not used.
+			GameInfoData.Instance.ReplenishHeroBigJumpDuration(8f);
+		}
+    }
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DoubleScore : AGoods {
+
+	float duration = 10f;
+
+	// override JRActor
+	public override EActorType GetActorType() {
+		return EActorType.doubleScore;
+	}
+
+	public override void OnTrigger(ActorTrigger trigger) {
+		if (enterTrigger == trigger) {
+			BlockCtrl.Instance.PutJRActor(this);
+			// Adds 8 seconds. The duration field is not used.
+			GameInfoData.Instance.ReplenishHeroDoubleScoreDuration(8f);
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public abstract class GoodsCoin : AGoods {
+
+	public uint magValue = 1;
+	protected GoodsCoin() {
+		// 禁止被实例化
+	}
+
+	/// <summary>
+	/// The shared coin effect: return to the pool, credit the coin, play the effect.
+	/// </summary>
+	public override void OnTrigger(ActorTrigger trigger) {
+		if (enterTrigger == trigger) {
+			BlockCtrl.Instance.PutJRActor(this);
+			GameInfoData.Instance.GainCoin(this);
+			GameCtrl.Instance.hero.PlayEatCoinEffect();
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class GoodsFly : AGoods {
+
+	float duration = 20f;
+
+	// override JRActor
+	public override EActorType GetActorType() {
+		return EActorType.goodsFly;
+	}
+
+	/// <summary>
+	/// Flying replaces big jump and magnet by clearing their durations. Routing keeps its route in
+	/// the flying variant.
+	/// </summary>
+	public override void OnTrigger(ActorTrigger trigger) {
+		if (enterTrigger == trigger) {
+			BlockCtrl.Instance.PutJRActor(this);
+
+			GameCtrl.Instance.hero.jumpCtrl.Jump();
+			GameInfoData.Instance.ReplenishHeroFlyDuration(duration);
+			GameInfoData.Instance.ResetBigJumpDuration();
+			GameInfoData.Instance.ResetMagnetDuration();
+			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Routing) {
+				HeroStateRouting stateRouting = GameCtrl.Instance.hero.GetCurState() as HeroStateRouting;
+				GameCtrl.Instance.hero.SwitchState(HeroState.RoutingFly, stateRouting.routeTarget, stateRouting.routeIndex);
+			} else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
+				GameCtrl.Instance.hero.SwitchState(HeroState.Fly);
+			}
+			else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.FastMove)
+			{
+				GameCtrl.Instance.hero.SwitchState(HeroState.Fly);
+			}
+			else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Jump)
+			{
+				GameCtrl.Instance.hero.SwitchState(HeroState.Fly);
+			}
+		}
+	}
+}

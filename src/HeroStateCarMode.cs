@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Movement state for the timed vehicle mode. Steers toward the current lane, moves forward at run
+/// speed, and re-picks the nearest lane when the car duration runs out.
+/// </summary>
+public class HeroStateCarMode : IEventListener, IState
+{
+    Hero hero;
+    public HeroStateCarMode( Hero _owner )
+    {
+        hero = _owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.CarMode;
+    }
+
+    /// <summary>
+    /// The lane is snapped to the nearest one before anything else, so the first fixed step already
+    /// steers toward a real lane target.
+    /// </summary>
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        CheckLine();
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+        GameObject obj = ComUtil.LoadInstance<GameObject>( "Effects/smoke01" );
+        ComUtil.AddGameObjectTo(obj.transform, hero.transform);
+
+        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+        hero.PlayCarEffect();
+        // Each entry sets the vehicle time back to 12 so the mode always starts with a fresh
+        // duration.
+        GameInfoData.Instance.ReplenishHeroCarDuration( 12f );
+        Debug.Log("carMode OnEnter");
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        // Actors within 2000 of the hero are cleared on exit so the hero does not land inside
+        // obstacles that were passed over in vehicle mode.
+        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, GameCtrl.Instance.hero.transform.position, 2000);
+
+        GameObject obj = ComUtil.LoadInstance<GameObject>("Effects/smoke01");
+        ComUtil.AddGameObjectTo(obj.transform, hero.transform);
+
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+        }
+        // The lane is picked again on exit, so the next state starts from the lane the hero is
+        // nearest to.
+        CheckLine();
+        hero.EndCarEffect();
+
+        Debug.Log("carMode over");
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), 28 );
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        switch ( hero.CurLane )
+        {
+            // Lanes sit 4 units to either side of the road centre; the middle lane is the centre
+            // itself.
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                break;
+            // For any other lane value the previous target is kept unchanged.
+            default:
+                break;
+        }
+
+        // Once the hero has passed the tracked road point along the road direction, the point
+        // moves up to the current road centre.
+        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        {
+            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+        }
+
+        float speedUseForLane = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        // Lane steering scales with device tilt, so with the phone held level the hero keeps its
+        // lateral position; a full tilt of 1 gives the whole lane-change speed.
+        speedUseForLane *= Mathf.Abs( Input.acceleration.x );
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
+
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+
+        hero.MoveHeroCarModeByController( _deltaTime, vDisplacementUse + laneAdjust );
+        hero.AdjustHeroDir();
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+
+        // When the duration runs out, the hero is snapped to the nearest lane.
+        if ( GameInfoData.Instance.DecHeroCarDuration( curSpeed ) )
+        {
+            CheckLine();
+        }
+    }
+
+    /// <summary>
+    /// Picks the lane whose centre is closest by squared distance. On a tie the later check wins,
+    /// so the right lane beats the left and the left beats the middle.
+    /// </summary>
+    void CheckLine()
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        Vector3 middlePos = hero.RoadBasePos + hero.RoadOffset;
+        Vector3 leftPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+        Vector3 rightPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+
+        float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
+        float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
+        float dist3 = MathUtilLite.DistancePow( vHeroCurPos, rightPos );
+
+        float min = Mathf.Min( new float[3] { dist1, dist2, dist3 } );
+
+        if ( dist1.Equals( min ) )
+            hero.CurLane = Hero.Lane.middleMain;
+        if ( dist2.Equals( min ) )
+            hero.CurLane = Hero.Lane.leftMain;
+        if ( dist3.Equals( min ) )
+            hero.CurLane = Hero.Lane.rightMain;
+    }
+
+}

@@ -1,0 +1,116 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Dash state. It moves at three times run speed along the road, with normal lane-change speed and
+/// without tilt scaling.
+/// </summary>
+public class HeroStateFastMoving : IEventListener, IState
+{
+    Hero hero;
+    public HeroStateFastMoving( Hero _owner )
+    {
+        hero = _owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.FastMoving;
+    }
+
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        Log.Info( "HeroStateRunning.OnEnter: from " + _fromState );
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+
+        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+        hero.AnimCtrl.Fly();
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+        }
+        hero.AnimCtrl.Run();
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), 28);
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        switch(hero.CurLane)
+        {
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                break;
+            default:
+                // For any other lane the target is the hero's own position, so no lateral
+                // correction is applied.
+                hero.LaneTargetPos = vHeroCurPos;
+                break;
+        }
+
+        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        {
+            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+        }
+
+        float speedUseForLane = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
+
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        // The factor 3 sets the dash pace; with a run speed of 10 and a step of 0.02 the hero
+        // moves 0.6 per step.
+        Vector3 vDisplacementUse = 3 * hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+
+        hero.MoveHeroFastMovingByController( _deltaTime, vDisplacementUse + laneAdjust );
+        hero.AdjustHeroDir();
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+
+        // The dash duration only counts down here; leaving the state is handled elsewhere.
+        GameInfoData.Instance.DecHeroFastMoveDuration(curSpeed);
+    }
+
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Follows a route curve from a door. Distance along the route is mapped to progress 0..1, and the
+/// state ends in FlyRunning when the route end is reached.
+/// </summary>
+public class HeroStateFlyRouting : IEventListener, IState
+{
+    Hero hero;
+    public float curDistance;
+
+    float curProgress;
+    public RouteEnterDoor destRouteEnterDoor;
+    Vector3 curPos = Vector3.zero;
+    Vector3 prevPos = Vector3.zero;
+    public HeroStateFlyRouting( Hero owner )
+    {
+        hero = owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        // Events are ignored unless this is the hero's active state.
+        if ( hero.GetCurState() != this )
+        {
+            return false;
+        }
+
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateFlyRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.FlyRouting;
+    }
+
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        Log.Info( "HeroStateFlyRouting.OnEnter: prevState: " + _fromState );
+        destRouteEnterDoor = ( param1 as RouteEnterDoor );
+        // param2, when given, overrides the door's start distance and must be a boxed float.
+        curDistance = destRouteEnterDoor.StartDistance;
+        if ( param2 != null )
+        {
+            curDistance = (float)param2;
+        }
+
+        curProgress = 0.0f;
+
+        // The door is dereferenced here and above before the null check below, so a null door
+        // fails earlier than that check.
+        CalculateRouteEndInfo();
+
+        //out of route
+        if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
+        {
+            Log.Error( "HeroStateFlyRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            hero.SwitchState((int)Hero.State.Running, null, null);
+        }
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        Log.Info( "HeroStateFlyRouting.OnLeave: nextState: " + _toState );
+        Log.Info( "HeroStateFlyRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
+        // On exit the road direction and position jump to the values precomputed for the route
+        // end, so the following state continues straight on from the curve.
+        hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
+        hero.CurRoadPos = hero.CurPreCalRouteEndPos;
+
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+        }
+        CheckLine();
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), destRouteEnterDoor.LaneMask );
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        // no scale for hero itself
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+
+        float nDisplacementGrade = curSpeed * GameInfoData.Instance.RunSpeed;
+
+        // This is the progress at the start of the step, taken before distance is added. It is
+        // used to work out how far the hero moves along the curve this frame.
+        float prevDisplacement = (curDistance) * (destRouteEnterDoor.InvRouteLength);
+
+        curDistance += nDisplacementGrade;
+        // Distance is capped at the route length, so progress never goes beyond 1.
+        if ( curDistance > destRouteEnterDoor.RouteLength )
+            curDistance = destRouteEnterDoor.RouteLength;
+
+        curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
+        CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+
+        // The state switches only after the final position on the curve has been applied.
+        if ( curDistance >= destRouteEnterDoor.RouteLength )
+        {
+            hero.SwitchState((int)Hero.State.FlyRunning, null, null);
+        }
+    }
+
+    private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
+    {
+        curDisplacement = Mathf.Clamp01( curDisplacement );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, prevFrameDisplacement );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement );
+
+        // if offset is not too small
+        if ( curDisplacement > 0.001f )
+        {
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement - 0.001f );
+            hero.TargetDir = curPos - lastPos;
+            hero.CurRoadDir = hero.TargetDir;
+        }
+
+        Vector3 deltaPosCur = curPos - prevPos;
+        float curSpeed = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        curSpeed *= Mathf.Abs( Input.acceleration.x );
+        Vector3 vHeroCurPos = hero.transform.position;
+        Vector3 vTargetPos = hero.LaneTargetPos;
+        // The lateral target keeps the hero's own height, so lane steering never moves it up or
+        // down; height comes only from the curve.
+        vTargetPos.y = vHeroCurPos.y;
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, curSpeed) - vHeroCurPos;
+
+        // The hero moves by the change along the curve plus the lane correction, not to an
+        // absolute position, so any lateral offset carries over from frame to frame.
+        pc_Move( _deltaTime, laneAdjust + deltaPosCur );
+        hero.CurRoadPos = curPos;
+
+        switch (hero.CurLane)
+        {
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = curPos;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = curPos + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = curPos + hero.RightDir * 4;
+                break;
+        }
+
+        // Unlike the other updates, the fly duration is counted down with the raw fixed step
+        // rather than the time-scaled one.
+        if ( GameInfoData.Instance.DecHeroFlyDuration( _deltaTime ) )
+        {
+            CheckLine();
+        }
+    }
+
+    void pc_Move( float _deltaTime, Vector3 displacement )
+    {
+        hero.MoveHeroFlyByController(_deltaTime, displacement );
+        hero.AdjustHeroDir();
+    }
+
+    /// <summary>
+    /// Falls back to the middle lane if the door's lane mask does not allow the current lane.
+    /// </summary>
+    void AdjustCurLane()
+    {
+        if ( ( destRouteEnterDoor.LaneMask & (int)hero.CurLane ) == 0 )
+        {
+            hero.CurLane = Hero.Lane.middleMain;
+        }
+    }
+
+    /// <summary>
+    /// transfer to route end information to then frame use
+    /// </summary>
+    public void CalculateRouteEndInfo()
+    {
+        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 1.0f );
+        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 0.99f );
+        hero.CurPreCalRouteEndRoadDir = MathUtilLite.ApproximateDir( hero.CurPreCalRouteEndPos - offsetPos );
+    }
+
+    /// <summary>
+    /// Same nearest-lane pick, but measured against the current point on the curve; a tie goes to
+    /// right, then left.
+    /// </summary>
+    void CheckLine()
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        Vector3 middlePos = curPos;
+        Vector3 leftPos = curPos + hero.LeftDir * 4;
+        Vector3 rightPos = curPos + hero.RightDir * 4;
+
+        float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
+        float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
+        float dist3 = MathUtilLite.DistancePow( vHeroCurPos, rightPos );
+
+        float min = Mathf.Min( new float[ 3 ] { dist1, dist2, dist3 } );
+
+        if ( dist1.Equals( min ) )
+            hero.CurLane = Hero.Lane.middleMain;
+        if ( dist2.Equals( min ) )
+            hero.CurLane = Hero.Lane.leftMain;
+        if ( dist3.Equals( min ) )
+            hero.CurLane = Hero.Lane.rightMain;
+    }
+
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Free flight along the road after a route. It uses fly lane-change speed and no tilt scaling, and
+/// fly items are shown only while this state is active.
+/// </summary>
+public class HeroStateFlyRuning : IEventListener, IState
+{
+    Hero hero;
+    public HeroStateFlyRuning( Hero _owner )
+    {
+        hero = _owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.FlyRunning;
+    }
+
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        CheckLine();
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+
+        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+        hero.AnimCtrl.Fly();
+
+        // The main block is reset and the fly items are shown on entry. Both are undone on leave.
+        BlockCtrl.Instance.MainBlock.RestPosition();
+        BlockCtrl.Instance.ShowFlyItem();
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+        }
+        hero.AnimCtrl.Run();
+        BlockCtrl.Instance.HideFlyItem();
+
+        //clean an block
+        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, hero.transform.position, 2000);
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), 28);
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        switch ( hero.CurLane )
+        {
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                break;
+            default:
+                break;
+        }
+
+        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        {
+            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+        }
+
+        float speedUseForLane = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
+
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+
+        hero.MoveHeroFlyByController( _deltaTime, vDisplacementUse + laneAdjust );
+        hero.AdjustHeroDir();
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+
+        // The fly duration counts down with the frame delta, not the fixed step passed into this
+        // method.
+        GameInfoData.Instance.DecHeroFlyDuration( Time.deltaTime );
+    }
+
+    void CheckLine()
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        Vector3 middlePos = hero.RoadBasePos + hero.RoadOffset;
+        Vector3 leftPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+        Vector3 rightPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+
+        float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
+        float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
+        float dist3 = MathUtilLite.DistancePow( vHeroCurPos, rightPos );
+
+        float min = Mathf.Min( new float[3] { dist1, dist2, dist3 } );
+
+        if ( dist1.Equals( min ) )
+            hero.CurLane = Hero.Lane.middleMain;
+        if ( dist2.Equals( min ) )
+            hero.CurLane = Hero.Lane.leftMain;
+        if ( dist3.Equals( min ) )
+            hero.CurLane = Hero.Lane.rightMain;
+    }
+
+}

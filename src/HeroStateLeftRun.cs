@@ -1,0 +1,113 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Running state used for the left-run mode. Input goes through the left-run handler, and movement
+/// matches plain running at normal lane-change speed.
+/// </summary>
+public class HeroStateLeftRun : IEventListener, IState
+{
+    Hero hero;
+    public HeroStateLeftRun( Hero _owner )
+    {
+        hero = _owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.LeftRun;
+    }
+
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        Debug.Log(" OnEnter");
+
+        Log.Debug( "HeroStateRunning.OnEnter: from " + _fromState );
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+
+        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+
+        }
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForLeftRun( InputCtrl.GetCurrentInput(), 28);
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        Vector3 vHeroCurPos = hero.transform.position;
+
+        switch ( hero.CurLane )
+        {
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                break;
+            default:
+                // For any other lane the target is the hero's own position, which cancels any
+                // lateral steering.
+                hero.LaneTargetPos = vHeroCurPos;
+                break;
+        }
+
+        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        {
+            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+        }
+
+        float speedUseForLane = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
+
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        // Moves forward at normal run speed; there is no duration countdown in this state.
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+
+        hero.MoveHeroByController( _deltaTime, vDisplacementUse + laneAdjust );
+        hero.AdjustHeroDir();
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+    }
+}

@@ -1,0 +1,195 @@
+using UnityEngine;
+
+/// <summary>
+/// Low-gravity jump along a route curve. The speed loses the upward part of the current heading on
+/// each step and is held at or above the door's minimum.
+/// </summary>
+public class HeroStateNoGravityRouting : IEventListener, IState
+{
+    Hero hero;
+    float curDistance;
+
+    float curProgress;
+    public RouteEnterDoor destRouteEnterDoor;
+    float routeSpeed;
+    Vector3 prevPos = Vector3.zero;
+    Vector3 curPos = Vector3.zero;
+    public HeroStateNoGravityRouting( Hero owner )
+    {
+        hero = owner;
+    }
+
+    public int GetListenerPriority( uint _eventId )
+    {
+        return 0;
+    }
+
+    public bool HandleEvent( uint _eventId, object aruments, object param )
+    {
+        if ( hero.GetCurState() != this )
+        {
+            return false;
+        }
+
+        // common
+        switch ( _eventId )
+        {
+            case 2604u:
+                Log.Info( "HeroStateRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                break;
+        }
+
+        return false;
+    }
+
+    public int GetStateID()
+    {
+        return (int)Hero.State.NoGravityRouting;
+    }
+
+    public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
+    {
+        Log.Info( "HeroStateRouting.OnEnter: prevState: " + _fromState );
+        destRouteEnterDoor = ( param1 as RouteEnterDoor );
+        // The door is used here before its null check below, so a null door fails at this line.
+        curDistance = destRouteEnterDoor.StartDistance;
+
+        curProgress = 0.0f;
+        // Route speed starts at the door's start speed and changes every step, unlike the fixed
+        // run speed used in FlyRouting.
+        routeSpeed = destRouteEnterDoor.StartSpeed;
+
+        CalculateRouteEndInfo();
+
+        //out of route
+        if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
+        {
+            Log.Error( "HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            hero.SwitchState((int)Hero.State.Running, null, null);
+        }
+
+        hero.AnimCtrl.Jump();
+
+        GameLogic.Instance.AttachListener( this, 2604u );
+    }
+
+    public void OnLeave( IState _toState, object param1, object param2 )
+    {
+        Log.Info( "HeroStateRouting.OnLeave: nextState: " + _toState );
+        Log.Info( "HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
+        hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
+        hero.CurRoadPos = hero.CurPreCalRouteEndPos;
+
+        // Actors within 2000 of the hero are cleared on leaving the jump, so none are left near
+        // the landing point.
+        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, hero.transform.position, 2000);
+
+        if ( GameLogic.HasInstance )
+        {
+            GameLogic.Instance.DetachListener( this, 2604u );
+        }
+    }
+
+    public void OnUpdate()
+    {
+        hero.HandleInputForNoGravityJump( InputCtrl.GetCurrentInput(), destRouteEnterDoor.LaneMask );
+    }
+
+    public void OnFixedUpdate()
+    {
+        HandleMovements( Time.fixedDeltaTime );
+    }
+
+    public void OnLateUpdate()
+    {
+
+    }
+
+    void HandleMovements( float _deltaTime )
+    {
+        // no scale for hero itself
+        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+
+        float prevDisplacement = (curDistance) * (destRouteEnterDoor.InvRouteLength);
+
+        // Going up slows the jump and going down speeds it up. As an example, a start speed of 20
+        // with a heading whose up component is 0.5 drops to 19.5 after one step.
+        float displacementCos = Vector3.Dot( hero.CurRoadDir, MathUtilLite.UpDir );
+        routeSpeed = routeSpeed - displacementCos;
+        // The floor on speed keeps the hero moving forward, so it always reaches the end of the
+        // route.
+        if ( routeSpeed < destRouteEnterDoor.MinSpeed )
+            routeSpeed = destRouteEnterDoor.MinSpeed;
+
+        float displacementDelta = curSpeed * routeSpeed;
+
+        curDistance += displacementDelta;
+        if ( curDistance > destRouteEnterDoor.RouteLength )
+            curDistance = destRouteEnterDoor.RouteLength;
+
+        curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
+        CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
+        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+
+        // At the route end the hero returns to Running, not FlyRunning.
+        if ( curDistance >= destRouteEnterDoor.RouteLength )
+        {
+            hero.SwitchState((int)Hero.State.Running, null, null);
+        }
+    }
+
+    private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
+    {
+        curDisplacement = Mathf.Clamp01( curDisplacement );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, prevFrameDisplacement );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement );
+
+        // if offset is not too small
+        if ( curDisplacement > 0.001f )
+        {
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement - 0.001f );
+            hero.TargetDir = curPos - lastPos;
+            hero.CurRoadDir = hero.TargetDir;
+        }
+
+        Vector3 deltaPosCur = curPos - prevPos;
+        // This uses the normal lane-change speed with no tilt scaling, unlike FlyRouting.
+        float curSpeed = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vHeroCurPos = hero.transform.position;
+        Vector3 vTargetPos = hero.LaneTargetPos;
+        vTargetPos.y = vHeroCurPos.y;
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, curSpeed) - vHeroCurPos;
+
+        hero.MoveHeroJumpByController(_deltaTime, laneAdjust + deltaPosCur );
+
+        // Only the horizontal heading is adjusted, so the model stays upright while climbing and
+        // falling.
+        hero.AdjustHeroDirXZ();
+        hero.CurRoadPos = curPos;
+
+        switch (hero.CurLane)
+        {
+            case Hero.Lane.middleMain:
+                hero.LaneTargetPos = curPos;
+                break;
+            case Hero.Lane.leftMain:
+                hero.LaneTargetPos = curPos + hero.LeftDir * 4;
+                break;
+            case Hero.Lane.rightMain:
+                hero.LaneTargetPos = curPos + hero.RightDir * 4;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// transfer to route end information to then frame use
+    /// </summary>
+    public void CalculateRouteEndInfo()
+    {
+        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 1.0f );
+        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 0.99f );
+        hero.CurPreCalRouteEndRoadDir = MathUtilLite.ApproximateDir( hero.CurPreCalRouteEndPos - offsetPos );
+    }
+
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// No members.
+/// </summary>
+public class NetCmd
+{
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// 空位置点
+/// </summary>
+public class NullPos : JRActor
+{
+    public NullPos()
+    {
+
+    }
+
+    public override EActorType GetActorType()
+    {
+        return EActorType.relivePos;
+    }
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// 飞火马车
+/// </summary>
+public class ObsHorseCar : AObsBarrier
+{
+    public ObsHorseCar()
+    {
+        
+    }
+
+    public override EActorType GetActorType()
+    {
+        return EActorType.obsHorseCarWithLadder;
+    }
+}

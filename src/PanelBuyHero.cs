@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Hero purchase screen. It returns the same name as the death menu, so both screens share one
+/// WindowMgr key.
+/// </summary>
+public class PanelBuyHero : BaseUI {
+    public GameObject btnRelive;     //金币复活
+    public GameObject btnBack;       //退出
+    private int costCoin;
+    public UILabel price;
+    public UILabel mylabel;
+    public override string GetName()
+    {
+        return "PanelGameDieMenu";
+    }
+    void Awake()
+    {
+        if (null == btnRelive)
+            Log.GLogErr("PanelGameDieMenuCtrl::Awake->btnRelive is null");
+        UIEventListener.Get(btnRelive).onClick = OnBtnReliveClick;
+        UIEventListener.Get(btnBack).onClick = OnBtnBackClick;
+    }
+    void OnBtnReliveClick(GameObject go)
+    {
+        // The check is strictly greater, so the player needs more coins than the price; having
+        // exactly the price is not enough.
+        if (GameInfoData.Instance.gameData.gold > costCoin)
+        {
+            
+            // The coins are deducted and saved before the game restarts, so the purchase is kept
+            // even if the later window changes fail.
+            GameInfoData.Instance.gameData.gold -= costCoin;
+            GameInfoData.Instance.getUsedCoin(costCoin);
+            GameInfoData.Instance.gameData.isHavHero = true;
+            GameInfoData.Instance.Save();
+            SetCoinCount(GameInfoData.Instance.gameData.gold);
+            WindowMgr.Single.Hide(this);
+            GameCtrl.Instance.GameStart();
+            WindowMgr.Single.Hide("PanelGameMenu");
+            WindowMgr.Single.Show("PanelGameInfo");
+        }
+        else
+        {
+            WindowMgr.Single.Show("PanelnoMoney");  
+        }
+    }
+    void SetCoinCount(int count)
+    {
+        mylabel.text = count.ToString();
+        Debug.Log(mylabel.text);
+    }
+    void OnBtnBackClick(GameObject go)
+    {
+        WindowMgr.Single.Hide(this);
+        WindowMgr.Single.Show("PanelGameMenu");
+        GameCtrl.Instance.CreateDefHero();
+    }
+    public override void OnShow()
+    {
+        base.OnShow();
+        SetCoinCount(GameInfoData.Instance.gameData.gold);
+        WindowMgr.Single.Hide("PanelGameMenu");
+        // Only characters 2 to 5 set a price; for any other character, costCoin keeps its last
+        // value, which starts at 0.
+        if (GameCtrl.Instance.curCharacter == 2)
+        {
+            costCoin = 150000;
+        }
+        else if (GameCtrl.Instance.curCharacter == 3)
+        {
+            costCoin = 50000;
+        }
+        else if (GameCtrl.Instance.curCharacter == 4)
+        {
+            costCoin = 250000;
+        }
+        else if (GameCtrl.Instance.curCharacter == 5)
+        {
+            costCoin = 250000;
+        }
+        price.text = costCoin.ToString();
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+
+/// <summary>
+/// Countdown icon for one active power-up; itemType picks which duration is used.
+/// </summary>
+public class PanelItemCtrl : BaseUI
+{
+    public UISprite         itemSprite;
+    public int              itemType;
+    private float remainTime;
+    private float totalTime;
+    private bool  isRunning  = false;
+    
+    /// <summary>
+    /// This returns the same name as the shop panel, and WindowMgr looks panels up by this name.
+    /// </summary>
+    public override string GetName()
+    {
+        return "PanelGameDieMenu";
+    }
+    private void Awake()
+    {
+        if (null == itemSprite)
+        {
+            Log.ࢤ("PanelGameDieMenuCtrl::Awake->itemMagent is null");
+        }
+    }
+    public void Update()
+    {
+        if(isRunning)
+        {
+            remainTime -= Time.deltaTime;
+            // The fill grows from 0 to 1 as time runs out: with totalTime 10 and 4 left, the fill
+            // is 0.6.
+            itemSprite.cpi = 1 - remainTime / totalTime;
+            if(remainTime <= 0) {
+                // The active-icon count is lowered when the timer ends; it is used to choose the
+                // slot of the next icon.
+                GameInfoData.cij.de--;
+                WindowMgr.ࡑ.Hide(this);
+                isRunning = false;
+            }
+        }
+    }
+    /// <summary>
+    /// For an itemType outside 0 to 5, totalTime keeps its previous value.
+    /// </summary>
+    public override void OnShow()
+    {
+        isRunning = true;
+        switch(itemType){
+            case 0:
+            totalTime = GameInfoData.cij.cip;
+            break;
+            case 1:
+            totalTime = GameInfoData.cij.ࢠ;
+            break;
+            case 2:
+            totalTime = GameInfoData.cij.ࠤ;
+            break;
+            case 3:
+            totalTime = GameInfoData.cij.ࢢ;
+            break;
+            case 4:
+            totalTime = GameInfoData.cij.ciq;
+            break;
+            case 5:
+            totalTime = GameInfoData.cij.ࣇ;
+            break;
+        }
+        // Slots step down by 90 units per count (155, 65, ...), except 155 to 65 to -35 differs by
+        // 100 at the third; a count outside 1 to 6 keeps the old position.
+        if (GameInfoData.cij.de == 1)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, 155, 0);
+        }
+        else if (GameInfoData.cij.de == 2)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, 65, 0);
+        }
+        else if (GameInfoData.cij.de == 3)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, -35, 0);
+        }
+        else if (GameInfoData.cij.de == 4)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, -125, 0);
+        }
+        else if (GameInfoData.cij.de == 5)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, -215, 0);
+        }
+        else if (GameInfoData.cij.de == 6)
+        {
+            itemSprite.transform.localPosition = new Vector3(225, -305, 0);
+        }
+        // Set last, after totalTime is chosen, so the first frame shows an empty fill.
+        remainTime = totalTime; 
+    }
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RouteEnterDoor : JRActor {	
+	/// <summary>进入时触发判定</summary>
+	public ActorTrigger m_TriggerC;
+	//动作类型，用于切换狗仔状态
+	public RouteType routeType;
+	/// <summary>
+	/// Bit mask tested against the hero armor type; a route activates only when they share a bit.
+	/// </summary>
+	public int Pivot;//跳过那些ｐｉｖｏｔ
+	
+	public GameObject mFlyEffect;//隧道特效
+	
+	// 所有模组的routeTransforms用于生成所有模组的路线点
+	// routePointsArray用于运行时动态计算得到的路线点
+	public Vector3[] routePointsArray;
+	
+	///路线点，运行时用Transform路径点生成用于iTween的参数值
+	public List<Transform> routeTransforms;
+	
+	public float currBlockLength = 0.0f;
+	
+	public float routeXOffset = 0.0f;
+	
+	// Used by PanelData
+	public float velocity = 25f;
+	public float fVelocityPlus = 20;
+	public float timeOffset = 1f;
+	
+	//----------
+
+	public override EActorType GetActorType(){
+		return EActorType.routeEnterDoor;
+	}
+	
+	public override void OnTrigger(ActorTrigger trigger){			
+		if(trigger == m_TriggerC){
+			Debug.Log("routeType == RouteType.noGravityRoute ");
+			
+			Hero hero = GameCtrl.instance.hero;
+			
+			// A hero already in state 3 does not restart a route.
+			if(hero.GetCurState().GetStateID() != 3){
+				bool isActivateRoute = true;	//是否可激活
+				
+				if(isActivateRoute){
+					int flyItemType;
+					
+					// If the armor has any bit of EFLY_ALL_MASK, the full mask is used so any
+					// Pivot bit matches.
+					if(((int)EFlyItem.EFLY_ALL_MASK & (int)hero.mArmorType) != 0){
+						flyItemType = (int)EFlyItem.EFLY_ALL_MASK;
+					}
+					else{
+						flyItemType = (int)hero.mArmorType;
+					}
+					
+					isActivateRoute &= ((flyItemType & (int)Pivot) != 0);
+				}
+				
+				if(isActivateRoute){
+					// State 5 goes to 4; otherwise no-gravity routes use 6 and the rest use 3.
+					if (hero.GetCurState().GetStateID() == 5){
+						hero.SwitchState(4, this, null);
+					}
+					else if(routeType == RouteType.noGravityRoute){
+						hero.SwitchState(6, this, null);
+					}
+					else{
+						hero.SwitchState(3, this, null);
+					}
+				}	
+			}
+		}
+	}
+	
+	//为怪物生成的有轨迹的地面路线
+	public void GenerateRoute()
+	{
+		// 对path进行二次操作
+		List<Vector3> pathPoints = new List<Vector3>();
+		for (int i = 0; i < routeTransforms.Count; i++)
+		{
+			pathPoints.Add(routeTransforms[i].position);
+		}
+		
+		// 生成动态系统针对怪物的routePoints
+		if (pathPoints.Count != 0)
+		{
+			// 速度和帧数应相关
+			Vector3[] insertPoints = new Vector3[pathPoints.Count + 2];
+			
+			// 把需要的点放在中间
+			System.Array.Copy(pathPoints.ToArray(), 0, insertPoints, 1, pathPoints.Count);
+			// 为了平滑地插值，应该提前布点
+			insertPoints[0] = insertPoints[1] + (insertPoints[1] - insertPoints[2]);
+			// With one route point index Length-3 is 0, which is a zero vector, so the copied end
+			// points are not mirrored.
+			insertPoints[insertPoints.Length-1] = insertPoints[insertPoints.Length-2] + (insertPoints[insertPoints.Length-2] - insertPoints[insertPoints.Length-3]);
+			
+			
+			this.routePointsArray = insertPoints;
+		}
+		else{
+			// With no route points the array is cleared rather than kept from an earlier use.
+			Log.error("RouteEnterDoor.GenerateRoute: routePointNames.Count " + routeTransforms.Count);
+			this.routePointsArray = null;
+		}
+	}
+	
+	
+	//路线类型
+	public enum RouteType{
+		mainRoute,
+		noGravityRoute,
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ShootEnd : AGoods 
+{
+	public override EActorType GetActorType ()
+	{
+		return EActorType.shootEnd;
+	}
+	
+	public override void OnTrigger (ActorTrigger bSelf)
+	{
+		if (this == bSelf) 
+		{
+
+			// Only the trigger's own owner reacts; the pickup is handed back to BlockCtrl and the
+			// hero leaves shooting only if shooting is its current state.
+			BlockCtrl.instance.PutJRActor (this);
+			if(GameCtrl.instance.hero.GetCurState().GetStateID()==EHeroState.heroShooting)
+			{
+				GameCtrl.instance.hero.SwitchState(EHeroState.heroRunning);
+			}
+		}
+	}
+}

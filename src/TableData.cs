@@ -1,0 +1,780 @@
+using System.Collections.Generic;
+using enums_def;
+using UnityEngine;
+
+using star_def;
+
+/// <summary>
+/// Singleton that loads every binary data table once in Awake and answers lookups; each lookup
+/// returns null when its table failed to load or the id is absent.
+/// </summary>
+public class TableData : EventDispatcher
+{
+
+    //错误码表
+    private RecordTable<ResErrorCodeInfo> ResErrorCodeInfoTable;
+    //英雄表
+    private RecordTable<ResHeroData> ResHeroDataTable;
+
+    //主游戏场景变量
+    private Dictionary<short, int> TempGlobalInfo;
+    //ployid->SuitGamePloy(对应一个关卡随机地图)
+    private Dictionary<short, List<SuitGamePloy>> GamePloyDic;
+    //主blockid->SuitBlockPloy(对应一个区块随机)
+    private Dictionary<short, List<SuitBlockPloy>> BlockPloyDic;
+    private Dictionary<uint, SuitGameBlock> GameBlockDic;
+    // boss表
+    private RecordTable<ResGameBoss> ResGameBossTable;
+
+    //quick time event 模块变量
+    private Dictionary<uint, SuitGameBossQte> GameBossQteDic;		//boss qte序列表
+    private Dictionary<uint, SuitGameQteRes> GameQteResDic;			//qte类型(吼叫，喷吐)表
+    private Dictionary<uint, SuitGameQteFunction> GameQteFunctionDic;//qte方法表
+
+    //主角动画配置
+    private Dictionary<byte, List<ResGameLoad>> dicActorAnimation;
+    //角色类型对应的预制体
+    private Dictionary<byte, string> ActorType2Prefab = new Dictionary<byte, string>();
+
+
+    public static TableData Single
+    {
+        get { return _single; }
+    }
+
+    private static TableData _single = null;
+    /// <summary>
+    /// Runs before any Start, so other components can use Single and the loaded tables from their
+    /// own Start.
+    /// </summary>
+    public void Awake()
+    {
+        // Set before loading so Single is non-null even when a table load fails; IsValid therefore
+        // means the object exists, not that loading succeeded.
+        _single = this;
+        SetDispatcherPriority(999);
+        //加载数据
+        LoadData();
+    }
+
+    public static bool IsValid
+    {
+        get { return Single != null; }
+    }
+
+    private void Start()
+    {
+        if (LogicCore.IsValid)
+            LogicCore.Single.AttachDispatcherNow(this);
+    }
+
+    private void OnDestroy()
+    {
+        if (LogicCore.IsValid)
+            LogicCore.Single.DetachDispatcherNow(this);
+    }
+
+    /// <summary>
+    /// Every table is loaded even after an earlier failure because result is combined with &amp;=
+    /// rather than short-circuiting; the combined result is sent as event 2300 only after all
+    /// tables have been attempted.
+    /// </summary>
+    public void LoadData()
+    {
+        string filePre = "Bin/";
+        bool result = true;
+
+        //加载所有表
+        ResErrorCodeInfoTable = LoadTable<ResErrorCodeInfo>(filePre + "star_sys_errorcode_info");
+        result &= (null != ResErrorCodeInfoTable);
+
+        //加载主游戏场景所用表
+        result &= InitGamePloy(LoadTable<ResGamePloy>(filePre + "star_game_ploy"));
+        result &= InitGameBlock(LoadTable<ResGameBlock>(filePre + "star_game_block"));
+        result &= InitBlockPloy(LoadTable<ResBlockPloy>(filePre + "star_game_block_ploy"));
+        result &= InitGameLoad(LoadTable<ResGameLoad>(filePre + "star_game_load"));
+        //加载qte模块所用表
+        result &= IniGameBossQte(LoadTable<ResGameBossQte>(filePre + "star_game_boss_qte_battle"));
+        result &= IniGameQteRes(LoadTable<ResGameQteRes>(filePre + "star_game_qte_res"));
+        result &= IniGameQteFunction(LoadTable<ResGameQteFunction>(filePre + "star_game_qte_function"));
+        result &= InitGlobalInfo(LoadTable<ResGlobalInfo>(filePre + "star_sys_global"));
+
+        // 加载boss表
+        ResGameBossTable = LoadTable<ResGameBoss>(filePre + "star_game_boss");
+        result &= (null != ResGameBossTable);
+
+        // 加载英雄表
+        ResHeroDataTable = LoadTable<ResHeroData>(filePre + "star_game_hero_data");
+        result &= (null != ResHeroDataTable);
+
+
+		// The actor type file is plain text, not a binary table, so it goes through LoadActorType
+		// instead of LoadTable.
+		result &= LoadActorType("ActorConfigs/actor_type");
+		
+        // Queued rather than sent immediately, so listeners get the result through the
+        // dispatcher's queue after loading ends.
+        QueueEvent(2300u, result, null);//发送加载结果事件
+    }
+    /// <summary>
+    /// Returns null when the resource is missing; callers treat null as a failed load.
+    /// </summary>
+    private RecordTable<T> LoadTable<T>(string path) where T : tsf4g_csharp_interface, new()
+    {
+        TextAsset text = Resources.Load<TextAsset>(path);
+        if (text != null)
+        {
+            RecordTable<T> table = new RecordTable<T>(path);
+            table.LoadTdrBin(text);
+            Log.Info("TableData.LoadTable: load table over. table name=" + path);
+            return table;
+        }
+        Log.Error("TableData.LoadTable: load table error. table name=" + path);
+
+        return null;
+    }
+
+    public RecordTable<ResErrorCodeInfo> GetErrorCodeInfoTable
+    {
+        get
+        {
+            return ResErrorCodeInfoTable;
+        }
+    }
+    /// <summary>
+    /// Falls back to "ErrorCode:&lt;n&gt;" when the code is not in the table, so callers always get
+    /// a string; the first matching record wins on duplicates.
+    /// </summary>
+    public string GetErrorCode(int iErrorCode)
+    {
+        string Errorvalue = "ErrorCode:" + iErrorCode.ToString();
+        // No null check here, so calling this after the error table failed to load throws.
+        for (int i = 0; i < ResErrorCodeInfoTable.RecordNum; i++)
+        {
+            if (ResErrorCodeInfoTable.GetRecord(i).iErrorCode == iErrorCode)
+            {
+                Errorvalue = ComUtil.GetUTF8StringFromTableData(ResErrorCodeInfoTable.GetRecord(i).szMemo);
+                break;
+            }
+        }
+        return Errorvalue;
+    }
+
+    /// <summary>
+    /// 根据id获取英雄数据。
+    /// </summary>
+    public ResHeroData GetHeroData(uint id)
+    {
+        if (ResHeroDataTable == null)
+        {
+            return null;
+        }
+        ResHeroData hero = null;
+        for (int i = 0, max = ResHeroDataTable.RecordNum; i < max; ++i)
+        {
+            hero = ResHeroDataTable.GetRecord(i);
+            if (hero != null && hero.dwHeroID == id)
+            {
+                return hero;
+            }
+        }
+        return null;
+    }
+    public RecordTable<ResHeroData> GetHeroDataTable
+    {
+        get
+        {
+            return ResHeroDataTable;
+        }
+    }
+
+    private bool InitGlobalInfo(RecordTable<ResGlobalInfo> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+
+        // Duplicate global ids keep the first value and log an error.
+        TempGlobalInfo = new Dictionary<short, int>();
+        for (int i = 0; i < pkData.RecordNum; i++)
+        {
+            ResGlobalInfo pkInfo = pkData.GetRecord(i);
+            if (pkInfo == null)
+            {
+                continue;
+            }
+            if (TempGlobalInfo.ContainsKey(pkInfo.wGlobalID))
+            {
+                Log.Error("TableData::InitGlobalInfo->same id. id=" + pkInfo.wGlobalID);
+                continue;
+            }
+            else
+            {
+                TempGlobalInfo.Add(pkInfo.wGlobalID, pkInfo.iData);
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Copies values up to the first zero; zero marks the end of a fixed-size table array, so
+    /// values after it are dropped. For example, {3, 7, 0, 5} yields [3, 7].
+    /// </summary>
+    private void ArrayToList(List<uint> pkList, uint[] array)
+    {
+        if (pkList == null || array == null)
+        {
+            return;
+        }
+
+        for (int i = 0; i < array.Length; i++)
+        {
+            if (array[i] == 0)
+            {
+                break;
+            }
+            pkList.Add(array[i]);
+        }
+    }
+    private void ArrayToList(List<short> pkList, short[] pkgArray)
+    {
+        if (pkList == null || pkgArray == null)
+        {
+            return;
+        }
+
+        for (int i = 0; i < pkgArray.Length; i++)
+        {
+            if (pkgArray[i] == 0)
+            {
+                break;
+            }
+            pkList.Add(pkgArray[i]);
+        }
+    }
+
+    /// <summary>
+    /// Groups records by ploy id; each record becomes one random map variant, and its index within
+    /// the group becomes m_dwPloyID. For example, the third record sharing an id gets 2.
+    /// </summary>
+    private bool InitGamePloy(RecordTable<ResGamePloy> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+
+        GamePloyDic = new Dictionary<short, List<SuitGamePloy>>();
+        List<SuitGamePloy> pkList = null;
+        for (int i = 0; i < pkData.RecordNum; i++)
+        {
+            ResGamePloy pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            pkList = GetGamePloyList(pkRes.wGamePloyID);
+            if (null == pkList)
+            {
+                pkList = new List<SuitGamePloy>();
+                GamePloyDic[pkRes.wGamePloyID] = pkList;
+            }
+            if (pkList == null)
+            {
+                continue;
+            }
+            SuitGamePloy pkPloy = new SuitGamePloy();
+            pkPloy.m_dwPloyID = (uint)pkList.Count;
+            ArrayToList(pkPloy.m_pkListBlockGroupID, pkRes.wBlockGroupID);
+            ArrayToList(pkPloy.m_pkListRate, pkRes.wBlockGroupRate);
+            pkList.Add(pkPloy);
+            // Group ids and rates are paired by index, so a count mismatch is only logged and the
+            // ploy is still kept.
+            if (pkPloy.m_pkListBlockGroupID.Count != pkPloy.m_pkListRate.Count)
+            {
+                Log.Error("TableData::InitGamePloy->group count not equal rate cout! ployid=" + pkRes.dwID);
+            }
+            if (pkPloy.m_pkListBlockGroupID.Count == 0)
+            {
+                Log.Error("TableData::InitGamePloy->blockgroup count is zero! id=" + pkRes.dwID);
+            }
+        }
+        return true;
+    }
+    private int GetTotalThemeNum()
+    {
+        if (GamePloyDic == null)
+        {
+            return 0;
+        }
+        return GamePloyDic.Count;
+    }
+    /// <summary>
+    /// Picks a uniformly random key of GamePloyDic and narrows it to byte, so ids above 255 wrap;
+    /// returns 0 when there are no themes.
+    /// </summary>
+    public byte GetRandomGameThemeID()
+    {
+        if (GamePloyDic == null)
+        {
+            return 0;
+        }
+
+        int iIndex = RandomUtil.Info.rdm.Next(GetTotalThemeNum());
+        byte ployID;
+        var iter = GamePloyDic.Keys.GetEnumerator();
+        while (iter.MoveNext())
+        {
+            ployID = (byte)iter.Current;
+            // Counts down the random index; for index 2 the third key in enumeration order is
+            // returned.
+            if (iIndex-- <= 0)
+            {
+                return ployID;
+            }
+        }
+
+        return 0;
+    }
+    public List<SuitGamePloy> GetGamePloyList(short wPloyGroup)
+    {
+        if (GamePloyDic == null)
+        {
+            return null;
+        }
+        List<SuitGamePloy> pkList = null;
+        GamePloyDic.TryGetValue(wPloyGroup, out pkList);
+        return pkList;
+    }
+
+    /// <summary>
+    /// Groups block ploys by the block id they follow; several records with the same id become
+    /// alternatives in one list.
+    /// </summary>
+    private bool InitBlockPloy(RecordTable<ResBlockPloy> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+
+        BlockPloyDic = new Dictionary<short, List<SuitBlockPloy>>();
+        List<SuitBlockPloy> pkList = null;
+        for (int i = 0; i < pkData.RecordNum; i++)
+        {
+            ResBlockPloy pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            pkList = GetBlockPloyList(pkRes.wBlockPloyID);
+            if (null == pkList)
+            {
+                pkList = new List<SuitBlockPloy>();
+                BlockPloyDic[pkRes.wBlockPloyID] = pkList;
+            }
+            if (pkList == null)
+            {
+                continue;
+            }
+            SuitBlockPloy pkPloy = new SuitBlockPloy();
+            pkPloy.m_wAppearPos = pkRes.wBlockID;
+            // Only chColType equal to 1 marks the block as being in an independent map.
+            pkPloy.m_bInIndependentMap = (1 == pkRes.chColType);
+            ArrayToList(pkPloy.m_pkListBlockID, pkRes.wBlockNext);
+            ArrayToList(pkPloy.m_pkListBlockRate, pkRes.wBlockRate);
+            pkList.Add(pkPloy);
+            if (pkPloy.m_pkListBlockID.Count != pkPloy.m_pkListBlockRate.Count)
+            {
+                Log.Error("TableData::InitBlockPloy->block count not equal rate count! id=" + pkRes.wBlockID);
+            }
+        }
+        return true;
+    }
+    public List<SuitBlockPloy> GetBlockPloyList(short blockID)
+    {
+        if (BlockPloyDic == null)
+        {
+            return null;
+        }
+        List<SuitBlockPloy> pkList = null;
+        BlockPloyDic.TryGetValue(blockID, out pkList);
+        return pkList;
+    }
+
+    /// <summary>
+    /// Duplicate block ids keep the first record and log an error.
+    /// </summary>
+    private bool InitGameBlock(RecordTable<ResGameBlock> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+
+        GameBlockDic = new Dictionary<uint, SuitGameBlock>();
+        for (int i = 0, max = pkData.RecordNum; i < max; i++)
+        {
+            ResGameBlock pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            if (GameBlockDic.ContainsKey(pkRes.dwBlockID))
+            {
+                Log.Error("TableData::InitGameBlock->contain key. id=" + pkRes.dwBlockID);
+                continue;
+            }
+            SuitGameBlock pkBlock = new SuitGameBlock();
+            pkBlock.m_dwBlockID = pkRes.dwBlockID;
+            pkBlock.m_chIndependent = pkRes.chIndependent;
+            pkBlock.m_pstrBlockPrefab = ComUtil.GetUTF8StringFromTableData(pkRes.szBlockResource);
+            ArrayToList(pkBlock.m_pkListGround, pkRes.GroundList);
+            ArrayToList(pkBlock.m_pkListGroundFlyHeight, pkRes.wFlyH);
+            ArrayToList(pkBlock.m_pkListCoinFlyHeight, pkRes.wCoinH);
+            GameBlockDic.Add(pkBlock.m_dwBlockID, pkBlock);
+        }
+        return true;
+    }
+    public SuitGameBlock GetGameBlock(uint dwBlockID)
+    {
+        if (GameBlockDic == null)
+        {
+            return null;
+        }
+        SuitGameBlock pkBlock = null;
+        if (GameBlockDic.TryGetValue(dwBlockID, out pkBlock))
+        {
+            return pkBlock;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// 获取Boss数据
+    /// </summary>
+    /// <param name="teamID">Boss ID</param>
+    /// <returns>Boss数据</returns>
+    public ResGameBoss GetGameBoss(uint teamID)
+    {
+        if (ResGameBossTable == null)
+        {
+            return null;
+        }
+
+        for (int i = 0, max = ResGameBossTable.RecordNum; i < max; ++i)
+        {
+            ResGameBoss boss = ResGameBossTable.GetRecord(i);
+            if (boss != null &&
+                boss.dwBossID == teamID)
+            {
+                return boss;
+            }
+        }
+        return null;
+    }
+
+
+    /// <summary>
+    /// Keyed by QTE team id; duplicates keep the first record, and an empty resource id list is
+    /// logged but still stored.
+    /// </summary>
+    private bool IniGameBossQte(RecordTable<ResGameBossQte> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+        GameBossQteDic = new Dictionary<uint, SuitGameBossQte>();
+        for (int i = 0, max = pkData.RecordNum; i < max; i++)
+        {
+            ResGameBossQte pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            if (GameBossQteDic.ContainsKey(pkRes.dwQteTeamID))
+            {
+                Log.Error("TableData::IniGameBossQte->contain key. dwQteTeamID=" + pkRes.dwQteTeamID);
+                continue;
+            }
+            SuitGameBossQte pkBlock = new SuitGameBossQte();
+            pkBlock.m_byQTEType = (QTESECTION_TYPE)pkRes.chQTEType;
+            pkBlock.dwQteTeamID = pkRes.dwQteTeamID;
+            pkBlock.m_bQteName = pkRes.chQteName;
+            pkBlock.m_dwCreateTime = pkRes.dwCreateTime;
+            pkBlock.m_bQteCount = pkRes.chQteCount;
+            pkBlock.m_dwQteTimeInterval = pkRes.dwQteTimeInterval;
+            pkBlock.m_dwQteRateID = pkRes.dwQteRateID;
+            pkBlock.m_dwPauseInterval = pkRes.dwPauseInterval;
+            pkBlock.m_chQteType = pkRes.chQteType;
+            pkBlock.m_dwQteEventID = pkRes.dwQteEventID;
+            pkBlock.m_dwLastTime = pkRes.dwLastTime;
+            pkBlock.m_bEffectFloor = pkRes.chEffectFloor;
+            // The table's byte flags become bools: any nonzero value is true.
+            pkBlock.m_bIsQteHitFloor = (0 != pkRes.chHitFloor);
+            pkBlock.m_bEffectPoint = pkRes.chEffectPoint;
+            pkBlock.m_bQtePointRate = pkRes.chQtePointRate;
+            pkBlock.m_pstrHeroActionName = ComUtil.GetUTF8StringFromTableData(pkRes.szHeroAction);
+            pkBlock.m_pstrBossActionName = ComUtil.GetUTF8StringFromTableData(pkRes.szBossAction);
+            pkBlock.m_bQteFailAbort = (0 != pkRes.chQteFailBreak);
+            pkBlock.m_bIsQteNumberAbort = (0 != pkRes.chMaxhurt);
+            pkBlock.m_pstrMusicName = ComUtil.GetUTF8StringFromTableData(pkRes.szMusic);
+            ArrayToList(pkBlock.m_pkQteResID, pkRes.dwResID);
+            GameBossQteDic.Add(pkBlock.dwQteTeamID, pkBlock);
+            if (pkBlock.m_pkQteResID.Count <= 0)
+            {
+                Log.Error("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.dwQteTeamID);
+            }
+        }
+        return true;
+    }
+    public SuitGameBossQte GetGameBossQte(uint dwBlockID)
+    {
+        if (GameBossQteDic == null)
+        {
+            return null;
+        }
+        SuitGameBossQte pkBlock = null;
+        if (GameBossQteDic.TryGetValue(dwBlockID, out pkBlock))
+        {
+            return pkBlock;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Keyed by QTE resource id; duplicate ids are skipped with an error.
+    /// </summary>
+    private bool IniGameQteRes(RecordTable<ResGameQteRes> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+        GameQteResDic = new Dictionary<uint, SuitGameQteRes>();
+        for (int i = 0, max = pkData.RecordNum; i < max; i++)
+        {
+            ResGameQteRes pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            if (GameQteResDic.ContainsKey(pkRes.dwQteResID))
+            {
+                Log.Error("TableData::IniGameQteRes->contain key. dwQteResID=" + pkRes.dwQteResID);
+                continue;
+            }
+            SuitGameQteRes pkBlock = new SuitGameQteRes();
+            pkBlock.m_dwQteResID = pkRes.dwQteResID;
+            pkBlock.m_dwQteType = pkRes.dwQteType;
+            pkBlock.m_dwQteWeight = pkRes.dwWeight;
+            pkBlock.m_bIsHitSlope = pkRes.chDodge;
+            pkBlock.m_bEffectHp = pkRes.chEffectHp;
+            pkBlock.m_pstrQteiCO = ComUtil.GetUTF8StringFromTableData(pkRes.szICO);
+            pkBlock.m_pstrQteRes = ComUtil.GetUTF8StringFromTableData(pkRes.szResource);
+            ArrayToList(pkBlock.m_pkListQteID, pkRes.dwQteID);
+            ArrayToList(pkBlock.m_pkQteTime, pkRes.wQteTime);
+            ArrayToList(pkBlock.m_pkListQteMinCount, pkRes.wQteMinCount);
+            ArrayToList(pkBlock.m_pkQteMaxCount, pkRes.wQteMaxCount);
+            GameQteResDic.Add(pkBlock.m_dwQteResID, pkBlock);
+            if (pkBlock.m_pkListQteID.Count <= 0)
+            {
+                Log.Error("TableData::IniGameQteRes->ListQteID count is 0. id=" + pkBlock.m_dwQteResID);
+            }
+        }
+        return true;
+    }
+    public SuitGameQteRes GetGameQteRes(uint dwBlockID)
+    {
+        if (GameQteResDic == null)
+        {
+            return null;
+        }
+        SuitGameQteRes pkBlock = null;
+        if (GameQteResDic.TryGetValue(dwBlockID, out pkBlock))
+        {
+            return pkBlock;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Keyed by QTE id; duplicate ids keep the first record.
+    /// </summary>
+    private bool IniGameQteFunction(RecordTable<ResGameQteFunction> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+        GameQteFunctionDic = new Dictionary<uint, SuitGameQteFunction>();
+        for (int i = 0, max = pkData.RecordNum; i < max; i++)
+        {
+            ResGameQteFunction pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+            if (GameQteFunctionDic.ContainsKey(pkRes.dwQteID))
+            {
+                Log.Error("TableData::IniGameQteFunc->contain key. dwQteID=" + pkRes.dwQteID);
+                continue;
+            }
+            SuitGameQteFunction pkBlock = new SuitGameQteFunction();
+            pkBlock.m_dwQteID = pkRes.dwQteID;
+            pkBlock.m_chQteClassType = pkRes.chQteClassType;
+            pkBlock.m_chInteractionClass = pkRes.chInteractionClass;
+            pkBlock.m_pstQteMemo = ComUtil.GetUTF8StringFromTableData(pkRes.szQteMemo);
+            pkBlock.m_fQteJumpScale = pkRes.dwQteJumpScale;
+            pkBlock.m_wCountType = pkRes.wCountType;
+            pkBlock.m_fQteCountScale = pkRes.fQteCountScale;
+            pkBlock.m_bMustAccurate = pkRes.chMustAccurate;
+            pkBlock.m_chPressType = pkRes.chPressType;
+            pkBlock.m_chKeyType = pkRes.chKeyType;
+            pkBlock.m_chAngle = pkRes.chAngle;
+            pkBlock.m_chClickQire = pkRes.chClickQire;
+            pkBlock.m_chSlideType = pkRes.chSlideType;
+            pkBlock.m_chSlideDir = pkRes.chSlideDir;
+            pkBlock.m_chMultiSlideCount = pkRes.chMultiSlideCount;
+            pkBlock.m_chMultiSlideType = pkRes.chMultiSlideType;
+            pkBlock.m_chSuccessClause = pkRes.chSuccessClause;
+            pkBlock.m_bfMultiTypeIndex = pkRes.chMultiTypeIndex;
+            pkBlock.m_bfMultiPercent = pkRes.chMultiPercent;
+            pkBlock.m_bfMultiTypeIndex2 = pkRes.chMultiTypeIndex2;
+            pkBlock.m_bfMultiPercent2 = pkRes.chMultiPercent2;
+            pkBlock.m_bfMultiTypeIndex3 = pkRes.chMultiTypeIndex3;
+            pkBlock.m_bfMultiPercent3 = pkRes.chMultiPercent3;
+            pkBlock.m_pFileName = ComUtil.GetUTF8StringFromTableData(pkRes.szFileName);
+            GameQteFunctionDic.Add(pkBlock.m_dwQteID, pkBlock);
+        }
+        return true;
+    }
+    public SuitGameQteFunction GetGameQteFunction(uint dwBlockID)
+    {
+        if (GameQteFunctionDic == null)
+        {
+            return null;
+        }
+        SuitGameQteFunction pkBlock = null;
+        if (GameQteFunctionDic.TryGetValue(dwBlockID, out pkBlock))
+        {
+            return pkBlock;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Groups animation load records by actor type, keeping table order inside each list.
+    /// </summary>
+    private bool InitGameLoad(RecordTable<ResGameLoad> pkData)
+    {
+        if (pkData == null)
+        {
+            return false;
+        }
+
+        dicActorAnimation = new Dictionary<byte, List<ResGameLoad>>();
+        for (int i = 0; i < pkData.RecordNum; ++i)
+        {
+            ResGameLoad pkRes = pkData.GetRecord(i);
+            if (pkRes == null)
+            {
+                continue;
+            }
+
+            List<ResGameLoad> pkList = null;
+            if (!dicActorAnimation.TryGetValue(pkRes.chType, out pkList))
+            {
+                pkList = new List<ResGameLoad>();
+                dicActorAnimation.Add(pkRes.chType, pkList);
+            }
+            if (null != pkList)
+                pkList.Add(pkRes);
+        }
+        return true;
+    }
+    public List<ResGameLoad> GetGameLoadList(byte byType)
+    {
+        if (dicActorAnimation == null)
+        {
+            return null;
+        }
+        List<ResGameLoad> pkList = null;
+        if (dicActorAnimation.TryGetValue(byType, out pkList))
+        {
+            return pkList;
+        }
+        return null;
+    }
+	
+    /// <summary>
+    /// 加载根据角色protobuf编号获取角色类型
+    /// </summary>
+    private bool LoadActorType(string path)
+    {
+        TextAsset text = Resources.Load(path) as TextAsset;
+        if (text == null)
+        {
+            return false;
+        }
+        string data = text.text;
+        string[] lines = data.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
+        {
+            string line = lines[i];
+            // Blank lines and lines without '=' are skipped before the '\r' is stripped.
+            if (line == string.Empty || line.IndexOf("=") < 0)
+            {
+                continue;
+            }
+            line = line.Replace("\r", string.Empty);
+            string[] map = line.Split('=');
+            if (map.Length < 1)
+            {
+                return false;
+            }
+            byte key = byte.Parse(map[0]);
+            string value = null;
+            if (ActorType2Prefab.TryGetValue(key, out value))
+            {
+                return false;
+            }
+            // A line with more than one '=' leaves value null, so that type maps to null.
+            if (map.Length == 2)
+            {
+                value = map[1];
+            }
+            if (value != null && value != string.Empty && value.EndsWith(".prefab"))
+            {
+                // 7 is the length of ".prefab"; the extension is removed because Resources.Load
+                // paths omit it, e.g. "hero.prefab" becomes "hero".
+                value = value.Substring(0, value.Length - 7);//从每行末尾去除.prefab
+            }
+            ActorType2Prefab.Add(key, value);
+        }
+
+        Resources.UnloadAsset(text);
+        return true;
+    }
+    /// <summary>
+    /// 从文档得到角色类型列表
+    /// </summary>
+    /// <returns>角色类型列表</returns>
+    public List<byte> GetAllActorType()
+    {
+        return new List<byte>(ActorType2Prefab.Keys);
+    }
+    /// <summary>
+    /// 根据角色的typeId获取角色对应的预制体名称
+    /// </summary>
+    /// <param name="typeId">角色类型对应的编号</param>
+    /// <returns>角色类型对应的预制体名称</returns>
+    public string GetActorPrefabByType(byte typeId)
+    {
+        string path =null;
+        ActorType2Prefab.TryGetValue(typeId,out path);
+        return path;
+    }
+}
