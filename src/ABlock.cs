@@ -36,16 +36,16 @@ public class ABlock : JRActor, IEventListener {
 		if (null == objComPIn) {
 			// Missing links are only logged; other methods dereference these fields without a
 			// check and will throw.
-			Log.ERROR ("ABlock::Awake->objComPIn is null! Block name=" + this.name);
+			Log.LogError ("ABlock::Awake->objComPIn is null! Block name=" + this.name);
 		}
 		if (null == objItems) {
-			Log.ERROR ("ABlock::Awake->objItems is null! Block name=" + this.name);
+			Log.LogError ("ABlock::Awake->objItems is null! Block name=" + this.name);
 		}
 		if (null == objFlyItems) {
-			Log.ERROR ("ABlock::Awake->objFlyItems is null! Block name=" + this.name);
+			Log.LogError ("ABlock::Awake->objFlyItems is null! Block name=" + this.name);
 		}
 		if (null == localPos) {
-			Log.ERROR ("ABlock::Awake->transRelive is null! Block name=" + this.name);
+			Log.LogError ("ABlock::Awake->transRelive is null! Block name=" + this.name);
 		}
 	}
 
@@ -55,18 +55,18 @@ public class ABlock : JRActor, IEventListener {
         case 1:
             // Each level picks a random item config id from its own range; levels 1 and 3 share a
             // range. Any other level leaves the id at 0.
-            itemid = RandomUtil.ARandomUtil.GetRandomInt(100, 110);
+            itemid = RandomUtil.Instance.GetRandomInt(100, 110);
 			break;
 		
 		case 2:
-            itemid = RandomUtil.ARandomUtil.GetRandomInt(200, 210);
+            itemid = RandomUtil.Instance.GetRandomInt(200, 210);
 			break;
         case 3:
-            itemid = RandomUtil.ARandomUtil.GetRandomInt(100, 110);
+            itemid = RandomUtil.Instance.GetRandomInt(100, 110);
 			break;
 		
 		case 4:
-            itemid = RandomUtil.ARandomUtil.GetRandomInt(400, 410);
+            itemid = RandomUtil.Instance.GetRandomInt(400, 410);
 			break;
 		}
 		ActorConfig config = ActorConfigUtil.DecodeForRuntime(ActorUtil.GetActorConfigPrefabName((short)itemid));
@@ -183,22 +183,22 @@ public class ABlock : JRActor, IEventListener {
 					{
 						// When there are several pieces, one is picked at random; Next's upper
 						// bound is exclusive, so every index can be picked.
-						random = RandomUtil.ARandomUtil.mRandom.Next(0, aic.pieces.Length);
+						random = RandomUtil.Instance._Ran.Next(0, aic.pieces.Length);
 					}
 					EActorType eActorType = (EActorType)aic.pieces[random].actorType;
 					
 					if (eActorType == EActorType.flyCoin) {
-						actor = BlockCtrl.Instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
+						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
 						// Where an actor is parented decides how it is found later: GetItems reads
 						// objItems, GetRelivePos reads localPos, and UnFill collects from
 						// objFlyItems and objItems.
 						actor.localTrans.parent = objFlyItems;
 					} else if( eActorType == EActorType.relivePos) {
-						actor = BlockCtrl.Instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
+						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
 						actor.localTrans.parent = localPos;
 					}
 					else {
-						actor = BlockCtrl.Instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
+						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
 						actor.localTrans.parent = objItems;
 					}
 					actor.localTrans.localPosition = aic.localPosition;
@@ -258,7 +258,7 @@ public class ABlock : JRActor, IEventListener {
             {
                 // Each actor goes back to the pool before its own UnFill. Nested actors also show
                 // up in GetComponentsInChildren, so they are reached directly as well.
-                BlockCtrl.Instance.PutJRActor(actors[i]);
+                BlockCtrl.instance.PutJRActor(actors[i]);
                 actors[i].UnFill();
             }
 		}
@@ -275,10 +275,10 @@ public class ABlock : JRActor, IEventListener {
 	public virtual void AddBoss (uint id) {
 		ResGameBoss res = TableData.Instance.GetGameBoss (id);
 		if (res == null) {
-			Log.ERROR("ABlock::AddBoss->Get boss res fail! boss id=" + id);
+			Log.LogError("ABlock::AddBoss->Get boss res fail! boss id=" + id);
 			return;
 		}
-		JRActor actor = BlockCtrl.Instance.GetJRActor ("Boss/" + ComUtil.GetUTF8StringFromTableData (res.actorPrefab));
+		JRActor actor = BlockCtrl.instance.GetJRActor ("Boss/" + ComUtil.GetUTF8StringFromTableData (res.actorPrefab));
 		if( null == actor ) {
 			return;
 		}

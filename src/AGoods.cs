@@ -13,7 +13,7 @@ public abstract class AGoods : JRActor {
 
 	void Awake() {
 		if (null == enterTrigger) {
-			Log.Error("AGoods.Awake: enterTrigger unassigned!name=" + name);
+			Log.LogError("AGoods.Awake: enterTrigger unassigned!name=" + name);
 		}
 	}
 }

@@ -24,9 +24,9 @@ public abstract class AObsBarrier : AObstacle
             TakeDamage(EReduceHPReason.crashBarrier);
             // TakeDamage already returns the actor to the pool when invincible, so it is put back
             // a second time here.
-            if (PlayerFlag.Instance.isInvincible())
+            if (PlayerFlag.instance.isInvincible())
             {
-                BlockCtrl.Instance.PutJRActor(this);
+                BlockCtrl.instance.PutJRActor(this);
             }
         }
     }

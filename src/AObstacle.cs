@@ -41,7 +41,7 @@ public abstract class AObstacle : JRActor
                     continue;
                 }
 
-                goIncubated = BlockCtrl.Instance.GetJRActor(ActorUtil.GetPrefabName((EActorType)cfgIncubator.m_ActorTypes[0].value));
+                goIncubated = BlockCtrl.instance.GetJRActor(ActorUtil.GetPrefabName((EActorType)cfgIncubator.m_ActorTypes[0].value));
                 goIncubated.CachedTransform.parent = goTemplate.transform;
                 goIncubated.CachedTransform.localPosition = cfgIncubator.m_vPosition;
                 goIncubated.CachedTransform.localRotation = cfgIncubator.m_qRotation;
@@ -71,13 +71,13 @@ public abstract class AObstacle : JRActor
     public void TakeDamage(EReduceHPReason reson)
     {
 
-        GameInfoData.Instance.ReduceHP((uint)m_hpReduceVal, reson);
-        if (PlayerFlag.Instance.isInvincible())
+        GameInfoData.instance.ReduceHP((uint)m_hpReduceVal, reson);
+        if (PlayerFlag.instance.isInvincible())
         {
             Debug.Log("effect");
             GameObject gsParticle = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
             ComUtil.AddGameObjectTo(gsParticle.transform, GameCtrl.Instance.hero.transform);
-            BlockCtrl.Instance.PutJRActor(this);
+            BlockCtrl.instance.PutJRActor(this);
         }
     }
 }

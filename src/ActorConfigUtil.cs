@@ -21,12 +21,12 @@ public class ActorConfigUtil
             using (MemoryStream ms = new MemoryStream(asset.bytes))
             {
                 rv = _DecodeFromStream(ms, _name);
-                if(rv == null) { Log.w("ActorConfigUtil.DecodeForRuntime: failed!"); }
+                if(rv == null) { Log.LogWarning("ActorConfigUtil.DecodeForRuntime: failed!"); }
             }
         }
         else
         {
-            Log.w ("ActorConfigUtil.DecodeForRuntime: failed! asset not found at: ActorConfigs/" + _name);
+            Log.LogWarning ("ActorConfigUtil.DecodeForRuntime: failed! asset not found at: ActorConfigs/" + _name);
         }
         return rv;
     }
@@ -40,7 +40,7 @@ public class ActorConfigUtil
             using (FileStream fs = new FileStream (path, FileMode.Open))
             {
                 rv = _DecodeFromStream (fs, Path.GetFileNameWithoutExtension(path));
-                if (rv == null) { Log.w ("ActorConfigUtil.DecodeForEditor: failed!"); }
+                if (rv == null) { Log.LogWarning ("ActorConfigUtil.DecodeForEditor: failed!"); }
             }
         }
         return rv;
@@ -60,14 +60,14 @@ public class ActorConfigUtil
             byte[] header = new byte[ActorConfig.HEADER_BYTES.Length];
             if (s.Read(header, 0, header.Length) != ActorConfig.HEADER_BYTES.Length)
             {
-                Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                 return rv;
             }
             for (int i = 0; i < header.Length; i++)
             {
                 if (header[i] != ActorConfig.HEADER_BYTES[i])
                 {
-                    Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                    Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                     return rv;
                 }
             }
@@ -75,7 +75,7 @@ public class ActorConfigUtil
             byte[] intBytes = new byte[4];
             if (s.Read(intBytes, 0, intBytes.Length) != intBytes.Length)
             {
-                Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                 return rv;
             }
             incubatorCount = BitConverter.ToInt32(intBytes, 0);
@@ -83,7 +83,7 @@ public class ActorConfigUtil
             // 0 gives an empty config.
             if (incubatorCount < 0 || incubatorCount > 1000)
             {
-                Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                 return rv;
             }
 
@@ -102,7 +102,7 @@ public class ActorConfigUtil
                 {
                     if (s.Read(doubleBytes, 0, doubleBytes.Length) != doubleBytes.Length)
                     {
-                        Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                        Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                         return null;
                     }
                     pos[iPosIdx] = BitConverter.ToDouble (doubleBytes, 0);
@@ -112,7 +112,7 @@ public class ActorConfigUtil
                 {
                     if (s.Read(doubleBytes, 0, doubleBytes.Length) != doubleBytes.Length)
                     {
-                        Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                        Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                         return null;
                     }
                     quat[iPosIdx] = BitConverter.ToDouble (doubleBytes, 0);
@@ -126,7 +126,7 @@ public class ActorConfigUtil
                     positions[dataIdx] = new ActorConfig.IncubatorData();
                     if (s.Read(int32Bytes, 0, int32Bytes.Length) != int32Bytes.Length)
                     {
-                        Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                        Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                         return null;
                     }
                     int byteCount = BitConverter.ToInt32(int32Bytes, 0);
@@ -138,7 +138,7 @@ public class ActorConfigUtil
                         // A short read discards the partly built config instead of returning it.
                         if (s.Read(posBytes, 0, byteCount) != byteCount)
                         {
-                            Log.w("ActorConfigUtil._DecodeFromStream: Invalid file selected");
+                            Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                             return null;
                         }
                         positions[dataIdx].Decode(posBytes, 0);
@@ -161,7 +161,7 @@ public class ActorConfigUtil
         }
         else
         {
-            Log.w("ActorConfigUtil._DecodeFromStream: name: " + _name + ", unable to read");
+            Log.LogWarning("ActorConfigUtil._DecodeFromStream: name: " + _name + ", unable to read");
         }
         return rv;
     }
@@ -194,7 +194,7 @@ public class ActorConfigUtil
             }
             else
             {
-                Log.w("ActorConfigUtil.Encode: name: " + cfg.name + ", unable to write");
+                Log.LogWarning("ActorConfigUtil.Encode: name: " + cfg.name + ", unable to write");
             }
         }
         return true;
@@ -266,7 +266,7 @@ public class ActorConfigUtil
             }
             else
             {
-                Log.w ("ActorConfigUtil._Encode: name: " + _name + ", actorTypeRange invalid");
+                Log.LogWarning ("ActorConfigUtil._Encode: name: " + _name + ", actorTypeRange invalid");
             }
         }
         return rv;

@@ -10,7 +10,7 @@ public class ActorTrigger : MonoBehaviour {
 	void Awake()
 	{
 		if(null == handlerActor)
-			Log.Error("ActorTrigger::Awake->handler is null." + "object name=" + name);
+			Log.LogError("ActorTrigger::Awake->handler is null." + "object name=" + name);
 	}
 
 	void OnTriggerEnter(Collider other)
@@ -19,7 +19,7 @@ public class ActorTrigger : MonoBehaviour {
 			return;
 
 		// Only the hero's collider fires the handler. Anything else entering is ignored.
-		if( other.gameObject == GameCtrl.instance.hero.gameObject )
+		if( other.gameObject == GameCtrl.Instance.hero.gameObject )
 			handlerActor.OnTrigger(this);
 	}
 

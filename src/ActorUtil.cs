@@ -37,14 +37,14 @@ public class ActorUtil
 		Object prefab = Resources.Load(strHeroPath);
 		if(prefab == null)
 		{
-            Log.w("ActorUtil.CreateHero: path: " + strHeroPath + ", finds no hero");
+            Log.LogWarning("ActorUtil.CreateHero: path: " + strHeroPath + ", finds no hero");
 			return null;
 		}
         GameObject monsterItem = Object.Instantiate(prefab) as GameObject;
         Hero rv = monsterItem.GetComponent<Hero>();
 		if(rv == null) 
 		{
-            Log.w("ActorUtil.CreateHero: path: " + strHeroPath + ", prefab is no hero");
+            Log.LogWarning("ActorUtil.CreateHero: path: " + strHeroPath + ", prefab is no hero");
             Object.Destroy(monsterItem);
 		}
         return rv;

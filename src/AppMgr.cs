@@ -52,22 +52,22 @@ public class AppMgr : EventDispatcher,IEventListener {
 	{
 		// Attached in Start and detached in OnDestroy, so quit events are only handled while this
 		// object is alive.
-		LogicCore.ࢪ.AttachListenerNow( this, APP_QUIT_EVENT );
+		LogicCore.Instance.AttachListenerNow( this, APP_QUIT_EVENT );
 	}
 	
 	void OnDestroy()
 	{
 		// The guard keeps teardown from touching a core that may already be gone.
-		if( LogicCore.ࡎ ) {
-			LogicCore.ࢪ.DetachListenerNow( this, APP_QUIT_EVENT );
+		if( LogicCore.IsExist ) {
+			LogicCore.Instance.DetachListenerNow( this, APP_QUIT_EVENT );
 		}
 	}
 	
 	void OnApplicationPause( bool pause )
 	{
-		if( LogicCore.ࡎ ) {
+		if( LogicCore.IsExist ) {
 			// The pause flag travels as arg1 with a null arg2.
-			LogicCore.ࢪ.QueueEvent( APP_FOCUS_CHANGE_EVENT, pause, null );
+			LogicCore.Instance.QueueEvent( APP_FOCUS_CHANGE_EVENT, pause, null );
 		}
 	}
 	
@@ -75,7 +75,7 @@ public class AppMgr : EventDispatcher,IEventListener {
 	{
 		switch( id ) {
 			case APP_QUIT_EVENT:
-				Log.hy( "AppMgr.HandleEvent: game quit" );
+				Log.LogPrint( "AppMgr.HandleEvent: game quit" );
 				Debug.Log("game save");
 				Application.Quit();
 				// Returns false for every event, handled or not.
@@ -263,12 +263,12 @@ public class AppMgr : EventDispatcher,IEventListener {
 	{
 		// User settings are only written once the login flag is set; otherwise the call is logged
 		// and dropped.
-		if( !GameRunningFlag.ࣁ.hasFlag( LOGINED_FLAG ) ) {
-			Log.ࢤ( "AppMgr.SetUserParam: not logined key: " + key + " value: " + value );
+		if( !GameRunningFlag.instance.hasFlag( LOGINED_FLAG ) ) {
+			Log.LogError( "AppMgr.SetUserParam: not logined key: " + key + " value: " + value );
 			return;
 		}
 		
-		Log.hx( "AppMgr.SetUserParam: key=" + key + " value=" + value );
+		Log.LogPrint( "AppMgr.SetUserParam: key=" + key + " value=" + value );
 		
 		if( key != null && value != null ) {
 			// Read-modify-write: the whole file is read and rewritten for each key, so one call
@@ -277,7 +277,7 @@ public class AppMgr : EventDispatcher,IEventListener {
 			useinfo[key] = value;
 			WriteParamFile( useinfo, UserParamFile );
 		} else {
-			Log.ࢤ( "AppMgr.SetUserParam: error! key: " + key + " value: " + value );
+			Log.LogError( "AppMgr.SetUserParam: error! key: " + key + " value: " + value );
 		}
 	}
 	
@@ -286,14 +286,14 @@ public class AppMgr : EventDispatcher,IEventListener {
 		string ret = null;
 		if( key != null ) {
 			// Returns null when not logged in, when the key is null, or when the key is absent.
-			if( GameRunningFlag.ࣁ.hasFlag( LOGINED_FLAG ) ) {
+			if( GameRunningFlag.instance.hasFlag( LOGINED_FLAG ) ) {
 				Dictionary<string, string> useinfo = ReadParamFile( UserParamFile );
 				useinfo.TryGetValue( key, out ret );
 			} else {
-				Log.ࢤ( "AppMgr.GetUserParam: not logined key: " + key );
+				Log.LogError( "AppMgr.GetUserParam: not logined key: " + key );
 			}
 		} else {
-			Log.ࢤ( "AppMgr.GetUserParam: error! key: " + key );
+			Log.LogError( "AppMgr.GetUserParam: error! key: " + key );
 		}
 		
 		return ret;
@@ -304,14 +304,14 @@ public class AppMgr : EventDispatcher,IEventListener {
 	/// </summary>
 	static public void SetEnvParam( string key, string value )
 	{
-		Log.hx( "AppMgr.SetEnvParam: key=" + key + " value=" + value );
+		Log.LogPrint( "AppMgr.SetEnvParam: key=" + key + " value=" + value );
 		
 		if( key != null && value != null ) {
 			Dictionary<string, string> useinfo = ReadParamFile( s_EnvFile );
 			useinfo[key] = value;
 			WriteParamFile( useinfo, s_EnvFile );
 		} else {
-			Log.ࢤ( "AppMgr.SetEnvParam: error! key: " + key + " value: " + value );
+			Log.LogError( "AppMgr.SetEnvParam: error! key: " + key + " value: " + value );
 		}
 	}
 	
@@ -322,7 +322,7 @@ public class AppMgr : EventDispatcher,IEventListener {
 			Dictionary<string, string> useinfo = ReadParamFile( s_EnvFile );
 			useinfo.TryGetValue( key, out ret );
 		} else {
-			Log.ࢤ( "AppMgr.GetEnvParam: error! key: " + key );
+			Log.LogError( "AppMgr.GetEnvParam: error! key: " + key );
 		}
 		
 		return ret;
@@ -381,14 +381,14 @@ public class AppMgr : EventDispatcher,IEventListener {
 			return;
 		}
 		
-		Log.hx( "AppMgr.WriteParamFile: path=" + s_ProgramRoot + "/" + path );
+		Log.LogPrint( "AppMgr.WriteParamFile: path=" + s_ProgramRoot + "/" + path );
 		
 		// FileMode.Create truncates, and entries are written as key=value lines ending in CRLF.
 		using( FileStream fstream = new FileStream( s_ProgramRoot + "/" + path, FileMode.Create ) ) {
 			using( StreamWriter sw = new StreamWriter( fstream ) ) {
 				foreach( KeyValuePair<string, string> pair in env ) {
 					sw.Write( pair.Key + "=" + pair.Value + "\r\n" );
-					Log.hx( "AppMgr.WriteParamFile: (key,value)=(" + pair.Key + "," + pair.Value + ")" );
+					Log.LogPrint( "AppMgr.WriteParamFile: (key,value)=(" + pair.Key + "," + pair.Value + ")" );
 				}
 
 				sw.Flush();

@@ -58,7 +58,7 @@ public class BgmManager : MonoBehaviour {
 		            // Waits one frame after the stop before swapping the clip.
 		            yield return null;
 		            BgmSource.clip = clip;
-			        Log.hx("BgmManager::PlayBGM->" + path);
+			        Log.LogPrint("BgmManager::PlayBGM->" + path);
 		        }
 		
 		        if (!BgmSource.isPlaying)
@@ -87,13 +87,13 @@ public class BgmManager : MonoBehaviour {
     {
         if (null != s_Source) {
 	        // Steps 0.01 every 0.2s; reaching a target of 1.0 takes 100 steps, about 20 seconds.
-	        while (BgmSource.volume < OptionSetting.ࢁ.cis)
+	        while (BgmSource.volume < OptionSetting.instance.MusicVolume)
 	        {
 	            BgmSource.volume += 0.01f;
 	            yield return new WaitForSeconds(0.2f);
 	        }
 	        // Clamps to the target, since the last step can overshoot.
-	        BgmSource.volume = OptionSetting.ࢁ.cis;
+	        BgmSource.volume = OptionSetting.instance.MusicVolume;
         }
     }
 

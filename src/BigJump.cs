@@ -13,9 +13,9 @@ public class BigJump: AGoods {
 		if (enterTrigger == trigger) {
 			// Returns the pickup to the pool before applying the effect, so it cannot trigger
 			// twice.
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 			// Adds 8 seconds. The duration field is not used.
-			GameInfoData.Instance.ReplenishHeroBigJumpDuration(8f);
+			GameInfoData.instance.ReplenishHeroBigJumpDuration(8f);
 		}
     }
 

@@ -110,17 +110,17 @@ public class BlockCtrl : StateMachine, IEventListener
 
 		if(null == m_inactiveActorRoot)
 		{
-			Log.error("BlockCtrl::Awake->inactiveActorRoot is null.");
+			Log.LogError("BlockCtrl::Awake->inactiveActorRoot is null.");
 		}
 
 		if(null == m_blocksParent)
 		{
-			Log.error("BlockCtrl::Awake->blocksParent is null.");
+			Log.LogError("BlockCtrl::Awake->blocksParent is null.");
 		}
 	}
 
 	void Start(){
-		if(GameLogic.hasInstance){
+		if(GameLogic.HasInstance){
 			// Listens only for message 2603, which BlockEnterDoor queues when the hero passes its
 			// trigger.
 			GameLogic.instance.AttachListenerNow (this, 2603u);
@@ -128,7 +128,7 @@ public class BlockCtrl : StateMachine, IEventListener
 	}
 
 	void OnDestroy(){
-		if(GameLogic.hasInstance){
+		if(GameLogic.HasInstance){
 			GameLogic.instance.DetachListenerNow(this, 2603u);
 		}
 	}
@@ -157,7 +157,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		
 		// Assumes both previous and current are set; this holds after GameReset plus one finished
 		// PrepareNextBlock.
-		Log.warn("Block changed, from: " + m_blockPre.config + " to: " + m_blockCur.config);
+		Log.LogWarning("Block changed, from: " + m_blockPre.config + " to: " + m_blockCur.config);
 		// The next block is built over several frames, so a second door hit before it finishes
 		// shifts a null into current.
 		StartCoroutine(PrepareNextBlock(enterDoor));
@@ -233,7 +233,7 @@ public class BlockCtrl : StateMachine, IEventListener
 			}
 		}
 		else{
-			Log.error ("BlockCtrl::GameLoad->Get game load list fail! theme id=" + gameThemeId);
+			Log.LogError ("BlockCtrl::GameLoad->Get game load list fail! theme id=" + gameThemeId);
 		}
 	}
 	
@@ -301,7 +301,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		BlockEnterDoor[] firstDoor = m_blockCur.GetComponentsInChildren<BlockEnterDoor>();
 		
 		if(null == firstDoor || firstDoor.Length == 0){
-			Log.error("BlockCtrl::Reset->find first enter door fail!!");
+			Log.LogError("BlockCtrl::Reset->find first enter door fail!!");
 			return;
 		}
 		
@@ -393,12 +393,12 @@ public class BlockCtrl : StateMachine, IEventListener
 	/// </summary>
 	IEnumerator PrepareNextBlock(BlockEnterDoor enterDoor){
 		if(null == enterDoor || null == enterDoor.m_objComPOut){
-			Log.error("BlockCtrl::PrepareNextBlock->enterDoor is null or objComPOut is null");
+			Log.LogError("BlockCtrl::PrepareNextBlock->enterDoor is null or objComPOut is null");
 			yield break;
 		}
 		
 		if(null == m_blockCur){
-			Log.error("BlockCtrl::PrepareNextBlock->current block is null, please create current block first");
+			Log.LogError("BlockCtrl::PrepareNextBlock->current block is null, please create current block first");
 			yield break;
 		}
 		
@@ -416,25 +416,25 @@ public class BlockCtrl : StateMachine, IEventListener
 			SuitGamePloy gamePloy = GameInfoData.instance.GetSuitGamePloy(m_ployCounter);
 			
 			if(null == gamePloy){
-				Log.error("BlockCtrl::PrepareNextBlock->get game ploy fail. iPloyID=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
+				Log.LogError("BlockCtrl::PrepareNextBlock->get game ploy fail. iPloyID=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
 				yield break;
 			}
 			
 			if(gamePloy.lstBlockGroup.Count == 0){
-				Log.error("BlockCtrl::PrepareNextBlock->gamePloy.lstBlockGroup.Count is zero. theme id=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
+				Log.LogError("BlockCtrl::PrepareNextBlock->gamePloy.lstBlockGroup.Count is zero. theme id=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
 				yield break;
 			}
 			
 			if(gamePloy.lstBlockGroup.Count > 1){
 				// Total weight passed is the count of weights, not their sum.
 				uint totalRight = (uint)gamePloy.lstWeight.Count;
-				groupIndex = (int)RandomUtil.instance.GetRightsRandom(gamePloy.lstWeight, totalRight);
+				groupIndex = (int)RandomUtil.Instance.GetRightsRandom(gamePloy.lstWeight, totalRight);
 			}
 			
 			m_blockPloyList = TableData.instance.GetBlockPloyList(gamePloy.lstBlockGroup[groupIndex]);
 			
 			if(null == m_blockPloyList){
-				Log.error("BlockCtrl::PrepareNextBlock->get lstBlockPloy fail. block group tag=" + gamePloy.lstBlockGroup[groupIndex]);
+				Log.LogError("BlockCtrl::PrepareNextBlock->get lstBlockPloy fail. block group tag=" + gamePloy.lstBlockGroup[groupIndex]);
 				yield break;
 			}
 			
@@ -451,7 +451,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_blockPloyCounter++;
 		
 		if(null == ploy){
-			Log.error("BlockCtrl::PrepareNextBlock->get blockPloy fail.");
+			Log.LogError("BlockCtrl::PrepareNextBlock->get blockPloy fail.");
 			yield break;
 		}
 		
@@ -459,19 +459,19 @@ public class BlockCtrl : StateMachine, IEventListener
 		
 		if(ploy.listBlockID.Count > 1){
 			uint totalRight = (uint)ploy.listBlockWeight.Count;
-			groupIndex = (int)RandomUtil.instance.GetRightsRandom(ploy.listBlockWeight, totalRight);
+			groupIndex = (int)RandomUtil.Instance.GetRightsRandom(ploy.listBlockWeight, totalRight);
 		}
 		
 		// Guards against weight lists longer than the block id list.
 		if(groupIndex >= ploy.listBlockID.Count){
-			Log.error("BlockCtrl::PrepareNextBlock->index >= block list count! group id=" + ploy.tag);
+			Log.LogError("BlockCtrl::PrepareNextBlock->index >= block list count! group id=" + ploy.tag);
 			groupIndex = 0;
 		}
 		
 		SuitGameBlock block = TableData.instance.GetGameBlock(ploy.listBlockID[groupIndex]);
 		
 		if(null == block){
-			Log.error("BlockCtrl::PrepareNextBlock->get block fail. blockid=" + ploy.listBlockID[groupIndex]);
+			Log.LogError("BlockCtrl::PrepareNextBlock->get block fail. blockid=" + ploy.listBlockID[groupIndex]);
 			yield break;
 		}
 		
@@ -482,7 +482,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_blockNext = GetGameABlock(block.id, "Block/" + block.prefabName);
 		
 		if(null == m_blockNext){
-			Log.error("BlockCtrl::PrepareNextBlock->Get block error! Block name=" + block.prefabName);
+			Log.LogError("BlockCtrl::PrepareNextBlock->Get block error! Block name=" + block.prefabName);
 			yield break;
 		}
 
@@ -498,7 +498,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		//---添加难度怪	
 		if(ploy.side_continue && block.listBoss.Count > 0)
 		{
-			m_blockNext.AddBoss(RandomUtil.instance.GetListItemRandom(block.listBoss));
+			m_blockNext.AddBoss(RandomUtil.Instance.GetListItemRandom(block.listBoss));
 		}
 		else if(block.levelConfigArr.Count > 0)
 		{	
@@ -507,11 +507,11 @@ public class BlockCtrl : StateMachine, IEventListener
 			// is always used.
 			uint diffChance = 1 + (uint)(m_defaultDiffChance*m_curBlockFighetingChance);
 			if(diffChance > 1){	
-				levelIndex = (int)RandomUtil.instance.GetRightsRandom(block.levelConfigWeightArr, diffChance);
+				levelIndex = (int)RandomUtil.Instance.GetRightsRandom(block.levelConfigWeightArr, diffChance);
 			}
 			
 			if(levelIndex >= block.levelConfigArr.Count){
-				Log.error("BlockCtrl::PrepareNextBlock->get diff error! block id=" + block.id);
+				Log.LogError("BlockCtrl::PrepareNextBlock->get diff error! block id=" + block.id);
 				levelIndex = 0;
 			}			
 			
@@ -527,7 +527,7 @@ public class BlockCtrl : StateMachine, IEventListener
 
 			if(null == config)
 			{
-				Log.error("BlockCtrl::PrepareNextBlock->actor config is null.config name=LevelConfig_" + block.levelConfigArr[levelIndex]);
+				Log.LogError("BlockCtrl::PrepareNextBlock->actor config is null.config name=LevelConfig_" + block.levelConfigArr[levelIndex]);
 			}
 
 			// With player flag 1 set the block is only repositioned and left without enemies.
@@ -670,7 +670,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		UnityEngine.Object prefab = GetJRAssetObject(assetName);
 		
 		if(null == prefab){
-			Log.error("BlockCtrl::_ActorGenerator->load asset fail! name=" + assetName);
+			Log.LogError("BlockCtrl::_ActorGenerator->load asset fail! name=" + assetName);
 			return null;
 		}
 

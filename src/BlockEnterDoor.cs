@@ -20,16 +20,16 @@ public class BlockEnterDoor : JRActor {
 	
 	void Awake(){
 		if (m_block == null){
-            Log.error("BlockEnterDoor.Awake: m_block unassigned! Door name=" + name);
+            Log.LogError("BlockEnterDoor.Awake: m_block unassigned! Door name=" + name);
         }
 		
 		if(null == m_objComPOut){
 			// Uses m_block.name, so these messages throw when m_block is also unassigned.
-			Log.error("BlockEnterDoor::Awake->objComPOut is null! Block name=" +　m_block.name);
+			Log.LogError("BlockEnterDoor::Awake->objComPOut is null! Block name=" +　m_block.name);
 		}
 		
 		if(m_enterTrigger == null){
-            Log.error("BlockEnterDoor.Awake: enterTrigger unassigned! Block name=" + m_block.name);
+            Log.LogError("BlockEnterDoor.Awake: enterTrigger unassigned! Block name=" + m_block.name);
 		}
     }
 	

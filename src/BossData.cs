@@ -21,7 +21,7 @@ public class BossData  {
     {
         if ( null == boss)
         {
-            Log.error("BossData::Init->res boss is null");
+            Log.LogError("BossData::Init->res boss is null");
             return;
         }
 

@@ -119,31 +119,31 @@ public class BossQteCtrl : JRActor, IEventListener
     public void Awake() {
         
         if (null == qteCamera) {
-            Log.Error("BossQteCtrl::Awake->qteCamera is null.");
+            Log.LogError("BossQteCtrl::Awake->qteCamera is null.");
         }
 
         if (null == objHero) {
-            Log.Error("BossQteCtrl::Awake->objHero is null.");
+            Log.LogError("BossQteCtrl::Awake->objHero is null.");
         }
 
         if (null == objWeapon) {
-            Log.Error("BossQteCtrl::Awake->objWeapon is null.");
+            Log.LogError("BossQteCtrl::Awake->objWeapon is null.");
         }
 
         if (null == objLine) {
-            Log.Error("BossQteCtrl::Awake->objLine is null.");
+            Log.LogError("BossQteCtrl::Awake->objLine is null.");
         }
 
         if (null == objBoss) {
-            Log.Error("BossQteCtrl::Awake->objBoss is null.");
+            Log.LogError("BossQteCtrl::Awake->objBoss is null.");
         }
 
         if (null == heroLeavePos) {
-            Log.Error("BossQteCtrl::Awake->heroLeavePos is null.");
+            Log.LogError("BossQteCtrl::Awake->heroLeavePos is null.");
         }
 
         if (null == animation) {
-            Log.Error("BossQteCtrl::Awake->animation is null.");
+            Log.LogError("BossQteCtrl::Awake->animation is null.");
         }
 
         RegistState(new BossQteStateEnter());
@@ -306,7 +306,7 @@ public class BossQteCtrl : JRActor, IEventListener
     private void PlayQTETeam(uint teamID) {
         qteTeam = TableData.Instance.GetGameBossQte(teamID);
         if (null == qteTeam) {
-            Log.Error("BossQteCtrl::PlayQTETeam->excel config error, don't get 'SuitGameBossQte', teamID="+teamID);
+            Log.LogError("BossQteCtrl::PlayQTETeam->excel config error, don't get 'SuitGameBossQte', teamID="+teamID);
             EndQTEProcess();
             return;
         }
@@ -318,13 +318,13 @@ public class BossQteCtrl : JRActor, IEventListener
     private void PlayQTE(uint qteResID) {
         qteRes = TableData.Instance.GetGameQteRes(qteResID);
         if (null == qteRes) {
-            Log.Error("BossQteCtrl::PlayQTE->excel config error, don't get 'SuitGameQteRes', qteResID=" + qteResID);
+            Log.LogError("BossQteCtrl::PlayQTE->excel config error, don't get 'SuitGameQteRes', qteResID=" + qteResID);
             EndQTEProcess();
             return;
         }
 
         if(qteRes.functionIDs.Count <= 0) {
-            Log.Error("BossQteCtrl::PlayQTE->qte function count is 0, qteResID=" + qteResID);
+            Log.LogError("BossQteCtrl::PlayQTE->qte function count is 0, qteResID=" + qteResID);
             EndQTEProcess();
             return;
         }
@@ -346,13 +346,13 @@ public class BossQteCtrl : JRActor, IEventListener
     /// </summary>
     private void PlayQTEMovie() {
         if (null == qteRes) {
-            Log.Error("BossQteCtrl::PlayQTEMovie->m_qteRes is null!! logic error!");
+            Log.LogError("BossQteCtrl::PlayQTEMovie->m_qteRes is null!! logic error!");
             EndQTEProcess();
             return;
         }
 
         if (qteRes.qteAnim.Length == 0) {
-            Log.Error("BossQteCtrl::PlayQTEMovie->m_qteRes QteAnim is null!! qte resid=" + qteRes.id);
+            Log.LogError("BossQteCtrl::PlayQTEMovie->m_qteRes QteAnim is null!! qte resid=" + qteRes.id);
             EndQTEProcess();
             return;
         }
@@ -367,14 +367,14 @@ public class BossQteCtrl : JRActor, IEventListener
         }
 
         if(0 == totalTime) {
-            Log.Error("BossQteCtrl::PlayQTE->excel config error, totalTime is 0, qteResID=" + qteRes.id);
+            Log.LogError("BossQteCtrl::PlayQTE->excel config error, totalTime is 0, qteResID=" + qteRes.id);
             EndQTEProcess();
             return;
         }
 
         AnimationState animationState = animation[qteRes.qteAnim];
         if (null == animationState) {
-            Log.Error("BossQteCtrl::PlayQTE->get qte animation error, no animation, qteResID=" + qteRes.id + " animation name=" + qteRes.qteAnim);
+            Log.LogError("BossQteCtrl::PlayQTE->get qte animation error, no animation, qteResID=" + qteRes.id + " animation name=" + qteRes.qteAnim);
             EndQTEProcess();
             return;
         }
@@ -470,25 +470,25 @@ public class BossQteCtrl : JRActor, IEventListener
 
         // 判定失败
         if (score < qteRes.passScore) {
-            Log.Info("qte->fail.");
+            Log.LogPrint("qte->fail.");
             // 播放死亡动画
             if (qteTeam.isKO) {
-                Log.Info("qte->is ko.");
+                Log.LogPrint("qte->is ko.");
                 PlayDeadAnim(qteTeam.deadAnim);
             }
             else { // boss不会击晕我
                 if (qteTeam.reduceHeroHP) {
                     // Damage is boss attack minus player defense, with a minimum of 1. Example: 30
                     // - 45 gives 1.
-                    int reduceHP = (int)(BossRes.attack - PlayerData.Instance.GetDefense());
+                    int reduceHP = (int)(BossRes.attack - PlayerData.instance.GetDefense());
                     if (reduceHP <= 0) reduceHP = 1;
 
-                    Log.Info("qte->reduce hero hp. point=" + reduceHP);
-                    GameInfoData.Instance.ReduceHP((uint)reduceHP, EReduceHPReason.qteFail);
+                    Log.LogPrint("qte->reduce hero hp. point=" + reduceHP);
+                    GameInfoData.instance.ReduceHP((uint)reduceHP, EReduceHPReason.qteFail);
                     // Death is only checked after HP has been reduced. The fail team or replay is
                     // skipped on death.
-                    if(0 == GameInfoData.Instance.heroHP) {
-                        Log.Info("qte->hero no hp, die");
+                    if(0 == GameInfoData.instance.heroHP) {
+                        Log.LogPrint("qte->hero no hp, die");
                         PlayDeadAnim(qteTeam.deadAnim);
                         return;
                     }
@@ -496,20 +496,20 @@ public class BossQteCtrl : JRActor, IEventListener
                 // 没有失败队伍
                 if (0 == qteTeam.failTeamID)
                 {
-                    Log.Info("qte->no fail team id. replay");
+                    Log.LogPrint("qte->no fail team id. replay");
                     // 播放当前队伍
                     PlayQTE(qteRes.id);
                 }
                 else
                 {
-                    Log.Info("qte->play fail team id = " + qteTeam.failTeamID);
+                    Log.LogPrint("qte->play fail team id = " + qteTeam.failTeamID);
                     // 播放配置的队伍
                     PlayQTETeam(qteTeam.failTeamID);
                 }
             }
         }
         else { // 判定成功
-            Log.Info("qte->success");
+            Log.LogPrint("qte->success");
             // 玩家英雄攻击Boss
             if (qteTeam.attackBoss) {
                 uint damage = 0;
@@ -527,56 +527,56 @@ public class BossQteCtrl : JRActor, IEventListener
 
                 // Damage is the band damage plus player attack minus boss defense, with a minimum
                 // of 1.
-                int reduceHP = (int)(damage + PlayerData.Instance.GetAttack() - bossData.GetDefense());
+                int reduceHP = (int)(damage + PlayerData.instance.GetAttack() - bossData.GetDefense());
                 if (reduceHP <= 0) reduceHP = 1;
 
-                Log.Info("qte->boss reduce hp = " + reduceHP);
+                Log.LogPrint("qte->boss reduce hp = " + reduceHP);
                 bossData.ReduceHP((uint)reduceHP);
             }
 
             // If this is the last QTE Team
             if (qteTeam.sectionType == QTESECTION_TYPE.QTESECTION_END) {
-                Log.Info("qte->is last team");
+                Log.LogPrint("qte->is last team");
                 // 播放结束动画
                 if (bossData.GetCurHP() == 0) {
-                    Log.Info("qte->boss hp is zero. play kill boss anim");
+                    Log.LogPrint("qte->boss hp is zero. play kill boss anim");
                     PlayEndAnim(qteTeam.killAnim);
                 }
                 else {
-                    Log.Info("qte->boss hp isn't zero. play boss escape anim");
+                    Log.LogPrint("qte->boss hp isn't zero. play boss escape anim");
                     PlayEndAnim(qteTeam.escapeAnim);
                 }
             }
             else { // Not last team
-                Log.Info("qte->isn't last team");
+                Log.LogPrint("qte->isn't last team");
                 // 不是最后一组队伍，且Boss的HP被扣到0
                 if (bossData.GetCurHP() == 0)
                 {
-                    Log.Info("qte->set boss hp 1");
+                    Log.LogPrint("qte->set boss hp 1");
                     // 强制设置boss hp为1
                     bossData.AddHP(1);
                 }
 
                 // 判断检查点
                 if ( bossData.GetCurHP() < qteTeam.checkinHP ) {
-                    Log.Info("qte->boss hp is less checkin hp = " + bossData.GetCurHP());
+                    Log.LogPrint("qte->boss hp is less checkin hp = " + bossData.GetCurHP());
                     // 有检查点组
                     if (qteTeam.checkinTeamID != 0) {
-                        Log.Info("qte->play checkin team");
+                        Log.LogPrint("qte->play checkin team");
                         _NextPlayQTETeam(qteTeam.checkinTeamID);
                         return;
                     }
                 } else {
-                    Log.Info("qte->boss hp is more than checkin hp = " + bossData.GetCurHP());
+                    Log.LogPrint("qte->boss hp is more than checkin hp = " + bossData.GetCurHP());
                     if (qteTeam.escapeAnim.Length != 0)
                     {
-                        Log.Info("qte->play escape anim = " + qteTeam.escapeAnim);
+                        Log.LogPrint("qte->play escape anim = " + qteTeam.escapeAnim);
                         PlayEndAnim(qteTeam.escapeAnim);
                         return;
                     }
                 }
 
-                Log.Info("qte->play next qte team");
+                Log.LogPrint("qte->play next qte team");
                 if ( score < qteRes.goodScore ) {
                     _NextPlayQTETeam(qteTeam.nextTeamLow);
                 }
@@ -608,12 +608,12 @@ public class BossQteCtrl : JRActor, IEventListener
     private void PlayEndAnim(string animName) {
         AnimationState animationState = animation[animName];
         if(null != animationState) {
-            Log.Info(animName + " anim get");
+            Log.LogPrint(animName + " anim get");
             animationState.speed = 1.0f;
             animation.Play(animName);
         }
         else {
-            Log.Info(animName + " anim not get");
+            Log.LogPrint(animName + " anim not get");
             EndQTEProcess();
         }
     }
@@ -658,7 +658,7 @@ public class BossQteCtrl : JRActor, IEventListener
         // 隐藏boss
         objBoss.SetActive(false);
 
-        WindowMgr.Instance.Show("PanelGameDieMenu");
+        WindowMgr.instance.Show("PanelGameDieMenu");
     }
 
     /// <summary>

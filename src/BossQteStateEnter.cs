@@ -18,7 +18,7 @@ public class BossQteStateEnter : IState
 			cameraTransform = GameCtrl.Instance.mainCamera.transform;
 		}
 		else {
-			Log.Warning("BossQteStateEnter::OnEnter->mainCamera is null");
+			Log.LogWarning("BossQteStateEnter::OnEnter->mainCamera is null");
 		}
 
 		BossQteCtrl bossQTE = stateMachine as BossQteCtrl;
@@ -26,7 +26,7 @@ public class BossQteStateEnter : IState
 			targetTransform = bossQTE.qteCamera.transform;
 		}
 		else {
-			Log.Warning("BossQteStateEnter::OnEnter->stateMachine is null");
+			Log.LogWarning("BossQteStateEnter::OnEnter->stateMachine is null");
 		}
 	}
 

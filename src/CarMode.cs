@@ -13,10 +13,10 @@ public class CarMode : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if(enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
-			WindowMgr.Instance.Show("PanelCarMode");
+			BlockCtrl.instance.PutJRActor(this);
+			WindowMgr.instance.Show("PanelCarMode");
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Fly) {
-				GameInfoData.Instance.ResetFlyDuration();
+				GameInfoData.instance.ResetFlyDuration();
 				GameCtrl.Instance.hero.SwitchState(HeroState.Car);
 			} else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
 				GameCtrl.Instance.hero.SwitchState(HeroState.Car);

@@ -12,7 +12,7 @@ public class CarModeEnd : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Car) {
 				GameCtrl.Instance.hero.SwitchState(HeroState.Run);
 			}

@@ -11,9 +11,9 @@ public class DoubleScore : AGoods {
 
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 			// Adds 8 seconds. The duration field is not used.
-			GameInfoData.Instance.ReplenishHeroDoubleScoreDuration(8f);
+			GameInfoData.instance.ReplenishHeroDoubleScoreDuration(8f);
 		}
 	}
 }

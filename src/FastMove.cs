@@ -14,8 +14,8 @@ public class FastMove : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
-			GameInfoData.Instance.ReplenishHeroFastMoveDuration(duration);
+			BlockCtrl.instance.PutJRActor(this);
+			GameInfoData.instance.ReplenishHeroFastMoveDuration(duration);
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
 				GameCtrl.Instance.hero.SwitchState(HeroState.FastMove);
 			}

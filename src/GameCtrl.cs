@@ -47,11 +47,11 @@ public class GameCtrl : MonoBehaviour, IEventListener
             GameLogic.Instance.AttachListenerNow(this, (uint)eGameEvent.GameExit);
         }
 
-        if (GameInfoData.HasInstance)
+        if (GameInfoData.isValid)
         {
-            GameInfoData.Instance.AttachListenerNow(this, (uint)eGameInfoEvent.DieHero);
-            GameInfoData.Instance.AttachListenerNow(this, (uint)eGameInfoEvent.Pause);
-            GameInfoData.Instance.AttachListenerNow(this, (uint)eGameInfoEvent.DistanceRaceEnd);
+            GameInfoData.instance.AttachListenerNow(this, (uint)eGameInfoEvent.DieHero);
+            GameInfoData.instance.AttachListenerNow(this, (uint)eGameInfoEvent.Pause);
+            GameInfoData.instance.AttachListenerNow(this, (uint)eGameInfoEvent.DistanceRaceEnd);
         }
 
         // Starts loading as soon as listeners are attached. The load ends by queuing GameExit,
@@ -66,11 +66,11 @@ public class GameCtrl : MonoBehaviour, IEventListener
             GameLogic.Instance.DetachListenerNow(this, (uint)eGameEvent.GameExit);
         }
 
-        if (GameInfoData.HasInstance)
+        if (GameInfoData.isValid)
         {
-            GameInfoData.Instance.DetachListenerNow(this, (uint)eGameInfoEvent.DieHero);
-            GameInfoData.Instance.DetachListenerNow(this, (uint)eGameInfoEvent.Pause);
-            GameInfoData.Instance.DetachListenerNow(this, (uint)eGameInfoEvent.DistanceRaceEnd);
+            GameInfoData.instance.DetachListenerNow(this, (uint)eGameInfoEvent.DieHero);
+            GameInfoData.instance.DetachListenerNow(this, (uint)eGameInfoEvent.Pause);
+            GameInfoData.instance.DetachListenerNow(this, (uint)eGameInfoEvent.DistanceRaceEnd);
         }
     }
 
@@ -103,7 +103,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
 
             case (uint)eGameEvent.GameExit:
                 GameReset();
-                WindowMgr.Instance.Show("PanelGameMenu");
+                WindowMgr.instance.Show("PanelGameMenu");
                 break;
             default:
                 break;
@@ -122,7 +122,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         get
         {
             float t;
-            if (GameInfoData.Instance.IsPaused == true)
+            if (GameInfoData.instance.IsPaused == true)
             {
                 t = 0;
             }
@@ -145,14 +145,14 @@ public class GameCtrl : MonoBehaviour, IEventListener
     /// </summary>
     public void UpdateTimeScaleByRaceDistance()
     {
-        var zDelta = GameInfoData.Instance.ZDelta;
-        var raceProgress = GameInfoData.Instance.RaceDistance;
+        var zDelta = GameInfoData.instance.ZDelta;
+        var raceProgress = GameInfoData.instance.RaceDistance;
 
         var deltaFromRace =
             runMaxDeltaTimeScale *
             Mathf.Min(1, raceProgress * invRunMaxDis);
         
-        var timeScale =  GameInfoData.Instance.FlyTime > 0 ? flyTimeScale:
+        var timeScale =  GameInfoData.instance.FlyTime > 0 ? flyTimeScale:
             runBaseTimeScale + deltaFromRace;
 
         TimeScale = timeScale;
@@ -180,10 +180,10 @@ public class GameCtrl : MonoBehaviour, IEventListener
     /// </summary>
     IEnumerator GameLoadCoroutine(byte mode)
     {
-        GameInfoData.Instance.GameLoad(mode);
+        GameInfoData.instance.GameLoad(mode);
         yield return null;
 
-        BlockCtrl.Instance.GameLoad(mode);
+        BlockCtrl.instance.GameLoad(mode);
         yield return null;
 
         hero = ActorUtil.CreateHero(curCharacter);
@@ -262,14 +262,14 @@ public class GameCtrl : MonoBehaviour, IEventListener
     {
         ResetTimeScale();
 
-        GameInfoData.Instance.GameReset();
-        BlockCtrl.Instance.GameReset();
+        GameInfoData.instance.GameReset();
+        BlockCtrl.instance.GameReset();
 
 
         hero.GameReset();
         mainCamera.GameReset();
 
-        WindowMgr.Instance.Show("PanelGameMenu");
+        WindowMgr.instance.Show("PanelGameMenu");
 		
 		GameLogic.Instance.QueueEventNow((uint)eGameEvent.GameReset);
         gameRest = true;
@@ -280,15 +280,15 @@ public class GameCtrl : MonoBehaviour, IEventListener
     /// </summary>
     public void GameStart()
     {
-        WindowMgr.Instance.Hide("PanelGameMenu");
+        WindowMgr.instance.Hide("PanelGameMenu");
 
 
-        WindowMgr.Instance.Show("PanelGameInfo");
+        WindowMgr.instance.Show("PanelGameInfo");
 
         GameProfiller.Instance.StartGameTime();
         
         hero.GameStart();
-        BlockCtrl.Instance.GameStart();
+        BlockCtrl.instance.GameStart();
        
         GameLogic.Instance.QueueEventNow((uint)eGameEvent.GameStart);
         gameRest = false;
@@ -305,16 +305,16 @@ public class GameCtrl : MonoBehaviour, IEventListener
         {
             hero.GamePause(isPause);
         }
-        BlockCtrl.Instance.GamePause(isPause);
+        BlockCtrl.instance.GamePause(isPause);
     }
 
     public void GameDie(EReduceHPReason res)
     {
         GameProfiller.Instance.PauseGameTime(true);
 
-        GameInfoData.Instance.GameDie();
+        GameInfoData.instance.GameDie();
         hero.GameDie(res);
-        BlockCtrl.Instance.GameDie(res);
+        BlockCtrl.instance.GameDie(res);
     }
 
     /// <summary>
@@ -325,27 +325,27 @@ public class GameCtrl : MonoBehaviour, IEventListener
         gameRest = true;
         
         GameProfiller.Instance.PauseGameTime(false);
-        var reliveBabys = BlockCtrl.Instance.CurTriggerBlock.GetRelivePos();
+        var reliveBabys = BlockCtrl.instance.CurTriggerBlock.GetRelivePos();
         // With no revive points in the current block, the run is fully reset and restarted
         // instead.
         if (reliveBabys == null || reliveBabys.Length == 0)
         {
-            Log.Print("GameCtrl::GameRelive->not found relive pos! block name=" + 
-                BlockCtrl.Instance.CurTriggerBlock.name);
+            Log.LogPrint("GameCtrl::GameRelive->not found relive pos! block name=" + 
+                BlockCtrl.instance.CurTriggerBlock.name);
 
-            BlockCtrl.Instance.GameReset();
+            BlockCtrl.instance.GameReset();
 
             hero.GameReset();
             mainCamera.GameReset();
 
             hero.GameStart();
-            BlockCtrl.Instance.GameStart();
+            BlockCtrl.instance.GameStart();
 
             return;
         }
 
         var heroPos = hero.cachedTransform.position;
-        var curTriggerBlock = BlockCtrl.Instance.CurTriggerBlock;
+        var curTriggerBlock = BlockCtrl.instance.CurTriggerBlock;
         var reliveHeroPos = heroPos;
 
         // Picks the revive point nearest the hero. If none is nearer than float.MaxValue, the
@@ -363,9 +363,9 @@ public class GameCtrl : MonoBehaviour, IEventListener
             
         }
 
-        GameInfoData.Instance.GameRelive();
+        GameInfoData.instance.GameRelive();
         hero.GameRelive(reliveHeroPos);
-        BlockCtrl.Instance.GameRelive(reliveHeroPos);
+        BlockCtrl.instance.GameRelive(reliveHeroPos);
         mainCamera.GameRelive();
         
         gameRest = false;
@@ -374,7 +374,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
 
     public void GameOver()
     {
-        BlockCtrl.Instance.GameOver();
+        BlockCtrl.instance.GameOver();
         hero.GameOver();
     }
 }

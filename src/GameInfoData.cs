@@ -62,18 +62,18 @@ public class GameInfoData : EventDispatcher, IEventListener
 	}
 	private void	Start()
 	{
-		if (LogicCore.hasInstance) {
-			LogicCore.instance.AttachDispatcherNow (this);
-			LogicCore.instance.AttachListenerNow (this, (uint)GameEvent.STARTGAME);
+		if (LogicCore.IsExist) {
+			LogicCore.Instance.AttachDispatcherNow (this);
+			LogicCore.Instance.AttachListenerNow (this, (uint)GameEvent.STARTGAME);
 		}
 		WapsUnitySDK.init ();
 		WapsUnitySDK.initUninstallAdAction ();
 	}
 	private void	OnDestroy()
 	{
-		if (LogicCore.hasInstance) {
-			LogicCore.instance.DetachDispatcherNow (this);
-			LogicCore.instance.DetachListenerNow (this, (uint)GameEvent.STARTGAME);
+		if (LogicCore.IsExist) {
+			LogicCore.Instance.DetachDispatcherNow (this);
+			LogicCore.Instance.DetachListenerNow (this, (uint)GameEvent.STARTGAME);
 		}
 	}
 	public bool HandleEvent(uint eventID, System.Object o1, System.Object o2)
@@ -172,7 +172,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		QueueEventNow((uint)GameEvent.GAME_PAUSE, gameRest);
 		
 		// GameCtrl keeps its own pause flag, so both must be cleared.
-		GameCtrl.instance.gameRest = false;
+		GameCtrl.Instance.gameRest = false;
 	}
 	
 	public uint CoinNum
@@ -448,7 +448,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 			}
 		
 		AddPlayerFlag((uint)PlayerFlag.PFlag.Magnet);
-		GameCtrl.instance.hero.PlayMagnetEffect();
+		GameCtrl.Instance.hero.PlayMagnetEffect();
 		
 		WindowMgr.instance.Show ("item/PanelItemMagnet");
 		
@@ -461,14 +461,14 @@ public class GameInfoData : EventDispatcher, IEventListener
 		bool triggered = (HeroMagnetDuration <= 0.0f);
 		if(triggered)
 		{
-			GameCtrl.instance.hero.EndMagnetEffect();
+			GameCtrl.Instance.hero.EndMagnetEffect();
 			RemovePlayerFlag((uint)PlayerFlag.PFlag.Magnet);
 		}
 		return triggered;
 	}
 	public  void ResetMagnetDuration()
 	{
-		GameCtrl.instance.hero.EndMagnetEffect();
+		GameCtrl.Instance.hero.EndMagnetEffect();
 	}
 	
 	public float HeroBigJumpDur
@@ -506,7 +506,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		// The move phase is always 12 seconds, whatever the BigJump level.
 		HeroBigJumpMoveDuration = 12.0f;
 		AddPlayerFlag((uint)PlayerFlag.PFlag.BigJump);
-		GameCtrl.instance.hero.PlayBigJumpEffect();
+		GameCtrl.Instance.hero.PlayBigJumpEffect();
 		WindowMgr.instance.Show ("item/PanelItemBigJump");
 		
 		QueueEventNow((uint)GameEvent.BIGJUMPUPDATE, HeroBigJumpDuration);
@@ -518,7 +518,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		if(triggered)
 		{
 			HeroBigJumpMoveDuration = 0.0f;
-			GameCtrl.instance.hero.EndBigJumpEffect();
+			GameCtrl.Instance.hero.EndBigJumpEffect();
 			RemovePlayerFlag((uint)PlayerFlag.PFlag.BigJump);
 		}
 		return triggered;
@@ -527,7 +527,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		HeroBigJumpMoveDuration = 0.0f;
 		HeroBigJumpDuration = 0.0f;
-		GameCtrl.instance.hero.EndBigJumpEffect();
+		GameCtrl.Instance.hero.EndBigJumpEffect();
 	}
 	
 	public	float HeroDoubleScoreDur
@@ -640,7 +640,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		if(triggered)
 		{
 			
-			GameCtrl.instance.hero.EndHuDunEffect();
+			GameCtrl.Instance.hero.EndHuDunEffect();
 			RemovePlayerFlag((uint)PlayerFlag.PFlag.HuDun);
 		}
 		return triggered;
@@ -648,7 +648,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	public	void ResetHuDunDuration()
 	{
 		HeroHuDunDuration = 0.0f;
-		GameCtrl.instance.hero.EndHuDunEffect();
+		GameCtrl.Instance.hero.EndHuDunEffect();
 	}
 	
 	public uint HerCurHP

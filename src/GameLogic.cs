@@ -36,7 +36,7 @@ public class GameLogic : EventDispatcher
     void OnDestroy()
     {
         // On teardown LogicCore may already be destroyed, so its presence is checked first.
-        if(LogicCore.HasInstance)
+        if(LogicCore.IsExist)
         {
             LogicCore.Instance.DetachDispatcherNow(this);
         }

@@ -12,8 +12,8 @@ public abstract class GoodsCoin : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
-			GameInfoData.Instance.GainCoin(this);
+			BlockCtrl.instance.PutJRActor(this);
+			GameInfoData.instance.GainCoin(this);
 			GameCtrl.Instance.hero.PlayEatCoinEffect();
 		}
 	}

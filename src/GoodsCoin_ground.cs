@@ -19,8 +19,8 @@ public class GoodsCoin_ground : GoodsCoin {
 	}
 
 	public void die() {
-		BlockCtrl.Instance.PutJRActor(this);
-		GameInfoData.Instance.GainCoin(this);
+		BlockCtrl.instance.PutJRActor(this);
+		GameInfoData.instance.GainCoin(this);
 		GameCtrl.Instance.hero.PlayEatCoinEffect();
 	}
 

@@ -15,12 +15,12 @@ public class GoodsFly : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 
 			GameCtrl.Instance.hero.jumpCtrl.Jump();
-			GameInfoData.Instance.ReplenishHeroFlyDuration(duration);
-			GameInfoData.Instance.ResetBigJumpDuration();
-			GameInfoData.Instance.ResetMagnetDuration();
+			GameInfoData.instance.ReplenishHeroFlyDuration(duration);
+			GameInfoData.instance.ResetBigJumpDuration();
+			GameInfoData.instance.ResetMagnetDuration();
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Routing) {
 				HeroStateRouting stateRouting = GameCtrl.Instance.hero.GetCurState() as HeroStateRouting;
 				GameCtrl.Instance.hero.SwitchState(HeroState.RoutingFly, stateRouting.routeTarget, stateRouting.routeIndex);

@@ -116,9 +116,9 @@ public class Hero : JRActor, IEventListener
 	
 	public void Start()
 	{
-		if (GameLogic.isValid) 
+		if (GameLogic.HasInstance) 
 		{
-			GameLogic.eventSystem.AttachListenerNow(this, EGameEvent.blockEnterDoor);
+			GameLogic.Instance.AttachListenerNow(this, EGameEvent.blockEnterDoor);
 		}
 		
 		// Start runs after Awake, so all states are registered before this switch.
@@ -131,9 +131,9 @@ public class Hero : JRActor, IEventListener
 	/// </summary>
 	public void OnDestroy ()
 	{
-		if (GameLogic.isValid) 
+		if (GameLogic.HasInstance) 
 		{
-			GameLogic.eventSystem.DetachListenerNow(this, EGameEvent.blockEnterDoor);
+			GameLogic.Instance.DetachListenerNow(this, EGameEvent.blockEnterDoor);
 		}
 	}
 
@@ -263,7 +263,7 @@ public class Hero : JRActor, IEventListener
 			pickUpDoorMovePos = door.block.cachedTransform.position;
 			pickUpDoorWorldPos = door.cachedTransform.position;
 		} else {
-			Log.CheckAll ("Hero.OnBlockEnter: door == null");
+			Log.LogError ("Hero.OnBlockEnter: door == null");
 		}
 	}
 	
@@ -475,7 +475,7 @@ public class Hero : JRActor, IEventListener
 		}
 		else
 		{
-			Log.CheckAll("Hero.OnControllerColliderHit: must be sth wrong!");
+			Log.LogError("Hero.OnControllerColliderHit: must be sth wrong!");
 			moveCurUp = MathUtilLite.zeroPoint5PeakArrow;//default
 		}
 		
@@ -660,7 +660,7 @@ public class Hero : JRActor, IEventListener
 						: Quaternion.Lerp(
 							Quaternion.identity, 
 							r,
-							4*GameCtrl.instance.FixByTimeScale(Time.fixedDeltaTime)
+							4*GameCtrl.Instance.FixByTimeScale(Time.fixedDeltaTime)
 					);
 	   
 					moveCurDir = rotation * moveCurDir;
@@ -670,7 +670,7 @@ public class Hero : JRActor, IEventListener
 				}
 				else
 				{
-					Log.CheckAll("Hero.MoveHeroFlyByController: must be sth wrong!");
+					Log.LogError("Hero.MoveHeroFlyByController: must be sth wrong!");
 					moveCurUp = MathUtilLite.zeroPoint5PeakArrow;//default
 				}
 
@@ -791,7 +791,7 @@ public class Hero : JRActor, IEventListener
 	{
 		if(command!=InputCtrl.InputType.none)
 		{
-			GameProfiller.instance.inpuCtrlToRecordList(command);
+			GameProfiller.Instance.inpuCtrlToRecordList(command);
 		}
 
 		switch (command) {
@@ -819,11 +819,11 @@ public class Hero : JRActor, IEventListener
 			// A jump needs a just-landed check, so a swipe made while airborne does not jump
 			// again.
 			if (IsJustOnGround) {
-				GameLogic.eventSystem.QueueEventNow (EGameEvent.sound2DJump, null, null);
+				GameLogic.Instance.QueueEventNow (EGameEvent.sound2DJump, null, null);
 				anictrl.Jump ();
 				fallSpeed += MathUtilLite.zeroPoint5PeakArrow*(GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
 			} else {
-				Log.CheckAll ("shit!");
+				Log.LogError ("shit!");
 			}
 			break;
 		case InputCtrl.InputType.swipeDown:
@@ -832,13 +832,13 @@ public class Hero : JRActor, IEventListener
 			if (!IsJustOnGround) {
 				fallSpeed += MathUtilLite.zeroPoint5PeakArrow * GameInfoData.instance.jumpSpeedDownAdjust;
 			}
-			GameLogic.eventSystem.QueueEventNow (EGameEvent.sound2DSlid, null, null);
+			GameLogic.Instance.QueueEventNow (EGameEvent.sound2DSlid, null, null);
 			anictrl.Slide ();
 			break;
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
-				if (GameCtrl.instance.mainCamera != null) {
-					GameCtrl.instance.mainCamera.cameraViewPortCalc.SnapShot ();
+				if (GameCtrl.Instance.mainCamera != null) {
+					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
 				}
 			}
 			break;
@@ -849,7 +849,7 @@ public class Hero : JRActor, IEventListener
 	{
 		if(command!=InputCtrl.InputType.none)
 		{
-			GameProfiller.instance.inpuCtrlToRecordList(command);
+			GameProfiller.Instance.inpuCtrlToRecordList(command);
 		}
 		
 		switch (command) {
@@ -869,8 +869,8 @@ public class Hero : JRActor, IEventListener
 			break;
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
-				if (GameCtrl.instance.mainCamera != null) {
-					GameCtrl.instance.mainCamera.cameraViewPortCalc.SnapShot ();
+				if (GameCtrl.Instance.mainCamera != null) {
+					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
 				}
 			}
 			break;
@@ -881,7 +881,7 @@ public class Hero : JRActor, IEventListener
 	{
 		if(command!=InputCtrl.InputType.none)
 		{
-			GameProfiller.instance.inpuCtrlToRecordList(command);
+			GameProfiller.Instance.inpuCtrlToRecordList(command);
 		}
 		
 		switch (command) {
@@ -891,7 +891,7 @@ public class Hero : JRActor, IEventListener
 				anictrl.Jump ();
 				fallSpeed += MathUtilLite.zeroPoint5PeakArrow * (GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
 			} else {
-				Log.CheckAll ("shit!");
+				Log.LogError ("shit!");
 			}
 			break;
 		case InputCtrl.InputType.swipeDown:
@@ -904,8 +904,8 @@ public class Hero : JRActor, IEventListener
 			break;
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
-				if (GameCtrl.instance.mainCamera != null) {
-					GameCtrl.instance.mainCamera.cameraViewPortCalc.SnapShot ();
+				if (GameCtrl.Instance.mainCamera != null) {
+					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
 				}
 			}
 			break;

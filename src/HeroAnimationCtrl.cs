@@ -78,13 +78,13 @@ public class HeroAnimationCtrl : MonoBehaviour {
 	void PlayAnimation(AnimationSet aniset)
 	{
 		animation.Play(aniset.animation.name);
-		animation[aniset.animation.name].speed = GameCtrl.instance.FixByTimeScale(aniset.standardSpeed);
+		animation[aniset.animation.name].speed = GameCtrl.Instance.FixByTimeScale(aniset.standardSpeed);
 	}
 
 	void CrossFadeAnimation(AnimationSet aniset)
 	{
 		animation.CrossFade(aniset.animation.name);
-		animation[aniset.animation.name].speed = GameCtrl.instance.FixByTimeScale(aniset.standardSpeed);
+		animation[aniset.animation.name].speed = GameCtrl.Instance.FixByTimeScale(aniset.standardSpeed);
 	}
 
 	public void Start_Stand()
@@ -227,7 +227,7 @@ public class HeroAnimationCtrl : MonoBehaviour {
 	{
 		// The slide timer counts scaled time over repeated Updates and resets at slidingTime,
 		// handing Update back to Run.
-		slide_time += GameCtrl.instance.FixByTimeScale(Time.deltaTime);
+		slide_time += GameCtrl.Instance.FixByTimeScale(Time.deltaTime);
 		Action = new AnimationHandle(Slide);
 		m_aniState = AnimationState.slide;
 		PlayAnimation(slide);

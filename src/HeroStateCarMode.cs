@@ -25,7 +25,7 @@ public class HeroStateCarMode : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -53,7 +53,7 @@ public class HeroStateCarMode : IEventListener, IState
         hero.PlayCarEffect();
         // Each entry sets the vehicle time back to 12 so the mode always starts with a fresh
         // duration.
-        GameInfoData.Instance.ReplenishHeroCarDuration( 12f );
+        GameInfoData.instance.ReplenishHeroCarDuration( 12f );
         Debug.Log("carMode OnEnter");
     }
 
@@ -61,7 +61,7 @@ public class HeroStateCarMode : IEventListener, IState
     {
         // Actors within 2000 of the hero are cleared on exit so the hero does not land inside
         // obstacles that were passed over in vehicle mode.
-        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, GameCtrl.Instance.hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, GameCtrl.Instance.hero.transform.position, 2000);
 
         GameObject obj = ComUtil.LoadInstance<GameObject>("Effects/smoke01");
         ComUtil.AddGameObjectTo(obj.transform, hero.transform);
@@ -122,21 +122,21 @@ public class HeroStateCarMode : IEventListener, IState
             hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
         }
 
-        float speedUseForLane = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // Lane steering scales with device tilt, so with the phone held level the hero keeps its
         // lateral position; a full tilt of 1 gives the whole lane-change speed.
         speedUseForLane *= Mathf.Abs( Input.acceleration.x );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroCarModeByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
 
         // When the duration runs out, the hero is snapped to the nearest lane.
-        if ( GameInfoData.Instance.DecHeroCarDuration( curSpeed ) )
+        if ( GameInfoData.instance.DecHeroCarDuration( curSpeed ) )
         {
             CheckLine();
         }

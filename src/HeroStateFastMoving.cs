@@ -24,7 +24,7 @@ public class HeroStateFastMoving : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -38,7 +38,7 @@ public class HeroStateFastMoving : IEventListener, IState
 
     public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
     {
-        Log.Info( "HeroStateRunning.OnEnter: from " + _fromState );
+        Log.LogPrint( "HeroStateRunning.OnEnter: from " + _fromState );
 
         GameLogic.Instance.AttachListener( this, 2604u );
 
@@ -97,20 +97,20 @@ public class HeroStateFastMoving : IEventListener, IState
             hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
         }
 
-        float speedUseForLane = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // The factor 3 sets the dash pace; with a run speed of 10 and a step of 0.02 the hero
         // moves 0.6 per step.
-        Vector3 vDisplacementUse = 3 * hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = 3 * hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroFastMovingByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
 
         // The dash duration only counts down here; leaving the state is handled elsewhere.
-        GameInfoData.Instance.DecHeroFastMoveDuration(curSpeed);
+        GameInfoData.instance.DecHeroFastMoveDuration(curSpeed);
     }
 
 }

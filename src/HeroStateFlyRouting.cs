@@ -37,7 +37,7 @@ public class HeroStateFlyRouting : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateFlyRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateFlyRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -51,7 +51,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
     public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
     {
-        Log.Info( "HeroStateFlyRouting.OnEnter: prevState: " + _fromState );
+        Log.LogPrint( "HeroStateFlyRouting.OnEnter: prevState: " + _fromState );
         destRouteEnterDoor = ( param1 as RouteEnterDoor );
         // param2, when given, overrides the door's start distance and must be a boxed float.
         curDistance = destRouteEnterDoor.StartDistance;
@@ -69,7 +69,7 @@ public class HeroStateFlyRouting : IEventListener, IState
         //out of route
         if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
         {
-            Log.Error( "HeroStateFlyRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            Log.LogError( "HeroStateFlyRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
             hero.SwitchState((int)Hero.State.Running, null, null);
         }
 
@@ -78,8 +78,8 @@ public class HeroStateFlyRouting : IEventListener, IState
 
     public void OnLeave( IState _toState, object param1, object param2 )
     {
-        Log.Info( "HeroStateFlyRouting.OnLeave: nextState: " + _toState );
-        Log.Info( "HeroStateFlyRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
+        Log.LogPrint( "HeroStateFlyRouting.OnLeave: nextState: " + _toState );
+        Log.LogPrint( "HeroStateFlyRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
         // On exit the road direction and position jump to the values precomputed for the route
         // end, so the following state continues straight on from the curve.
         hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
@@ -112,7 +112,7 @@ public class HeroStateFlyRouting : IEventListener, IState
         // no scale for hero itself
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
 
-        float nDisplacementGrade = curSpeed * GameInfoData.Instance.RunSpeed;
+        float nDisplacementGrade = curSpeed * GameInfoData.instance.RunSpeed;
 
         // This is the progress at the start of the step, taken before distance is added. It is
         // used to work out how far the hero moves along the curve this frame.
@@ -125,7 +125,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
         curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
         CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
 
         // The state switches only after the final position on the curve has been applied.
         if ( curDistance >= destRouteEnterDoor.RouteLength )
@@ -149,7 +149,7 @@ public class HeroStateFlyRouting : IEventListener, IState
         }
 
         Vector3 deltaPosCur = curPos - prevPos;
-        float curSpeed = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float curSpeed = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         curSpeed *= Mathf.Abs( Input.acceleration.x );
         Vector3 vHeroCurPos = hero.transform.position;
         Vector3 vTargetPos = hero.LaneTargetPos;
@@ -178,7 +178,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
         // Unlike the other updates, the fly duration is counted down with the raw fixed step
         // rather than the time-scaled one.
-        if ( GameInfoData.Instance.DecHeroFlyDuration( _deltaTime ) )
+        if ( GameInfoData.instance.DecHeroFlyDuration( _deltaTime ) )
         {
             CheckLine();
         }

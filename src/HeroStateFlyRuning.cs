@@ -25,7 +25,7 @@ public class HeroStateFlyRuning : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -47,8 +47,8 @@ public class HeroStateFlyRuning : IEventListener, IState
         hero.AnimCtrl.Fly();
 
         // The main block is reset and the fly items are shown on entry. Both are undone on leave.
-        BlockCtrl.Instance.MainBlock.RestPosition();
-        BlockCtrl.Instance.ShowFlyItem();
+        BlockCtrl.instance.MainBlock.RestPosition();
+        BlockCtrl.instance.ShowFlyItem();
     }
 
     public void OnLeave( IState _toState, object param1, object param2 )
@@ -58,10 +58,10 @@ public class HeroStateFlyRuning : IEventListener, IState
             GameLogic.Instance.DetachListener( this, 2604u );
         }
         hero.AnimCtrl.Run();
-        BlockCtrl.Instance.HideFlyItem();
+        BlockCtrl.instance.HideFlyItem();
 
         //clean an block
-        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, hero.transform.position, 2000);
     }
 
     public void OnUpdate()
@@ -103,19 +103,19 @@ public class HeroStateFlyRuning : IEventListener, IState
             hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
         }
 
-        float speedUseForLane = GameInfoData.Instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroFlyByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
 
         // The fly duration counts down with the frame delta, not the fixed step passed into this
         // method.
-        GameInfoData.Instance.DecHeroFlyDuration( Time.deltaTime );
+        GameInfoData.instance.DecHeroFlyDuration( Time.deltaTime );
     }
 
     void CheckLine()

@@ -24,7 +24,7 @@ public class HeroStateLeftRun : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -40,7 +40,7 @@ public class HeroStateLeftRun : IEventListener, IState
     {
         Debug.Log(" OnEnter");
 
-        Log.Debug( "HeroStateRunning.OnEnter: from " + _fromState );
+        Log.LogPrint( "HeroStateRunning.OnEnter: from " + _fromState );
 
         GameLogic.Instance.AttachListener( this, 2604u );
 
@@ -99,15 +99,15 @@ public class HeroStateLeftRun : IEventListener, IState
             hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
         }
 
-        float speedUseForLane = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // Moves forward at normal run speed; there is no duration countdown in this state.
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.Instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
     }
 }

@@ -35,7 +35,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
         switch ( _eventId )
         {
             case 2604u:
-                Log.Info( "HeroStateRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
+                Log.LogPrint( "HeroStateRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
 
@@ -49,7 +49,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
     public void OnEnter( StateMachine _fsm, IState _fromState, object param1, object param2 )
     {
-        Log.Info( "HeroStateRouting.OnEnter: prevState: " + _fromState );
+        Log.LogPrint( "HeroStateRouting.OnEnter: prevState: " + _fromState );
         destRouteEnterDoor = ( param1 as RouteEnterDoor );
         // The door is used here before its null check below, so a null door fails at this line.
         curDistance = destRouteEnterDoor.StartDistance;
@@ -64,7 +64,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
         //out of route
         if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
         {
-            Log.Error( "HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            Log.LogError( "HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
             hero.SwitchState((int)Hero.State.Running, null, null);
         }
 
@@ -75,14 +75,14 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
     public void OnLeave( IState _toState, object param1, object param2 )
     {
-        Log.Info( "HeroStateRouting.OnLeave: nextState: " + _toState );
-        Log.Info( "HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
+        Log.LogPrint( "HeroStateRouting.OnLeave: nextState: " + _toState );
+        Log.LogPrint( "HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
         hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
         hero.CurRoadPos = hero.CurPreCalRouteEndPos;
 
         // Actors within 2000 of the hero are cleared on leaving the jump, so none are left near
         // the landing point.
-        BlockCtrl.Instance.CleanJRActorByDistanceFly(BlockCtrl.Instance.CurRaceProcess, hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, hero.transform.position, 2000);
 
         if ( GameLogic.HasInstance )
         {
@@ -129,7 +129,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
         curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
         CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
-        GameInfoData.Instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( curSpeed );
 
         // At the route end the hero returns to Running, not FlyRunning.
         if ( curDistance >= destRouteEnterDoor.RouteLength )
@@ -154,7 +154,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
         Vector3 deltaPosCur = curPos - prevPos;
         // This uses the normal lane-change speed with no tilt scaling, unlike FlyRouting.
-        float curSpeed = GameInfoData.Instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float curSpeed = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 vHeroCurPos = hero.transform.position;
         Vector3 vTargetPos = hero.LaneTargetPos;
         vTargetPos.y = vHeroCurPos.y;

@@ -33,7 +33,7 @@ public class HeroStateRouting : IEventListener, IState
         switch (iEventId)
         {
             case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
-                Log.ERROR("HeroStateRouting.HandleEvent: HERO_ENTER_BOSS_QTE");
+                Log.LogError("HeroStateRouting.HandleEvent: HERO_ENTER_BOSS_QTE");
                 break;
         }
         return false;
@@ -46,7 +46,7 @@ public class HeroStateRouting : IEventListener, IState
 
     public void OnEnter(StateMachine machine, IState prevState, object prevParam, object curParam)
     {
-        Log.ERROR("HeroStateRouting.OnEnter: prevState: " + prevState);
+        Log.LogError("HeroStateRouting.OnEnter: prevState: " + prevState);
 
         // The door arrives as the previous state's parameter; a non-null current parameter
         // overrides its starting progress.
@@ -66,7 +66,7 @@ public class HeroStateRouting : IEventListener, IState
         // With no door or route the hero falls straight back to running.
         if (m_routeDoor == null || m_routeDoor.route == null)
         {
-            Log.WARN("HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + m_routeDoor);
+            Log.LogWarning("HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + m_routeDoor);
             m_hero.SwitchState((int)Hero.HeroStateID.run, null, null);
         }
 
@@ -75,8 +75,8 @@ public class HeroStateRouting : IEventListener, IState
 
     public void OnLeave(IState nextState, object param0, object param1)
     {
-        Log.ERROR("HeroStateRouting.OnLeave: nextState: " + nextState);
-        Log.ERROR("HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + m_hero.m_curCalRouteEndRoadDir + " frameCount: " + Time.frameCount);
+        Log.LogError("HeroStateRouting.OnLeave: nextState: " + nextState);
+        Log.LogError("HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + m_hero.m_curCalRouteEndRoadDir + " frameCount: " + Time.frameCount);
         // The running state continues along the route's exit direction and measures past its end
         // point.
         m_hero.m_preAdjustDir = m_hero.m_curCalRouteEndRoadDir;
@@ -103,7 +103,7 @@ public class HeroStateRouting : IEventListener, IState
     private void HandleMovements(float fDeltaTime)
     {
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
-        float newRouteDistanceBase = timeForward * GameInfoData.Instance.m_moveSpeed;
+        float newRouteDistanceBase = timeForward * GameInfoData.instance.m_moveSpeed;
 
         // Progress is a fraction scaled by the door's total distance; the previous position is
         // taken before advancing so the step offset can be found.
@@ -120,7 +120,7 @@ public class HeroStateRouting : IEventListener, IState
 
         CalCurDirAndPos(routePreDistance, m_routeDistance, fDeltaTime);
 
-        GameInfoData.Instance.AccumRaceDistance(timeForward);
+        GameInfoData.instance.AccumRaceDistance(timeForward);
 
         // Reaching the cap ends routing and switches to running.
         if (m_distance >= m_routeDoor.maxRouteDistance)
@@ -145,7 +145,7 @@ public class HeroStateRouting : IEventListener, IState
         }
         Vector3 offset = m_splineCurPos - m_splinePrePos;
 
-        float speed = GameInfoData.Instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fSeconds);
+        float speed = GameInfoData.instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fSeconds);
         Vector3 basePosition = m_hero.transform.position;
         Vector3 desiredPosition = m_hero.m_lateralDesiredPosition;
         desiredPosition.y = basePosition.y;

@@ -21,7 +21,7 @@ public class HeroStateRunning : IEventListener, IState
         switch (iEventId)
         {
             case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
-                Log.ERROR("HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE");
+                Log.LogError("HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE");
                 break;
         }
         return false;
@@ -34,7 +34,7 @@ public class HeroStateRunning : IEventListener, IState
 
     public void OnEnter(StateMachine machine, IState prevState, object prevParam, object curParam)
     {
-        Log.ERROR("HeroStateRunning.OnEnter: from " + prevState);
+        Log.LogError("HeroStateRunning.OnEnter: from " + prevState);
         GameLogic.Instance.AttachListener(this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE);
 
        // Running keeps the exit direction of the route, snapped by ApproximateDir.
@@ -92,17 +92,17 @@ public class HeroStateRunning : IEventListener, IState
 
 
         // calculate new position
-        float speed = GameInfoData.Instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
+        float speed = GameInfoData.instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
         Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.m_lateralDesiredPosition, curPos,1f, speed);
         Vector3 adjust = newPosition - curPos;
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
         // Forward motion is the heading times move speed; the lateral move is capped by the
         // lateral max velocity.
-        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.Instance.m_moveSpeed * timeForward;
+        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.instance.m_moveSpeed * timeForward;
 
         m_hero.MoveHeroByController(fDeltaTime, offset + adjust);
 
         m_hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance(timeForward);
+        GameInfoData.instance.AccumRaceDistance(timeForward);
     }
 } // class HeroStateRunning

@@ -22,7 +22,7 @@ public class HeroStateShooting : IEventListener, IState
         switch (iEventId)
         {
             case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
-                Log.ERROR("HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE");
+                Log.LogError("HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE");
                 break;
         }
         return false;
@@ -95,18 +95,18 @@ public class HeroStateShooting : IEventListener, IState
 
 
         // calculate new position
-        float speed = GameInfoData.Instance.m_heroShootSpeed * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
+        float speed = GameInfoData.instance.m_heroShootSpeed * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
         // Lateral speed scales with device tilt, so a level device gives no sideways movement.
         speed *= Mathf.Abs(Input.acceleration.x);
         Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.m_lateralDesiredPosition, curPos, 1f, speed);
         Vector3 adjust = newPosition - curPos;
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
-        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.Instance.m_moveSpeed * timeForward;
+        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.instance.m_moveSpeed * timeForward;
 
         m_hero.MoveHeroFlyByController(fDeltaTime, offset + adjust);
 
         m_hero.AdjustHeroDir();
-        GameInfoData.Instance.AccumRaceDistance(timeForward);
+        GameInfoData.instance.AccumRaceDistance(timeForward);
     }
 
     private void CheckLine()

@@ -23,7 +23,7 @@ public class HeroStateStart : IState
 
     public void OnEnter(StateMachine machine, IState prevState, object prevParam, object curParam)
     {
-        Log.ERROR("HeroStateRunning.OnEnter: from " + prevState);
+        Log.LogError("HeroStateRunning.OnEnter: from " + prevState);
         m_hero.animationCtrl.Start_Stand();
         Debug.Log("m_hero.animationCtrl.Start_Stand ();");
     }

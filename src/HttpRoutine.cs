@@ -69,7 +69,7 @@ public class HttpRoutine : BasicThread
 	//inifial intraneted object for httphelper and httpdecoder
 	void InitNet(string hostUrl, string resUrl, int hostPort, uint rangeBegin, uint rangeEnd)
 	{
-		Log.debug("HttpRoutine.InitNet: hostUrl= " + hostUrl + " resUrl=" + resUrl);
+		Log.LogPrint("HttpRoutine.InitNet: hostUrl= " + hostUrl + " resUrl=" + resUrl);
 		m_httpPacker = new HttpPacker(hostUrl, resUrl, true, rangeBegin, rangeEnd);
 		m_httpUnPacker = new HttpUnPacker();
 
@@ -91,7 +91,7 @@ public class HttpRoutine : BasicThread
 				}
 				catch (SocketException ex)
 				{
-					Log.error("HttpRoutine.InitNet: no sush host is known." + ex.Message);
+					Log.LogError("HttpRoutine.InitNet: no sush host is known." + ex.Message);
 					bHaveAHost = false;
 				}
 				if (bHaveAHost)
@@ -119,7 +119,7 @@ public class HttpRoutine : BasicThread
 		}
 		else
 		{
-			Log.error("HttpRoutine.TellProgress: null tell progress! name " + m_sMsgArg);
+			Log.LogError("HttpRoutine.TellProgress: null tell progress! name " + m_sMsgArg);
 			return null;
 		}
 	}
@@ -216,12 +216,12 @@ public class HttpRoutine : BasicThread
 				byte[] tmp = new byte[m_BufferRcv.Length + 1024 * 1024];
 				Array.Copy(m_BufferRcv, tmp, m_BufferRcv.Length);
 				m_BufferRcv = tmp;
-				Log.debug("HttpRoutine.Receive: buffer inc to: " + m_BufferRcv.Length.ToString());
+				Log.LogPrint("HttpRoutine.Receive: buffer inc to: " + m_BufferRcv.Length.ToString());
 			}
 		}
 		catch (System.IO.IOException e)
 		{
-			Log.error("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
+			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
 		}
 	}
 	public byte[] GetLastReceivedBuffer()
@@ -265,7 +265,7 @@ public class HttpRoutine : BasicThread
 				nIndex = sLocation.IndexOf(sHttpHead);
 				if (nIndex == -1)
 				{
-					Log.error("HttpRoutine.UpdateBasedOn305_302 invalid Location url");
+					Log.LogError("HttpRoutine.UpdateBasedOn305_302 invalid Location url");
 					return false;
 				}
 			}
@@ -327,12 +327,12 @@ public class HttpRoutine : BasicThread
 		if (m_connectTry.m_eTryTypeProperty == ConnectTry.TryType.tryIp)
 		{
 			//connect to host
-			Log.debug("HttpRoutine.TryToConnect: ConnectAsyncWithIp");
+			Log.LogPrint("HttpRoutine.TryToConnect: ConnectAsyncWithIp");
 			_ConnectAsyncWithIp();
 		}
 		else
 		{
-			Log.debug("HttpRoutine.TryToConnect: _ConnectAsyncWithUrl");
+			Log.LogPrint("HttpRoutine.TryToConnect: _ConnectAsyncWithUrl");
 			_ConnectAsyncWithUrl();
 		}
 	}
@@ -354,7 +354,7 @@ public class HttpRoutine : BasicThread
 			}
 			catch (SocketException e)
 			{
-				Log.debug("HttpRoutine::_ConnectAsyncWithUrl->SocketException:" + e.Message);
+				Log.LogPrint("HttpRoutine::_ConnectAsyncWithUrl->SocketException:" + e.Message);
 				_ConnectAsyncWithUrl();
 			}
 
@@ -375,7 +375,7 @@ public class HttpRoutine : BasicThread
 			}
 			catch (SocketException e)
 			{
-				Log.debug("HttpRoutine::_ConnectAsyncWithIp->SocketException:" + e.Message);
+				Log.LogPrint("HttpRoutine::_ConnectAsyncWithIp->SocketException:" + e.Message);
 				_ConnectAsyncWithIp();
 			}
 		}
@@ -417,7 +417,7 @@ public class HttpRoutine : BasicThread
 		{
 			HttpMgr.httpMgr.RemoveRoutine(hr);
 			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECT_FAIL, hr.m_sMsgArg);//connect failed
-			Log.error("HttpRoutine.CallBackMethod: exception " + e.Message);
+			Log.LogError("HttpRoutine.CallBackMethod: exception " + e.Message);
 		}
 
 	}
@@ -435,8 +435,8 @@ public class HttpRoutine : BasicThread
 		{
 			bConnectedFail = true;
 			SetTerminateFlag();
-			Log.error("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
-			Log.error("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.InnerException.Message);
+			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
+			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.InnerException.Message);
 			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 			return false;
 		}
@@ -452,7 +452,7 @@ public class HttpRoutine : BasicThread
 				//net signal failed
 				if (PlatformMgr.Instance.GetMobileNet() == (int)PlatformConst.NetConnect.NO_NET)
 				{
-					Log.debug("HttpMgr.HttpThread.OnePass: NO_NET " + m_sMsgArg);
+					Log.LogPrint("HttpMgr.HttpThread.OnePass: NO_NET " + m_sMsgArg);
 					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NO_NETWORK, this);
 					return false;
 				}
@@ -460,7 +460,7 @@ public class HttpRoutine : BasicThread
 				//not connect
 				if (!m_TCPClient.Connected)
 				{
-					Log.debug("HttpMgr.HttpThread.OnePass: NET_SIGNAL_EXCEPT " + m_sMsgArg);
+					Log.LogPrint("HttpMgr.HttpThread.OnePass: NET_SIGNAL_EXCEPT " + m_sMsgArg);
 					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 				}
 				if (ns.DataAvailable)
@@ -509,7 +509,7 @@ public class HttpRoutine : BasicThread
 				TimeSpan tmpTS = System.DateTime.Now.Subtract(oldTime);
 				if (tmpTS.TotalSeconds > nHttpTimeout)
 				{
-					Log.debug("HttpMgr.HttpThread.OnePass: ROUTINE_REDOWNLOAD " + m_sMsgArg);
+					Log.LogPrint("HttpMgr.HttpThread.OnePass: ROUTINE_REDOWNLOAD " + m_sMsgArg);
 					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
 					return false;
 				}
@@ -520,8 +520,8 @@ public class HttpRoutine : BasicThread
 		{
 			bConnectedFail = true;
 			SetTerminateFlag();
-			Log.error("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.Message);
-			Log.error("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.InnerException.Message);
+			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.Message);
+			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.InnerException.Message);
 			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 			return false;
 		}
@@ -530,11 +530,11 @@ public class HttpRoutine : BasicThread
 		{
 			case 302:
 			case 305:
-				Log.debug("HttpRoutine.HttpThread.Main: HttpRountine UpdateBasedOn305_302. name: " + m_sMsgArg);
+				Log.LogPrint("HttpRoutine.HttpThread.Main: HttpRountine UpdateBasedOn305_302. name: " + m_sMsgArg);
 				UpdateBasedOn305_302();
 				return false;
 			case 404:
-				Log.warning("HttpRoutine.OnePass: 404: " + m_sMsgArg);
+				Log.LogWarning("HttpRoutine.OnePass: 404: " + m_sMsgArg);
 				HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
 				return false;
 			default:
@@ -550,11 +550,11 @@ public class HttpRoutine : BasicThread
 					}
 					if (IsTerminateFlagSet())
 					{
-						Log.debug("HttpRoutine.OnePass: HttpRountine terminate. name: " + m_sMsgArg);
+						Log.LogPrint("HttpRoutine.OnePass: HttpRountine terminate. name: " + m_sMsgArg);
 					}
 					if (!m_TCPClient.Connected)
 					{
-						Log.debug("HttpRoutine.OnePass: HttpRountine Socket Close. name: " + m_sMsgArg);
+						Log.LogPrint("HttpRoutine.OnePass: HttpRountine Socket Close. name: " + m_sMsgArg);
 					}
 					return false;
 				}

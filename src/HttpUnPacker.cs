@@ -110,7 +110,7 @@ public class HttpUnPacker
 		p =s.IndexOf(" ");
 		if (p == -1)
 		{
-			Log.error("HttpUnPacker.Unpack: unable to find http version");
+			Log.LogError("HttpUnPacker.Unpack: unable to find http version");
 			return;//fail to parse
 		}
 		s = s.Substring(p + nHTTP_VER_TAG_LEN);//exclude "HTTP/1.1"
@@ -118,7 +118,7 @@ public class HttpUnPacker
 		p =s.IndexOf("\r\n");
 		if (p == -1)
 		{
-			Log.error("HttpUnPacker.Unpack: unable to find http status code");
+			Log.LogError("HttpUnPacker.Unpack: unable to find http status code");
 			return;
 		}
 		string tmp = s.Substring(0, p);
@@ -130,7 +130,7 @@ public class HttpUnPacker
 			p = s.IndexOf(": ");
 			if (p == -1)
 			{
-				Log.error("HttpUnPacker.Unpack: http field key decode failed");
+				Log.LogError("HttpUnPacker.Unpack: http field key decode failed");
 				return;
 			}
 			string key = s.Substring(0, p);
@@ -139,7 +139,7 @@ public class HttpUnPacker
 			p = s.IndexOf("\r\n");
 			if (p == -1)
 			{
-				Log.error("HttpUnPacker.Unpack: http field value decode failed");
+				Log.LogError("HttpUnPacker.Unpack: http field value decode failed");
 				return;
 			}
 			string val = s.Substring(0, p);

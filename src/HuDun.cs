@@ -11,10 +11,10 @@ public class HuDun: AGoods {
 	public override void OnTrigger(ActorTrigger trigger)   {
 		if (enterTrigger == trigger)
 		{
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 
 			// Adds 10 seconds of shield and plays its effect.
-			GameInfoData.Instance.ReplenishHeroHuDunDuration(duration);
+			GameInfoData.instance.ReplenishHeroHuDunDuration(duration);
 
 			GameCtrl.Instance.hero.PlayHuDunEffect();
 		}

@@ -42,7 +42,7 @@ public class ItemRandom : JRActor
         // The count of 6 must match the lengths of both lists.
         int index = RandomUtil.Instance.GetRightsRandom(weights, 6);
 
-        JRActor actor = BlockCtrl.Instance.GetJRActor("Goods/" + itemNames[index]);
+        JRActor actor = BlockCtrl.instance.GetJRActor("Goods/" + itemNames[index]);
 
         ComUtil.AddGameObjectTo(actor.transform, cachedTransform);
     }

@@ -14,7 +14,7 @@ public class LeftRunMode : AGoods {
 	public override void OnTrigger(ActorTrigger trigger) {
 		if(enterTrigger == trigger) {
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Fly) {
-				GameInfoData.Instance.ResetFlyDuration();
+				GameInfoData.instance.ResetFlyDuration();
 				GameCtrl.Instance.hero.SwitchState(HeroState.LeftRun);
 			} else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
                 Debug.Log(" if (enterTrigger == trigger)");

@@ -75,11 +75,11 @@ public class LodCtrl : EventDispatcher, IEventListener
     
     void OnDestroy()
     {
-        if (LogicCore.IsNotNull)
+        if (LogicCore.IsExist)
         {
             LogicCore.Instance.DetachDispatcherNow(this);
         }
-        if (GameLogic.isInitied)
+        if (GameLogic.HasInstance)
         {
             GameLogic.Instance.DetachListenerNow(this, (uint)LOGIC_EVENT.LOGIC_EVENT_GAME_INIT);
         }
@@ -186,6 +186,6 @@ public class LodCtrl : EventDispatcher, IEventListener
         AppMgr.SetEnvParam("lodLevel", m_curLodLevel.ToString());
         // Listeners get the new shader LOD value as objID.
         QueueEvent((uint)LOGIC_EVENT.LOGIC_EVENT_GAME_LODLEVEL_CHANGE, m_curLodLevel, null);
-        Log.Instance.Invoke("LodCtrl._OnLodLevelChange: curLodLevel changes to " + m_curLodLevel);
+        Log.LogPrint.Invoke("LodCtrl._OnLodLevelChange: curLodLevel changes to " + m_curLodLevel);
     }
 }

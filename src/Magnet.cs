@@ -11,9 +11,9 @@ public class Magnet : AGoods {
 
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 			// Adds 10 seconds of magnet time.
-			GameInfoData.Instance.ReplenishHeroMagnetDuration(duration);
+			GameInfoData.instance.ReplenishHeroMagnetDuration(duration);
 		}
 	}
 }

@@ -7,7 +7,7 @@ public class MoverActorTrigger : ActorTrigger
 	void Awake()
 	{
 		if (null == handlerActor)
-			Log.Error("ActorTrigger::Awake->handler is null." + "object name=" + name);
+			Log.LogError("ActorTrigger::Awake->handler is null." + "object name=" + name);
 	}
 
 	void OnTriggerEnter(Collider other)
@@ -17,7 +17,7 @@ public class MoverActorTrigger : ActorTrigger
 
 		// A collider tagged "trigger_mover" also fires the handler, so a linked mover can set it
 		// off without the hero.
-		if (other.gameObject == GameCtrl.instance.hero.gameObject || other.gameObject.tag == "trigger_mover")
+		if (other.gameObject == GameCtrl.Instance.hero.gameObject || other.gameObject.tag == "trigger_mover")
 		{
 			handlerActor.OnTrigger(this);
 		} 

@@ -28,11 +28,11 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
     /// </summary>
     public bool Login()
     {
-        Log.DoTest("PAYTest:Login->(null == communication)");
+        Log.LogPrint("PAYTest:Login->(null == communication)");
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:InitView->(null == communication)");
+            Log.LogError("MsdkLoginSuit:InitView->(null == communication)");
             return false;
         }
         // Callbacks must be registered before CheckAutoLogin so a result arriving from that check
@@ -45,7 +45,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
     }
     void OnNeedLogin(string msg)
     {
-        Log.DoTest("MsdkLoginSuit:OnNeedLogin->(null == communication)");
+        Log.LogPrint("MsdkLoginSuit:OnNeedLogin->(null == communication)");
         // Only a player who was signed in gets an explicit Login(1); the flag is cleared first so
         // a repeated need-login callback does not request login twice.
         if (m_bLogin)
@@ -61,7 +61,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
 
     void OnLoginOK()
     {
-        Log.DoTest("MsdkLoginSuit:OnLoginOK->(null == communication)");
+        Log.LogPrint("MsdkLoginSuit:OnLoginOK->(null == communication)");
         m_bLogin = true;
         if (m_onLoginOK != null)
             m_onLoginOK(this);
@@ -69,7 +69,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
 
     void OnLoginFail(string msg)
     {
-        Log.DoTest("MsdkLoginSuit:OnLoginFail->(null == communication)");
+        Log.LogPrint("MsdkLoginSuit:OnLoginFail->(null == communication)");
         m_bLogin = false;
         if (m_onLoginFail != null)
             m_onLoginFail(this, msg);
@@ -85,7 +85,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:GetOpenID->(null == communication)");
+            Log.LogError("MsdkLoginSuit:GetOpenID->(null == communication)");
             // Empty when the SDK is missing, so callers must handle an empty open ID.
             return string.Empty;
         }
@@ -98,7 +98,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:GetToken->(null == communication)");
+            Log.LogError("MsdkLoginSuit:GetToken->(null == communication)");
             return string.Empty;
         }
         return kmsdk.GetToken();
@@ -109,7 +109,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:GetPlatformID->(null == communication)");
+            Log.LogError("MsdkLoginSuit:GetPlatformID->(null == communication)");
             // Returns 0 when the SDK is missing.
             return 0;
         }
@@ -122,7 +122,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:Logout->(null == communication)");
+            Log.LogError("MsdkLoginSuit:Logout->(null == communication)");
             return;
         }
         kmsdk.Logout();
@@ -141,7 +141,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:GetResChannelID->(null == communication)");
+            Log.LogError("MsdkLoginSuit:GetResChannelID->(null == communication)");
             // Falls back to "0" rather than empty when the SDK is missing.
             return "0";
         }
@@ -153,7 +153,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:GetLoginChannelID->(null == communication)");
+            Log.LogError("MsdkLoginSuit:GetLoginChannelID->(null == communication)");
             return "0";
         }
         return kmsdk.GetLoginChannelID();
@@ -164,7 +164,7 @@ public class MsdkLoginSuit : ILoginSuit, IMsdkLoginSuit
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         if (null == kmsdk)
         {
-            Log.Error("MsdkLoginSuit:OnBtnLoginClick->(null == communication)");
+            Log.LogError("MsdkLoginSuit:OnBtnLoginClick->(null == communication)");
             return;
         }
         // A signed-in player re-checks auto login; anyone else gets an explicit Login(1).

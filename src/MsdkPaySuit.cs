@@ -115,7 +115,7 @@ public class MsdkPaySuit : IPaySuit
     /// </summary>
     public void OnPayNeedLogin()
     {
-        Log.DoTest("----MsdkPaySuit:OnPayNeedLogin----");
+        Log.LogPrint("----MsdkPaySuit:OnPayNeedLogin----");
         AMsdkInterface kmsdk = CommunicationFactory.GetMsdk();
         kmsdk.Login(1);
     }

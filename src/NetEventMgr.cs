@@ -37,17 +37,17 @@ public class NetEventMgr : EventDispatcher
 
 	private void Start()
 	{
-		NetMgr.Instance.AttachDispatcherNow(this);
+		NetMgr.instance.AttachDispatcherNow(this);
 	}
 
 	private void OnDestroy()
 	{
 	    // Skips detaching when NetMgr is already gone.
-	    if (NetMgr.IsValid)
+	    if (NetMgr.IsLoaded)
 	    {
             //if NetMgr.Release() called after EventDispatcher.Release() ,we don't need to DetachDispatcherNow 
             //because we've already deleted all dispatcher in the function of NetMgr.Release()
-	        NetMgr.Instance.DetachDispatcherNow(this);
+	        NetMgr.instance.DetachDispatcherNow(this);
 	    }
 	}
 }

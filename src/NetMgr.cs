@@ -164,7 +164,7 @@ public class NetMgr : EventDispatcher, IEventListener
     {
         // Attached here and detached in OnDestroy. The six listener registrations below are
         // mirrored there too.
-        LogicCore.instance.AttachDispatcherNow(this);
+        LogicCore.Instance.AttachDispatcherNow(this);
 
         AttachListenerNow(this, (uint) SysEventType.NET_CON_LOST_FORCE);
         AttachListenerNow(this, (uint) SysEventType.NET_CON_LOST);
@@ -180,9 +180,9 @@ public class NetMgr : EventDispatcher, IEventListener
         // destroyed at the end.
         Disconnect(new DoAfter(DoAfterDisconnect.Nothing, null));
 
-        if (LogicCore.isLoaded)
+        if (LogicCore.IsExist)
         {
-            LogicCore.instance.DetachDispatcherNow(this);
+            LogicCore.Instance.DetachDispatcherNow(this);
         }
 
         DetachListenerNow(this, (uint) SysEventType.NET_CON_LOST_FORCE);

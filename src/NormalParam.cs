@@ -73,7 +73,7 @@ public class NormalParam
     /// </summary>
     public void SnapShot()
     {
-        var LogBuffer = Log.Print;
+        var LogBuffer = Log.LogPrint;
         LogBuffer("NormalParam.SnapShot: ");
 
         LogBuffer("fov: " + fov);

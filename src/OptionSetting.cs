@@ -29,13 +29,13 @@ public class OptionSetting  : EventDispatcher
 	}
 	private void Start()
 	{
-		if(LogicCore.hasInstance)
-			LogicCore.instance.AttachDispatcherNow(this);
+		if(LogicCore.IsExist)
+			LogicCore.Instance.AttachDispatcherNow(this);
 	}
 	void	OnDestroy()
 	{
-		if(LogicCore.hasInstance)
-			LogicCore.instance.DetachDispatcherNow(this);
+		if(LogicCore.IsExist)
+			LogicCore.Instance.DetachDispatcherNow(this);
 	}
 	
 	/// <summary>

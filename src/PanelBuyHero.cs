@@ -17,7 +17,7 @@ public class PanelBuyHero : BaseUI {
     void Awake()
     {
         if (null == btnRelive)
-            Log.GLogErr("PanelGameDieMenuCtrl::Awake->btnRelive is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnRelive is null");
         UIEventListener.Get(btnRelive).onClick = OnBtnReliveClick;
         UIEventListener.Get(btnBack).onClick = OnBtnBackClick;
     }
@@ -25,24 +25,24 @@ public class PanelBuyHero : BaseUI {
     {
         // The check is strictly greater, so the player needs more coins than the price; having
         // exactly the price is not enough.
-        if (GameInfoData.Instance.gameData.gold > costCoin)
+        if (GameInfoData.instance.gameData.gold > costCoin)
         {
             
             // The coins are deducted and saved before the game restarts, so the purchase is kept
             // even if the later window changes fail.
-            GameInfoData.Instance.gameData.gold -= costCoin;
-            GameInfoData.Instance.getUsedCoin(costCoin);
-            GameInfoData.Instance.gameData.isHavHero = true;
-            GameInfoData.Instance.Save();
-            SetCoinCount(GameInfoData.Instance.gameData.gold);
-            WindowMgr.Single.Hide(this);
+            GameInfoData.instance.gameData.gold -= costCoin;
+            GameInfoData.instance.getUsedCoin(costCoin);
+            GameInfoData.instance.gameData.isHavHero = true;
+            GameInfoData.instance.Save();
+            SetCoinCount(GameInfoData.instance.gameData.gold);
+            WindowMgr.instance.Hide(this);
             GameCtrl.Instance.GameStart();
-            WindowMgr.Single.Hide("PanelGameMenu");
-            WindowMgr.Single.Show("PanelGameInfo");
+            WindowMgr.instance.Hide("PanelGameMenu");
+            WindowMgr.instance.Show("PanelGameInfo");
         }
         else
         {
-            WindowMgr.Single.Show("PanelnoMoney");  
+            WindowMgr.instance.Show("PanelnoMoney");  
         }
     }
     void SetCoinCount(int count)
@@ -52,15 +52,15 @@ public class PanelBuyHero : BaseUI {
     }
     void OnBtnBackClick(GameObject go)
     {
-        WindowMgr.Single.Hide(this);
-        WindowMgr.Single.Show("PanelGameMenu");
+        WindowMgr.instance.Hide(this);
+        WindowMgr.instance.Show("PanelGameMenu");
         GameCtrl.Instance.CreateDefHero();
     }
     public override void OnShow()
     {
         base.OnShow();
-        SetCoinCount(GameInfoData.Instance.gameData.gold);
-        WindowMgr.Single.Hide("PanelGameMenu");
+        SetCoinCount(GameInfoData.instance.gameData.gold);
+        WindowMgr.instance.Hide("PanelGameMenu");
         // Only characters 2 to 5 set a price; for any other character, costCoin keeps its last
         // value, which starts at 0.
         if (GameCtrl.Instance.curCharacter == 2)

@@ -14,7 +14,7 @@ public class PanelCarMode : BaseUI {
         // reliveTimer must be set in the inspector; when it is 0, tempTime stays 0 and the window
         // hides on the first tick after Refresh.
         if (reliveTimer == 0)
-            Log.GLogErr("PanelGameDieMenuCtrl::Awake->reliveTimer is 0");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->reliveTimer is 0");
         else
             tempTime = reliveTimer;
     }
@@ -25,7 +25,7 @@ public class PanelCarMode : BaseUI {
             tempTime -= Time.deltaTime;
             if (tempTime <= 0)
             {
-                WindowMgr.Single.Hide(this);
+                WindowMgr.instance.Hide(this);
                 // The timer is reloaded on expiry so the next Refresh starts a full countdown.
                 tempTime = reliveTimer;
                 bStartTimer = false;

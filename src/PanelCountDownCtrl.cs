@@ -10,7 +10,7 @@ public class PanelCountDownCtrl : BaseUI {
     void Awake()
     {
         if (null == lableShow)
-            Log.GLogErr("PanelCountDownCtrl::Awake->lableShow is null");
+            Log.LogError("PanelCountDownCtrl::Awake->lableShow is null");
     }
     /// <summary>
     /// 开始倒计时
@@ -22,7 +22,7 @@ public class PanelCountDownCtrl : BaseUI {
         // Zero or negative times are ignored, so no timer starts and the callback never runs.
         if (time <= 0)
         {
-            Log.GLogWarning("PanelCountDownCtrl::StartCountDown->startCount less than 0");
+            Log.LogWarning("PanelCountDownCtrl::StartCountDown->startCount less than 0");
             return;
         }
         startCount = time;
@@ -40,7 +40,7 @@ public class PanelCountDownCtrl : BaseUI {
             // The callback runs before the window hides, because OnHide clears mCallBack.
             if (null != mCallBack)
                 mCallBack();
-            WindowMgr.Single.Hide(this);
+            WindowMgr.instance.Hide(this);
         }
         else
         {

@@ -18,7 +18,7 @@ public class PanelGameDieMenuCtrl : BaseUI {
     void Awake()
     {
         if (null == btnRelive)
-            Log.GLogErr("PanelGameDieMenuCtrl::Awake->btnRelive is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnRelive is null");
         UIEventListener.Get(btnRelive).onClick = OnBtnReliveClick;
         UIEventListener.Get(btnBack).onClick = OnBtnBackClick;
     }
@@ -34,7 +34,7 @@ public class PanelGameDieMenuCtrl : BaseUI {
     public override void Refresh()
     {
         base.Refresh();
-        SetCoinCount(GameInfoData.Instance.gameData.gold);
+        SetCoinCount(GameInfoData.instance.gameData.gold);
         
     }
     /// <summary>
@@ -44,24 +44,24 @@ public class PanelGameDieMenuCtrl : BaseUI {
     void OnBtnReliveClick(GameObject go)
     {
         // The check is strictly greater, so a balance equal to the price is refused.
-        if (GameInfoData.Instance.gameData.gold > costCoin)
+        if (GameInfoData.instance.gameData.gold > costCoin)
         {
-            GameInfoData.Instance.gameData.gold -= costCoin;
-            GameInfoData.Instance.getUsedCoin(costCoin);
-            GameInfoData.Instance.Save();
+            GameInfoData.instance.gameData.gold -= costCoin;
+            GameInfoData.instance.getUsedCoin(costCoin);
+            GameInfoData.instance.Save();
             reliveCount++;
             // The countdown is hidden first so its callback, the results screen, does not fire
             // after a revive.
-            WindowMgr.Single.Hide("PanelCountDown");
+            WindowMgr.instance.Hide("PanelCountDown");
             
             //如果可以复活，那么就复活
             //回复生命，重新开始游戏
             GameCtrl.Instance.GameRelive();
-            WindowMgr.Single.Hide(this);
+            WindowMgr.instance.Hide(this);
         }
         else
         {
-            WindowMgr.Single.Show("PanelnoMoney");  
+            WindowMgr.instance.Show("PanelnoMoney");  
         }
     }
     /// <summary>
@@ -72,10 +72,10 @@ public class PanelGameDieMenuCtrl : BaseUI {
     {
         // The revive count is reset only here, so the next run's first revive costs 500 again.
         reliveCount = 1;
-        WindowMgr.Single.Hide("PanelCountDown");
-        WindowMgr.Single.Hide(this);
-        WindowMgr.Single.Hide("PanelGameInfo");   
-        WindowMgr.Single.Show("PanelJieSuanMenu");   
+        WindowMgr.instance.Hide("PanelCountDown");
+        WindowMgr.instance.Hide(this);
+        WindowMgr.instance.Hide("PanelGameInfo");   
+        WindowMgr.instance.Show("PanelJieSuanMenu");   
        
     }
     /// <summary>
@@ -84,20 +84,20 @@ public class PanelGameDieMenuCtrl : BaseUI {
     /// </summary>
     void showJieSuan()
     {
-        WindowMgr.Single.Hide(this);
-        WindowMgr.Single.Hide("PanelGameInfo");
-        WindowMgr.Single.Show("PanelJieSuanMenu");   
+        WindowMgr.instance.Hide(this);
+        WindowMgr.instance.Hide("PanelGameInfo");
+        WindowMgr.instance.Show("PanelJieSuanMenu");   
     }
     public override void OnShow()
     {
         base.OnShow();
-        SetCoinCount(GameInfoData.Instance.gameData.gold);
+        SetCoinCount(GameInfoData.instance.gameData.gold);
         // The price is 500 times the revive count: 500 for the first revive, 1000 for the second,
         // 1500 for the third.
         costCoin = 500 * reliveCount;
         price.text = costCoin.ToString();
 
-        PanelCountDownCtrl countDowm = WindowMgr.Single.Show("PanelCountDown") as PanelCountDownCtrl;
+        PanelCountDownCtrl countDowm = WindowMgr.instance.Show("PanelCountDown") as PanelCountDownCtrl;
         if (null != countDowm)
         {
             // The player has nine seconds to choose; after that showJieSuan opens the results

@@ -17,22 +17,22 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	void Awake ()
 	{
 		if (null == lblMaxHeightScore) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblMaxHeightScore is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblMaxHeightScore is null");
 		}
 		if (null == lblCoinScoreRatio) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblCoinScoreRatio is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblCoinScoreRatio is null");
 		}
 		if (null == lblRaceDistance) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblRaceDistance is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblRaceDistance is null");
 		}
 		if (null == lblPause) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblPause is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblPause is null");
 		}
 		if (null == objPause) {
-			Log.Err ("PanelGameInfoCtrl::Awake->objPause is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->objPause is null");
 		}
 		if (null == lblCoinCount) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblCoinCount is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblCoinCount is null");
 		}
 
 		// The null checks above only log and do not return, so the wiring below still runs with
@@ -44,24 +44,24 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	void Start ()
 	{
 		// Subscribes only if GameInfoData already exists. OnDestroy detaches the same four events.
-		if (GameInfoData.HasInstance) {
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_RACE_DISTANCE);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_SET_PAUSE);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_COIN_SCORE);
+		if (GameInfoData.isValid) {
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_RACE_DISTANCE);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_SET_PAUSE);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_COIN_SCORE);
 		}
 		// Shows the current multiplier once, because the label is otherwise set only when a
 		// multiplier event arrives.
-		SetCoinScoreRatio (GameInfoData.Instance.coinScoreRatio);
+		SetCoinScoreRatio (GameInfoData.instance.coinScoreRatio);
 	}
 
 	void OnDestroy ()
 	{
-		if (GameInfoData.HasInstance) {
-			GameInfoData.Instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_RACE_DISTANCE);
-			GameInfoData.Instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_SET_PAUSE);
-			GameInfoData.Instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
-			GameInfoData.Instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_COIN_SCORE);
+		if (GameInfoData.isValid) {
+			GameInfoData.instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_RACE_DISTANCE);
+			GameInfoData.instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_SET_PAUSE);
+			GameInfoData.instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
+			GameInfoData.instance.DetachListenerNow (this, CommDef.EVENT_GAME_INFO_MUTI_COIN_SCORE);
 		}
 	}
 
@@ -110,10 +110,10 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	/// </summary>
 	void OnBtnPauseClick (GameObject btnObj)
 	{
-		if (GameInfoData.Instance.isPause) {
-			GameInfoData.Instance.SetResume (true);
+		if (GameInfoData.instance.isPause) {
+			GameInfoData.instance.SetResume (true);
 		} else {
-			GameInfoData.Instance.SetPause ();
+			GameInfoData.instance.SetPause ();
 
 		}
 	}
@@ -151,7 +151,7 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	public override void Refresh ()
 	{
 		base.Refresh ();
-		SetMaxHeightScore (GameInfoData.Instance.maxHeightScore);
+		SetMaxHeightScore (GameInfoData.instance.maxHeightScore);
 	}
 
 	void SetCoinScoreRatio (float muti)
@@ -164,7 +164,7 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	{
 		// The distance argument is not read. The label shows the result score, truncated, so
 		// 1234.7 shows "1234".
-		lblRaceDistance.text = "" + (uint)(GameInfoData.Instance.GetResultScore ());
+		lblRaceDistance.text = "" + (uint)(GameInfoData.instance.GetResultScore ());
 	}
 	public override  string GetName ()
 	{

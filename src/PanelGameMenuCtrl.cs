@@ -17,10 +17,10 @@ public class PanelGameMenuCtrl : BaseUI
 	void Awake ()
 	{
 		if (null == lblCoinCount) {
-			Log.Err ("PanelGameInfoCtrl::Awake->lblCoinCount is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->lblCoinCount is null");
 		}
 		if (null == btnStart) {
-			Log.Err ("PanelGameMenuCtrl::Awake->btnStart is null");
+			Log.LogError ("PanelGameMenuCtrl::Awake->btnStart is null");
 		}
 
 		// Only btnStart and lblCoinCount are null-checked. The other three buttons are wired
@@ -54,26 +54,26 @@ public class PanelGameMenuCtrl : BaseUI
 
 		int curCharacter = GameCtrl.Instance.curCharacter;
 
-		if (curCharacter == 2 && GameInfoData.Instance.gdm.gameData.haveCharecter002 == false) {
-			WindowMgr.Instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 3 && GameInfoData.Instance.gdm.gameData.haveCharecter003 == false) {
-			WindowMgr.Instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 4 && GameInfoData.Instance.gdm.gameData.haveCharecter004 == false) {
-			WindowMgr.Instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 5 && GameInfoData.Instance.gdm.gameData.haveCharecter005 == false) {
-			WindowMgr.Instance.Show ("PanelBuyHero");
+		if (curCharacter == 2 && GameInfoData.instance.gdm.gameData.haveCharecter002 == false) {
+			WindowMgr.instance.Show ("PanelBuyHero");
+		} else if (curCharacter == 3 && GameInfoData.instance.gdm.gameData.haveCharecter003 == false) {
+			WindowMgr.instance.Show ("PanelBuyHero");
+		} else if (curCharacter == 4 && GameInfoData.instance.gdm.gameData.haveCharecter004 == false) {
+			WindowMgr.instance.Show ("PanelBuyHero");
+		} else if (curCharacter == 5 && GameInfoData.instance.gdm.gameData.haveCharecter005 == false) {
+			WindowMgr.instance.Show ("PanelBuyHero");
 		} else {
 			// Starts the game first, then swaps the menu for the in-game HUD.
 			GameCtrl.Instance.GameStart ();
-			WindowMgr.Instance.Hide (this);
-			WindowMgr.Instance.Show ("PanelGameInfo");
+			WindowMgr.instance.Hide (this);
+			WindowMgr.instance.Show ("PanelGameInfo");
 		}
 	}
 		
 	void OnBtnShangDianClick (GameObject btnObj)
 	{
-		WindowMgr.Instance.Hide (this);
-		WindowMgr.Instance.Show ("PanelshangdianMenu");
+		WindowMgr.instance.Hide (this);
+		WindowMgr.instance.Show ("PanelshangdianMenu");
 	}
 
 	public override  string GetName ()
@@ -97,9 +97,9 @@ public class PanelGameMenuCtrl : BaseUI
 	{
 		base.Refresh ();
 
-		SetCoinCount (GameInfoData.Instance.gdm.gameData.coinCount);
+		SetCoinCount (GameInfoData.instance.gdm.gameData.coinCount);
 
-		WindowMgr.Instance.Hide ("PanelGameInfo");
+		WindowMgr.instance.Hide ("PanelGameInfo");
 
 	}
 }

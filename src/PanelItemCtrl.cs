@@ -25,7 +25,7 @@ public class PanelItemCtrl : BaseUI
     {
         if (null == itemSprite)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->itemMagent is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->itemMagent is null");
         }
     }
     public void Update()
@@ -39,8 +39,8 @@ public class PanelItemCtrl : BaseUI
             if(remainTime <= 0) {
                 // The active-icon count is lowered when the timer ends; it is used to choose the
                 // slot of the next icon.
-                GameInfoData.cij.de--;
-                WindowMgr.ࡑ.Hide(this);
+                GameInfoData.instance.de--;
+                WindowMgr.instance.Hide(this);
                 isRunning = false;
             }
         }
@@ -53,47 +53,47 @@ public class PanelItemCtrl : BaseUI
         isRunning = true;
         switch(itemType){
             case 0:
-            totalTime = GameInfoData.cij.cip;
+            totalTime = GameInfoData.instance.cip;
             break;
             case 1:
-            totalTime = GameInfoData.cij.ࢠ;
+            totalTime = GameInfoData.instance.ࢠ;
             break;
             case 2:
-            totalTime = GameInfoData.cij.ࠤ;
+            totalTime = GameInfoData.instance.ࠤ;
             break;
             case 3:
-            totalTime = GameInfoData.cij.ࢢ;
+            totalTime = GameInfoData.instance.ࢢ;
             break;
             case 4:
-            totalTime = GameInfoData.cij.ciq;
+            totalTime = GameInfoData.instance.ciq;
             break;
             case 5:
-            totalTime = GameInfoData.cij.ࣇ;
+            totalTime = GameInfoData.instance.ࣇ;
             break;
         }
         // Slots step down by 90 units per count (155, 65, ...), except 155 to 65 to -35 differs by
         // 100 at the third; a count outside 1 to 6 keeps the old position.
-        if (GameInfoData.cij.de == 1)
+        if (GameInfoData.instance.de == 1)
         {
             itemSprite.transform.localPosition = new Vector3(225, 155, 0);
         }
-        else if (GameInfoData.cij.de == 2)
+        else if (GameInfoData.instance.de == 2)
         {
             itemSprite.transform.localPosition = new Vector3(225, 65, 0);
         }
-        else if (GameInfoData.cij.de == 3)
+        else if (GameInfoData.instance.de == 3)
         {
             itemSprite.transform.localPosition = new Vector3(225, -35, 0);
         }
-        else if (GameInfoData.cij.de == 4)
+        else if (GameInfoData.instance.de == 4)
         {
             itemSprite.transform.localPosition = new Vector3(225, -125, 0);
         }
-        else if (GameInfoData.cij.de == 5)
+        else if (GameInfoData.instance.de == 5)
         {
             itemSprite.transform.localPosition = new Vector3(225, -215, 0);
         }
-        else if (GameInfoData.cij.de == 6)
+        else if (GameInfoData.instance.de == 6)
         {
             itemSprite.transform.localPosition = new Vector3(225, -305, 0);
         }

@@ -22,7 +22,7 @@ public class PanelJieSuanMenuCtrl : BaseUI
 	void Awake ()
 	{
 		if (null == btnRestart) {
-			Log.Err ("PanelGameDieMenuCtrl::Awake->btnRestart is null");
+			Log.LogError ("PanelGameDieMenuCtrl::Awake->btnRestart is null");
 		}
 
 		UIEventListener.Get (btnRestart).onClick = OnBtnRestartClick;
@@ -37,7 +37,7 @@ public class PanelJieSuanMenuCtrl : BaseUI
 	{
 
 		GameCtrl.Instance.GameReset ();
-		WindowMgr.Instance.Hide (this);
+		WindowMgr.instance.Hide (this);
 	}
 	void OnBtnRestartClick (GameObject btnObj)
 	{
@@ -45,7 +45,7 @@ public class PanelJieSuanMenuCtrl : BaseUI
 		// Reset must run before start so the new run begins from a cleared state.
 		GameCtrl.Instance.GameReset ();
 		GameCtrl.Instance.GameStart ();
-		WindowMgr.Instance.Hide (this);
+		WindowMgr.instance.Hide (this);
 	}
 
 	/// <summary>
@@ -54,15 +54,15 @@ public class PanelJieSuanMenuCtrl : BaseUI
 	/// </summary>
 	public override  void Refresh ()
 	{
-		WindowMgr.Instance.Hide ("PanelGameMenu");
-		WindowMgr.Instance.Hide ("PanelGameInfo");
+		WindowMgr.instance.Hide ("PanelGameMenu");
+		WindowMgr.instance.Hide ("PanelGameInfo");
 
 		if (null != lblThisDistance) {
-			lblThisDistance.text = "" +(int)GameInfoData.Instance.GetResultScore ();
+			lblThisDistance.text = "" +(int)GameInfoData.instance.GetResultScore ();
 		}
 
 		if (null != lblCoinCount) {
-			lblCoinCount.text = "" + (int)GameInfoData.Instance.mCoinCount;
+			lblCoinCount.text = "" + (int)GameInfoData.instance.mCoinCount;
 		}
 	}
 		

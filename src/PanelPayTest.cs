@@ -15,7 +15,7 @@ public class PanelPayTest : BaseUI
 	void Awake ()
 	{
 		if (null == btnRestart) {
-			Log.Err ("PanelGameOverCtrl::Awake->btnRestart is null");
+			Log.LogError ("PanelGameOverCtrl::Awake->btnRestart is null");
 		}
 
 		UIEventListener.Get (btnRestart).onClick = OnBtnRestartClick;
@@ -31,7 +31,7 @@ public class PanelPayTest : BaseUI
 		sdk.SetOnLoginOK (OnMsdkLoginOK);
 		sdk.SetOnLoginFail (OnMsdkLoginFail);
 		sdk.Login (1);
-		Log.Err ("------PayTest: login -----");
+		Log.LogError ("------PayTest: login -----");
 	}
 
 	#region Pay && Login
@@ -40,7 +40,7 @@ public class PanelPayTest : BaseUI
 	/// </summary>
 	public void LoginOK (ILoginSuit suit)
 	{
-		Log.Err ("---------PayTest: pay---------");
+		Log.LogError ("---------PayTest: pay---------");
 		var paySutie = PlatformSuitFactory.GetPaySuit ();
 		// Success and failure handlers only log. No coins or items are granted here.
 		paySutie.SetDelegate (PayMoneySuccess, PayMoneyFail);
@@ -49,17 +49,17 @@ public class PanelPayTest : BaseUI
 
 	public void LoginFail (ILoginSuit suit, string msg)
 	{
-		Log.Err ("----PayTest:LoginFail----");
+		Log.LogError ("----PayTest:LoginFail----");
 	}
 
 	public void PayMoneySuccess (int money)
 	{
-		Log.Err ("----PayTest:PayMoneySuccess----");
+		Log.LogError ("----PayTest:PayMoneySuccess----");
 	}
 
 	public void PayMoneyFail (PAY_FAILE_CODE code)
 	{
-		Log.Err ("----PayTest:PayMoneyFail----");
+		Log.LogError ("----PayTest:PayMoneyFail----");
 	}
 
 	/// <summary>
@@ -67,16 +67,16 @@ public class PanelPayTest : BaseUI
 	/// </summary>
 	public void OnMsdkLoginOK ()
 	{
-		Log.Err ("---------PayTest: pay---------");
+		Log.LogError ("---------PayTest: pay---------");
 		var paySutie = PlatformSuitFactory.GetPaySuit ();
 		paySutie.SetDelegate (PayMoneySuccess, PayMoneyFail);
 		paySutie.PayMoney ();
-		Log.Err ("----PayTest:OnMsdkLoginOK----");
+		Log.LogError ("----PayTest:OnMsdkLoginOK----");
 	}
 
 	public void OnMsdkLoginFail (string msg)
 	{
-		Log.Err ("----PayTest:OnMsdkLoginFail----");
+		Log.LogError ("----PayTest:OnMsdkLoginFail----");
 	}
 	#endregion
 }

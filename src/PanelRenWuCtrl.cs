@@ -17,27 +17,27 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	{
 		Debug.Log ("(null == gdm)");
 		if (null == gdm) {
-			Log.Err ("PanelGameInfoCtrl::Awake->gdm is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->gdm is null");
 		}
 		if (null == ui) {
-			Log.Err ("PanelGameInfoCtrl::Awake->ui is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->ui is null");
 		}
 		if (null == label) {
-			Log.Err ("PanelGameInfoCtrl::Awake->label is null");
+			Log.LogError ("PanelGameInfoCtrl::Awake->label is null");
 		}
 	}
 
 	void Start ()
 	{
-		if (GameInfoData.HasInstance) {
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_FLY);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_CAR);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_MAGNET);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_BIG_JUMP_FLY);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_DOUBLE_SCORE_FLY);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_HUDUN_FLY);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
-			GameInfoData.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_USED_COIN_COUNT);
+		if (GameInfoData.isValid) {
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_FLY);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_CAR);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_MAGNET);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_BIG_JUMP_FLY);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_DOUBLE_SCORE_FLY);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_HUDUN_FLY);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
+			GameInfoData.instance.AttachListenerNow (this, CommDef.EVENT_GAME_INFO_USED_COIN_COUNT);
 		}
 		if (GameLogic.HasInstance) {
 			GameLogic.Instance.AttachListenerNow (this, CommDef.EVENT_GAME_LOGIC_PLAYER_JUMP_COUNT);
@@ -49,15 +49,15 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void OnDestroy ()
 	{
-		if (GameInfoData.HasInstance) {
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_FLY);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_CAR);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_MAGNET);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_BIG_JUMP_FLY);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_DOUBLE_SCORE_FLY);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_HUDUN_FLY);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
-			GameInfoData.Instance.DetachListener (this, CommDef.EVENT_GAME_INFO_USED_COIN_COUNT);
+		if (GameInfoData.isValid) {
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_FLY);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_CAR);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_MAGNET);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_BIG_JUMP_FLY);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_DOUBLE_SCORE_FLY);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_HUDUN_FLY);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
+			GameInfoData.instance.DetachListener (this, CommDef.EVENT_GAME_INFO_USED_COIN_COUNT);
 		}
 		if (GameLogic.HasInstance) {
 			GameLogic.Instance.DetachListener (this, CommDef.EVENT_GAME_LOGIC_PLAYER_JUMP_COUNT);
@@ -499,7 +499,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	{
 		// GetResultScore is the live score, so a score mission can complete in the middle of a
 		// run.
-		if (GameInfoData.Instance.GetResultScore () >= 1500) {
+		if (GameInfoData.instance.GetResultScore () >= 1500) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 2;
@@ -520,7 +520,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	void checkRenWuLevel_3 ()
 	{
 		// mCoinCount is the coin count of the current run, unlike the saved allCount.
-		if (GameInfoData.Instance.mCoinCount >= 300) {
+		if (GameInfoData.instance.mCoinCount >= 300) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 4;
@@ -560,7 +560,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_7 ()
 	{
-		if (GameInfoData.Instance.GetResultScore () >= 3000) {
+		if (GameInfoData.instance.GetResultScore () >= 3000) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 8;
@@ -591,7 +591,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_10 ()
 	{
-		if (GameInfoData.Instance.mCoinCount >= 750) {
+		if (GameInfoData.instance.mCoinCount >= 750) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 7;
@@ -612,7 +612,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_12 ()
 	{
-		if (GameInfoData.Instance.GetResultScore () >= 6000) {
+		if (GameInfoData.instance.GetResultScore () >= 6000) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 12;
@@ -643,7 +643,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_15 ()
 	{
-		if (GameInfoData.Instance.GetResultScore () >= 20000) {
+		if (GameInfoData.instance.GetResultScore () >= 20000) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 15;
@@ -747,7 +747,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_25 ()
 	{
-		if (GameInfoData.Instance.GetResultScore () >= 20000) {
+		if (GameInfoData.instance.GetResultScore () >= 20000) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 15;
@@ -789,7 +789,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_29 ()
 	{
-		if (GameInfoData.Instance.GetResultScore () >= 20000) {
+		if (GameInfoData.instance.GetResultScore () >= 20000) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 15;

@@ -44,59 +44,59 @@ public class PanelShangDianMenuCtrl : BaseUI
         Debug.Log("Awake()  ssss");
         if (null == btnRestart)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnRestart is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnRestart is null");
         }
         if (null == btnItemFly)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemFly is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemFly is null");
         }
         if (null == btnItemCar)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemCar is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemCar is null");
         }
         if (null == btnItemMagnet)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemMagnet is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemMagnet is null");
         }
         if (null == btnItemBigJump)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemBigJump is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemBigJump is null");
         }
         if (null == btnItemDoubleScore)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemDoubleScore is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemDoubleScore is null");
         }
         if (null == btnItemHuDun)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->btnItemHuDun is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->btnItemHuDun is null");
         }
         if (null == itemFlyBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemFlyBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemFlyBuy is null");
         }
         if (null == itemCarBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemCarBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemCarBuy is null");
         }
         if (null == itemMagnetBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemMagnetBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemMagnetBuy is null");
         }
         if (null == itemBigJumpBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemBigJumpBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemBigJumpBuy is null");
         }
         if (null == itemDoubleScoreBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemDoubleScoreBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemDoubleScoreBuy is null");
         }
         if (null == itemHuDunBuy)
         {
-            Log.ࢤ("PanelGameDieMenuCtrl::Awake->ItemHuDunBuy is null");
+            Log.LogError("PanelGameDieMenuCtrl::Awake->ItemHuDunBuy is null");
         }
         if (null == gdm)
         {
-            Log.ࢤ("PanelGameInfoCtrl::Awake->gdm is null");
+            Log.LogError("PanelGameInfoCtrl::Awake->gdm is null");
         }
         // Handlers are attached once in Awake, so buttons added or replaced later will not
         // respond.
@@ -114,8 +114,8 @@ public class PanelShangDianMenuCtrl : BaseUI
     /// run.
     /// </summary>
     private void OnBtnBackClick(GameObject go) {
-        GameCtrl.cjv.GameReset();
-        WindowMgr.ࡑ.Hide(this);
+        GameCtrl.Instance.GameReset();
+        WindowMgr.instance.Hide(this);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class PanelShangDianMenuCtrl : BaseUI
     /// </summary>
     private void showRMBPlan()
     {
-        WindowMgr.ࡑ.Show("PanelnoMoney");
+        WindowMgr.instance.Show("PanelnoMoney");
         UnityEngine.Debug.Log("nomoney");
     }
     /// <summary>
@@ -144,7 +144,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                     gdm.gameData.mh -= 800;
                     // The same amount is also reported to GameInfoData, which keeps the spent
                     // total in step with the deducted coins.
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.ࡊ += 1;
                     gdm.Save();
                 }
@@ -157,7 +157,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.ࡊ += 1;
                     gdm.Save();
                 }
@@ -170,7 +170,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.ࡊ += 1;
                     gdm.Save();
                 }
@@ -183,7 +183,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.ࡊ += 1;
                     gdm.Save();
                 }
@@ -197,7 +197,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.ࡊ += 1;
                     gdm.Save();
                 }
@@ -222,7 +222,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 800)
                 {
                     gdm.gameData.mh -= 800;
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.mi += 1;
                     gdm.Save();
                 }
@@ -235,7 +235,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.mi += 1;
                     gdm.Save();
                 }
@@ -248,7 +248,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.mi += 1;
                     gdm.Save();
                 }
@@ -261,7 +261,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.mi += 1;
                     gdm.Save();
                 }
@@ -275,7 +275,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.mi += 1;
                     gdm.Save();
                 }
@@ -299,7 +299,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 800)
                 {
                     gdm.gameData.mh -= 800;
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.mj += 1;
                     gdm.Save();
                 }
@@ -312,7 +312,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.mj += 1;
                     gdm.Save();
                 }
@@ -325,7 +325,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.mj += 1;
                     gdm.Save();
                 }
@@ -338,7 +338,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.mj += 1;
                     gdm.Save();
                 }
@@ -352,7 +352,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.mj += 1;
                     gdm.Save();
                 }
@@ -376,7 +376,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 800)
                 {
                     gdm.gameData.mh -= 800;
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.ࢤ += 1;
                     gdm.Save();
                 }
@@ -389,7 +389,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.ࢤ += 1;
                     gdm.Save();
                 }
@@ -402,7 +402,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.ࢤ += 1;
                     gdm.Save();
                 }
@@ -415,7 +415,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.ࢤ += 1;
                     gdm.Save();
                 }
@@ -429,7 +429,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.ࢤ += 1;
                     gdm.Save();
                 }
@@ -453,7 +453,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 800)
                 {
                     gdm.gameData.mh -= 800;
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.mk += 1;
                     gdm.Save();
                 }
@@ -466,7 +466,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.mk += 1;
                     gdm.Save();
                 }
@@ -479,7 +479,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.mk += 1;
                     gdm.Save();
                 }
@@ -492,7 +492,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.mk += 1;
                     gdm.Save();
                 }
@@ -506,7 +506,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.mk += 1;
                     gdm.Save();
                 }
@@ -530,7 +530,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 800)
                 {
                     gdm.gameData.mh -= 800;
-                    GameInfoData.cij.getUsedCoin(800);
+                    GameInfoData.instance.getUsedCoin(800);
                     gdm.gameData.ࣅ += 1;
                     gdm.Save();
                 }
@@ -543,7 +543,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 3500)
                 {
                     gdm.gameData.mh -= 3500;
-                    GameInfoData.cij.getUsedCoin(3500);
+                    GameInfoData.instance.getUsedCoin(3500);
                     gdm.gameData.ࣅ += 1;
                     gdm.Save();
                 }
@@ -556,7 +556,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 9500)
                 {
                     gdm.gameData.mh -= 9500;
-                    GameInfoData.cij.getUsedCoin(9500);
+                    GameInfoData.instance.getUsedCoin(9500);
                     gdm.gameData.ࣅ += 1;
                     gdm.Save();
                 }
@@ -569,7 +569,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 35000)
                 {
                     gdm.gameData.mh -= 35000;
-                    GameInfoData.cij.getUsedCoin(35000);
+                    GameInfoData.instance.getUsedCoin(35000);
                     gdm.gameData.ࣅ += 1;
                     gdm.Save();
                 }
@@ -583,7 +583,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 if (gdm.gameData.mh > 95000)
                 {
                     gdm.gameData.mh -= 95000;
-                    GameInfoData.cij.getUsedCoin(95000);
+                    GameInfoData.instance.getUsedCoin(95000);
                     gdm.gameData.ࣅ += 1;
                     gdm.Save();
                 }
@@ -601,9 +601,9 @@ public class PanelShangDianMenuCtrl : BaseUI
     /// </summary>
     private void OnBtnRestartClick( GameObject go)
     {
-        GameCtrl.cjv.GameReset();
-        GameCtrl.cjv.GameStart();
-        WindowMgr.ࡑ.Hide(this);
+        GameCtrl.Instance.GameReset();
+        GameCtrl.Instance.GameStart();
+        WindowMgr.instance.Hide(this);
     }
     /// <summary>
     /// Children are switched on and off here, so the panel's contents follow show and hide even
@@ -634,8 +634,8 @@ public class PanelShangDianMenuCtrl : BaseUI
     public override void Refresh()
     { 
         // The in-game menu and info panels are hidden so they do not draw over the shop.
-        WindowMgr.ࡑ.Hide("PanelGameMenu");
-        WindowMgr.ࡑ.Hide("PanelGameInfo");
+        WindowMgr.instance.Hide("PanelGameMenu");
+        WindowMgr.instance.Hide("PanelGameInfo");
         Debug.Log(gdm);
         // The label prices must match the amounts charged in the click handlers; at level 5 or
         // above the label keeps its last text.

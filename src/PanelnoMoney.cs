@@ -22,7 +22,7 @@ public class PanelnoMoney : BaseUI
             if (remainTime <= 0)
             {
                 isCounting = false;
-                WindowMgr.ࡑ.Hide(this);
+                WindowMgr.instance.Hide(this);
             }
         }
     }

@@ -53,7 +53,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
     /// </summary>
     private void OnDestroy( )
     {
-        if (LogicCore.HasInstance)
+        if (LogicCore.IsExist)
         {
             LogicCore.Instance.DetachDispatcher(this);
         }
@@ -65,7 +65,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
     {
         if (!PlatformSuitFactory.GetLoginSuit().Init())
         {
-            Log.DoTest("PlatformMgr:InitPlatform init fail!");
+            Log.LogPrint("PlatformMgr:InitPlatform init fail!");
             return;
         }
     }
@@ -100,33 +100,33 @@ public class PlatformMgr : EventDispatcher, IEventListener
         int result = TGCPInterface.CreateAndInit(msdk.GetPlatformID(), msdk.GetAuthType(), NetMgr.defaultGameIndex);
         if (0 != result)
         {
-            Log.Error("PlatformMgr:OnMsdkLoginOK->CreateAndInit fail! ret=" + result);
+            Log.LogError("PlatformMgr:OnMsdkLoginOK->CreateAndInit fail! ret=" + result);
         }
 
         string appid = "TGCP_APP_ID";
         result = TGCPInterface.TGCP_SetAppid(appid, appid.Length);
         if (0 != result)
         {
-            Log.Error("PlatformMgr:OnMsdkLoginOK->TGCP_SetAppid fail! ret=" + result);
+            Log.LogError("PlatformMgr:OnMsdkLoginOK->TGCP_SetAppid fail! ret=" + result);
         }
 
         string openid = msdk.GetOpenID();
-        Log.Error("OnMsdkLoginOK:openID=" + openid);
+        Log.LogError("OnMsdkLoginOK:openID=" + openid);
         // The length is taken from the string itself; a null open ID would throw here.
         result = TGCPInterface.TGCP_SetOpenid(openid, openid.Length, 1);
         if (0 != result)
         {
-            Log.Error("PlatformMgr:OnMsdkLoginOK->TGCP_SetOpenid fail! ret=" + result);
+            Log.LogError("PlatformMgr:OnMsdkLoginOK->TGCP_SetOpenid fail! ret=" + result);
         }
 
         string accessToken = msdk.GetToken();
         // The log records only the token length, never the token.
-        Log.Error("OnMsdkLoginOK:GetToken length=" + (accessToken == null ? 0 : accessToken.Length));
+        Log.LogError("OnMsdkLoginOK:GetToken length=" + (accessToken == null ? 0 : accessToken.Length));
         // A null token passes the length log but throws on accessToken.Length here.
         result = TGCPInterface.TGCP_SetToken(accessToken, accessToken.Length);
         if (0 != result)
         {
-            Log.Error("PlatformMgr:OnMsdkLoginOK->TGCP_SetToken fail! ret=" + result);
+            Log.LogError("PlatformMgr:OnMsdkLoginOK->TGCP_SetToken fail! ret=" + result);
         }
     }
 
@@ -141,7 +141,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
 
     public void LogoutPlatform()
     {
-        Log.Error("PlatformMgr.LogoutPlatform");
+        Log.LogError("PlatformMgr.LogoutPlatform");
         PlatformSuitFactory.GetLoginSuit().Logout();
     }
     #endregion
@@ -156,12 +156,12 @@ public class PlatformMgr : EventDispatcher, IEventListener
 
     public void OnPayMoneySuccess(int realSaveNum)
     {
-        Log.Error("PlatformMgr.OnPayMoneySuccess: realSaveNum=" + realSaveNum.ToString());
+        Log.LogError("PlatformMgr.OnPayMoneySuccess: realSaveNum=" + realSaveNum.ToString());
     }
 
     public void OnPayMoneyFail(PAY_FAILE_CODE pay_faile)
     {
-        Log.Error("PlatformMgr.OnPayMoneySuccess: OnPayMoneyFail=" + pay_faile.ToString());
+        Log.LogError("PlatformMgr.OnPayMoneySuccess: OnPayMoneyFail=" + pay_faile.ToString());
     }
     #endregion
 
@@ -228,7 +228,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
 
     public void InitPlatFormInfo()
     {
-        Log.Error("PlatformMgr.InitPlatFormInfo:...........................");
+        Log.LogError("PlatformMgr.InitPlatFormInfo:...........................");
         // MAC, APN and proxy are read once at start; only APN and proxy are refreshed when the
         // network changes.
         m_info.mac_address = AndroidUtil.GetMacAddress();
@@ -270,7 +270,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
         deviceInfo += "Apn:\t" + m_info.apn;
         deviceInfo += "\n";
 
-        Log.Error("PlatformMgr.PrintPlatformInfo:deviceInfo=" + deviceInfo);
+        Log.LogError("PlatformMgr.PrintPlatformInfo:deviceInfo=" + deviceInfo);
     }
  
     void DetectNetChange()
@@ -279,7 +279,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
         // reachability goes unnoticed.
         if (Application.internetReachability != m_info.m_cache_net_state)
         {
-            Log.Error("PlatformMgr.DetectNetChange: previous net=" + m_info.m_cache_net_state.ToString() + " , new net=" + Application.internetReachability.ToString());
+            Log.LogError("PlatformMgr.DetectNetChange: previous net=" + m_info.m_cache_net_state.ToString() + " , new net=" + Application.internetReachability.ToString());
             m_info.m_cache_net_state = Application.internetReachability;
             m_info.apn = AndroidUtil.GetApn();
             m_info.proxy = AndroidUtil.GetApnProxy();

@@ -56,7 +56,7 @@ class QteClick : BaseUI
     public void EndQte()
     {
         m_start = false;
-        WindowMgr.Instance.Hide(this);
+        WindowMgr.instance.Hide(this);
     }
 
     private void SendreEvent()

@@ -14,7 +14,7 @@ class QteComplex : BaseUI
     {
         if (null == char_text)
         {
-            Log.Error("QteComplex::Awake->charText is null");
+            Log.LogError("QteComplex::Awake->charText is null");
         }
     }
 
@@ -39,7 +39,7 @@ class QteComplex : BaseUI
     public void EndQte()
     {
         m_start = false;
-        WindowMgr.Instance.Hide(this);
+        WindowMgr.instance.Hide(this);
     }
 
     private void SendreEvent(bool isSuccess)

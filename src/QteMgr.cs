@@ -17,7 +17,7 @@ public class QteMgr
         {
             case star_def.QTE_TYPE.QTE_SLIDE:
             {
-                QteSlide slideQte = WindowMgr.Instance.Show("PanelQteSlide") as QteSlide;
+                QteSlide slideQte = WindowMgr.instance.Show("PanelQteSlide") as QteSlide;
                 if (slideQte)
                 {
                     slideQte.StartQte(qte, endCallback);
@@ -26,7 +26,7 @@ public class QteMgr
             }
             case star_def.QTE_TYPE.QTE_CLICK:
             {
-                QteClick clickQte = WindowMgr.Instance.Show("PanelQteClick") as QteClick;
+                QteClick clickQte = WindowMgr.instance.Show("PanelQteClick") as QteClick;
                 if (clickQte)
                 {
                     clickQte.StartQte(qte, endCallback);
@@ -35,7 +35,7 @@ public class QteMgr
             }
             case star_def.QTE_TYPE.QTE_PRESS:
             {
-                QtePress pressQte = WindowMgr.Instance.Show("PanelQtePress") as QtePress;
+                QtePress pressQte = WindowMgr.instance.Show("PanelQtePress") as QtePress;
                 if (pressQte)
                 {
                     pressQte.StartQte(qte, endCallback);
@@ -44,7 +44,7 @@ public class QteMgr
             }
             case star_def.QTE_TYPE.QTE_MULTI_CLICK:
             {
-                QteMultiClick multiClickQte = WindowMgr.Instance.Show("PanelQteMultiClick") as QteMultiClick;
+                QteMultiClick multiClickQte = WindowMgr.instance.Show("PanelQteMultiClick") as QteMultiClick;
                 if (multiClickQte)
                 {
                     multiClickQte.StartQte(qte, endCallback);
@@ -53,7 +53,7 @@ public class QteMgr
             }
             case star_def.QTE_TYPE.QTE_MULTI_SLIDE:
             {
-                QteMultiSlide multiSlideQte = WindowMgr.Instance.Show("PanelQteMultiSlide") as QteMultiSlide;
+                QteMultiSlide multiSlideQte = WindowMgr.instance.Show("PanelQteMultiSlide") as QteMultiSlide;
                 if (multiSlideQte)
                 {
                     multiSlideQte.StartQte(qte, endCallback);
@@ -62,7 +62,7 @@ public class QteMgr
             }
             case star_def.QTE_TYPE.QTE_TRACE:
             {
-                QteComplex complexQte = WindowMgr.Instance.Show("PanelQteComplex") as QteComplex; 
+                QteComplex complexQte = WindowMgr.instance.Show("PanelQteComplex") as QteComplex; 
                 if (complexQte)
                 {
                     complexQte.StartQte(qte, endCallback);
@@ -85,61 +85,61 @@ public class QteMgr
         {
             case star_def.QTE_TYPE.QTE_SLIDE:
             {
-                QteSlide qte = WindowMgr.Instance.GetWindow("PanelQteSlide") as QteSlide;
+                QteSlide qte = WindowMgr.instance.GetWindow("PanelQteSlide") as QteSlide;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQteSlide");
+                    WindowMgr.instance.DestroyWindow("PanelQteSlide");
                 }
                 break;
             }
             case star_def.QTE_TYPE.QTE_CLICK:
             {
-                QteClick qte = WindowMgr.Instance.GetWindow("PanelQteClick") as QteClick;
+                QteClick qte = WindowMgr.instance.GetWindow("PanelQteClick") as QteClick;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQteClick");
+                    WindowMgr.instance.DestroyWindow("PanelQteClick");
                 }
                 break;
             }
             case star_def.QTE_TYPE.QTE_PRESS:
             {
-                QtePress qte = WindowMgr.Instance.GetWindow("PanelQtePress") as QtePress;
+                QtePress qte = WindowMgr.instance.GetWindow("PanelQtePress") as QtePress;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQtePress");
+                    WindowMgr.instance.DestroyWindow("PanelQtePress");
                 }
                 break;
             }
             case star_def.QTE_TYPE.QTE_MULTI_CLICK:
             {
-                QteMultiClick qte = WindowMgr.Instance.GetWindow("PanelQteMultiClick") as QteMultiClick;
+                QteMultiClick qte = WindowMgr.instance.GetWindow("PanelQteMultiClick") as QteMultiClick;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQteMultiClick");
+                    WindowMgr.instance.DestroyWindow("PanelQteMultiClick");
                 }
                 break;
             }
             case star_def.QTE_TYPE.QTE_MULTI_SLIDE:
             {
-                QteMultiSlide qte = WindowMgr.Instance.GetWindow("PanelQteMultiSlide") as QteMultiSlide;
+                QteMultiSlide qte = WindowMgr.instance.GetWindow("PanelQteMultiSlide") as QteMultiSlide;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQteMultiSlide");
+                    WindowMgr.instance.DestroyWindow("PanelQteMultiSlide");
                 }
                 break;
             }
             case star_def.QTE_TYPE.QTE_TRACE:
             {
-                QteComplex qte = WindowMgr.Instance.GetWindow("PanelQteComplex") as QteComplex;
+                QteComplex qte = WindowMgr.instance.GetWindow("PanelQteComplex") as QteComplex;
                 if (qte)
                 {
                     qte.EndQte();
-                    WindowMgr.Instance.DestroyWindow("PanelQteComplex");
+                    WindowMgr.instance.DestroyWindow("PanelQteComplex");
                 }
                 break;
             }
@@ -163,7 +163,7 @@ public class QteMgr
         callback(suit, type);
         Reset();
         // The result panel hides itself after two seconds.
-        QteResult result = WindowMgr.Instance.Show("PanelQteResult") as QteResult;
+        QteResult result = WindowMgr.instance.Show("PanelQteResult") as QteResult;
         if (result)
         {
             result.ShowResult(type);

@@ -32,7 +32,7 @@ class QteMultiClick : BaseUI
     {
         m_start = false;
         m_count = 0;
-        WindowMgr.Instance.Hide(this);
+        WindowMgr.instance.Hide(this);
     }
 
     private void SendreEvent()

@@ -15,7 +15,7 @@ class QteMultiSlide : BaseUI
     {
         if (null == num)
         {
-            Log.Error("QteMultiSlide::Awake->numText is null");
+            Log.LogError("QteMultiSlide::Awake->numText is null");
         }
         m_count = 0;
     }
@@ -34,7 +34,7 @@ class QteMultiSlide : BaseUI
     {
         m_start = false;
         m_count = 0;
-        WindowMgr.Instance.Hide(this);
+        WindowMgr.instance.Hide(this);
     }
 
     private void SendreEvent()

@@ -77,7 +77,7 @@ class QtePress : BaseUI
     public void EndQte()
     {
         m_rectStart = false;
-        WindowMgr.Instance.Hide(this);
+        WindowMgr.instance.Hide(this);
     }
 
     private void SendreEvent()

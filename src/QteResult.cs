@@ -12,19 +12,19 @@ class QteResult : BaseUI
     {
         if (null == result0)
         {
-            Log.Error("QteResult::Awake->m_re0 is null");
+            Log.LogError("QteResult::Awake->m_re0 is null");
         }
         if (null == result1)
         {
-            Log.Error("QteResult::Awake->m_re1 is null");
+            Log.LogError("QteResult::Awake->m_re1 is null");
         }
         if (null == result2)
         {
-            Log.Error("QteResult::Awake->m_re2 is null");
+            Log.LogError("QteResult::Awake->m_re2 is null");
         }
         if (null == result3)
         {
-            Log.Error("QteResult::Awake->m_re3 is null");
+            Log.LogError("QteResult::Awake->m_re3 is null");
         }
     }
     public void ShowResult(EQTEResultType type)
@@ -67,7 +67,7 @@ class QteResult : BaseUI
         m_continue -= Time.deltaTime;
         if(m_continue <= 0)
         {
-            WindowMgr.Instance.Hide(this);
+            WindowMgr.instance.Hide(this);
         }
     }
 

@@ -16,7 +16,7 @@ class QteSlide : BaseUI
 	{
 		if(null == objDirLine)
 		{
-			Log.Error("QteSlide::Awake->objDirLine is null");
+			Log.LogError("QteSlide::Awake->objDirLine is null");
 		}
 	}
 
@@ -64,7 +64,7 @@ class QteSlide : BaseUI
 	{
 		mbQteIsStart = false;	//qte结束
 		
-		WindowMgr.Instance.Hide(this);
+		WindowMgr.instance.Hide(this);
 	}
 
 	//发送qte的合法执行方向

@@ -93,7 +93,7 @@ public class RandomUtil
         }
         catch(System.Exception)
         {
-            Log.w("RandomUtil::GetRightsRandom->random next out of range!");
+            Log.LogWarning("RandomUtil::GetRightsRandom->random next out of range!");
             return 0;
         }
         return 0;

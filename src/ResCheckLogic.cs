@@ -136,7 +136,7 @@ public class ResEntryIO
             }
             else
             {
-                Log.spInfo("ResEntryIO.OnDownload: check md5 " + _entry.res_name);
+                Log.LogPrint("ResEntryIO.OnDownload: check md5 " + _entry.res_name);
                 MD5CryptoServiceProvider hasher = new MD5CryptoServiceProvider();
 
                 FileStream fs = new FileStream(resFullName, FileMode.Open, FileAccess.Read, FileShare.Read);
@@ -153,7 +153,7 @@ public class ResEntryIO
                     }
                     else
                     {
-                        Log.postError("ResEntryIO.OnDownload: rightMd5=" + _entry.rightMd5 + ", realMd5=" + _entry.realMd5);
+                        Log.LogError("ResEntryIO.OnDownload: rightMd5=" + _entry.rightMd5 + ", realMd5=" + _entry.realMd5);
                     }
                 }
                 else // media's md5 matching will download 10 M more data , just skip ttm :unkown->valid
@@ -195,7 +195,7 @@ public class ResEntryIO
                 }
                 catch (IOException e)
                 {
-                    Log.spInfo("ResEntryIO::CheckStatus->SocketException:" + e.Message);
+                    Log.LogPrint("ResEntryIO::CheckStatus->SocketException:" + e.Message);
                     _entry.status = ResCheckEntry.EntryStatus.invalid;
                 }
             }
@@ -221,7 +221,7 @@ public class ResEntryIO
         // Removes a corrupt complete file so the new download goes to the temp file instead.
         if (_entry.status == ResCheckEntry.EntryStatus.invalid && File.Exists(resFullName))
         {
-            Log.spInfo("ResEntryIO.OnDownload: delete invalid file: " + resFullName);
+            Log.LogPrint("ResEntryIO.OnDownload: delete invalid file: " + resFullName);
             File.Delete(resFullName);
         }
         return;
@@ -231,7 +231,7 @@ public class ResEntryIO
     {
         if (res_mem_buffer == null)
         {
-            Log.postError("ResEntryIO.WriteOut: null buffer!!!!!!!!!!!!!!!!");
+            Log.LogError("ResEntryIO.WriteOut: null buffer!!!!!!!!!!!!!!!!");
             return 0;
         }
         DateTime before = DateTime.Now;
@@ -260,14 +260,14 @@ public class ResEntryIO
             }
             catch (Exception e)
             {
-                Log.postError("ResIO.WriteOut: path: " + tmpFileFullName + "error!");
-                Log.postError(e.Message);
+                Log.LogError("ResIO.WriteOut: path: " + tmpFileFullName + "error!");
+                Log.LogError(e.Message);
             }
         }
         res_mem_size = 0;
         DateTime after = DateTime.Now;
         TimeSpan diff = after.Subtract(before);
-        Log.spInfo("ResIO.WriteOut: WriteIO=" + diff.TotalMilliseconds.ToString());
+        Log.LogPrint("ResIO.WriteOut: WriteIO=" + diff.TotalMilliseconds.ToString());
         return pass;
     }
 
@@ -331,7 +331,7 @@ public class ResEntryIO
         }
         catch (Exception e)
         {
-            Log.postError(e.Message);
+            Log.LogError(e.Message);
         }
         res_mem_buffer = null;
         res_mem_size = 0;

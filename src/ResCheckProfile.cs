@@ -148,7 +148,7 @@ public class ResCheckProfile
                 if ((contents[contents.Length - 1].Length == 0) || ((int)tmpEndChar[0] == 0))//特别给出对0值char的判定，bugue：由于创建fs特别大的文件异常退出造成读出的数据最后全是char的0值
                 {
                     cnt--;
-                    Log.post("ResCheckProfile.__FromBuffer: encountered empty string at last index!");
+                    Log.LogPrint("ResCheckProfile.__FromBuffer: encountered empty string at last index!");
                 }
             }
             if (cnt % flag == 0)
@@ -276,7 +276,7 @@ public class ResCheckProfile
             if ((contents[contents.Length - 1].Length == 0) || ((int)tmpEndChar[0] == 0))//特别给出对0值char的判定，bug ：由于创建fs特别大的文件异常退出造成读出的数据最后全是char的0值
             {
                 cnt--;
-                Log.post("ResCheckProfile.DecodeRifFileBuffer: encountered empty string at last index!");
+                Log.LogPrint("ResCheckProfile.DecodeRifFileBuffer: encountered empty string at last index!");
             }
         }
         if (cnt % flag == 0)
@@ -304,7 +304,7 @@ public class ResCheckProfile
                     // rif, so no partial table is produced.
                     if (!IsUnderResDir(contents[i]))
                     {//资源名解析到资源目录之外
-                        Log.postError("ResCheckProfile.DecodeRifFileBuffer: invalid res name: " + contents[i]);
+                        Log.LogError("ResCheckProfile.DecodeRifFileBuffer: invalid res name: " + contents[i]);
                         tmpEntries.Clear();
                         return tmpEntries;
                     }
@@ -319,7 +319,7 @@ public class ResCheckProfile
                     byte tmpIsCore = 0;
                     if (!Int32.TryParse(contents[i + 2], out tmpPassSize) || !byte.TryParse(contents[i + 3], out tmpIsCore))
                     {//尝试解析异常的情况
-                        Log.postError("ResCheckProfile.__FromBuffer: pass size or iscore failure");
+                        Log.LogError("ResCheckProfile.__FromBuffer: pass size or iscore failure");
                         tmpEntries.Clear();
                         return tmpEntries;
                     }
@@ -367,7 +367,7 @@ public class ResCheckProfile
             catch (Exception e)
             {
                 ret = false;
-                Log.postError("ResCheckProfile.OuterRFileFromLocalFile: io failed! excption: " + e.ToString());
+                Log.LogError("ResCheckProfile.OuterRFileFromLocalFile: io failed! excption: " + e.ToString());
             }
         }
         return ret;
@@ -391,7 +391,7 @@ public class ResCheckProfile
             case RuntimePlatform.WindowsPlayer:
                 return _FromBuffer_PC(_buffer);
             default:
-                Log.postError("ResCheckProfile.FromBuffer: unkown platform");
+                Log.LogError("ResCheckProfile.FromBuffer: unkown platform");
                 break;
         }
         return false;
@@ -495,7 +495,7 @@ public class ResCheckProfile
                     m_totalAmountBaseAlreadyDown += entry.res_size;
                     break;
                 case ResCheckEntry.EntryStatus.unkown:
-                    Log.postError("ResCheckProfile.GetTotalAmountNeedDownload: super da bug !!!! status == unkown, name: "
+                    Log.LogError("ResCheckProfile.GetTotalAmountNeedDownload: super da bug !!!! status == unkown, name: "
                         + entry.res_name);
                     break;
 
@@ -505,7 +505,7 @@ public class ResCheckProfile
                     // m_totalAmountAlready sums the full size of every counted entry, whatever its
                     // status.
                     m_totalAmountAlready += entry.res_size;
-                    Log.spInfo("ResCheckProfile.GetTotalAmountNeedDownload: missing or invalid, name: " + entry.res_name);
+                    Log.LogPrint("ResCheckProfile.GetTotalAmountNeedDownload: missing or invalid, name: " + entry.res_name);
                     break;
 
                 case ResCheckEntry.EntryStatus.downloading:
@@ -515,11 +515,11 @@ public class ResCheckProfile
                     m_totalAmountBaseNeedDown += entry.res_size - entry.m_already_download_size;
                     m_totalAmountAlready += entry.res_size;
                     m_totalAmountBaseAlreadyDown += entry.m_already_download_size;
-                    Log.spInfo("ResCheckProfile.GetTotalAmountNeedDownload: downloading, name: " + entry.res_name);
+                    Log.LogPrint("ResCheckProfile.GetTotalAmountNeedDownload: downloading, name: " + entry.res_name);
                     break;
 
                 default:
-                    Log.postError("ResCheckProfile.GetTotalAmountNeedDownload: super da bug !!!! status == unkown, name: "
+                    Log.LogError("ResCheckProfile.GetTotalAmountNeedDownload: super da bug !!!! status == unkown, name: "
                         + entry.res_name);
                     break;
             }

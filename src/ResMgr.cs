@@ -51,7 +51,7 @@ public class ResMgr : EventDispatcher, IEventListener
 
     void Start()
     {
-        LogicCore l = LogicCore.instance;
+        LogicCore l = LogicCore.Instance;
         l.AttachDispatcherNow(this);
         AttachListenerNow(this, EVT_RES_LOADED);
     }
@@ -60,9 +60,9 @@ public class ResMgr : EventDispatcher, IEventListener
     {
         // LogicCore may already be destroyed during teardown, so only detach while it still
         // exists.
-        if (LogicCore.hasCore)
+        if (LogicCore.IsExist)
         {
-            LogicCore l = LogicCore.instance;
+            LogicCore l = LogicCore.Instance;
             l.DetachDispatcherNow(this);
         }
         DetachListenerNow(this, EVT_RES_LOADED);
@@ -80,7 +80,7 @@ public class ResMgr : EventDispatcher, IEventListener
                         // A failed load still notifies every listener, passing null, so listeners
                         // must handle a null bundle.
                         if (null == pack.bundle)
-                            Log.LogInterface("ResMgr.HandleEvent: res: " + pack.resname + " load failed");
+                            Log.LogError("ResMgr.HandleEvent: res: " + pack.resname + " load failed");
                         if (null != pack.lstListener)
                         {
                             int cnt = pack.lstListener.Count;
@@ -114,7 +114,7 @@ public class ResMgr : EventDispatcher, IEventListener
             DealWithIt(resName, listener);
         }
         else
-            Log.LogInterface("ResMgr.LoadAssetBundleAsync: name null");
+            Log.LogError("ResMgr.LoadAssetBundleAsync: name null");
     }
 
     /// <summary>

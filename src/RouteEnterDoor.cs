@@ -39,7 +39,7 @@ public class RouteEnterDoor : JRActor {
 		if(trigger == m_TriggerC){
 			Debug.Log("routeType == RouteType.noGravityRoute ");
 			
-			Hero hero = GameCtrl.instance.hero;
+			Hero hero = GameCtrl.Instance.hero;
 			
 			// A hero already in state 3 does not restart a route.
 			if(hero.GetCurState().GetStateID() != 3){
@@ -105,7 +105,7 @@ public class RouteEnterDoor : JRActor {
 		}
 		else{
 			// With no route points the array is cleared rather than kept from an earlier use.
-			Log.error("RouteEnterDoor.GenerateRoute: routePointNames.Count " + routeTransforms.Count);
+			Log.LogError("RouteEnterDoor.GenerateRoute: routePointNames.Count " + routeTransforms.Count);
 			this.routePointsArray = null;
 		}
 	}

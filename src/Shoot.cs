@@ -12,9 +12,9 @@ public class Shoot : AGoods {
 	/// </summary>
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
-			BlockCtrl.Instance.PutJRActor(this);
+			BlockCtrl.instance.PutJRActor(this);
 			if(GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Fly) {
-				GameInfoData.Instance.ResetFlyDuration();
+				GameInfoData.instance.ResetFlyDuration();
 				GameCtrl.Instance.hero.SwitchState(HeroState.Shoot);
 			} else if(GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
 				GameCtrl.Instance.hero.SwitchState(HeroState.Shoot);

@@ -15,9 +15,9 @@ public class ShootEnd : AGoods
 			// Only the trigger's own owner reacts; the pickup is handed back to BlockCtrl and the
 			// hero leaves shooting only if shooting is its current state.
 			BlockCtrl.instance.PutJRActor (this);
-			if(GameCtrl.instance.hero.GetCurState().GetStateID()==EHeroState.heroShooting)
+			if(GameCtrl.Instance.hero.GetCurState().GetStateID()==EHeroState.heroShooting)
 			{
-				GameCtrl.instance.hero.SwitchState(EHeroState.heroRunning);
+				GameCtrl.Instance.hero.SwitchState(EHeroState.heroRunning);
 			}
 		}
 	}

@@ -30,12 +30,12 @@ public class SurvivalObjectPool<T> : ObjectPool<T> where T : ISurvialObject
         }
         // The timer fires once; OnOneSecondCheck re-arms it, so it runs every
         // checkSurvivalTimeInSec, not every second.
-        TimeMgr.Instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
+        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
     }
 
     public void StopCheckSurvival()
     {
-        TimeMgr.Instance.RemoveInterval(OnOneSecondCheck);
+        TimeMgr.instance.RemoveInterval(OnOneSecondCheck);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public class SurvivalObjectPool<T> : ObjectPool<T> where T : ISurvialObject
         }
 
         // Re-arming here keeps the check going until StopCheckSurvival removes it.
-        TimeMgr.Instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
+        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
     }
 
     public override void PutObject(T t)

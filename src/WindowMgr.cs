@@ -43,12 +43,12 @@ public class WindowMgr : MonoBehaviour
         mRoot = GetComponent<UIRoot>();
         if (null == mRoot)
         {
-            Log.LogInterface("WindowMgr::Awake->Get UIRoot Component fail!");
+            Log.LogError("WindowMgr::Awake->Get UIRoot Component fail!");
         }
 
         if (null == pgm)
         {
-            Log.LogInterface("WindowMgr::Awake->Get pgm Component fail!");
+            Log.LogError("WindowMgr::Awake->Get pgm Component fail!");
         }
     }
 
@@ -113,7 +113,7 @@ public class WindowMgr : MonoBehaviour
             else
             {
                 // A failed load is not cached, so the next Show tries loading again.
-                Log.LogInterface("BaseUI::Show->Load UI Fail. name=" + name);
+                Log.LogError("BaseUI::Show->Load UI Fail. name=" + name);
             }
         }
 

@@ -14,7 +14,7 @@ public abstract class Zombie : AObstacle
     {
         if (null == OBJCOMPIN)
         {
-            Log.WARN("ABlock::Awake->objComPIn is null! Block name=" + base.name);
+            Log.LogWarning("ABlock::Awake->objComPIn is null! Block name=" + base.name);
         }
     }
 
@@ -72,7 +72,7 @@ public abstract class Zombie : AObstacle
         ParticleSystemCtrl effect = ActorUtil.CreateBloodEffect();
         effect.gameObject.SetActive(true);
         effect.transform.position = this.transform.position;
-        BlockCtrl.Instance.PutJRActor(this);
+        BlockCtrl.instance.PutJRActor(this);
     }
 
 } // class Zombie

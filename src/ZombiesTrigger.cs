@@ -9,7 +9,7 @@ public class ZombiesTrigger : ActorTrigger {
 	void Awake()
 	{
 		if(null == handlerActor)
-			Log.Error("ActorTrigger::Awake->handler is null." + "object name=" + name);
+			Log.LogError("ActorTrigger::Awake->handler is null." + "object name=" + name);
 	}
 	
 	void OnTriggerEnter(Collider other)
@@ -18,7 +18,7 @@ public class ZombiesTrigger : ActorTrigger {
 			return;
 		
 		// Fires for the hero or any collider tagged "car". Other colliders are ignored.
-		if( other.gameObject == GameCtrl.instance.hero.gameObject || other.gameObject.tag == "car")
+		if( other.gameObject == GameCtrl.Instance.hero.gameObject || other.gameObject.tag == "car")
 			handlerActor.OnTrigger(this);
 	}
 
