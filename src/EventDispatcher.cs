@@ -14,32 +14,6 @@ public interface IEvent {
     System.Object GetParam2();
 };
 
-public class GameEvent : IEvent {
-
-    protected System.UInt32 evtKey;
-    protected System.Object param1;
-    protected System.Object param2;
-
-    public uint GetKey() {
-        return evtKey;
-    }
-
-    public System.Object GetParam1() {
-        return param1;
-    }
-
-    public System.Object GetParam2() {
-        return param2;
-    }
-
-    public GameEvent (uint key, System.Object pIn1, System.Object pIn2) {
-        evtKey = key;
-        param1 = pIn1;
-        param2 = pIn2;
-    }
-}
-
-
 public interface IEventListener {
 
     int GetListenerPriority(uint evtKey);
