@@ -13,7 +13,7 @@ public class GameData
     public string   playername;     //用户名
     public float    sound_bgm;      //背景音乐
     public int      level;
-    public int      money;
+    public int      money;          //coin balance
     public int      exp;
     public int      vip;
     public int      score;
@@ -30,6 +30,20 @@ public class GameData
     public bool     isHaveTask;     //已领取任务
     public bool     isWJF;
     public bool     isMusic;        //音乐开关
+    public int      FlyLevel;       //six power-up levels, 0..5, one per shop button
+    public int      CarLevel;
+    public int      MagnetLevel;
+    public int      BigJumpLevel;
+    public int      DoubleScoreLevel;
+    public int      HuDunLevel;
+    public int      DistanceTotal;  //best result score
+    public uint     nowTaskNum;     //index of the current mission
+    public uint     allCount;       //coins counted for the current coin mission
+    public uint     allUsedCount;   //coins spent for the current spending mission
+    public bool     haveCharecter002;   //heroes 2..5 bought
+    public bool     haveCharecter003;
+    public bool     haveCharecter004;
+    public bool     haveCharecter005;
 
     /// <summary>
     /// Fields not set here start at the type default: numeric fields at 0 and deviceid at null

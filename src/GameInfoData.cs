@@ -93,12 +93,12 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		// Run coins are added to the saved total before m_GainCoin is zeroed, so the GAIN_COIN
 		// event below carries 0.
-		gameDataManager.gameData.CoinNumTotal += (int)m_GainCoin;//add coin number
+		gameDataManager.gameData.money += (int)m_GainCoin;//add coin number
 		m_GainCoin = 0;
 		
 		QueueEventNow(	(uint)GameEvent.GAIN_COIN, m_GainCoin );
 		
-		CoinTotal = gameDataManager.gameData.CoinNumTotal;
+		CoinTotal = gameDataManager.gameData.money;
 		QueueEventNow((uint)GameEvent.COINTOTAL, CoinTotal);
 		
 		gameDataManager.Save ();
@@ -107,7 +107,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		WapsUnitySDK.removeBannerAdAction ();
 		WapsUnitySDK.popAdShowAction ();
-		UnityEngine.Debug.Log ("RenWuLevel" + gameDataManager.gameData.RenWuLevel);
+		UnityEngine.Debug.Log ("RenWuLevel" + gameDataManager.gameData.nowTaskNum);
 		// The best score only ever grows. It must be read before ResetDistance and ResetCoinNum
 		// below, because GetResultScore reads both.
 		if (gameDataManager.gameData.DistanceTotal < (int)GetResultScore ()) {
@@ -185,7 +185,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		if(null != coin)
 		{
 			//coin in the gameplay 
-			m_GainCoin += coin.CoinNum;	
+			m_GainCoin += coin.magValue;	
 			if(m_GainCoin > uint.MaxValue)
 			{
 				m_GainCoin = uint.MaxValue;
@@ -213,7 +213,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 			}
 			region = value;
 			
-			gameployList = TableData.instance.GetGamePloyList(value);
+			gameployList = TableData.Single.GetGamePloyList(value);
 		}
 	}
 	public System.Collections.Generic.List<SuitGamePloy> GameployList

@@ -25,16 +25,20 @@ public class PanelBuyHero : BaseUI {
     {
         // The check is strictly greater, so the player needs more coins than the price; having
         // exactly the price is not enough.
-        if (GameInfoData.instance.gameData.gold > costCoin)
+        if (GameInfoData.instance.gameDataManager.gameData.money > costCoin)
         {
             
             // The coins are deducted and saved before the game restarts, so the purchase is kept
             // even if the later window changes fail.
-            GameInfoData.instance.gameData.gold -= costCoin;
+            GameInfoData.instance.gameDataManager.gameData.money -= costCoin;
             GameInfoData.instance.getUsedCoin(costCoin);
-            GameInfoData.instance.gameData.isHavHero = true;
-            GameInfoData.instance.Save();
-            SetCoinCount(GameInfoData.instance.gameData.gold);
+            GameData gd = GameInfoData.instance.gameDataManager.gameData;
+            gd.haveCharecter002 |= GameCtrl.Instance.curCharacter == 2;
+            gd.haveCharecter003 |= GameCtrl.Instance.curCharacter == 3;
+            gd.haveCharecter004 |= GameCtrl.Instance.curCharacter == 4;
+            gd.haveCharecter005 |= GameCtrl.Instance.curCharacter == 5;
+            GameInfoData.instance.gameDataManager.Save();
+            SetCoinCount(GameInfoData.instance.gameDataManager.gameData.money);
             WindowMgr.instance.Hide(this);
             GameCtrl.Instance.GameStart();
             WindowMgr.instance.Hide("PanelGameMenu");
@@ -59,7 +63,7 @@ public class PanelBuyHero : BaseUI {
     public override void OnShow()
     {
         base.OnShow();
-        SetCoinCount(GameInfoData.instance.gameData.gold);
+        SetCoinCount(GameInfoData.instance.gameDataManager.gameData.money);
         WindowMgr.instance.Hide("PanelGameMenu");
         // Only characters 2 to 5 set a price; for any other character, costCoin keeps its last
         // value, which starts at 0.

@@ -34,7 +34,7 @@ public class PanelGameDieMenuCtrl : BaseUI {
     public override void Refresh()
     {
         base.Refresh();
-        SetCoinCount(GameInfoData.instance.gameData.gold);
+        SetCoinCount(GameInfoData.instance.gameDataManager.gameData.money);
         
     }
     /// <summary>
@@ -44,11 +44,11 @@ public class PanelGameDieMenuCtrl : BaseUI {
     void OnBtnReliveClick(GameObject go)
     {
         // The check is strictly greater, so a balance equal to the price is refused.
-        if (GameInfoData.instance.gameData.gold > costCoin)
+        if (GameInfoData.instance.gameDataManager.gameData.money > costCoin)
         {
-            GameInfoData.instance.gameData.gold -= costCoin;
+            GameInfoData.instance.gameDataManager.gameData.money -= costCoin;
             GameInfoData.instance.getUsedCoin(costCoin);
-            GameInfoData.instance.Save();
+            GameInfoData.instance.gameDataManager.Save();
             reliveCount++;
             // The countdown is hidden first so its callback, the results screen, does not fire
             // after a revive.
@@ -91,7 +91,7 @@ public class PanelGameDieMenuCtrl : BaseUI {
     public override void OnShow()
     {
         base.OnShow();
-        SetCoinCount(GameInfoData.instance.gameData.gold);
+        SetCoinCount(GameInfoData.instance.gameDataManager.gameData.money);
         // The price is 500 times the revive count: 500 for the first revive, 1000 for the second,
         // 1500 for the third.
         costCoin = 500 * reliveCount;

@@ -52,7 +52,7 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 		}
 		// Shows the current multiplier once, because the label is otherwise set only when a
 		// multiplier event arrives.
-		SetCoinScoreRatio (GameInfoData.instance.coinScoreRatio);
+		SetCoinScoreRatio (GameInfoData.instance.DoubleScoreProportion);
 	}
 
 	void OnDestroy ()
@@ -110,7 +110,7 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	/// </summary>
 	void OnBtnPauseClick (GameObject btnObj)
 	{
-		if (GameInfoData.instance.isPause) {
+		if (GameInfoData.instance.isPaused) {
 			GameInfoData.instance.SetResume (true);
 		} else {
 			GameInfoData.instance.SetPause ();
@@ -151,7 +151,7 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	public override void Refresh ()
 	{
 		base.Refresh ();
-		SetMaxHeightScore (GameInfoData.instance.maxHeightScore);
+		SetMaxHeightScore (GameInfoData.instance.gameDataManager.gameData.DistanceTotal);
 	}
 
 	void SetCoinScoreRatio (float muti)

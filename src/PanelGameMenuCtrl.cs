@@ -54,13 +54,13 @@ public class PanelGameMenuCtrl : BaseUI
 
 		int curCharacter = GameCtrl.Instance.curCharacter;
 
-		if (curCharacter == 2 && GameInfoData.instance.gdm.gameData.haveCharecter002 == false) {
+		if (curCharacter == 2 && GameInfoData.instance.gameDataManager.gameData.haveCharecter002 == false) {
 			WindowMgr.instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 3 && GameInfoData.instance.gdm.gameData.haveCharecter003 == false) {
+		} else if (curCharacter == 3 && GameInfoData.instance.gameDataManager.gameData.haveCharecter003 == false) {
 			WindowMgr.instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 4 && GameInfoData.instance.gdm.gameData.haveCharecter004 == false) {
+		} else if (curCharacter == 4 && GameInfoData.instance.gameDataManager.gameData.haveCharecter004 == false) {
 			WindowMgr.instance.Show ("PanelBuyHero");
-		} else if (curCharacter == 5 && GameInfoData.instance.gdm.gameData.haveCharecter005 == false) {
+		} else if (curCharacter == 5 && GameInfoData.instance.gameDataManager.gameData.haveCharecter005 == false) {
 			WindowMgr.instance.Show ("PanelBuyHero");
 		} else {
 			// Starts the game first, then swaps the menu for the in-game HUD.
@@ -97,7 +97,7 @@ public class PanelGameMenuCtrl : BaseUI
 	{
 		base.Refresh ();
 
-		SetCoinCount (GameInfoData.instance.gdm.gameData.coinCount);
+		SetCoinCount (GameInfoData.instance.gameDataManager.gameData.money);
 
 		WindowMgr.instance.Hide ("PanelGameInfo");
 

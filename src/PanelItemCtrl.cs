@@ -35,11 +35,11 @@ public class PanelItemCtrl : BaseUI
             remainTime -= Time.deltaTime;
             // The fill grows from 0 to 1 as time runs out: with totalTime 10 and 4 left, the fill
             // is 0.6.
-            itemSprite.cpi = 1 - remainTime / totalTime;
+            itemSprite.fillAmount = 1 - remainTime / totalTime;
             if(remainTime <= 0) {
                 // The active-icon count is lowered when the timer ends; it is used to choose the
                 // slot of the next icon.
-                GameInfoData.instance.de--;
+                GameInfoData.instance._ItemNum--;
                 WindowMgr.instance.Hide(this);
                 isRunning = false;
             }
@@ -53,47 +53,47 @@ public class PanelItemCtrl : BaseUI
         isRunning = true;
         switch(itemType){
             case 0:
-            totalTime = GameInfoData.instance.cip;
+            totalTime = GameInfoData.instance.HeroFlyDur;
             break;
             case 1:
-            totalTime = GameInfoData.instance.ࢠ;
+            totalTime = GameInfoData.instance.HeroCarDur;
             break;
             case 2:
-            totalTime = GameInfoData.instance.ࠤ;
+            totalTime = GameInfoData.instance.HeroMagnetDur;
             break;
             case 3:
-            totalTime = GameInfoData.instance.ࢢ;
+            totalTime = GameInfoData.instance.HeroBigJumpDur;
             break;
             case 4:
-            totalTime = GameInfoData.instance.ciq;
+            totalTime = GameInfoData.instance.HeroDoubleScoreDur;
             break;
             case 5:
-            totalTime = GameInfoData.instance.ࣇ;
+            totalTime = GameInfoData.instance.HeroHuDunDur;
             break;
         }
         // Slots step down by 90 units per count (155, 65, ...), except 155 to 65 to -35 differs by
         // 100 at the third; a count outside 1 to 6 keeps the old position.
-        if (GameInfoData.instance.de == 1)
+        if (GameInfoData.instance._ItemNum == 1)
         {
             itemSprite.transform.localPosition = new Vector3(225, 155, 0);
         }
-        else if (GameInfoData.instance.de == 2)
+        else if (GameInfoData.instance._ItemNum == 2)
         {
             itemSprite.transform.localPosition = new Vector3(225, 65, 0);
         }
-        else if (GameInfoData.instance.de == 3)
+        else if (GameInfoData.instance._ItemNum == 3)
         {
             itemSprite.transform.localPosition = new Vector3(225, -35, 0);
         }
-        else if (GameInfoData.instance.de == 4)
+        else if (GameInfoData.instance._ItemNum == 4)
         {
             itemSprite.transform.localPosition = new Vector3(225, -125, 0);
         }
-        else if (GameInfoData.instance.de == 5)
+        else if (GameInfoData.instance._ItemNum == 5)
         {
             itemSprite.transform.localPosition = new Vector3(225, -215, 0);
         }
-        else if (GameInfoData.instance.de == 6)
+        else if (GameInfoData.instance._ItemNum == 6)
         {
             itemSprite.transform.localPosition = new Vector3(225, -305, 0);
         }

@@ -62,7 +62,7 @@ public class PanelJieSuanMenuCtrl : BaseUI
 		}
 
 		if (null != lblCoinCount) {
-			lblCoinCount.text = "" + (int)GameInfoData.instance.mCoinCount;
+			lblCoinCount.text = "" + (int)GameInfoData.instance.CoinNum;
 		}
 	}
 		

@@ -520,7 +520,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	void checkRenWuLevel_3 ()
 	{
 		// mCoinCount is the coin count of the current run, unlike the saved allCount.
-		if (GameInfoData.instance.mCoinCount >= 300) {
+		if (GameInfoData.instance.CoinNum >= 300) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 4;
@@ -591,7 +591,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_10 ()
 	{
-		if (GameInfoData.instance.mCoinCount >= 750) {
+		if (GameInfoData.instance.CoinNum >= 750) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 7;

@@ -127,25 +127,25 @@ public class PanelShangDianMenuCtrl : BaseUI
         UnityEngine.Debug.Log("nomoney");
     }
     /// <summary>
-    /// The level in ࡊ selects the price; at level 5 or above no case matches, so the click does
+    /// The level in FlyLevel selects the price; at level 5 or above no case matches, so the click does
     /// nothing and no notice is shown.
     /// </summary>
     private void OnBtnFlyClick(GameObject go)
     {
-        switch (gdm.gameData.ࡊ)
+        switch (gdm.gameData.FlyLevel)
         {
             case 0:
                 // The test is strictly greater, so a balance equal to the price is refused: with
                 // 800 coins the first upgrade cannot be bought, with 801 it can and leaves 1.
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
                     // Coins are taken before the level rises and Save runs last, so both changes
                     // are stored together in one save.
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     // The same amount is also reported to GameInfoData, which keeps the spent
                     // total in step with the deducted coins.
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.ࡊ += 1;
+                    gdm.gameData.FlyLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -154,11 +154,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.ࡊ += 1;
+                    gdm.gameData.FlyLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -167,11 +167,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.ࡊ += 1;
+                    gdm.gameData.FlyLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -180,11 +180,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.ࡊ += 1;
+                    gdm.gameData.FlyLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -194,11 +194,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.ࡊ += 1;
+                    gdm.gameData.FlyLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -212,18 +212,18 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// Same price ladder and rules as the fly upgrade, applied to level mi.
+    /// Same price ladder and rules as the fly upgrade, applied to level CarLevel.
     /// </summary>
     private void OnBtnCarClick(GameObject go)
     {
-        switch (gdm.gameData.mi)
+        switch (gdm.gameData.CarLevel)
         {
             case 0:
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.mi += 1;
+                    gdm.gameData.CarLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -232,11 +232,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.mi += 1;
+                    gdm.gameData.CarLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -245,11 +245,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.mi += 1;
+                    gdm.gameData.CarLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -258,11 +258,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.mi += 1;
+                    gdm.gameData.CarLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -272,11 +272,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.mi += 1;
+                    gdm.gameData.CarLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -289,18 +289,18 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// Same price ladder and rules as the fly upgrade, applied to level mj.
+    /// Same price ladder and rules as the fly upgrade, applied to level MagnetLevel.
     /// </summary>
     private void OnBtnMagnetClick(GameObject go)
     {
-        switch (gdm.gameData.mj)
+        switch (gdm.gameData.MagnetLevel)
         {
             case 0:
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.mj += 1;
+                    gdm.gameData.MagnetLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -309,11 +309,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.mj += 1;
+                    gdm.gameData.MagnetLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -322,11 +322,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.mj += 1;
+                    gdm.gameData.MagnetLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -335,11 +335,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.mj += 1;
+                    gdm.gameData.MagnetLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -349,11 +349,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.mj += 1;
+                    gdm.gameData.MagnetLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -366,18 +366,18 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// Same price ladder and rules as the fly upgrade, applied to level ࢤ.
+    /// Same price ladder and rules as the fly upgrade, applied to level BigJumpLevel.
     /// </summary>
     private void OnBtnBigJumpClick(GameObject go)
     {
-        switch (gdm.gameData.ࢤ)
+        switch (gdm.gameData.BigJumpLevel)
         {
             case 0:
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.ࢤ += 1;
+                    gdm.gameData.BigJumpLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -386,11 +386,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.ࢤ += 1;
+                    gdm.gameData.BigJumpLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -399,11 +399,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.ࢤ += 1;
+                    gdm.gameData.BigJumpLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -412,11 +412,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.ࢤ += 1;
+                    gdm.gameData.BigJumpLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -426,11 +426,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.ࢤ += 1;
+                    gdm.gameData.BigJumpLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -443,18 +443,18 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// Same price ladder and rules as the fly upgrade, applied to level mk.
+    /// Same price ladder and rules as the fly upgrade, applied to level DoubleScoreLevel.
     /// </summary>
     private void OnBtnDoubleScoreClick(GameObject go)
     {
-        switch (gdm.gameData.mk)
+        switch (gdm.gameData.DoubleScoreLevel)
         {
             case 0:
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.mk += 1;
+                    gdm.gameData.DoubleScoreLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -463,11 +463,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.mk += 1;
+                    gdm.gameData.DoubleScoreLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -476,11 +476,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.mk += 1;
+                    gdm.gameData.DoubleScoreLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -489,11 +489,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.mk += 1;
+                    gdm.gameData.DoubleScoreLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -503,11 +503,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.mk += 1;
+                    gdm.gameData.DoubleScoreLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -520,18 +520,18 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// Same price ladder and rules as the fly upgrade, applied to level ࣅ.
+    /// Same price ladder and rules as the fly upgrade, applied to level HuDunLevel.
     /// </summary>
     private void OnBtnHuDunClick(GameObject go)
     {
-        switch (gdm.gameData.ࣅ)
+        switch (gdm.gameData.HuDunLevel)
         {
             case 0:
-                if (gdm.gameData.mh > 800)
+                if (gdm.gameData.money > 800)
                 {
-                    gdm.gameData.mh -= 800;
+                    gdm.gameData.money -= 800;
                     GameInfoData.instance.getUsedCoin(800);
-                    gdm.gameData.ࣅ += 1;
+                    gdm.gameData.HuDunLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -540,11 +540,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 1:
-                if (gdm.gameData.mh > 3500)
+                if (gdm.gameData.money > 3500)
                 {
-                    gdm.gameData.mh -= 3500;
+                    gdm.gameData.money -= 3500;
                     GameInfoData.instance.getUsedCoin(3500);
-                    gdm.gameData.ࣅ += 1;
+                    gdm.gameData.HuDunLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -553,11 +553,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 2:
-                if (gdm.gameData.mh > 9500)
+                if (gdm.gameData.money > 9500)
                 {
-                    gdm.gameData.mh -= 9500;
+                    gdm.gameData.money -= 9500;
                     GameInfoData.instance.getUsedCoin(9500);
-                    gdm.gameData.ࣅ += 1;
+                    gdm.gameData.HuDunLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -566,11 +566,11 @@ public class PanelShangDianMenuCtrl : BaseUI
                 }
                 break;
             case 3:
-                if (gdm.gameData.mh > 35000)
+                if (gdm.gameData.money > 35000)
                 {
-                    gdm.gameData.mh -= 35000;
+                    gdm.gameData.money -= 35000;
                     GameInfoData.instance.getUsedCoin(35000);
-                    gdm.gameData.ࣅ += 1;
+                    gdm.gameData.HuDunLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -580,11 +580,11 @@ public class PanelShangDianMenuCtrl : BaseUI
 
                 break;
             case 4:
-                if (gdm.gameData.mh > 95000)
+                if (gdm.gameData.money > 95000)
                 {
-                    gdm.gameData.mh -= 95000;
+                    gdm.gameData.money -= 95000;
                     GameInfoData.instance.getUsedCoin(95000);
-                    gdm.gameData.ࣅ += 1;
+                    gdm.gameData.HuDunLevel += 1;
                     gdm.Save();
                 }
                 else
@@ -639,88 +639,88 @@ public class PanelShangDianMenuCtrl : BaseUI
         Debug.Log(gdm);
         // The label prices must match the amounts charged in the click handlers; at level 5 or
         // above the label keeps its last text.
-        switch (gdm.gameData.ࡊ)
+        switch (gdm.gameData.FlyLevel)
         {
             case 0:
-                itemFlyBuy.coj = "800"; break;
+                itemFlyBuy.text = "800"; break;
             case 1:
-                itemFlyBuy.coj = "3500"; break;
+                itemFlyBuy.text = "3500"; break;
             case 2:
-                itemFlyBuy.coj = "9500"; break;
+                itemFlyBuy.text = "9500"; break;
             case 3:
-                itemFlyBuy.coj = "35000"; break;
+                itemFlyBuy.text = "35000"; break;
             case 4:
-                itemFlyBuy.coj = "95000"; break;
+                itemFlyBuy.text = "95000"; break;
         }
 
-        switch (gdm.gameData.mi)
+        switch (gdm.gameData.CarLevel)
         {
             case 0:
-                itemCarBuy.coj = "800"; break;
+                itemCarBuy.text = "800"; break;
             case 1:
-                itemCarBuy.coj = "3500"; break;
+                itemCarBuy.text = "3500"; break;
             case 2:
-                itemCarBuy.coj = "9500"; break;
+                itemCarBuy.text = "9500"; break;
             case 3:
-                itemCarBuy.coj = "35000"; break;
+                itemCarBuy.text = "35000"; break;
             case 4:
-                itemCarBuy.coj = "95000"; break;
+                itemCarBuy.text = "95000"; break;
         }
 
-        switch (gdm.gameData.mj)
+        switch (gdm.gameData.MagnetLevel)
         {
             case 0:
-                itemMagnetBuy.coj = "800"; break;
+                itemMagnetBuy.text = "800"; break;
             case 1:
-                itemMagnetBuy.coj = "3500"; break;
+                itemMagnetBuy.text = "3500"; break;
             case 2:
-                itemMagnetBuy.coj = "9500"; break;
+                itemMagnetBuy.text = "9500"; break;
             case 3:
-                itemMagnetBuy.coj = "35000"; break;
+                itemMagnetBuy.text = "35000"; break;
             case 4:
-                itemMagnetBuy.coj = "95000"; break;
+                itemMagnetBuy.text = "95000"; break;
         }
 
-        switch (gdm.gameData.ࢤ)
+        switch (gdm.gameData.BigJumpLevel)
         {
             case 0:
-                itemBigJumpBuy.coj = "800"; break;
+                itemBigJumpBuy.text = "800"; break;
             case 1:
-                itemBigJumpBuy.coj = "3500"; break;
+                itemBigJumpBuy.text = "3500"; break;
             case 2:
-                itemBigJumpBuy.coj = "9500"; break;
+                itemBigJumpBuy.text = "9500"; break;
             case 3:
-                itemBigJumpBuy.coj = "35000"; break;
+                itemBigJumpBuy.text = "35000"; break;
             case 4:
-                itemBigJumpBuy.coj = "95000"; break;
+                itemBigJumpBuy.text = "95000"; break;
         }
 
-        switch (gdm.gameData.mk)
+        switch (gdm.gameData.DoubleScoreLevel)
         {
             case 0:
-                itemDoubleScoreBuy.coj = "800"; break;
+                itemDoubleScoreBuy.text = "800"; break;
             case 1:
-                itemDoubleScoreBuy.coj = "3500"; break;
+                itemDoubleScoreBuy.text = "3500"; break;
             case 2:
-                itemDoubleScoreBuy.coj = "9500"; break;
+                itemDoubleScoreBuy.text = "9500"; break;
             case 3:
-                itemDoubleScoreBuy.coj = "35000"; break;
+                itemDoubleScoreBuy.text = "35000"; break;
             case 4:
-                itemDoubleScoreBuy.coj = "95000"; break;
+                itemDoubleScoreBuy.text = "95000"; break;
         }
 
-        switch (gdm.gameData.ࣅ)
+        switch (gdm.gameData.HuDunLevel)
         {
             case 0:
-                itemHuDunBuy.coj = "800"; break;
+                itemHuDunBuy.text = "800"; break;
             case 1:
-                itemHuDunBuy.coj = "3500"; break;
+                itemHuDunBuy.text = "3500"; break;
             case 2:
-                itemHuDunBuy.coj = "9500"; break;
+                itemHuDunBuy.text = "9500"; break;
             case 3:
-                itemHuDunBuy.coj = "35000"; break;
+                itemHuDunBuy.text = "35000"; break;
             case 4:
-                itemHuDunBuy.coj = "95000"; break;
+                itemHuDunBuy.text = "95000"; break;
         }
     }
 }

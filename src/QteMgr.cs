@@ -153,15 +153,14 @@ public class QteMgr
     }
 
     /// <summary>
-    /// The result is recorded, then the caller is notified, then the type is cleared. This runs
-    /// before the panel's own EndQte, so a later QTEOver will not destroy that panel, which is only
-    /// hidden.
+    /// The result is recorded, then the caller is notified. The type stays set, so a QTE the
+    /// callback starts closes this panel through QTEOver and gets a fresh one, which the panel's
+    /// own EndQte after this call cannot stop.
     /// </summary>
     public static void SendResult(DAction<SuitGameQteFunction, EQTEResultType> callback, SuitGameQteFunction suit, EQTEResultType type)
     {
         GameProfiller.Instance.QteResultToRecordList(type);
         callback(suit, type);
-        Reset();
         // The result panel hides itself after two seconds.
         QteResult result = WindowMgr.instance.Show("PanelQteResult") as QteResult;
         if (result)

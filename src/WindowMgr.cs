@@ -101,10 +101,10 @@ public class WindowMgr : MonoBehaviour
             target = ComUtil.LoadInstanceComponent<BaseUI>("UI/" + name, true);
             if (null != target)
             {
-                target.myTransform.parent = this.themTransform;
-                target.myTransform.localPosition = new Vector3(0f, 0f, WindowDef.GetZPosition(name));
-                target.myTransform.localRotation = Quaternion.identity;
-                target.myTransform.localScale = Vector3.one;
+                target.mTransform.parent = this.themTransform;
+                target.mTransform.localPosition = new Vector3(0f, 0f, WindowDef.GetZPosition(name));
+                target.mTransform.localRotation = Quaternion.identity;
+                target.mTransform.localScale = Vector3.one;
                 // Kept inactive until the activation below, so a panel that is cached but never
                 // shown stays hidden.
                 target.gameObject.SetActive(false);
