@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using enums_def;
 using UnityEngine;
 
 using star_def;

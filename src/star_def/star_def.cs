@@ -1,3 +1,4 @@
+using tsf4g_tdr_csharp;
 namespace star_def {
     /// <summary>
     /// Table of level strategy records. Every one of the 10000 slots is allocated up front, and
