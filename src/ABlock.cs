@@ -273,7 +273,7 @@ public class ABlock : JRActor, IEventListener {
 	}
 
 	public virtual void AddBoss (uint id) {
-		ResGameBoss res = TableData.Instance.GetGameBoss (id);
+		ResGameBoss res = TableData.Single.GetGameBoss (id);
 		if (res == null) {
 			Log.LogError("ABlock::AddBoss->Get boss res fail! boss id=" + id);
 			return;

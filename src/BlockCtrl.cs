@@ -177,7 +177,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_dicActorCfg.Clear();
 		m_actorCycleDic.Clear();
 
-		List<star_def.ResGameLoad> gameLoadLIst = TableData.instance.GetGameLoadList(gameThemeId);
+		List<star_def.ResGameLoad> gameLoadLIst = TableData.Single.GetGameLoadList(gameThemeId);
 		
 		if(null != gameLoadLIst){
 			for(int i = 0; i < gameLoadLIst.Count; i++){
@@ -193,7 +193,7 @@ public class BlockCtrl : StateMachine, IEventListener
 					_LoadPool(name ,gameLoad.preLoad, gameLoad.cycleTime);
 					break;
 				case 1:
-					SuitGameBlock block = TableData.instance.GetGameBlock((uint)gameLoad.requestId);
+					SuitGameBlock block = TableData.Single.GetGameBlock((uint)gameLoad.requestId);
 					
 					if(null != block){
 						_LoadPool("Block/" + block.prefabName ,gameLoad.preLoad, gameLoad.cycleTime);
@@ -214,7 +214,7 @@ public class BlockCtrl : StateMachine, IEventListener
 					}	
 					break;
 				case 2:
-					star_def.ResGameBoss boss = TableData.instance.GetGameBoss((uint)gameLoad.requestId);
+					star_def.ResGameBoss boss = TableData.Single.GetGameBoss((uint)gameLoad.requestId);
 					
 					if(null != boss){
 						string bossPrefabName = ComUtil.GetUTF8StringFromTableData(boss.bossPrefabName);
@@ -431,7 +431,7 @@ public class BlockCtrl : StateMachine, IEventListener
 				groupIndex = (int)RandomUtil.Instance.GetRightsRandom(gamePloy.lstWeight, totalRight);
 			}
 			
-			m_blockPloyList = TableData.instance.GetBlockPloyList(gamePloy.lstBlockGroup[groupIndex]);
+			m_blockPloyList = TableData.Single.GetBlockPloyList(gamePloy.lstBlockGroup[groupIndex]);
 			
 			if(null == m_blockPloyList){
 				Log.LogError("BlockCtrl::PrepareNextBlock->get lstBlockPloy fail. block group tag=" + gamePloy.lstBlockGroup[groupIndex]);
@@ -468,7 +468,7 @@ public class BlockCtrl : StateMachine, IEventListener
 			groupIndex = 0;
 		}
 		
-		SuitGameBlock block = TableData.instance.GetGameBlock(ploy.listBlockID[groupIndex]);
+		SuitGameBlock block = TableData.Single.GetGameBlock(ploy.listBlockID[groupIndex]);
 		
 		if(null == block){
 			Log.LogError("BlockCtrl::PrepareNextBlock->get block fail. blockid=" + ploy.listBlockID[groupIndex]);

@@ -9,7 +9,7 @@ public class BossData  {
 
     public BossData(uint res)
     {
-        Init(TableData.instance.GetGameBoss(res));
+        Init(TableData.Single.GetGameBoss(res));
     }
 
     public BossData(ResGameBoss boss)

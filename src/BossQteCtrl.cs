@@ -304,7 +304,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void PlayQTETeam(uint teamID) {
-        qteTeam = TableData.Instance.GetGameBossQte(teamID);
+        qteTeam = TableData.Single.GetGameBossQte(teamID);
         if (null == qteTeam) {
             Log.LogError("BossQteCtrl::PlayQTETeam->excel config error, don't get 'SuitGameBossQte', teamID="+teamID);
             EndQTEProcess();
@@ -316,7 +316,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void PlayQTE(uint qteResID) {
-        qteRes = TableData.Instance.GetGameQteRes(qteResID);
+        qteRes = TableData.Single.GetGameQteRes(qteResID);
         if (null == qteRes) {
             Log.LogError("BossQteCtrl::PlayQTE->excel config error, don't get 'SuitGameQteRes', qteResID=" + qteResID);
             EndQTEProcess();
@@ -360,7 +360,7 @@ public class BossQteCtrl : JRActor, IEventListener
         float totalTime = 0;
         // Function IDs that are missing from the table add no time but still count as prompts.
         for(int i = 0; i < qteRes.functionIDs.Count; i++) {
-            SuitGameQteFunction gameQteFunction = TableData.Instance.GetGameQteFunction(qteRes.functionIDs[i]);
+            SuitGameQteFunction gameQteFunction = TableData.Single.GetGameQteFunction(qteRes.functionIDs[i]);
             if(null != gameQteFunction) {
                 totalTime += gameQteFunction.time;
             }
@@ -394,7 +394,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void ShowQteUI(uint functionID) {
-        SuitGameQteFunction function = TableData.Instance.GetGameQteFunction(functionID);
+        SuitGameQteFunction function = TableData.Single.GetGameQteFunction(functionID);
         if (null == function) {
             EndQTEProcess();
             return;

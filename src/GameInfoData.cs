@@ -213,7 +213,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 			}
 			region = value;
 			
-			gameployList = TableData.instance.GetGamePloyList(value);
+			gameployList = TableData.Single.GetGamePloyList(value);
 		}
 	}
 	public System.Collections.Generic.List<SuitGamePloy> GameployList

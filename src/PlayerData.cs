@@ -34,7 +34,7 @@ public class PlayerData : UnityEngine.MonoBehaviour
 	void Start()
 	{
 		// The hero always comes from table record 0. Hero stays null until Start runs.
-		SuitHeroData hero = new SuitHeroData( TableData.instance.ExtTableResHeroData.GetRecord(0) );
+		SuitHeroData hero = new SuitHeroData( TableData.Single.GetHeroDataTable.GetRecord(0) );
 		heroList.Add( hero );
 		
 		m_Hero = hero;

@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Plain block record. blockpath starts as an empty string and the id lists start empty.
+/// Plain block record. prefabName starts as an empty string and the id lists start empty.
 /// </summary>
 public class SuitGameBlock
 {
-	public uint 					record;
+	public uint 					id;
 	public uint 					obstacletype;
-	public string 					blockpath = string.Empty;
+	public string 					prefabName = string.Empty;
 	
-	public List<uint> 				stepitemidlist = new List<uint>();
-	public List<uint> 				obstacleitemidlist = new List<uint>();
-	public List<short> 				stageitemidlist = new List<short>();
+	public List<uint> 				listBoss = new List<uint>();
+	public List<uint> 				levelConfigArr = new List<uint>();
+	public List<short> 				levelConfigWeightArr = new List<short>();
 	
 	public SuitGameBlock()
 	{

@@ -2,35 +2,35 @@ using System.Collections.Generic;								// List<>
 
 /// <summary>
 /// Plain record for one timed-input boss scene. All fields are public and unchecked, and
-/// jueseshiblist starts empty.
+/// qteResIDs starts empty.
 /// </summary>
 public class SuitGameBossQte
 {
 	public uint record;
-	public star_def.QTESECTION_TYPE type;
-	public uint botaindelay;
-	public uint bossentranceid;
-	public uint entrancetrigger;
-	public uint botaingotowhere;
-	public uint bossleavingid;
-	public uint bossleavingstopleft;
+	public star_def.QTESECTION_TYPE sectionType;
+	public uint nextTeamMid;
+	public uint nextTeamHigh;
+	public uint nextTeamLow;
+	public uint damageMid;
+	public uint damageHigh;
+	public uint damageLow;
 	public uint bossleavingstopmiddle;
 	public uint bossleavingstopright;
 	public uint bossleavingresult;
-	public bool isusepl;
-	public uint diescenefunc;
+	public bool attackBoss;
+	public uint checkinHP;
 	
-	public uint qtecountdown;
+	public uint checkinTeamID;
 	
-	public string qtescene01;
-	public string winscene01;
-	public bool isstopbg;
-	public List<uint> jueseshiblist = new List<uint>();
+	public string killAnim;
+	public string escapeAnim;
+	public bool isKO;
+	public List<uint> qteResIDs = new List<uint>();
 	
-	public bool isuseduietescene = false;
-	public uint bosslevel;
+	public bool reduceHeroHP = false;
+	public uint failTeamID;
 	
-	public string remark;
+	public string deadAnim;
 	public SuitGameBossQte()
 	{
 	}

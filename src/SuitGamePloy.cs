@@ -26,11 +26,11 @@ public class SuitGamePloy
 		get {return record;}
 		set {record = value;}
 	}
-	public	List<short> RecordIdList
+	public	List<short> lstBlockGroup
 	{
 		get {return recordIdList;}
 	}
-	public List<short> BonusIdList
+	public List<short> lstWeight
 	{
 		get {return bonusIdList;}
 	}
@@ -41,10 +41,10 @@ public class SuitGamePloy
 /// </summary>
 public class SuitBlockPloy
 {
-	public uint							blockid;
-	public bool							result;
-	public List<uint>					commonObstList		= new List<uint>();
-	public List<short>					commonObstRecordid	= new List<short>();
+	public uint							tag;
+	public bool							side_continue;
+	public List<uint>					listBlockID		= new List<uint>();
+	public List<short>					listBlockWeight	= new List<short>();
 	
 	public SuitBlockPloy(){
 	}

@@ -3,30 +3,30 @@
 /// </summary>
 public class SuitGameQteFunction
 {
-	public uint recordid;
-	public byte ftype;
+	public uint id;
+	public byte eqqType;
 	public string functionname;
-	public uint parameter1;
-	public byte beginorend;
-	public uint effectid;
-	public uint delaysecond;
-	public uint soundid;
-	public byte monstertype;
-	public byte fpscale;
-	public byte fmovescale;
-	public byte fgameinfo;
-	public short fspeedscale;
-	public short fmovespeed;
-	public short fdevation;
-	public short fheight;
-	public short fposz;
-	public short fposx;
-	public short fpoint;
-	public short fscoreidfunction;
-	public short fhelptype;
-	public short fscorepara;
-	public short fextrapara;
-	public string strbaseurl;
+	public uint eqqResponseTime;
+	public byte SwipeType;
+	public uint HitNormalStart;
+	public uint EQTEEnd;
+	public uint HitPerfectEnd;
+	public byte eqqSlideFail;
+	public byte eqqSlideSafe;
+	public byte eqqFail;
+	public byte eqqSafe;
+	public short eqqPerfectStart;
+	public short eqqSafeStart;
+	public short eqqFireStart;
+	public short eqqCoolStart;
+	public short eqqFireEnd;
+	public short eqqPressDuraTime;
+	public short eqqPressPerfectStart;
+	public short eqqPressSafeStart;
+	public short eqqPressFireStart;
+	public short eqqPressCoolStart;
+	public short eqqPressFireEnd;
+	public string eqqText;
 	public SuitGameQteFunction()
 	{
 	}

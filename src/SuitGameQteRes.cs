@@ -5,18 +5,18 @@ using System.Collections.Generic;
 /// </summary>
 public class SuitGameQteRes
 {
-	public uint recordid;
-	public string filename;
-	public string title;
-	public byte qtetype;
-	public int basenum;
-	public int differenum;
-	public int limitnum;
+	public uint id;
+	public string preAnim;
+	public string qteAnim;
+	public byte maxFailCount;
+	public int passScore;
+	public int goodScore;
+	public int perfectScore;
 	
-	public List<uint> playeridan = new List<uint> ();
-	public List<uint> playeridlist = new List<uint> ();
-	public List<uint> otherplayeridlist = new List<uint> ();
-	public List<uint> failfunctionlist = new List<uint>();
+	public List<uint> functionIDs = new List<uint> ();
+	public List<uint> coolScores = new List<uint> ();
+	public List<uint> fireScores = new List<uint> ();
+	public List<uint> safeScores = new List<uint>();
 	
 	public SuitGameQteRes()
 	{

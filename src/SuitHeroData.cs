@@ -4,12 +4,12 @@ public class SuitHeroData
 	
 	public SuitHeroData( uint heroId )
 	{
-		heroData = TableData.instance.GetHeroData( heroId );
+		heroData = TableData.Single.GetHeroData( heroId );
 		// A missing id only logs an error. The object is still built, and its stats then fall back
 		// to 1.
 		if(heroData == null)
 		{
-			Log.Error( "SuitHeroData::SuitHeroData->find heroid error. not found" );
+			Log.LogError( "SuitHeroData::SuitHeroData->find heroid error. not found" );
 		}
 	}
 	public SuitHeroData( star_def.ResHeroData item )
@@ -22,14 +22,14 @@ public class SuitHeroData
 	/// </summary>
 	public	uint GetHealth()
 	{
-		return (uint)( heroData == null ? 1 : heroData.health );
+		return (uint)( heroData == null ? 1 : heroData.wInitHealth );
 	}
 	public	uint GetAttack()
 	{
-		return (uint)( heroData == null ? 1 : heroData.attack );
+		return (uint)( heroData == null ? 1 : heroData.wInitAttack );
 	}
 	public	uint GetDefense()
 	{
-		return (uint)( heroData == null ? 1 : heroData.defense );
+		return (uint)( heroData == null ? 1 : heroData.wInitDefense );
 	}
 }

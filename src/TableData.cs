@@ -63,14 +63,14 @@ public class TableData : EventDispatcher
 
     private void Start()
     {
-        if (LogicCore.IsValid)
-            LogicCore.Single.AttachDispatcherNow(this);
+        if (LogicCore.IsExist)
+            LogicCore.Instance.AttachDispatcherNow(this);
     }
 
     private void OnDestroy()
     {
-        if (LogicCore.IsValid)
-            LogicCore.Single.DetachDispatcherNow(this);
+        if (LogicCore.IsExist)
+            LogicCore.Instance.DetachDispatcherNow(this);
     }
 
     /// <summary>
@@ -125,10 +125,10 @@ public class TableData : EventDispatcher
         {
             RecordTable<T> table = new RecordTable<T>(path);
             table.LoadTdrBin(text);
-            Log.Info("TableData.LoadTable: load table over. table name=" + path);
+            Log.LogPrint("TableData.LoadTable: load table over. table name=" + path);
             return table;
         }
-        Log.Error("TableData.LoadTable: load table error. table name=" + path);
+        Log.LogError("TableData.LoadTable: load table error. table name=" + path);
 
         return null;
     }
@@ -150,9 +150,9 @@ public class TableData : EventDispatcher
         // No null check here, so calling this after the error table failed to load throws.
         for (int i = 0; i < ResErrorCodeInfoTable.RecordNum; i++)
         {
-            if (ResErrorCodeInfoTable.GetRecord(i).iErrorCode == iErrorCode)
+            if (ResErrorCodeInfoTable.GetRecord(i).m_dwErrorCode == iErrorCode)
             {
-                Errorvalue = ComUtil.GetUTF8StringFromTableData(ResErrorCodeInfoTable.GetRecord(i).szMemo);
+                Errorvalue = ComUtil.GetUTF8StringFromTableData(ResErrorCodeInfoTable.GetRecord(i).m_szErrorString);
                 break;
             }
         }
@@ -172,7 +172,7 @@ public class TableData : EventDispatcher
         for (int i = 0, max = ResHeroDataTable.RecordNum; i < max; ++i)
         {
             hero = ResHeroDataTable.GetRecord(i);
-            if (hero != null && hero.dwHeroID == id)
+            if (hero != null && hero.dwID == id)
             {
                 return hero;
             }
@@ -203,14 +203,14 @@ public class TableData : EventDispatcher
             {
                 continue;
             }
-            if (TempGlobalInfo.ContainsKey(pkInfo.wGlobalID))
+            if (TempGlobalInfo.ContainsKey(pkInfo.nId))
             {
-                Log.Error("TableData::InitGlobalInfo->same id. id=" + pkInfo.wGlobalID);
+                Log.LogError("TableData::InitGlobalInfo->same id. id=" + pkInfo.nId);
                 continue;
             }
             else
             {
-                TempGlobalInfo.Add(pkInfo.wGlobalID, pkInfo.iData);
+                TempGlobalInfo.Add(pkInfo.nId, pkInfo.iValue);
             }
         }
         return true;
@@ -254,8 +254,8 @@ public class TableData : EventDispatcher
     }
 
     /// <summary>
-    /// Groups records by ploy id; each record becomes one random map variant, and its index within
-    /// the group becomes m_dwPloyID. For example, the third record sharing an id gets 2.
+    /// Groups records by theme tag; each record becomes one random map variant, and its index within
+    /// the group becomes Record. For example, the third record sharing a theme gets 2.
     /// </summary>
     private bool InitGamePloy(RecordTable<ResGamePloy> pkData)
     {
@@ -273,30 +273,30 @@ public class TableData : EventDispatcher
             {
                 continue;
             }
-            pkList = GetGamePloyList(pkRes.wGamePloyID);
+            pkList = GetGamePloyList(pkRes.nThemeTag);
             if (null == pkList)
             {
                 pkList = new List<SuitGamePloy>();
-                GamePloyDic[pkRes.wGamePloyID] = pkList;
+                GamePloyDic[pkRes.nThemeTag] = pkList;
             }
             if (pkList == null)
             {
                 continue;
             }
             SuitGamePloy pkPloy = new SuitGamePloy();
-            pkPloy.m_dwPloyID = (uint)pkList.Count;
-            ArrayToList(pkPloy.m_pkListBlockGroupID, pkRes.wBlockGroupID);
-            ArrayToList(pkPloy.m_pkListRate, pkRes.wBlockGroupRate);
+            pkPloy.Record = (uint)pkList.Count;
+            ArrayToList(pkPloy.lstBlockGroup, pkRes.BlockGroupList);
+            ArrayToList(pkPloy.lstWeight, pkRes.BlockGroupRateList);
             pkList.Add(pkPloy);
             // Group ids and rates are paired by index, so a count mismatch is only logged and the
             // ploy is still kept.
-            if (pkPloy.m_pkListBlockGroupID.Count != pkPloy.m_pkListRate.Count)
+            if (pkPloy.lstBlockGroup.Count != pkPloy.lstWeight.Count)
             {
-                Log.Error("TableData::InitGamePloy->group count not equal rate cout! ployid=" + pkRes.dwID);
+                Log.LogError("TableData::InitGamePloy->group count not equal rate cout! ployid=" + pkRes.dwID);
             }
-            if (pkPloy.m_pkListBlockGroupID.Count == 0)
+            if (pkPloy.lstBlockGroup.Count == 0)
             {
-                Log.Error("TableData::InitGamePloy->blockgroup count is zero! id=" + pkRes.dwID);
+                Log.LogError("TableData::InitGamePloy->blockgroup count is zero! id=" + pkRes.dwID);
             }
         }
         return true;
@@ -320,7 +320,7 @@ public class TableData : EventDispatcher
             return 0;
         }
 
-        int iIndex = RandomUtil.Info.rdm.Next(GetTotalThemeNum());
+        int iIndex = RandomUtil.Instance._Ran.Next(GetTotalThemeNum());
         byte ployID;
         var iter = GamePloyDic.Keys.GetEnumerator();
         while (iter.MoveNext())
@@ -348,7 +348,7 @@ public class TableData : EventDispatcher
     }
 
     /// <summary>
-    /// Groups block ploys by the block id they follow; several records with the same id become
+    /// Groups block ploys by their block group tag; several records with the same tag become
     /// alternatives in one list.
     /// </summary>
     private bool InitBlockPloy(RecordTable<ResBlockPloy> pkData)
@@ -367,26 +367,26 @@ public class TableData : EventDispatcher
             {
                 continue;
             }
-            pkList = GetBlockPloyList(pkRes.wBlockPloyID);
+            pkList = GetBlockPloyList(pkRes.nBlockGroupTag);
             if (null == pkList)
             {
                 pkList = new List<SuitBlockPloy>();
-                BlockPloyDic[pkRes.wBlockPloyID] = pkList;
+                BlockPloyDic[pkRes.nBlockGroupTag] = pkList;
             }
             if (pkList == null)
             {
                 continue;
             }
             SuitBlockPloy pkPloy = new SuitBlockPloy();
-            pkPloy.m_wAppearPos = pkRes.wBlockID;
-            // Only chColType equal to 1 marks the block as being in an independent map.
-            pkPloy.m_bInIndependentMap = (1 == pkRes.chColType);
-            ArrayToList(pkPloy.m_pkListBlockID, pkRes.wBlockNext);
-            ArrayToList(pkPloy.m_pkListBlockRate, pkRes.wBlockRate);
+            pkPloy.tag = (uint)pkRes.nBlockGroupTag;
+            // Only bBossAppear equal to 1 lets the block's bosses appear.
+            pkPloy.side_continue = (1 == pkRes.bBossAppear);
+            ArrayToList(pkPloy.listBlockID, pkRes.BlockList);
+            ArrayToList(pkPloy.listBlockWeight, pkRes.BlockRateList);
             pkList.Add(pkPloy);
-            if (pkPloy.m_pkListBlockID.Count != pkPloy.m_pkListBlockRate.Count)
+            if (pkPloy.listBlockID.Count != pkPloy.listBlockWeight.Count)
             {
-                Log.Error("TableData::InitBlockPloy->block count not equal rate count! id=" + pkRes.wBlockID);
+                Log.LogError("TableData::InitBlockPloy->block count not equal rate count! id=" + pkRes.dwID);
             }
         }
         return true;
@@ -422,17 +422,16 @@ public class TableData : EventDispatcher
             }
             if (GameBlockDic.ContainsKey(pkRes.dwBlockID))
             {
-                Log.Error("TableData::InitGameBlock->contain key. id=" + pkRes.dwBlockID);
+                Log.LogError("TableData::InitGameBlock->contain key. id=" + pkRes.dwBlockID);
                 continue;
             }
             SuitGameBlock pkBlock = new SuitGameBlock();
-            pkBlock.m_dwBlockID = pkRes.dwBlockID;
-            pkBlock.m_chIndependent = pkRes.chIndependent;
-            pkBlock.m_pstrBlockPrefab = ComUtil.GetUTF8StringFromTableData(pkRes.szBlockResource);
-            ArrayToList(pkBlock.m_pkListGround, pkRes.GroundList);
-            ArrayToList(pkBlock.m_pkListGroundFlyHeight, pkRes.wFlyH);
-            ArrayToList(pkBlock.m_pkListCoinFlyHeight, pkRes.wCoinH);
-            GameBlockDic.Add(pkBlock.m_dwBlockID, pkBlock);
+            pkBlock.id = pkRes.dwBlockID;
+            pkBlock.prefabName = ComUtil.GetUTF8StringFromTableData(pkRes.szBlockPrefab);
+            ArrayToList(pkBlock.levelConfigArr, pkRes.DiffList);
+            ArrayToList(pkBlock.levelConfigWeightArr, pkRes.RateList);
+            ArrayToList(pkBlock.listBoss, pkRes.BossList);
+            GameBlockDic.Add(pkBlock.id, pkBlock);
         }
         return true;
     }
@@ -495,36 +494,33 @@ public class TableData : EventDispatcher
             }
             if (GameBossQteDic.ContainsKey(pkRes.dwQteTeamID))
             {
-                Log.Error("TableData::IniGameBossQte->contain key. dwQteTeamID=" + pkRes.dwQteTeamID);
+                Log.LogError("TableData::IniGameBossQte->contain key. dwQteTeamID=" + pkRes.dwQteTeamID);
                 continue;
             }
             SuitGameBossQte pkBlock = new SuitGameBossQte();
-            pkBlock.m_byQTEType = (QTESECTION_TYPE)pkRes.chQTEType;
-            pkBlock.dwQteTeamID = pkRes.dwQteTeamID;
-            pkBlock.m_bQteName = pkRes.chQteName;
-            pkBlock.m_dwCreateTime = pkRes.dwCreateTime;
-            pkBlock.m_bQteCount = pkRes.chQteCount;
-            pkBlock.m_dwQteTimeInterval = pkRes.dwQteTimeInterval;
-            pkBlock.m_dwQteRateID = pkRes.dwQteRateID;
-            pkBlock.m_dwPauseInterval = pkRes.dwPauseInterval;
-            pkBlock.m_chQteType = pkRes.chQteType;
-            pkBlock.m_dwQteEventID = pkRes.dwQteEventID;
-            pkBlock.m_dwLastTime = pkRes.dwLastTime;
-            pkBlock.m_bEffectFloor = pkRes.chEffectFloor;
+            pkBlock.sectionType = (QTESECTION_TYPE)pkRes.nQteSectionType;
+            pkBlock.record = pkRes.dwQteTeamID;
+            pkBlock.nextTeamMid = pkRes.dwFireSuccTeamID;
+            pkBlock.nextTeamHigh = pkRes.dwCoolSuccTeamID;
+            pkBlock.nextTeamLow = pkRes.dwSafeSuccTeamID;
+            pkBlock.damageMid = pkRes.dwFireSuccAttackAddition;
+            pkBlock.damageHigh = pkRes.dwCoolSuccAttackAddition;
+            pkBlock.damageLow = pkRes.dwSafeSuccAttackAddition;
             // The table's byte flags become bools: any nonzero value is true.
-            pkBlock.m_bIsQteHitFloor = (0 != pkRes.chHitFloor);
-            pkBlock.m_bEffectPoint = pkRes.chEffectPoint;
-            pkBlock.m_bQtePointRate = pkRes.chQtePointRate;
-            pkBlock.m_pstrHeroActionName = ComUtil.GetUTF8StringFromTableData(pkRes.szHeroAction);
-            pkBlock.m_pstrBossActionName = ComUtil.GetUTF8StringFromTableData(pkRes.szBossAction);
-            pkBlock.m_bQteFailAbort = (0 != pkRes.chQteFailBreak);
-            pkBlock.m_bIsQteNumberAbort = (0 != pkRes.chMaxhurt);
-            pkBlock.m_pstrMusicName = ComUtil.GetUTF8StringFromTableData(pkRes.szMusic);
-            ArrayToList(pkBlock.m_pkQteResID, pkRes.dwResID);
-            GameBossQteDic.Add(pkBlock.dwQteTeamID, pkBlock);
-            if (pkBlock.m_pkQteResID.Count <= 0)
+            pkBlock.attackBoss = (0 != pkRes.bHurtBossIfSucc);
+            pkBlock.checkinHP = pkRes.dwCheckinBossHP;
+            pkBlock.checkinTeamID = pkRes.dwCheckinBossHPTeamID;
+            pkBlock.killAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szKillBossAnimName);
+            pkBlock.escapeAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szBossEscapeAnimName);
+            pkBlock.isKO = (0 != pkRes.bIsHurtKO);
+            pkBlock.reduceHeroHP = (0 != pkRes.bHeroHurtIfFail);
+            pkBlock.failTeamID = pkRes.dwFailureTeamID;
+            pkBlock.deadAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szDeadAnimName);
+            ArrayToList(pkBlock.qteResIDs, pkRes.ListQteRes);
+            GameBossQteDic.Add(pkBlock.record, pkBlock);
+            if (pkBlock.qteResIDs.Count <= 0)
             {
-                Log.Error("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.dwQteTeamID);
+                Log.LogError("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.record);
             }
         }
         return true;
@@ -562,25 +558,25 @@ public class TableData : EventDispatcher
             }
             if (GameQteResDic.ContainsKey(pkRes.dwQteResID))
             {
-                Log.Error("TableData::IniGameQteRes->contain key. dwQteResID=" + pkRes.dwQteResID);
+                Log.LogError("TableData::IniGameQteRes->contain key. dwQteResID=" + pkRes.dwQteResID);
                 continue;
             }
             SuitGameQteRes pkBlock = new SuitGameQteRes();
-            pkBlock.m_dwQteResID = pkRes.dwQteResID;
-            pkBlock.m_dwQteType = pkRes.dwQteType;
-            pkBlock.m_dwQteWeight = pkRes.dwWeight;
-            pkBlock.m_bIsHitSlope = pkRes.chDodge;
-            pkBlock.m_bEffectHp = pkRes.chEffectHp;
-            pkBlock.m_pstrQteiCO = ComUtil.GetUTF8StringFromTableData(pkRes.szICO);
-            pkBlock.m_pstrQteRes = ComUtil.GetUTF8StringFromTableData(pkRes.szResource);
-            ArrayToList(pkBlock.m_pkListQteID, pkRes.dwQteID);
-            ArrayToList(pkBlock.m_pkQteTime, pkRes.wQteTime);
-            ArrayToList(pkBlock.m_pkListQteMinCount, pkRes.wQteMinCount);
-            ArrayToList(pkBlock.m_pkQteMaxCount, pkRes.wQteMaxCount);
-            GameQteResDic.Add(pkBlock.m_dwQteResID, pkBlock);
-            if (pkBlock.m_pkListQteID.Count <= 0)
+            pkBlock.id = pkRes.dwQteResID;
+            pkBlock.preAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szPreAnimName);
+            pkBlock.qteAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szQteAnimName);
+            pkBlock.maxFailCount = pkRes.bAllowFailNum;
+            pkBlock.passScore = pkRes.iSafeScore;
+            pkBlock.goodScore = pkRes.iFireScore;
+            pkBlock.perfectScore = pkRes.iCoolScore;
+            ArrayToList(pkBlock.functionIDs, pkRes.ListQteID);
+            ArrayToList(pkBlock.coolScores, pkRes.ListCoolScore);
+            ArrayToList(pkBlock.fireScores, pkRes.ListFireScore);
+            ArrayToList(pkBlock.safeScores, pkRes.ListSafeScore);
+            GameQteResDic.Add(pkBlock.id, pkBlock);
+            if (pkBlock.functionIDs.Count <= 0)
             {
-                Log.Error("TableData::IniGameQteRes->ListQteID count is 0. id=" + pkBlock.m_dwQteResID);
+                Log.LogError("TableData::IniGameQteRes->ListQteID count is 0. id=" + pkBlock.id);
             }
         }
         return true;
@@ -618,35 +614,34 @@ public class TableData : EventDispatcher
             }
             if (GameQteFunctionDic.ContainsKey(pkRes.dwQteID))
             {
-                Log.Error("TableData::IniGameQteFunc->contain key. dwQteID=" + pkRes.dwQteID);
+                Log.LogError("TableData::IniGameQteFunc->contain key. dwQteID=" + pkRes.dwQteID);
                 continue;
             }
             SuitGameQteFunction pkBlock = new SuitGameQteFunction();
-            pkBlock.m_dwQteID = pkRes.dwQteID;
-            pkBlock.m_chQteClassType = pkRes.chQteClassType;
-            pkBlock.m_chInteractionClass = pkRes.chInteractionClass;
-            pkBlock.m_pstQteMemo = ComUtil.GetUTF8StringFromTableData(pkRes.szQteMemo);
-            pkBlock.m_fQteJumpScale = pkRes.dwQteJumpScale;
-            pkBlock.m_wCountType = pkRes.wCountType;
-            pkBlock.m_fQteCountScale = pkRes.fQteCountScale;
-            pkBlock.m_bMustAccurate = pkRes.chMustAccurate;
-            pkBlock.m_chPressType = pkRes.chPressType;
-            pkBlock.m_chKeyType = pkRes.chKeyType;
-            pkBlock.m_chAngle = pkRes.chAngle;
-            pkBlock.m_chClickQire = pkRes.chClickQire;
-            pkBlock.m_chSlideType = pkRes.chSlideType;
-            pkBlock.m_chSlideDir = pkRes.chSlideDir;
-            pkBlock.m_chMultiSlideCount = pkRes.chMultiSlideCount;
-            pkBlock.m_chMultiSlideType = pkRes.chMultiSlideType;
-            pkBlock.m_chSuccessClause = pkRes.chSuccessClause;
-            pkBlock.m_bfMultiTypeIndex = pkRes.chMultiTypeIndex;
-            pkBlock.m_bfMultiPercent = pkRes.chMultiPercent;
-            pkBlock.m_bfMultiTypeIndex2 = pkRes.chMultiTypeIndex2;
-            pkBlock.m_bfMultiPercent2 = pkRes.chMultiPercent2;
-            pkBlock.m_bfMultiTypeIndex3 = pkRes.chMultiTypeIndex3;
-            pkBlock.m_bfMultiPercent3 = pkRes.chMultiPercent3;
-            pkBlock.m_pFileName = ComUtil.GetUTF8StringFromTableData(pkRes.szFileName);
-            GameQteFunctionDic.Add(pkBlock.m_dwQteID, pkBlock);
+            pkBlock.id = pkRes.dwQteID;
+            pkBlock.eqqType = pkRes.bQteType;
+            pkBlock.eqqResponseTime = pkRes.dwTotalTime;
+            pkBlock.SwipeType = pkRes.bSlideDirection;
+            pkBlock.HitNormalStart = pkRes.dwSlideCoolTime;
+            pkBlock.EQTEEnd = pkRes.dwSlideFireTime;
+            pkBlock.HitPerfectEnd = pkRes.dwSlideSafeTime;
+            pkBlock.eqqSlideFail = pkRes.bSlideNumPerSec;
+            pkBlock.eqqSlideSafe = pkRes.bSlidePerfectNumPerSec;
+            pkBlock.eqqFail = pkRes.bClickNumPerSec;
+            pkBlock.eqqSafe = pkRes.bClickPerfectNumPerSec;
+            pkBlock.eqqPerfectStart = pkRes.nFastDownFailTime;
+            pkBlock.eqqSafeStart = pkRes.nFastDownTime;
+            pkBlock.eqqFireStart = pkRes.nNormalDownTime;
+            pkBlock.eqqCoolStart = pkRes.nPerfectDownTime;
+            pkBlock.eqqFireEnd = pkRes.nSlowDownTime;
+            pkBlock.eqqPressDuraTime = pkRes.nPressTotalTime;
+            pkBlock.eqqPressPerfectStart = pkRes.nFastUpFailTime;
+            pkBlock.eqqPressSafeStart = pkRes.nFastUpTime;
+            pkBlock.eqqPressFireStart = pkRes.nNormalUpTime;
+            pkBlock.eqqPressCoolStart = pkRes.nPerfectUpTime;
+            pkBlock.eqqPressFireEnd = pkRes.nSlowUpTime;
+            pkBlock.eqqText = ComUtil.GetUTF8StringFromTableData(pkRes.szTraceShapeName);
+            GameQteFunctionDic.Add(pkBlock.id, pkBlock);
         }
         return true;
     }
@@ -665,7 +660,7 @@ public class TableData : EventDispatcher
     }
 
     /// <summary>
-    /// Groups animation load records by actor type, keeping table order inside each list.
+    /// Groups load records by theme id, keeping table order inside each list.
     /// </summary>
     private bool InitGameLoad(RecordTable<ResGameLoad> pkData)
     {
@@ -684,10 +679,10 @@ public class TableData : EventDispatcher
             }
 
             List<ResGameLoad> pkList = null;
-            if (!dicActorAnimation.TryGetValue(pkRes.chType, out pkList))
+            if (!dicActorAnimation.TryGetValue(pkRes.bThemeID, out pkList))
             {
                 pkList = new List<ResGameLoad>();
-                dicActorAnimation.Add(pkRes.chType, pkList);
+                dicActorAnimation.Add(pkRes.bThemeID, pkList);
             }
             if (null != pkList)
                 pkList.Add(pkRes);
