@@ -4,7 +4,7 @@ public class SuitHeroData
 	
 	public SuitHeroData( uint heroId )
 	{
-		heroData = TableData.instance.GetHeroData( heroId );
+		heroData = TableData.Single.GetHeroData( heroId );
 		// A missing id only logs an error. The object is still built, and its stats then fall back
 		// to 1.
 		if(heroData == null)
