@@ -83,8 +83,8 @@ public class ABlock : JRActor, IEventListener {
 		}
 
 		for(int i=0; i<mRoutes.Count; i++) {
-			if(mRoutes[i].nodes != null) {
-				iTween.DrawPath( mRoutes[i].nodes );
+			if(mRoutes[i].routePointsArray != null) {
+				iTween.DrawPath( mRoutes[i].routePointsArray );
 			}
 		}
 	}
@@ -161,7 +161,7 @@ public class ABlock : JRActor, IEventListener {
             fillFlyCoin();
 
         // Coins are filled every time but shown only while bit 1 of the gold event flag is set.
-        if (!PlayerFlag.goldEventActivate.hasFlag(1u))
+        if (!PlayerFlag.instance.hasFlag(1u))
 			HideFlyItems();
 	}
 
@@ -175,57 +175,57 @@ public class ABlock : JRActor, IEventListener {
 		if (config != null) {
 			// generate item
 			JRActor actor = null;
-			for (int j = 0, k = config.mDataList.Count; j < k; j++) {
-				ActorConfig.IncubatorConfig aic = config.mDataList [j];
-				if (aic != null && aic.pieces.Length > 0) {
+			for (int j = 0, k = config.incubators.Count; j < k; j++) {
+				ActorConfig.IncubatorConfig aic = config.incubators [j];
+				if (aic != null && aic.datas.Length > 0) {
 					int random = 0;
-					if(aic.pieces.Length >1)
+					if(aic.datas.Length >1)
 					{
 						// When there are several pieces, one is picked at random; Next's upper
 						// bound is exclusive, so every index can be picked.
-						random = RandomUtil.Instance._Ran.Next(0, aic.pieces.Length);
+						random = RandomUtil.Instance._Ran.Next(0, aic.datas.Length);
 					}
-					EActorType eActorType = (EActorType)aic.pieces[random].actorType;
+					EActorType eActorType = (EActorType)aic.datas[random].typeId;
 					
 					if (eActorType == EActorType.flyCoin) {
 						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
 						// Where an actor is parented decides how it is found later: GetItems reads
 						// objItems, GetRelivePos reads localPos, and UnFill collects from
 						// objFlyItems and objItems.
-						actor.localTrans.parent = objFlyItems;
+						actor.CachedTransform.parent = objFlyItems;
 					} else if( eActorType == EActorType.relivePos) {
 						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
-						actor.localTrans.parent = localPos;
+						actor.CachedTransform.parent = localPos;
 					}
 					else {
 						actor = BlockCtrl.instance.GetJRActor (ActorUtil.GetPrefabName (eActorType));
-						actor.localTrans.parent = objItems;
+						actor.CachedTransform.parent = objItems;
 					}
-					actor.localTrans.localPosition = aic.localPosition;
-					actor.localTrans.localRotation = aic.localRotation;
+					actor.CachedTransform.localPosition = aic.position;
+					actor.CachedTransform.localRotation = aic.rotation;
 					// The reset runs before the custom data and the sub config are applied, so
 					// those later steps are not overwritten by it.
 					actor.RestPosition();
 					
-					ActorConfig.IncubatorData data = aic.pieces[random];
+					ActorConfig.IncubatorData data = aic.datas[random];
 					
 					// custom data
-					if( data.hasSecondConfig ) {
-						actor.DecodeCustomData( data.secondConfig );
+					if( data.HasExtraData ) {
+						actor.DecodeCustomData( data.ExtraData );
 					}
 					
 					// sub cfg
-					if( data.actorId != ActorConfig.InvalidConfigID ) {
-						ActorConfig subConfig = ActorConfigUtil.DecodeForRuntime(ActorUtil.GetActorConfigPrefabName(data.actorId));
+					if( data.createType != ActorConfig.DefaultCreateType ) {
+						ActorConfig subConfig = ActorConfigUtil.DecodeForRuntime(ActorUtil.GetActorConfigPrefabName(data.createType));
 						if( subConfig != null ) {
 							actor.Fill( subConfig );
 							
 							// The sub config's root is found by name after Fill, so its offset is
 							// applied on top of the filled child.
-							Transform subTrans = actor.localTrans.FindChild( ActorUtil.GetActorConfigName() );
+							Transform subTrans = actor.CachedTransform.FindChild( ActorUtil.GetActorConfigName() );
 							if( subTrans != null ) {
-								subTrans.localPosition = data.subLocalPosition;
-								subTrans.localRotation = data.subLocalRotation;
+								subTrans.localPosition = data.position;
+								subTrans.localRotation = data.rotation;
 							}
 						}
 					}
@@ -273,12 +273,12 @@ public class ABlock : JRActor, IEventListener {
 	}
 
 	public virtual void AddBoss (uint id) {
-		ResGameBoss res = TableData.Instance.GetGameBoss (id);
+		ResGameBoss res = TableData.Single.GetGameBoss (id);
 		if (res == null) {
 			Log.LogError("ABlock::AddBoss->Get boss res fail! boss id=" + id);
 			return;
 		}
-		JRActor actor = BlockCtrl.instance.GetJRActor ("Boss/" + ComUtil.GetUTF8StringFromTableData (res.actorPrefab));
+		JRActor actor = BlockCtrl.instance.GetJRActor ("Boss/" + ComUtil.GetUTF8StringFromTableData (res.szBossPrefab));
 		if( null == actor ) {
 			return;
 		}
@@ -289,8 +289,8 @@ public class ABlock : JRActor, IEventListener {
             {
                 // Only QTE bosses are placed, under objItemsPool; other boss types are fetched but
                 // not placed here.
-                ComUtil.AddGameObjectToZeroPos(actor.localTrans, objItemsPool);
-                bossCtrl.mRes = res;
+                ComUtil.AddGameObjectToZeroPos(actor.CachedTransform, objItemsPool);
+                bossCtrl.BossRes = res;
             }
 			return;
 		}

@@ -22,12 +22,6 @@ public abstract class AObsBarrier : AObstacle
             // A matching trigger shakes the camera and deals damage.
             ThinksquirrelSoftware.Utilities.CameraShake.instance.DoShake();
             TakeDamage(EReduceHPReason.crashBarrier);
-            // TakeDamage already returns the actor to the pool when invincible, so it is put back
-            // a second time here.
-            if (PlayerFlag.instance.isInvincible())
-            {
-                BlockCtrl.instance.PutJRActor(this);
-            }
         }
     }
 } // class AObsBarrier

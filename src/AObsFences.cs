@@ -29,7 +29,7 @@ public abstract class AObsFences : AObstacle
             {
                 return;
             }
-            if (hero.animationCtrl.curAnimationState != HeroAnimationCtrl.AnimationState.slide)
+            if (hero.anictrl.aniState != HeroAnimationCtrl.AnimationState.slide)
             {
                 ThinksquirrelSoftware.Utilities.CameraShake.instance.DoShake();
                 TakeDamage(EReduceHPReason.crashFences);

@@ -23,7 +23,7 @@ public abstract class AObstacle : JRActor
             return;
         }
 
-        if (actorConfig != null && actorConfig.m_IncubatorConfigList.Count > 0)
+        if (actorConfig != null && actorConfig.incubators.Count > 0)
         {
             GameObject goTemplate = new GameObject();
             goTemplate.transform.parent = this.CachedTransform;
@@ -31,20 +31,20 @@ public abstract class AObstacle : JRActor
 
             JRActor goIncubated = null;
             ActorConfig.IncubatorConfig cfgIncubator = null;
-            for (int i = 0, imax = actorConfig.m_IncubatorConfigList.Count; i < imax; ++i)
+            for (int i = 0, imax = actorConfig.incubators.Count; i < imax; ++i)
             {
-                cfgIncubator = actorConfig.m_IncubatorConfigList[i];
+                cfgIncubator = actorConfig.incubators[i];
                 // Entries with no actor types are skipped; only the first type of each entry is
                 // spawned.
-                if (cfgIncubator == null || cfgIncubator.m_ActorTypes == null || cfgIncubator.m_ActorTypes.Length <= 0)
+                if (cfgIncubator == null || cfgIncubator.datas == null || cfgIncubator.datas.Length <= 0)
                 {
                     continue;
                 }
 
-                goIncubated = BlockCtrl.instance.GetJRActor(ActorUtil.GetPrefabName((EActorType)cfgIncubator.m_ActorTypes[0].value));
+                goIncubated = BlockCtrl.instance.GetJRActor(ActorUtil.GetPrefabName((EActorType)cfgIncubator.datas[0].typeId));
                 goIncubated.CachedTransform.parent = goTemplate.transform;
-                goIncubated.CachedTransform.localPosition = cfgIncubator.m_vPosition;
-                goIncubated.CachedTransform.localRotation = cfgIncubator.m_qRotation;
+                goIncubated.CachedTransform.localPosition = cfgIncubator.position;
+                goIncubated.CachedTransform.localRotation = cfgIncubator.rotation;
                 // Children are placed at their configured local pose under the template, then
                 // reset.
                 goIncubated.RestPosition();

@@ -57,15 +57,15 @@ public class ActorConfigUtil
         ActorConfig rv = null;
         if (s.CanRead)
         {
-            byte[] header = new byte[ActorConfig.HEADER_BYTES.Length];
-            if (s.Read(header, 0, header.Length) != ActorConfig.HEADER_BYTES.Length)
+            byte[] header = new byte[ActorConfig.FileTag.Length];
+            if (s.Read(header, 0, header.Length) != ActorConfig.FileTag.Length)
             {
                 Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                 return rv;
             }
             for (int i = 0; i < header.Length; i++)
             {
-                if (header[i] != ActorConfig.HEADER_BYTES[i])
+                if (header[i] != ActorConfig.FileTag[i])
                 {
                     Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                     return rv;
@@ -148,14 +148,14 @@ public class ActorConfigUtil
                 ActorConfig.IncubatorConfig cfg = new ActorConfig.IncubatorConfig(positions, new UnityEngine.Vector3((float)pos[0], (float)pos[1], (float)pos[2]), new UnityEngine.Quaternion ((float)quat[0], (float)quat[1], (float)quat[2], (float)quat[3]), type);
 
                 List<ActorConfig.IncubatorConfig> incubatorList = null;
-                if (!rv.m_Configs.TryGetValue (type, out incubatorList))
+                if (!rv.incubatorsByGroup.TryGetValue (type, out incubatorList))
                 {
                     incubatorList = new List<ActorConfig.IncubatorConfig>();
-                    rv.m_Configs.Add (type, incubatorList);
+                    rv.incubatorsByGroup.Add (type, incubatorList);
                 }
                 // Encode writes back m_AllConfigs, so this list keeps file order. The per-type
                 // lists only group the same objects.
-                rv.m_AllConfigs.Add(cfg);
+                rv.incubators.Add(cfg);
                 incubatorList.Add(cfg);
             }
         }
@@ -174,18 +174,18 @@ public class ActorConfigUtil
     {
         // The relative path resolves against the current working directory. FileMode.Create
         // overwrites an existing file of the same name.
-        string encodePath = SAVE_PATH + "/" + cfg.name + ".bytes";
+        string encodePath = SAVE_PATH + "/" + cfg.configPath + ".bytes";
         using (FileStream stream = new FileStream(encodePath, FileMode.Create))
         {
             if(stream.CanWrite)
             {
-                stream.Write(ActorConfig.HEADER_BYTES, 0, ActorConfig.HEADER_BYTES.Length);
+                stream.Write(ActorConfig.FileTag, 0, ActorConfig.FileTag.Length);
                 // The decoder reads exactly this many records after the header.
-                byte[] intBytes = BitConverter.GetBytes(cfg.m_AllConfigs.Count);
+                byte[] intBytes = BitConverter.GetBytes(cfg.incubators.Count);
                 stream.Write(intBytes, 0, intBytes.Length);
-                for (int i = 0; i < cfg.m_AllConfigs.Count; i++)
+                for (int i = 0; i < cfg.incubators.Count; i++)
                 {
-                    byte[] data = _EncodeIncubators (cfg.m_AllConfigs [i], cfg.name);
+                    byte[] data = _EncodeIncubators (cfg.incubators [i], cfg.configPath);
                     if (data != null)
                     {
                         stream.Write(data, 0, data.Length);
@@ -194,7 +194,7 @@ public class ActorConfigUtil
             }
             else
             {
-                Log.LogWarning("ActorConfigUtil.Encode: name: " + cfg.name + ", unable to write");
+                Log.LogWarning("ActorConfigUtil.Encode: name: " + cfg.configPath + ", unable to write");
             }
         }
         return true;
@@ -207,54 +207,54 @@ public class ActorConfigUtil
     private static byte[] _EncodeIncubators(ActorConfig.IncubatorConfig cfg, string _name)
     {
         byte[] rv = null;
-        if (cfg.m_Datas != null && cfg.m_Datas.Length > 0)
+        if (cfg.datas != null && cfg.datas.Length > 0)
         {
             // The entry count is stored in a single byte, so it must stay below 255.
-            if (cfg.m_Datas.Length < byte.MaxValue)
+            if (cfg.datas.Length < byte.MaxValue)
             {
                 // The fixed part is 3 position doubles (24) plus 4 rotation doubles (32) plus the
                 // type and count bytes, which is 58. Each entry adds a 4-byte length plus its
                 // payload, so two 10-byte entries give 58 + 28 = 86.
                 int len = 8 * 3 + 8 * 4 + 2;
-                for (int i = 0; i < cfg.m_Datas.Length; i++)
+                for (int i = 0; i < cfg.datas.Length; i++)
                 {
                     len += 4;
-                    len += cfg.m_Datas[i].TotalDataBytesLen();
+                    len += cfg.datas[i].TotalDataBytesLen();
                 }
                 rv = new byte[len];
                 int index = 0;
 
                 // BitConverter writes in the platform byte order. The field order here (position
                 // x, y, z, then rotation x, y, z, w) must match the decoder.
-                byte[] bytes = BitConverter.GetBytes ((double)cfg.m_SpawnPos.x);
+                byte[] bytes = BitConverter.GetBytes ((double)cfg.position.x);
                 Array.Copy (bytes, 0, rv, index, bytes.Length);
                 index += bytes.Length;
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnPos.y);
+                bytes = BitConverter.GetBytes ((double)cfg.position.y);
                 Array.Copy (bytes, 0, rv, index, bytes.Length);
                 index += bytes.Length;
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnPos.z);
-                Array.Copy (bytes, 0, rv, index, bytes.Length);
-                index += bytes.Length;
-
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnQuat.x);
-                Array.Copy (bytes, 0, rv, index, bytes.Length);
-                index += bytes.Length;
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnQuat.y);
-                Array.Copy (bytes, 0, rv, index, bytes.Length);
-                index += bytes.Length;
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnQuat.z);
-                Array.Copy (bytes, 0, rv, index, bytes.Length);
-                index += bytes.Length;
-                bytes = BitConverter.GetBytes ((double)cfg.m_SpawnQuat.w);
+                bytes = BitConverter.GetBytes ((double)cfg.position.z);
                 Array.Copy (bytes, 0, rv, index, bytes.Length);
                 index += bytes.Length;
 
-                rv [index++] = cfg.m_Type;
-                rv [index++] = (byte)cfg.m_Datas.Length;
+                bytes = BitConverter.GetBytes ((double)cfg.rotation.x);
+                Array.Copy (bytes, 0, rv, index, bytes.Length);
+                index += bytes.Length;
+                bytes = BitConverter.GetBytes ((double)cfg.rotation.y);
+                Array.Copy (bytes, 0, rv, index, bytes.Length);
+                index += bytes.Length;
+                bytes = BitConverter.GetBytes ((double)cfg.rotation.z);
+                Array.Copy (bytes, 0, rv, index, bytes.Length);
+                index += bytes.Length;
+                bytes = BitConverter.GetBytes ((double)cfg.rotation.w);
+                Array.Copy (bytes, 0, rv, index, bytes.Length);
+                index += bytes.Length;
+
+                rv [index++] = cfg.group;
+                rv [index++] = (byte)cfg.datas.Length;
                 ActorConfig.IncubatorData item = null;
-                for (int i = 0; i < cfg.m_Datas.Length; i++)
+                for (int i = 0; i < cfg.datas.Length; i++)
                 {
-                    item = cfg.m_Datas [i];
+                    item = cfg.datas [i];
                     byte[] len_bytes = BitConverter.GetBytes (item.TotalDataBytesLen ());
                     Array.Copy (len_bytes, 0, rv, index, len_bytes.Length);
                     index += len_bytes.Length;

@@ -18,7 +18,7 @@ public class ActorUtil
 
     public static string GetPrefabName(EActorType actorType)
     {
-        return TableData.Instance.GetActorPrefabByType((byte)actorType);
+        return TableData.Single.GetActorPrefabByType((byte)actorType);
     }
 
     public static JRActor CreateItem(EActorType itemType)

@@ -123,13 +123,13 @@ public class BlockCtrl : StateMachine, IEventListener
 		if(GameLogic.HasInstance){
 			// Listens only for message 2603, which BlockEnterDoor queues when the hero passes its
 			// trigger.
-			GameLogic.instance.AttachListenerNow (this, 2603u);
+			GameLogic.Instance.AttachListenerNow (this, 2603u);
 		}
 	}
 
 	void OnDestroy(){
 		if(GameLogic.HasInstance){
-			GameLogic.instance.DetachListenerNow(this, 2603u);
+			GameLogic.Instance.DetachListenerNow(this, 2603u);
 		}
 	}
 	
@@ -177,7 +177,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_dicActorCfg.Clear();
 		m_actorCycleDic.Clear();
 
-		List<star_def.ResGameLoad> gameLoadLIst = TableData.instance.GetGameLoadList(gameThemeId);
+		List<star_def.ResGameLoad> gameLoadLIst = TableData.Single.GetGameLoadList(gameThemeId);
 		
 		if(null != gameLoadLIst){
 			for(int i = 0; i < gameLoadLIst.Count; i++){
@@ -185,18 +185,18 @@ public class BlockCtrl : StateMachine, IEventListener
 				
 				if(null == gameLoad) continue;
 				
-				switch(gameLoad.resType){
+				switch(gameLoad.bType){
 				// resType 0 is a plain actor, 1 a block prefab plus its level configs, 2 a boss
 				// prefab; other values are ignored.
 				case 0:
-					String name = ActorUtil.GetPrefabName((EActorType)gameLoad.requestId);
-					_LoadPool(name ,gameLoad.preLoad, gameLoad.cycleTime);
+					String name = ActorUtil.GetPrefabName((EActorType)gameLoad.iActorID);
+					_LoadPool(name ,gameLoad.bPreCreateNum, gameLoad.iLiveTime);
 					break;
 				case 1:
-					SuitGameBlock block = TableData.instance.GetGameBlock((uint)gameLoad.requestId);
+					SuitGameBlock block = TableData.Single.GetGameBlock((uint)gameLoad.iActorID);
 					
 					if(null != block){
-						_LoadPool("Block/" + block.prefabName ,gameLoad.preLoad, gameLoad.cycleTime);
+						_LoadPool("Block/" + block.prefabName ,gameLoad.bPreCreateNum, gameLoad.iLiveTime);
 						
 						//加载block关卡数量
 						foreach(uint levelID in block.levelConfigArr)
@@ -214,16 +214,16 @@ public class BlockCtrl : StateMachine, IEventListener
 					}	
 					break;
 				case 2:
-					star_def.ResGameBoss boss = TableData.instance.GetGameBoss((uint)gameLoad.requestId);
+					star_def.ResGameBoss boss = TableData.Single.GetGameBoss((uint)gameLoad.iActorID);
 					
 					if(null != boss){
-						string bossPrefabName = ComUtil.GetUTF8StringFromTableData(boss.bossPrefabName);
+						string bossPrefabName = ComUtil.GetUTF8StringFromTableData(boss.szBossPrefab);
 						
 						// An empty boss prefab name means the boss has no prefab to pool.
 						if(bossPrefabName.Length > 0)
 						{
 							bossPrefabName = "Boss/" + bossPrefabName;
-							_LoadPool(bossPrefabName ,gameLoad.preLoad, gameLoad.cycleTime);
+							_LoadPool(bossPrefabName ,gameLoad.bPreCreateNum, gameLoad.iLiveTime);
 						}
 					}	
 					break;
@@ -294,7 +294,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		//创建游戏第一个block
 		m_blockCur = GetGameABlock(12101033, "Block/" + m_defaultBlock);
 		if( null != m_blockCur ){
-			ComUtil.AddGameObjectToZeroPos(m_blockCur.m_TransformCBlock, m_blocksParent);
+			ComUtil.AddGameObjectToZeroPos(m_blockCur.CachedTransform, m_blocksParent);
 		}
 		
 		// Only the first enter door found is used to chain the second block.
@@ -339,7 +339,7 @@ public class BlockCtrl : StateMachine, IEventListener
 				for(int i = 0, imax = actors.Length; i < imax; i++)
 				{	
 					// DistancePow gives a squared distance, so dis must be the squared radius.
-					if(MathUtilLite.DistancePow(actors[i].m_TransformC.position, hero) < dis)
+					if(MathUtilLite.DistancePow(actors[i].CachedTransform.position, hero) < dis)
 					{	
 						PutJRActor(actors[i]);
 					}
@@ -355,7 +355,7 @@ public class BlockCtrl : StateMachine, IEventListener
 			
 			if( null != actors){	
 				for(int i = 0, imax = actors.Length; i < imax; i++){	
-					if(MathUtilLite.DistancePow(actors[i].m_TransformC.position, hero) < dis){	
+					if(MathUtilLite.DistancePow(actors[i].CachedTransform.position, hero) < dis){	
 						PutJRActor(actors[i]);
 					}
 				}
@@ -416,12 +416,12 @@ public class BlockCtrl : StateMachine, IEventListener
 			SuitGamePloy gamePloy = GameInfoData.instance.GetSuitGamePloy(m_ployCounter);
 			
 			if(null == gamePloy){
-				Log.LogError("BlockCtrl::PrepareNextBlock->get game ploy fail. iPloyID=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
+				Log.LogError("BlockCtrl::PrepareNextBlock->get game ploy fail. iPloyID=" + GameInfoData.instance.Region + " step=" + m_ployCounter);
 				yield break;
 			}
 			
 			if(gamePloy.lstBlockGroup.Count == 0){
-				Log.LogError("BlockCtrl::PrepareNextBlock->gamePloy.lstBlockGroup.Count is zero. theme id=" + GameInfoData.instance.m_iPloyID + " step=" + m_ployCounter);
+				Log.LogError("BlockCtrl::PrepareNextBlock->gamePloy.lstBlockGroup.Count is zero. theme id=" + GameInfoData.instance.Region + " step=" + m_ployCounter);
 				yield break;
 			}
 			
@@ -431,7 +431,7 @@ public class BlockCtrl : StateMachine, IEventListener
 				groupIndex = (int)RandomUtil.Instance.GetRightsRandom(gamePloy.lstWeight, totalRight);
 			}
 			
-			m_blockPloyList = TableData.instance.GetBlockPloyList(gamePloy.lstBlockGroup[groupIndex]);
+			m_blockPloyList = TableData.Single.GetBlockPloyList(gamePloy.lstBlockGroup[groupIndex]);
 			
 			if(null == m_blockPloyList){
 				Log.LogError("BlockCtrl::PrepareNextBlock->get lstBlockPloy fail. block group tag=" + gamePloy.lstBlockGroup[groupIndex]);
@@ -468,7 +468,7 @@ public class BlockCtrl : StateMachine, IEventListener
 			groupIndex = 0;
 		}
 		
-		SuitGameBlock block = TableData.instance.GetGameBlock(ploy.listBlockID[groupIndex]);
+		SuitGameBlock block = TableData.Single.GetGameBlock(ploy.listBlockID[groupIndex]);
 		
 		if(null == block){
 			Log.LogError("BlockCtrl::PrepareNextBlock->get block fail. blockid=" + ploy.listBlockID[groupIndex]);
@@ -489,7 +489,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		//出生是否为活动状态
 		m_blockNext.gameObject.SetActive(false);
 		
-		Transform block2Tran = m_blockNext.m_TransformCBlock;
+		Transform block2Tran = m_blockNext.CachedTransform;
 					
 		block2Tran.parent = m_blocksParent;
 
@@ -548,7 +548,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		block2Tran.localRotation = Quaternion.identity;
 		block2Tran.Rotate(Vector3.up, curGameOriention);
 		//将block的“原点”对齐block1的出门。
-		block2Tran.position += enterDoor.m_objComPOut.position - m_blockNext.m_outerDoor.position;
+		block2Tran.position += enterDoor.m_objComPOut.position - m_blockNext.objComPIn.position;
 		
 		yield return 0;
 
@@ -694,7 +694,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		
 		// Actors with no recorded cycle time keep their prefab value.
 		if(m_actorCycleDic.TryGetValue(assetName, out cycleTime)){
-			actor.m_cycleTime = cycleTime;
+			actor.destroyTime = cycleTime;
 		}
 
 		

@@ -27,7 +27,7 @@ public class BossData  {
 
         mBoss = boss;
 
-        mCurHP = boss.maxHP;
+        mCurHP = boss.dwBossHealth;
     }
 
     public uint GetCurHP()
@@ -42,7 +42,7 @@ public class BossData  {
 
     public uint AddHP(uint strength) {
         // Without boss data the cap is 99999999.
-        uint maxHp = null == mBoss ? 99999999 : mBoss.maxHP;
+        uint maxHp = null == mBoss ? 99999999 : mBoss.dwBossHealth;
 
         // The sum can wrap past uint.MaxValue before the cap is checked.
         return mCurHP = mCurHP + strength >= maxHp ? maxHp : mCurHP + strength;
@@ -50,11 +50,11 @@ public class BossData  {
 
     public uint GetAttack()
     {
-       return (uint)( null == mBoss ? 0 : mBoss.attack);
+       return (uint)( null == mBoss ? 0 : mBoss.dwBossAttack);
     }
 
     public uint GetDefense()
     {
-        return (uint)( null == mBoss ? 0 : mBoss.defense);
+        return (uint)( null == mBoss ? 0 : mBoss.dwBossDefense);
     }
 }

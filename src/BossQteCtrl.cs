@@ -214,7 +214,7 @@ public class BossQteCtrl : JRActor, IEventListener
                     SwitchState(BossQteState.Playing);
 
                     // Runs once per entry. The starting team comes from the boss config.
-                    StartQTEProcess(bossRes.qteTeamID);
+                    StartQTEProcess(bossRes.dwBeginQteTeamID);
                 }
                 break;
             // Puts the runner back in the middle lane at heroLeavePos. It then aligns the main
@@ -222,14 +222,14 @@ public class BossQteCtrl : JRActor, IEventListener
             case GameEvent.exitBossQte:
                 {
                     // 玩家位置
-                    GameCtrl.Instance.hero.lane = Hero.Lane.middleMain;
-                    GameCtrl.Instance.hero.cachedTransform.position = heroLeavePos.transform.position;
+                    GameCtrl.Instance.hero.curLane = Hero.Lane.middleMain;
+                    GameCtrl.Instance.hero.CachedTransform.position = heroLeavePos.transform.position;
                     // 显示玩家
                     GameCtrl.Instance.hero.gameObject.SetActive(true);
 
                     // 修改主相机的位置及朝向，更新主相机
-                    GameCtrl.Instance.mainCamera.cachedTransform.position = qteCamera.cachedTransform.position;
-                    GameCtrl.Instance.mainCamera.cachedTransform.rotation = qteCamera.cachedTransform.rotation;
+                    GameCtrl.Instance.mainCamera.CachedTransform.position = qteCamera.CachedTransform.position;
+                    GameCtrl.Instance.mainCamera.CachedTransform.rotation = qteCamera.CachedTransform.rotation;
                     GameCtrl.Instance.mainCamera.gameObject.SetActive(true);
                     GameCtrl.Instance.mainCamera.SwitchState(MainCameraState.Normal);
 
@@ -304,7 +304,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void PlayQTETeam(uint teamID) {
-        qteTeam = TableData.Instance.GetGameBossQte(teamID);
+        qteTeam = TableData.Single.GetGameBossQte(teamID);
         if (null == qteTeam) {
             Log.LogError("BossQteCtrl::PlayQTETeam->excel config error, don't get 'SuitGameBossQte', teamID="+teamID);
             EndQTEProcess();
@@ -316,7 +316,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void PlayQTE(uint qteResID) {
-        qteRes = TableData.Instance.GetGameQteRes(qteResID);
+        qteRes = TableData.Single.GetGameQteRes(qteResID);
         if (null == qteRes) {
             Log.LogError("BossQteCtrl::PlayQTE->excel config error, don't get 'SuitGameQteRes', qteResID=" + qteResID);
             EndQTEProcess();
@@ -360,7 +360,7 @@ public class BossQteCtrl : JRActor, IEventListener
         float totalTime = 0;
         // Function IDs that are missing from the table add no time but still count as prompts.
         for(int i = 0; i < qteRes.functionIDs.Count; i++) {
-            SuitGameQteFunction gameQteFunction = TableData.Instance.GetGameQteFunction(qteRes.functionIDs[i]);
+            SuitGameQteFunction gameQteFunction = TableData.Single.GetGameQteFunction(qteRes.functionIDs[i]);
             if(null != gameQteFunction) {
                 totalTime += gameQteFunction.time;
             }
@@ -394,7 +394,7 @@ public class BossQteCtrl : JRActor, IEventListener
     }
 
     private void ShowQteUI(uint functionID) {
-        SuitGameQteFunction function = TableData.Instance.GetGameQteFunction(functionID);
+        SuitGameQteFunction function = TableData.Single.GetGameQteFunction(functionID);
         if (null == function) {
             EndQTEProcess();
             return;
@@ -480,14 +480,14 @@ public class BossQteCtrl : JRActor, IEventListener
                 if (qteTeam.reduceHeroHP) {
                     // Damage is boss attack minus player defense, with a minimum of 1. Example: 30
                     // - 45 gives 1.
-                    int reduceHP = (int)(BossRes.attack - PlayerData.instance.GetDefense());
+                    int reduceHP = (int)(BossRes.dwBossAttack - PlayerData.instance.GetDefense());
                     if (reduceHP <= 0) reduceHP = 1;
 
                     Log.LogPrint("qte->reduce hero hp. point=" + reduceHP);
                     GameInfoData.instance.ReduceHP((uint)reduceHP, EReduceHPReason.qteFail);
                     // Death is only checked after HP has been reduced. The fail team or replay is
                     // skipped on death.
-                    if(0 == GameInfoData.instance.heroHP) {
+                    if(0 == GameInfoData.instance.HerCurHP) {
                         Log.LogPrint("qte->hero no hp, die");
                         PlayDeadAnim(qteTeam.deadAnim);
                         return;
@@ -636,14 +636,14 @@ public class BossQteCtrl : JRActor, IEventListener
     /// </summary>
     private void QTEDead() {
         // 玩家位置
-        GameCtrl.Instance.hero.lane = Hero.Lane.middleMain;
-        GameCtrl.Instance.hero.cachedTransform.position = heroLeavePos.transform.position;
+        GameCtrl.Instance.hero.curLane = Hero.Lane.middleMain;
+        GameCtrl.Instance.hero.CachedTransform.position = heroLeavePos.transform.position;
         // 显示玩家
         GameCtrl.Instance.hero.gameObject.SetActive(true);
 
         // 修改主相机的位置及朝向，更新主相机
-        GameCtrl.Instance.mainCamera.cachedTransform.position = qteCamera.cachedTransform.position;
-        GameCtrl.Instance.mainCamera.cachedTransform.rotation = qteCamera.cachedTransform.rotation;
+        GameCtrl.Instance.mainCamera.CachedTransform.position = qteCamera.CachedTransform.position;
+        GameCtrl.Instance.mainCamera.CachedTransform.rotation = qteCamera.CachedTransform.rotation;
         GameCtrl.Instance.mainCamera.gameObject.SetActive(true);
         GameCtrl.Instance.mainCamera.SwitchState(MainCameraState.Normal);
 

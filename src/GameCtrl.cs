@@ -122,7 +122,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         get
         {
             float t;
-            if (GameInfoData.instance.IsPaused == true)
+            if (GameInfoData.instance.isPaused == true)
             {
                 t = 0;
             }
@@ -152,7 +152,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             runMaxDeltaTimeScale *
             Mathf.Min(1, raceProgress * invRunMaxDis);
         
-        var timeScale =  GameInfoData.instance.FlyTime > 0 ? flyTimeScale:
+        var timeScale =  GameInfoData.instance.HeroFlyDur > 0 ? flyTimeScale:
             runBaseTimeScale + deltaFromRace;
 
         TimeScale = timeScale;
@@ -344,7 +344,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             return;
         }
 
-        var heroPos = hero.cachedTransform.position;
+        var heroPos = hero.CachedTransform.position;
         var curTriggerBlock = BlockCtrl.instance.CurTriggerBlock;
         var reliveHeroPos = heroPos;
 
@@ -354,11 +354,11 @@ public class GameCtrl : MonoBehaviour, IEventListener
 
         for (int i = 0, icnt = reliveBabys.Length; i < icnt; i++)
         {
-            var curDis = MathUtilLite.DistancePow(heroPos, reliveBabys[i].cachedTransform.position);
+            var curDis = MathUtilLite.DistancePow(heroPos, reliveBabys[i].CachedTransform.position);
             if(curDis<minDis)
             {
                 minDis = curDis;
-                reliveHeroPos = reliveBabys[i].cachedTransform.position;
+                reliveHeroPos = reliveBabys[i].CachedTransform.position;
             }
             
         }

@@ -765,4 +765,15 @@ public class GameInfoData : EventDispatcher, IEventListener
 		}
 	}
 
+	// Hero movement tunables read by Hero and its states (speeds in units per second).
+	public	float	RunSpeed = 15.0f;
+	public	float	LaneChangeSpeed = 20.0f;
+	public	float	FlyLaneChangeSpeed = 20.0f;
+	public	float	gravity = -50.0f;
+	public	float	jumpSpeedUpInit = 15.0f;
+	public	float	jumpSpeedUpDeltaAdjust = 0.0f;
+	public	float	jumpSpeedDownAdjust = -20.0f;
+	public	float	slidingTime = 0.8f;
+	public	float	flyingDistanceKeepFromGround = 6.0f;
+	public	float	ZDelta = 0.0f;
 }

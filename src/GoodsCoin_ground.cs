@@ -13,7 +13,7 @@ public class GoodsCoin_ground : GoodsCoin {
 	/// </summary>
 	public override void RestPosition() {
 		isMovingToPlayer = false;
-		transform.position = cachedTransform.position;
+		transform.position = CachedTransform.position;
 		gameObject.GetComponent<Animation>().enabled = true;
 		gameObject.GetComponent<GoodsCoin>().enabled = true;
 	}

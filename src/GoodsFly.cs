@@ -17,13 +17,13 @@ public class GoodsFly : AGoods {
 		if (enterTrigger == trigger) {
 			BlockCtrl.instance.PutJRActor(this);
 
-			GameCtrl.Instance.hero.jumpCtrl.Jump();
+			GameCtrl.Instance.hero.anictrl.Jump();
 			GameInfoData.instance.ReplenishHeroFlyDuration(duration);
 			GameInfoData.instance.ResetBigJumpDuration();
 			GameInfoData.instance.ResetMagnetDuration();
 			if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Routing) {
 				HeroStateRouting stateRouting = GameCtrl.Instance.hero.GetCurState() as HeroStateRouting;
-				GameCtrl.Instance.hero.SwitchState(HeroState.RoutingFly, stateRouting.routeTarget, stateRouting.routeIndex);
+				GameCtrl.Instance.hero.SwitchState(HeroState.RoutingFly, stateRouting.m_routeDoor, stateRouting.m_distance);
 			} else if (GameCtrl.Instance.hero.GetCurState().GetStateID() == HeroState.Run) {
 				GameCtrl.Instance.hero.SwitchState(HeroState.Fly);
 			}

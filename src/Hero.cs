@@ -14,7 +14,31 @@ public class Hero : JRActor, IEventListener
 	{
 		leftMain = 0x1 << 2,
 		middleMain = 0x1 << 3,
-		rightMain = 0x1 << 4
+		rightMain = 0x1 << 4,
+		all = leftMain | middleMain | rightMain
+	}
+
+	/// <summary>
+	/// The hero's state ids under the names its states use; the ids are HeroState's.
+	/// </summary>
+	public enum State
+	{
+		Running = HeroState.Run,
+		FlyRunning = HeroState.Fly,
+		FlyRouting = HeroState.RoutingFly,
+		NoGravityRouting = HeroState.NoGravityRouting,
+		FastMoving = HeroState.FastMove,
+		CarMode = HeroState.Car,
+		LeftRun = HeroState.LeftRun
+	}
+
+	public enum HeroStateID
+	{
+		start = HeroState.Start,
+		run = HeroState.Run,
+		routing = HeroState.Routing,
+		shoot = HeroState.Shoot,
+		slide = HeroState.Slide
 	}
 	
 	/// <summary>
@@ -71,6 +95,14 @@ public class Hero : JRActor, IEventListener
 	#endregion
 
 	private Vector3 storedLastMoveDir = Vector3.zero;
+
+	/// <summary>Where the lane steering heads: the road centre, or 4 units to its left or right.</summary>
+	public Vector3 LaneTargetPos = Vector3.zero;
+	/// <summary>End point and end direction of the route being followed, worked out on entering it.</summary>
+	public Vector3 CurPreCalRouteEndPos = Vector3.zero;
+	public Vector3 CurPreCalRouteEndRoadDir = MathUtilLite.defaultForward;
+	/// <summary>Route kinds (EFlyItem bits) the hero can take at a RouteEnterDoor.</summary>
+	public EFlyItem mArmorType = EFlyItem.EFLY_ALL_MASK;
 	#endregion
 
 	private static float halfFactor = 0.5f;
@@ -100,12 +132,12 @@ public class Hero : JRActor, IEventListener
 		eatCoinEffectGo.gameObject.SetActive (false);
 		huDunEffectGo = ActorUtil.CreateHuDunEffect();
 		huDunEffectGo.SetActive(false);
-		ComUtil.AddGameObjectToZeroPos (eatCoinEffectGo.transform, cachedTransform);
-		ComUtil.AddGameObjectToZeroPos (huDunEffectGo.transform, cachedTransform);
+		ComUtil.AddGameObjectToZeroPos (eatCoinEffectGo.transform, CachedTransform);
+		ComUtil.AddGameObjectToZeroPos (huDunEffectGo.transform, CachedTransform);
 		
 		carEffectGo = ActorUtil.CreateCarEffect();
 		carEffectGo.SetActive(false);
-		ComUtil.AddGameObjectToZeroPos(carEffectGo.transform, cachedTransform);
+		ComUtil.AddGameObjectToZeroPos(carEffectGo.transform, CachedTransform);
 		// Requires Magnet_Coin and BigJump_Coin components among the children; without them this
 		// throws on the returned null.
 		magnetEffectGo = gameObject.GetComponentInChildren<Magnet_Coin>().gameObject;
@@ -178,12 +210,13 @@ public class Hero : JRActor, IEventListener
 	#region hero life cycle function
 	public void GameReset ()
 	{
-		cachedTransform.position = GameInfoData.instance.heroStartPos;
+		CachedTransform.position = GameInfoData.instance.StartGameOffset;
 		moveCurDir = MathUtilLite.defaultForward;
+		LastMoveDir = moveCurDir;
 		moveCurUp = MathUtilLite.zeroPoint5PeakArrow;
 		curLane = Lane.middleMain;
-		pickUpDoorMovePos = BlockCtrl.instance.roadCtrl.transform.position;
-		pickUpDoorWorldPos =cachedTransform.position;
+		pickUpDoorMovePos = BlockCtrl.instance.blockCur.transform.position;
+		pickUpDoorWorldPos =CachedTransform.position;
 		SwitchState (EHeroState.heroStart);
 	}
 	
@@ -231,7 +264,7 @@ public class Hero : JRActor, IEventListener
 	
 	public void GameRelive (Vector3 respawnPos)
 	{
-		cachedTransform.position = respawnPos;
+		CachedTransform.position = respawnPos;
 		// Revival always puts the hero back in the middle lane whatever lane it died in.
 		curLane = Lane.middleMain;
 		SwitchState (EHeroState.heroRunning);
@@ -260,8 +293,8 @@ public class Hero : JRActor, IEventListener
 	public void OnBlockEnter (BlockEnterDoor door)
 	{
 		if (door != null) {
-			pickUpDoorMovePos = door.block.cachedTransform.position;
-			pickUpDoorWorldPos = door.cachedTransform.position;
+			pickUpDoorMovePos = door.m_block.CachedTransform.position;
+			pickUpDoorWorldPos = door.CachedTransform.position;
 		} else {
 			Log.LogError ("Hero.OnBlockEnter: door == null");
 		}
@@ -352,10 +385,10 @@ public class Hero : JRActor, IEventListener
 	/// </summary>
 	void CheckIfGrounded ()
 	{
-		Vector3 pos = cachedTransform.position;
+		Vector3 pos = CachedTransform.position;
 		checkGround_Ray.origin = new Vector3 (pos.x, pos.y + 1.0f, pos.z);
 
-		int raycastMask = (0x1 << TagLayerDef.layerGround) | (0x1 << TagLayerDef.layerCanJump);
+		int raycastMask = (0x1 << TagLayerDef.groundLayer) | (0x1 << TagLayerDef.actorGroundLayer);
 		float minDistance = Mathf.Infinity;
 		Debug.DrawRay(checkGround_Ray.GetPoint(0),checkGround_Ray.direction);
 		RaycastHit[] raycastHits = Physics.RaycastAll(checkGround_Ray, Mathf.Infinity, raycastMask);
@@ -386,7 +419,7 @@ public class Hero : JRActor, IEventListener
 				bool isEqualToMin = MathUtilLite.IsEqualFloat(minDistance,curDistance);
 				// hitInfo keeps only a ground-layer hit at the minimum distance; a nearer can-jump
 				// hit leaves the previous hitInfo in place.
-				if(isEqualToMin && rci.transform.gameObject.layer==TagLayerDef.layerGround)
+				if(isEqualToMin && rci.transform.gameObject.layer==TagLayerDef.groundLayer)
 				{
 					hitInfo = rci;
 				}
@@ -437,7 +470,7 @@ public class Hero : JRActor, IEventListener
 	/// </summary>
 	public void AdjustHeroDir ()
 	{
-		cachedTransform.localRotation = Quaternion.LookRotation (MoveCurDir,moveCurUp);
+		CachedTransform.localRotation = Quaternion.LookRotation (MoveCurDir,moveCurUp);
 	}
 	
 	/// <summary>
@@ -447,7 +480,7 @@ public class Hero : JRActor, IEventListener
 	{
 		Vector3 clearYDir = MoveCurDir;
 		clearYDir.y = 0;
-		cachedTransform.localRotation = Quaternion.LookRotation (clearYDir.normalized,MathUtilLite.zeroPoint5PeakArrow);
+		CachedTransform.localRotation = Quaternion.LookRotation (clearYDir.normalized,MathUtilLite.zeroPoint5PeakArrow);
 	}
 
 	/// <summary>
@@ -468,8 +501,8 @@ public class Hero : JRActor, IEventListener
 	/// </summary>
 	void OnControllerColliderHit (ControllerColliderHit hit)
 	{
-		if ((hit.collider.gameObject.layer == TagLayerDef.layerGround 
-			|| hit.collider.gameObject.layer == TagLayerDef.layerCanJump) 
+		if ((hit.collider.gameObject.layer == TagLayerDef.groundLayer 
+			|| hit.collider.gameObject.layer == TagLayerDef.actorGroundLayer) 
 			&& Vector3.Dot (hit.normal, MathUtilLite.zeroPoint5PeakArrow) > MathUtilLite.FloatEpsilon)
 		{
 		}
@@ -489,14 +522,14 @@ public class Hero : JRActor, IEventListener
 	public Vector3 MoveCurRight {
 		get{
 			//@note anticlockwise rotation is prefered      
-			return Vector3.Cross (moveCurDir,moveCurUp);
+			return Vector3.Cross (moveCurUp,moveCurDir);
 		}
 	}
 	
 	public Vector3 MoveCurLeft {
 		get{
 			//@note anticlockwise rotation is prefered      
-			return Vector3.Cross (moveCurUp,moveCurDir);
+			return Vector3.Cross (moveCurDir,moveCurUp);
 		}
 	}
 
@@ -508,7 +541,7 @@ public class Hero : JRActor, IEventListener
 	public Vector3 CenterMoveCur {
 		get {
 			Vector3 approximateMoveCurDir = MathUtilLite.ApproximateDir(moveCurDir);
-			Vector3 cpos = cachedTransform.position;
+			Vector3 cpos = CachedTransform.position;
 			
 			if(approximateMoveCurDir.x == 0)
 			{
@@ -637,10 +670,10 @@ public class Hero : JRActor, IEventListener
 
 		// While flying, the hero eases toward a point flyingDistanceKeepFromGround above the
 		// ground hit, moving 2*dt of the gap per step.
-		if(GameInfoData.instance.flyingDuration>0)
+		if(GameInfoData.instance.HeroFlyDur>0)
 		{
 			if (IsOnGround) {
-				Vector3 heroPos = cachedTransform.position;
+				Vector3 heroPos = CachedTransform.position;
 				if (Vector3.Dot (hitInfo.normal, MathUtilLite.zeroPoint5PeakArrow) > MathUtilLite.FloatEpsilon) {
 					Vector3 hitInfoRestPos = new Vector3 (hitInfo.point.x, hitInfo.point.y + GameInfoData.instance.flyingDistanceKeepFromGround, hitInfo.point.z);
 					jumpMotion = Vector3.Lerp (Vector3.zero, hitInfoRestPos - heroPos, 2.0f * dt);	
@@ -678,14 +711,14 @@ public class Hero : JRActor, IEventListener
 		}
 		else
 		{
-			// When flying time runs out, flying run passes its destination lane and position on to
-			// fly routing, and fly routing returns to running.
-			if(GetCurState().GetStateID() == EHeroState.heroFlyRun)
+			// When flying time runs out, fly routing passes its route door and distance on to
+			// routing, and flying run returns to running.
+			if(GetCurState().GetStateID() == EHeroState.heroFlyRouting)
 			{
 				HeroStateFlyRouting destState = this.GetCurState () as HeroStateFlyRouting;
-				SwitchState(EHeroState.heroFlyRouting,destState.m_destLane,destState.m_destPos);
+				SwitchState(HeroState.Routing,destState.destRouteEnterDoor,destState.curDistance);
 			}
-			else if(GetCurState().GetStateID() == EHeroState.heroFlyRouting)
+			else if(GetCurState().GetStateID() == EHeroState.heroFlyRun)
 			{
 				SwitchState(EHeroState.heroRunning);
 			}
@@ -698,7 +731,7 @@ public class Hero : JRActor, IEventListener
 		characterController.Move (sumMotion);
 		CheckIfGrounded ();
 
-		if (GameInfoData.instance.flyingDuration > 0) 
+		if (GameInfoData.instance.HeroFlyDur > 0) 
 		{
 			// Grounding checks still run while flying, but just-landed is forced false so
 			// ground-only input such as jumping stays off.
@@ -712,7 +745,7 @@ public class Hero : JRActor, IEventListener
 	/// </summary>
 	public void MoveHeroFastMovingByController (float dt,Vector3 motion)
 	{
-		if(GameInfoData.instance.fastMovingDuration>0)
+		if(GameInfoData.instance.HeroFastMDuration>0)
 		{
 			characterController.Move (motion + fallSpeed * dt);
 			fallSpeed += new Vector3 (0, GameInfoData.instance.gravity * dt, 0);
@@ -726,7 +759,7 @@ public class Hero : JRActor, IEventListener
 
 	public void MoveHeroCarModeByController (float dt,Vector3 motion)
 	{
-		if(GameInfoData.instance.carModeDuration>0)
+		if(GameInfoData.instance.HeroCarDur>0)
 		{
 			characterController.Move (motion + fallSpeed * dt);
 			fallSpeed += new Vector3 (0, GameInfoData.instance.gravity * dt, 0);
@@ -838,7 +871,7 @@ public class Hero : JRActor, IEventListener
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
 				if (GameCtrl.Instance.mainCamera != null) {
-					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
+					GameCtrl.Instance.mainCamera.nowParam.SnapShot ();
 				}
 			}
 			break;
@@ -870,7 +903,7 @@ public class Hero : JRActor, IEventListener
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
 				if (GameCtrl.Instance.mainCamera != null) {
-					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
+					GameCtrl.Instance.mainCamera.nowParam.SnapShot ();
 				}
 			}
 			break;
@@ -905,7 +938,7 @@ public class Hero : JRActor, IEventListener
 		case InputCtrl.InputType.debugLogCamera:
 			{ 
 				if (GameCtrl.Instance.mainCamera != null) {
-					GameCtrl.Instance.mainCamera.cameraViewPortCalc.SnapShot ();
+					GameCtrl.Instance.mainCamera.nowParam.SnapShot ();
 				}
 			}
 			break;

@@ -49,7 +49,7 @@ public class HeroStateCarMode : IEventListener, IState
         GameObject obj = ComUtil.LoadInstance<GameObject>( "Effects/smoke01" );
         ComUtil.AddGameObjectTo(obj.transform, hero.transform);
 
-        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+        hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
         hero.PlayCarEffect();
         // Each entry sets the vehicle time back to 12 so the mode always starts with a fresh
         // duration.
@@ -61,7 +61,7 @@ public class HeroStateCarMode : IEventListener, IState
     {
         // Actors within 2000 of the hero are cleared on exit so the hero does not land inside
         // obstacles that were passed over in vehicle mode.
-        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, GameCtrl.Instance.hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.blockCur, GameCtrl.Instance.hero.transform.position, 2000);
 
         GameObject obj = ComUtil.LoadInstance<GameObject>("Effects/smoke01");
         ComUtil.AddGameObjectTo(obj.transform, hero.transform);
@@ -97,18 +97,18 @@ public class HeroStateCarMode : IEventListener, IState
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        switch ( hero.CurLane )
+        switch ( hero.curLane )
         {
             // Lanes sit 4 units to either side of the road centre; the middle lane is the centre
             // itself.
             case Hero.Lane.middleMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
                 break;
             // For any other lane value the previous target is kept unchanged.
             default:
@@ -117,9 +117,9 @@ public class HeroStateCarMode : IEventListener, IState
 
         // Once the hero has passed the tracked road point along the road direction, the point
         // moves up to the current road centre.
-        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        if ( Vector3.Dot( vHeroCurPos - hero.pickUpDoorWorldPos, hero.LastMoveDir ) > 0.0f )
         {
-            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+            hero.pickUpDoorWorldPos = hero.PickUpPos + hero.CenterMoveCur;
         }
 
         float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
@@ -129,7 +129,7 @@ public class HeroStateCarMode : IEventListener, IState
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroCarModeByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
@@ -150,9 +150,9 @@ public class HeroStateCarMode : IEventListener, IState
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        Vector3 middlePos = hero.RoadBasePos + hero.RoadOffset;
-        Vector3 leftPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
-        Vector3 rightPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+        Vector3 middlePos = hero.PickUpPos + hero.CenterMoveCur;
+        Vector3 leftPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
+        Vector3 rightPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
 
         float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
         float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
@@ -161,11 +161,11 @@ public class HeroStateCarMode : IEventListener, IState
         float min = Mathf.Min( new float[3] { dist1, dist2, dist3 } );
 
         if ( dist1.Equals( min ) )
-            hero.CurLane = Hero.Lane.middleMain;
+            hero.curLane = Hero.Lane.middleMain;
         if ( dist2.Equals( min ) )
-            hero.CurLane = Hero.Lane.leftMain;
+            hero.curLane = Hero.Lane.leftMain;
         if ( dist3.Equals( min ) )
-            hero.CurLane = Hero.Lane.rightMain;
+            hero.curLane = Hero.Lane.rightMain;
     }
 
 }

@@ -42,8 +42,8 @@ public class HeroStateFastMoving : IEventListener, IState
 
         GameLogic.Instance.AttachListener( this, 2604u );
 
-        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
-        hero.AnimCtrl.Fly();
+        hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
+        hero.anictrl.Fly();
     }
 
     public void OnLeave( IState _toState, object param1, object param2 )
@@ -52,7 +52,7 @@ public class HeroStateFastMoving : IEventListener, IState
         {
             GameLogic.Instance.DetachListener( this, 2604u );
         }
-        hero.AnimCtrl.Run();
+        hero.anictrl.Run();
     }
 
     public void OnUpdate()
@@ -74,16 +74,16 @@ public class HeroStateFastMoving : IEventListener, IState
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        switch(hero.CurLane)
+        switch(hero.curLane)
         {
             case Hero.Lane.middleMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
                 break;
             default:
                 // For any other lane the target is the hero's own position, so no lateral
@@ -92,9 +92,9 @@ public class HeroStateFastMoving : IEventListener, IState
                 break;
         }
 
-        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        if ( Vector3.Dot( vHeroCurPos - hero.pickUpDoorWorldPos, hero.LastMoveDir ) > 0.0f )
         {
-            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+            hero.pickUpDoorWorldPos = hero.PickUpPos + hero.CenterMoveCur;
         }
 
         float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
@@ -103,7 +103,7 @@ public class HeroStateFastMoving : IEventListener, IState
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // The factor 3 sets the dash pace; with a run speed of 10 and a step of 0.02 the hero
         // moves 0.6 per step.
-        Vector3 vDisplacementUse = 3 * hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = 3 * hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroFastMovingByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();

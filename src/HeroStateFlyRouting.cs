@@ -53,8 +53,15 @@ public class HeroStateFlyRouting : IEventListener, IState
     {
         Log.LogPrint( "HeroStateFlyRouting.OnEnter: prevState: " + _fromState );
         destRouteEnterDoor = ( param1 as RouteEnterDoor );
+        //out of route
+        if ( destRouteEnterDoor == null || destRouteEnterDoor.routePointsArray == null )
+        {
+            Log.LogError( "HeroStateFlyRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            hero.SwitchState((int)Hero.State.Running, null, null);
+            return;
+        }
         // param2, when given, overrides the door's start distance and must be a boxed float.
-        curDistance = destRouteEnterDoor.StartDistance;
+        curDistance = destRouteEnterDoor.routeXOffset;
         if ( param2 != null )
         {
             curDistance = (float)param2;
@@ -62,16 +69,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
         curProgress = 0.0f;
 
-        // The door is dereferenced here and above before the null check below, so a null door
-        // fails earlier than that check.
         CalculateRouteEndInfo();
-
-        //out of route
-        if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
-        {
-            Log.LogError( "HeroStateFlyRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
-            hero.SwitchState((int)Hero.State.Running, null, null);
-        }
 
         GameLogic.Instance.AttachListener( this, 2604u );
     }
@@ -82,8 +80,8 @@ public class HeroStateFlyRouting : IEventListener, IState
         Log.LogPrint( "HeroStateFlyRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
         // On exit the road direction and position jump to the values precomputed for the route
         // end, so the following state continues straight on from the curve.
-        hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
-        hero.CurRoadPos = hero.CurPreCalRouteEndPos;
+        hero.LastMoveDir = hero.CurPreCalRouteEndRoadDir;
+        hero.pickUpDoorWorldPos = hero.CurPreCalRouteEndPos;
 
         if ( GameLogic.HasInstance )
         {
@@ -94,7 +92,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
     public void OnUpdate()
     {
-        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), destRouteEnterDoor.LaneMask );
+        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), destRouteEnterDoor.laneMask );
     }
 
     public void OnFixedUpdate()
@@ -137,15 +135,15 @@ public class HeroStateFlyRouting : IEventListener, IState
     private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
     {
         curDisplacement = Mathf.Clamp01( curDisplacement );
-        prevPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, prevFrameDisplacement );
-        curPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevFrameDisplacement );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement );
 
         // if offset is not too small
         if ( curDisplacement > 0.001f )
         {
-            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement - 0.001f );
-            hero.TargetDir = curPos - lastPos;
-            hero.CurRoadDir = hero.TargetDir;
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement - 0.001f );
+            hero.MoveCurDir = curPos - lastPos;
+            hero.LastMoveDir = hero.MoveCurDir;
         }
 
         Vector3 deltaPosCur = curPos - prevPos;
@@ -161,18 +159,18 @@ public class HeroStateFlyRouting : IEventListener, IState
         // The hero moves by the change along the curve plus the lane correction, not to an
         // absolute position, so any lateral offset carries over from frame to frame.
         pc_Move( _deltaTime, laneAdjust + deltaPosCur );
-        hero.CurRoadPos = curPos;
+        hero.pickUpDoorWorldPos = curPos;
 
-        switch (hero.CurLane)
+        switch (hero.curLane)
         {
             case Hero.Lane.middleMain:
                 hero.LaneTargetPos = curPos;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = curPos + hero.LeftDir * 4;
+                hero.LaneTargetPos = curPos + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = curPos + hero.RightDir * 4;
+                hero.LaneTargetPos = curPos + hero.MoveCurRight * 4;
                 break;
         }
 
@@ -195,9 +193,9 @@ public class HeroStateFlyRouting : IEventListener, IState
     /// </summary>
     void AdjustCurLane()
     {
-        if ( ( destRouteEnterDoor.LaneMask & (int)hero.CurLane ) == 0 )
+        if ( ( destRouteEnterDoor.laneMask & (int)hero.curLane ) == 0 )
         {
-            hero.CurLane = Hero.Lane.middleMain;
+            hero.curLane = Hero.Lane.middleMain;
         }
     }
 
@@ -206,8 +204,8 @@ public class HeroStateFlyRouting : IEventListener, IState
     /// </summary>
     public void CalculateRouteEndInfo()
     {
-        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 1.0f );
-        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 0.99f );
+        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, 1.0f );
+        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, 0.99f );
         hero.CurPreCalRouteEndRoadDir = MathUtilLite.ApproximateDir( hero.CurPreCalRouteEndPos - offsetPos );
     }
 
@@ -220,8 +218,8 @@ public class HeroStateFlyRouting : IEventListener, IState
         Vector3 vHeroCurPos = hero.transform.position;
 
         Vector3 middlePos = curPos;
-        Vector3 leftPos = curPos + hero.LeftDir * 4;
-        Vector3 rightPos = curPos + hero.RightDir * 4;
+        Vector3 leftPos = curPos + hero.MoveCurLeft * 4;
+        Vector3 rightPos = curPos + hero.MoveCurRight * 4;
 
         float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
         float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
@@ -230,11 +228,11 @@ public class HeroStateFlyRouting : IEventListener, IState
         float min = Mathf.Min( new float[ 3 ] { dist1, dist2, dist3 } );
 
         if ( dist1.Equals( min ) )
-            hero.CurLane = Hero.Lane.middleMain;
+            hero.curLane = Hero.Lane.middleMain;
         if ( dist2.Equals( min ) )
-            hero.CurLane = Hero.Lane.leftMain;
+            hero.curLane = Hero.Lane.leftMain;
         if ( dist3.Equals( min ) )
-            hero.CurLane = Hero.Lane.rightMain;
+            hero.curLane = Hero.Lane.rightMain;
     }
 
 }

@@ -43,11 +43,11 @@ public class HeroStateFlyRuning : IEventListener, IState
 
         GameLogic.Instance.AttachListener( this, 2604u );
 
-        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
-        hero.AnimCtrl.Fly();
+        hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
+        hero.anictrl.Fly();
 
         // The main block is reset and the fly items are shown on entry. Both are undone on leave.
-        BlockCtrl.instance.MainBlock.RestPosition();
+        BlockCtrl.instance.blockCur.RestPosition();
         BlockCtrl.instance.ShowFlyItem();
     }
 
@@ -57,11 +57,11 @@ public class HeroStateFlyRuning : IEventListener, IState
         {
             GameLogic.Instance.DetachListener( this, 2604u );
         }
-        hero.AnimCtrl.Run();
+        hero.anictrl.Run();
         BlockCtrl.instance.HideFlyItem();
 
         //clean an block
-        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.blockCur, hero.transform.position, 2000);
     }
 
     public void OnUpdate()
@@ -83,48 +83,46 @@ public class HeroStateFlyRuning : IEventListener, IState
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        switch ( hero.CurLane )
+        switch ( hero.curLane )
         {
             case Hero.Lane.middleMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
                 break;
             default:
                 break;
         }
 
-        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        if ( Vector3.Dot( vHeroCurPos - hero.pickUpDoorWorldPos, hero.LastMoveDir ) > 0.0f )
         {
-            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+            hero.pickUpDoorWorldPos = hero.PickUpPos + hero.CenterMoveCur;
         }
 
         float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroFlyByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
         GameInfoData.instance.AccumRaceDistance( curSpeed );
 
-        // The fly duration counts down with the frame delta, not the fixed step passed into this
-        // method.
-        GameInfoData.instance.DecHeroFlyDuration( Time.deltaTime );
+        GameInfoData.instance.DecHeroFlyDuration( _deltaTime );
     }
 
     void CheckLine()
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        Vector3 middlePos = hero.RoadBasePos + hero.RoadOffset;
-        Vector3 leftPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
-        Vector3 rightPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+        Vector3 middlePos = hero.PickUpPos + hero.CenterMoveCur;
+        Vector3 leftPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
+        Vector3 rightPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
 
         float dist1 = MathUtilLite.DistancePow( vHeroCurPos, middlePos );
         float dist2 = MathUtilLite.DistancePow( vHeroCurPos, leftPos );
@@ -133,11 +131,11 @@ public class HeroStateFlyRuning : IEventListener, IState
         float min = Mathf.Min( new float[3] { dist1, dist2, dist3 } );
 
         if ( dist1.Equals( min ) )
-            hero.CurLane = Hero.Lane.middleMain;
+            hero.curLane = Hero.Lane.middleMain;
         if ( dist2.Equals( min ) )
-            hero.CurLane = Hero.Lane.leftMain;
+            hero.curLane = Hero.Lane.leftMain;
         if ( dist3.Equals( min ) )
-            hero.CurLane = Hero.Lane.rightMain;
+            hero.curLane = Hero.Lane.rightMain;
     }
 
 }

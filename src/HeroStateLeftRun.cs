@@ -44,7 +44,7 @@ public class HeroStateLeftRun : IEventListener, IState
 
         GameLogic.Instance.AttachListener( this, 2604u );
 
-        hero.TargetDir = MathUtilLite.ApproximateDir(hero.CurRoadDir);
+        hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
 
     }
 
@@ -76,16 +76,16 @@ public class HeroStateLeftRun : IEventListener, IState
     {
         Vector3 vHeroCurPos = hero.transform.position;
 
-        switch ( hero.CurLane )
+        switch ( hero.curLane )
         {
             case Hero.Lane.middleMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.LeftDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = hero.RoadBasePos + hero.RoadOffset + hero.RightDir * 4;
+                hero.LaneTargetPos = hero.PickUpPos + hero.CenterMoveCur + hero.MoveCurRight * 4;
                 break;
             default:
                 // For any other lane the target is the hero's own position, which cancels any
@@ -94,9 +94,9 @@ public class HeroStateLeftRun : IEventListener, IState
                 break;
         }
 
-        if ( Vector3.Dot( vHeroCurPos - hero.CurRoadPos, hero.CurRoadDir ) > 0.0f )
+        if ( Vector3.Dot( vHeroCurPos - hero.pickUpDoorWorldPos, hero.LastMoveDir ) > 0.0f )
         {
-            hero.CurRoadPos = hero.RoadBasePos + hero.RoadOffset;
+            hero.pickUpDoorWorldPos = hero.PickUpPos + hero.CenterMoveCur;
         }
 
         float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
@@ -104,7 +104,7 @@ public class HeroStateLeftRun : IEventListener, IState
 
         float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // Moves forward at normal run speed; there is no duration countdown in this state.
-        Vector3 vDisplacementUse = hero.CurRoadDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
 
         hero.MoveHeroByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();

@@ -51,24 +51,23 @@ public class HeroStateNoGravityRouting : IEventListener, IState
     {
         Log.LogPrint( "HeroStateRouting.OnEnter: prevState: " + _fromState );
         destRouteEnterDoor = ( param1 as RouteEnterDoor );
-        // The door is used here before its null check below, so a null door fails at this line.
-        curDistance = destRouteEnterDoor.StartDistance;
+        //out of route
+        if ( destRouteEnterDoor == null || destRouteEnterDoor.routePointsArray == null )
+        {
+            Log.LogError( "HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
+            hero.SwitchState((int)Hero.State.Running, null, null);
+            return;
+        }
+        curDistance = destRouteEnterDoor.routeXOffset;
 
         curProgress = 0.0f;
         // Route speed starts at the door's start speed and changes every step, unlike the fixed
         // run speed used in FlyRouting.
-        routeSpeed = destRouteEnterDoor.StartSpeed;
+        routeSpeed = destRouteEnterDoor.velocity;
 
         CalculateRouteEndInfo();
 
-        //out of route
-        if ( destRouteEnterDoor == null || destRouteEnterDoor.RouteCurve == null )
-        {
-            Log.LogError( "HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + destRouteEnterDoor );
-            hero.SwitchState((int)Hero.State.Running, null, null);
-        }
-
-        hero.AnimCtrl.Jump();
+        hero.anictrl.Jump();
 
         GameLogic.Instance.AttachListener( this, 2604u );
     }
@@ -77,12 +76,12 @@ public class HeroStateNoGravityRouting : IEventListener, IState
     {
         Log.LogPrint( "HeroStateRouting.OnLeave: nextState: " + _toState );
         Log.LogPrint( "HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount );
-        hero.CurRoadDir = hero.CurPreCalRouteEndRoadDir;
-        hero.CurRoadPos = hero.CurPreCalRouteEndPos;
+        hero.LastMoveDir = hero.CurPreCalRouteEndRoadDir;
+        hero.pickUpDoorWorldPos = hero.CurPreCalRouteEndPos;
 
         // Actors within 2000 of the hero are cleared on leaving the jump, so none are left near
         // the landing point.
-        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.CurRaceProcess, hero.transform.position, 2000);
+        BlockCtrl.instance.CleanJRActorByDistanceFly(BlockCtrl.instance.blockCur, hero.transform.position, 2000);
 
         if ( GameLogic.HasInstance )
         {
@@ -92,7 +91,7 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
     public void OnUpdate()
     {
-        hero.HandleInputForNoGravityJump( InputCtrl.GetCurrentInput(), destRouteEnterDoor.LaneMask );
+        hero.HandleInputForNoGravityJump( InputCtrl.GetCurrentInput(), destRouteEnterDoor.laneMask );
     }
 
     public void OnFixedUpdate()
@@ -114,12 +113,12 @@ public class HeroStateNoGravityRouting : IEventListener, IState
 
         // Going up slows the jump and going down speeds it up. As an example, a start speed of 20
         // with a heading whose up component is 0.5 drops to 19.5 after one step.
-        float displacementCos = Vector3.Dot( hero.CurRoadDir, MathUtilLite.UpDir );
+        float displacementCos = Vector3.Dot( hero.LastMoveDir, MathUtilLite.UpDir );
         routeSpeed = routeSpeed - displacementCos;
         // The floor on speed keeps the hero moving forward, so it always reaches the end of the
         // route.
-        if ( routeSpeed < destRouteEnterDoor.MinSpeed )
-            routeSpeed = destRouteEnterDoor.MinSpeed;
+        if ( routeSpeed < destRouteEnterDoor.fVelocityPlus )
+            routeSpeed = destRouteEnterDoor.fVelocityPlus;
 
         float displacementDelta = curSpeed * routeSpeed;
 
@@ -141,15 +140,15 @@ public class HeroStateNoGravityRouting : IEventListener, IState
     private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
     {
         curDisplacement = Mathf.Clamp01( curDisplacement );
-        prevPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, prevFrameDisplacement );
-        curPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevFrameDisplacement );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement );
 
         // if offset is not too small
         if ( curDisplacement > 0.001f )
         {
-            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, curDisplacement - 0.001f );
-            hero.TargetDir = curPos - lastPos;
-            hero.CurRoadDir = hero.TargetDir;
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement - 0.001f );
+            hero.MoveCurDir = curPos - lastPos;
+            hero.LastMoveDir = hero.MoveCurDir;
         }
 
         Vector3 deltaPosCur = curPos - prevPos;
@@ -165,18 +164,18 @@ public class HeroStateNoGravityRouting : IEventListener, IState
         // Only the horizontal heading is adjusted, so the model stays upright while climbing and
         // falling.
         hero.AdjustHeroDirXZ();
-        hero.CurRoadPos = curPos;
+        hero.pickUpDoorWorldPos = curPos;
 
-        switch (hero.CurLane)
+        switch (hero.curLane)
         {
             case Hero.Lane.middleMain:
                 hero.LaneTargetPos = curPos;
                 break;
             case Hero.Lane.leftMain:
-                hero.LaneTargetPos = curPos + hero.LeftDir * 4;
+                hero.LaneTargetPos = curPos + hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                hero.LaneTargetPos = curPos + hero.RightDir * 4;
+                hero.LaneTargetPos = curPos + hero.MoveCurRight * 4;
                 break;
         }
     }
@@ -186,8 +185,8 @@ public class HeroStateNoGravityRouting : IEventListener, IState
     /// </summary>
     public void CalculateRouteEndInfo()
     {
-        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 1.0f );
-        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.RouteCurve, 0.99f );
+        hero.CurPreCalRouteEndPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, 1.0f );
+        Vector3 offsetPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, 0.99f );
         hero.CurPreCalRouteEndRoadDir = MathUtilLite.ApproximateDir( hero.CurPreCalRouteEndPos - offsetPos );
     }
 

@@ -51,7 +51,14 @@ public class HeroStateRouting : IEventListener, IState
         // The door arrives as the previous state's parameter; a non-null current parameter
         // overrides its starting progress.
         m_routeDoor = prevParam as RouteEnterDoor;
-        m_distance = m_routeDoor.m_moveSpeed;
+        // With no door or route the hero falls straight back to running.
+        if (m_routeDoor == null || m_routeDoor.routePointsArray == null)
+        {
+            Log.LogWarning("HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + m_routeDoor);
+            m_hero.SwitchState((int)Hero.HeroStateID.run, null, null);
+            return;
+        }
+        m_distance = m_routeDoor.routeXOffset;
         if (curParam != null)
         {
             m_distance = (float)curParam;
@@ -63,24 +70,17 @@ public class HeroStateRouting : IEventListener, IState
         // running state.
         CalculateRouteEndInfo();
 
-        // With no door or route the hero falls straight back to running.
-        if (m_routeDoor == null || m_routeDoor.route == null)
-        {
-            Log.LogWarning("HeroStateRouting.OnEnter: invalid door, switch back to run, door: " + m_routeDoor);
-            m_hero.SwitchState((int)Hero.HeroStateID.run, null, null);
-        }
-
         GameLogic.Instance.AttachListener(this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE);
     }
 
     public void OnLeave(IState nextState, object param0, object param1)
     {
         Log.LogError("HeroStateRouting.OnLeave: nextState: " + nextState);
-        Log.LogError("HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + m_hero.m_curCalRouteEndRoadDir + " frameCount: " + Time.frameCount);
+        Log.LogError("HeroStateRouting.OnLeave: CurPreCalRouteEndRoadDir: " + m_hero.CurPreCalRouteEndRoadDir + " frameCount: " + Time.frameCount);
         // The running state continues along the route's exit direction and measures past its end
         // point.
-        m_hero.m_preAdjustDir = m_hero.m_curCalRouteEndRoadDir;
-        m_hero.m_routeEndPosition = m_hero.m_calRouteEndPosition;
+        m_hero.LastMoveDir = m_hero.CurPreCalRouteEndRoadDir;
+        m_hero.pickUpDoorWorldPos = m_hero.CurPreCalRouteEndPos;
         if (GameLogic.HasInstance) GameLogic.Instance.DetachListener(this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE);
     }
 
@@ -103,27 +103,27 @@ public class HeroStateRouting : IEventListener, IState
     private void HandleMovements(float fDeltaTime)
     {
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
-        float newRouteDistanceBase = timeForward * GameInfoData.instance.m_moveSpeed;
+        float newRouteDistanceBase = timeForward * GameInfoData.instance.RunSpeed;
 
         // Progress is a fraction scaled by the door's total distance; the previous position is
         // taken before advancing so the step offset can be found.
-        float routePreDistance = m_distance * m_routeDoor.totalDistance;
+        float routePreDistance = m_distance * m_routeDoor.InvRouteLength;
 
         m_distance += newRouteDistanceBase;
         // Progress is capped at the door's maximum so the hero never runs past the route's end.
-        if (m_distance > m_routeDoor.maxRouteDistance)
+        if (m_distance > m_routeDoor.RouteLength)
         {
-            m_distance = m_routeDoor.maxRouteDistance;
+            m_distance = m_routeDoor.RouteLength;
         }
 
-        m_routeDistance = m_distance * m_routeDoor.totalDistance;
+        m_routeDistance = m_distance * m_routeDoor.InvRouteLength;
 
         CalCurDirAndPos(routePreDistance, m_routeDistance, fDeltaTime);
 
         GameInfoData.instance.AccumRaceDistance(timeForward);
 
         // Reaching the cap ends routing and switches to running.
-        if (m_distance >= m_routeDoor.maxRouteDistance)
+        if (m_distance >= m_routeDoor.RouteLength)
         {
             m_hero.SwitchState((int)Hero.HeroStateID.run, null, null);
         }
@@ -133,21 +133,21 @@ public class HeroStateRouting : IEventListener, IState
     {
         // Spline sampling takes a 0 to 1 parameter, so the current distance is clamped.
         routeDistance = Mathf.Clamp01(routeDistance);
-        m_splinePrePos = MathUtilLite.Interp(m_routeDoor.route, preRouteDistance);
-        m_splineCurPos = MathUtilLite.Interp(m_routeDoor.route, routeDistance);
+        m_splinePrePos = MathUtilLite.Interp(m_routeDoor.routePointsArray, preRouteDistance);
+        m_splineCurPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, routeDistance);
         // Direction is the chord over the last 0.001 of the route; near the start there is no
         // room, so the previous direction is kept.
         if (routeDistance > 0.001f)
         {
-            Vector3 newPos = MathUtilLite.Interp(m_routeDoor.route, routeDistance - 0.001f);
-            m_hero.m_adjustDir = m_splineCurPos - newPos;
-            m_hero.m_preAdjustDir = m_hero.m_adjustDir;
+            Vector3 newPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, routeDistance - 0.001f);
+            m_hero.MoveCurDir = m_splineCurPos - newPos;
+            m_hero.LastMoveDir = m_hero.MoveCurDir;
         }
         Vector3 offset = m_splineCurPos - m_splinePrePos;
 
-        float speed = GameInfoData.instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fSeconds);
+        float speed = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale(fSeconds);
         Vector3 basePosition = m_hero.transform.position;
-        Vector3 desiredPosition = m_hero.m_lateralDesiredPosition;
+        Vector3 desiredPosition = m_hero.LaneTargetPos;
         desiredPosition.y = basePosition.y;
         // Lateral easing toward the lane position is capped by the lateral max velocity per step,
         // then added to the spline step.
@@ -155,20 +155,20 @@ public class HeroStateRouting : IEventListener, IState
         Vector3 adjust = newPosition - basePosition;
         m_hero.MoveHeroByController(fSeconds, adjust + offset);
         m_hero.AdjustHeroDir();
-        m_hero.m_routeEndPosition = m_splineCurPos;
+        m_hero.pickUpDoorWorldPos = m_splineCurPos;
 
         // Lanes sit 4 units either side of the spline point, so the target is set for the next
         // step.
-        switch (m_hero.m_curLane)
+        switch (m_hero.curLane)
         {
             case Hero.Lane.middleMain:
-                m_hero.m_lateralDesiredPosition = m_splineCurPos;
+                m_hero.LaneTargetPos = m_splineCurPos;
                 break;
             case Hero.Lane.leftMain:
-                m_hero.m_lateralDesiredPosition = m_splineCurPos + m_hero.m_curHorizontalLeftDir * 4;
+                m_hero.LaneTargetPos = m_splineCurPos + m_hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                m_hero.m_lateralDesiredPosition = m_splineCurPos + m_hero.m_curHorizontalRightDir * 4;
+                m_hero.LaneTargetPos = m_splineCurPos + m_hero.MoveCurRight * 4;
                 break;
         }
 
@@ -176,17 +176,17 @@ public class HeroStateRouting : IEventListener, IState
 
     private void AdjustCurLane()
     {
-        if ((m_routeDoor.laneMask & (int)m_hero.m_curLane) == 0)
+        if ((m_routeDoor.laneMask & (int)m_hero.curLane) == 0)
         {
-            m_hero.m_curLane = Hero.Lane.middleMain;
+            m_hero.curLane = Hero.Lane.middleMain;
         }
     }
 
     public void CalculateRouteEndInfo()
     {
-        m_hero.m_calRouteEndPosition = MathUtilLite.Interp(m_routeDoor.route, 1f);
+        m_hero.CurPreCalRouteEndPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, 1f);
         // End direction comes from the last 1% of the spline, from 0.99 to 1.
-        Vector3 routeEndNextPosition = MathUtilLite.Interp(m_routeDoor.route, 0.99f);
-        m_hero.m_curCalRouteEndRoadDir = MathUtilLite.ApproximateDir(m_hero.m_calRouteEndPosition - routeEndNextPosition);
+        Vector3 routeEndNextPosition = MathUtilLite.Interp(m_routeDoor.routePointsArray, 0.99f);
+        m_hero.CurPreCalRouteEndRoadDir = MathUtilLite.ApproximateDir(m_hero.CurPreCalRouteEndPos - routeEndNextPosition);
     }
 }

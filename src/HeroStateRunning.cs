@@ -38,7 +38,7 @@ public class HeroStateRunning : IEventListener, IState
         GameLogic.Instance.AttachListener(this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE);
 
        // Running keeps the exit direction of the route, snapped by ApproximateDir.
-       m_hero.m_adjustDir = MathUtilLite.ApproximateDir(m_hero.m_preAdjustDir);
+       m_hero.MoveCurDir = MathUtilLite.ApproximateDir(m_hero.LastMoveDir);
     }
 
     public void OnLeave(IState nextState, object param0, object param1)
@@ -67,38 +67,38 @@ public class HeroStateRunning : IEventListener, IState
 
         // Lane targets sit 4 units left or right of the centre line; an unknown lane holds the
         // current position.
-        switch (m_hero.m_curLane)
+        switch (m_hero.curLane)
         {
             case Hero.Lane.middleMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition+ m_hero.m_curOffsetPos;
+                m_hero.LaneTargetPos = m_hero.PickUpPos+ m_hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalLeftDir * 4;
+                m_hero.LaneTargetPos = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalRightDir * 4;
+                m_hero.LaneTargetPos = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurRight * 4;
                 break;
             default:
-                m_hero.m_lateralDesiredPosition = curPos;
+                m_hero.LaneTargetPos = curPos;
                 break;
         }
 
         // Once the hero passes the stored route end along its heading, the end point follows the
         // current centre line.
-        if(Vector3.Dot( curPos - m_hero.m_routeEndPosition, m_hero.m_preAdjustDir) >0)
+        if(Vector3.Dot( curPos - m_hero.pickUpDoorWorldPos, m_hero.LastMoveDir) >0)
         {
-            m_hero.m_routeEndPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos;
+            m_hero.pickUpDoorWorldPos = m_hero.PickUpPos + m_hero.CenterMoveCur;
         }
 
 
         // calculate new position
-        float speed = GameInfoData.instance.m_lateralMaxVelocity * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
-        Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.m_lateralDesiredPosition, curPos,1f, speed);
+        float speed = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
+        Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.LaneTargetPos, curPos,1f, speed);
         Vector3 adjust = newPosition - curPos;
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
         // Forward motion is the heading times move speed; the lateral move is capped by the
         // lateral max velocity.
-        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.instance.m_moveSpeed * timeForward;
+        Vector3 offset = m_hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         m_hero.MoveHeroByController(fDeltaTime, offset + adjust);
 

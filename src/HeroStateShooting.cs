@@ -40,7 +40,7 @@ public class HeroStateShooting : IEventListener, IState
         CheckLine();
         GameLogic.Instance.AttachListener(this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE);
 
-        m_hero.m_adjustDir = MathUtilLite.ApproximateDir(m_hero.m_preAdjustDir);
+        m_hero.MoveCurDir = MathUtilLite.ApproximateDir(m_hero.LastMoveDir);
         Debug.Log("shooting enter");
         m_hero.shoot();
     }
@@ -72,36 +72,36 @@ public class HeroStateShooting : IEventListener, IState
     {
         Vector3 curPos = m_hero.transform.position;
 
-        switch (m_hero.m_curLane)
+        switch (m_hero.curLane)
         {
             case Hero.Lane.middleMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos;
+                m_hero.LaneTargetPos = m_hero.PickUpPos + m_hero.CenterMoveCur;
                 break;
             case Hero.Lane.leftMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalLeftDir * 4;
+                m_hero.LaneTargetPos = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurLeft * 4;
                 break;
             case Hero.Lane.rightMain:
-                m_hero.m_lateralDesiredPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalRightDir * 4;
+                m_hero.LaneTargetPos = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurRight * 4;
                 break;
             // An unknown lane keeps the previous desired position.
             default:
                 break;
         }
 
-        if (Vector3.Dot(curPos - m_hero.m_routeEndPosition, m_hero.m_preAdjustDir) > 0)
+        if (Vector3.Dot(curPos - m_hero.pickUpDoorWorldPos, m_hero.LastMoveDir) > 0)
         {
-            m_hero.m_routeEndPosition = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos;
+            m_hero.pickUpDoorWorldPos = m_hero.PickUpPos + m_hero.CenterMoveCur;
         }
 
 
         // calculate new position
-        float speed = GameInfoData.instance.m_heroShootSpeed * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
+        float speed = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale(fDeltaTime);
         // Lateral speed scales with device tilt, so a level device gives no sideways movement.
         speed *= Mathf.Abs(Input.acceleration.x);
-        Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.m_lateralDesiredPosition, curPos, 1f, speed);
+        Vector3 newPosition = MathUtilLite.TryToMoveToPosWithSpeed(m_hero.LaneTargetPos, curPos, 1f, speed);
         Vector3 adjust = newPosition - curPos;
         float timeForward = GameCtrl.Instance.FixByTimeScale(fDeltaTime);
-        Vector3 offset = m_hero.m_preAdjustDir * GameInfoData.instance.m_moveSpeed * timeForward;
+        Vector3 offset = m_hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         m_hero.MoveHeroFlyByController(fDeltaTime, offset + adjust);
 
@@ -112,9 +112,9 @@ public class HeroStateShooting : IEventListener, IState
     private void CheckLine()
     {
         Vector3 nowhero = m_hero.transform.position;
-        Vector3 p1 = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos;
-        Vector3 p2 = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalLeftDir * 4;
-        Vector3 p3 = m_hero.m_hitOutPosition + m_hero.m_curOffsetPos + m_hero.m_curHorizontalRightDir * 4;
+        Vector3 p1 = m_hero.PickUpPos + m_hero.CenterMoveCur;
+        Vector3 p2 = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurLeft * 4;
+        Vector3 p3 = m_hero.PickUpPos + m_hero.CenterMoveCur + m_hero.MoveCurRight * 4;
 
         float d1 = MathUtilLite.DistancePow(nowhero, p1);
         float d2 = MathUtilLite.DistancePow(nowhero, p2);
@@ -123,16 +123,16 @@ public class HeroStateShooting : IEventListener, IState
         float min = Mathf.Min(d1, d2, d3);
         if (d1.Equals(min))
         {
-            m_hero.m_curLane = Hero.Lane.middleMain;
+            m_hero.curLane = Hero.Lane.middleMain;
         }
         if (d2.Equals(min))
         {
-            m_hero.m_curLane = Hero.Lane.leftMain;
+            m_hero.curLane = Hero.Lane.leftMain;
         }
 
         if (d3.Equals(min))
         {
-            m_hero.m_curLane = Hero.Lane.rightMain;
+            m_hero.curLane = Hero.Lane.rightMain;
         }
 
     }

@@ -24,14 +24,14 @@ public class HeroStateStart : IState
     public void OnEnter(StateMachine machine, IState prevState, object prevParam, object curParam)
     {
         Log.LogError("HeroStateRunning.OnEnter: from " + prevState);
-        m_hero.animationCtrl.Start_Stand();
-        Debug.Log("m_hero.animationCtrl.Start_Stand ();");
+        m_hero.anictrl.Start_Stand();
+        Debug.Log("m_hero.anictrl.Start_Stand ();");
     }
 
     public void OnLeave(IState nextState, object param0, object param1)
     {
         // Leaving the stand pose plays the start animation.
-        m_hero.animationCtrl.Start_Begin();
+        m_hero.anictrl.Start_Begin();
     }
 
     public void OnUpdate()

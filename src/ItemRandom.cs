@@ -44,6 +44,6 @@ public class ItemRandom : JRActor
 
         JRActor actor = BlockCtrl.instance.GetJRActor("Goods/" + itemNames[index]);
 
-        ComUtil.AddGameObjectTo(actor.transform, cachedTransform);
+        ComUtil.AddGameObjectTo(actor.transform, CachedTransform);
     }
 }

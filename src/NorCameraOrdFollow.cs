@@ -44,7 +44,7 @@ public class NorCameraOrdFollow : IState
 
         // Only the three main lanes are handled; for any other lane the camera is left where it is
         // this step.
-        switch (cam.hero.CurLane)
+        switch (cam.hero.curLane)
         {   
             case Hero.Lane.leftMain:
             case Hero.Lane.middleMain:
@@ -61,13 +61,13 @@ public class NorCameraOrdFollow : IState
     private void DebugFollow(float delta)
     {
         var deltaTime = GameCtrl.Instance.FixByTimeScale(Time.deltaTime);
-        var heroPos = cam.hero.cachedTransform.position;
-        var heroRot = cam.hero.cachedTransform.rotation;
+        var heroPos = cam.hero.CachedTransform.position;
+        var heroRot = cam.hero.CachedTransform.rotation;
 
-        var camPos = cam.cachedTransform.position;
+        var camPos = cam.CachedTransform.position;
 
-        cam.cachedTransform.position = heroPos + heroRot * new Vector3(0, 2.0f, -5f);
-        cam.cachedTransform.localRotation = heroRot;
+        cam.CachedTransform.position = heroPos + heroRot * new Vector3(0, 2.0f, -5f);
+        cam.CachedTransform.localRotation = heroRot;
     }
 
     public void OnLateUpdate()
@@ -80,24 +80,24 @@ public class NorCameraOrdFollow : IState
     /// </summary>
     private void HandleLeftRunMode(float delta, NormalParam nParam)
     {
-        var heroPos = cam.hero.cachedTransform.position;
-        var heroRot = cam.hero.cachedTransform.rotation;
+        var heroPos = cam.hero.CachedTransform.position;
+        var heroRot = cam.hero.CachedTransform.rotation;
 
         // Flattened to the horizontal plane so hero pitch never tilts the follow frame;
         // LookRotation below needs a non-zero vector.
-        var heroRotLook = cam.hero.LookDir;
+        var heroRotLook = cam.hero.MoveCurDir;
         heroRotLook.y = 0;
         heroRotLook.Normalize();
         var norHeroRotLook = Quaternion.LookRotation(heroRotLook, MathUtilLite.Up);
 
 
 
-        var heroPos2road = cam.hero.RoadSideDir;
+        var heroPos2road = cam.hero.MoveCurRight;
         var heroUpDir = MathUtilLite.Up;
-        var heroCenterPos = cam.hero.RoadCenterPos;
+        var heroCenterPos = cam.hero.PickUpPos + cam.hero.CenterMoveCur;
 
-        var camPos = cam.cachedTransform.position;
-        var camRot = cam.cachedTransform.rotation;
+        var camPos = cam.CachedTransform.position;
+        var camRot = cam.CachedTransform.rotation;
 
         var heroPos2RoadCenter = heroPos - heroCenterPos;
         // Signed sideways distance of the hero from the road center along the road's side axis.
@@ -136,7 +136,7 @@ public class NorCameraOrdFollow : IState
             Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
 
-        cam.cachedTransform.position = norStdCamPos;
+        cam.CachedTransform.position = norStdCamPos;
 
 
         // The look target follows the hero sideways but is clamped to lookLOffLimitRoadCenter.
@@ -156,7 +156,7 @@ public class NorCameraOrdFollow : IState
 
         var lookRot = new Quaternion();
         lookRot.SetLookRotation(C2TargetPos, MathUtilLite.Up);
-        cam.cachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
+        cam.CachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
 
     }
 
@@ -167,20 +167,20 @@ public class NorCameraOrdFollow : IState
     private void HandleGround(float delta, NormalParam nParam)
     {
         
-        var heroPos = cam.hero.cachedTransform.position;
-        var heroRot = cam.hero.cachedTransform.rotation;
+        var heroPos = cam.hero.CachedTransform.position;
+        var heroRot = cam.hero.CachedTransform.rotation;
 
-        var heroRotLook = cam.hero.LookDir;
+        var heroRotLook = cam.hero.MoveCurDir;
         heroRotLook.y = 0;
         heroRotLook.Normalize();
         var norHeroRotLook = Quaternion.LookRotation(heroRotLook, MathUtilLite.Up);
 
-        var heroPos2road = cam.hero.RoadSideDir;
+        var heroPos2road = cam.hero.MoveCurRight;
         var heroUpDir = MathUtilLite.Up;
-        var heroCenterPos = cam.hero.RoadCenterPos;
+        var heroCenterPos = cam.hero.PickUpPos + cam.hero.CenterMoveCur;
 
-        var camPos = cam.cachedTransform.position;
-        var camRot = cam.cachedTransform.rotation;
+        var camPos = cam.CachedTransform.position;
+        var camRot = cam.CachedTransform.rotation;
 
        
         var heroPos2RoadCenter = heroPos - heroCenterPos;
@@ -222,7 +222,7 @@ public class NorCameraOrdFollow : IState
         camPos +=
             Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
-        cam.cachedTransform.position = camPos;
+        cam.CachedTransform.position = camPos;
 
         // Reuses the signed distance but clamps it with the look limit, which may differ from the
         // position limit used above.
@@ -238,7 +238,7 @@ public class NorCameraOrdFollow : IState
 
         var lookRot = new Quaternion();
         lookRot.SetLookRotation(C2TargetPos, MathUtilLite.Up);
-        cam.cachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
+        cam.CachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
         
     }
 
@@ -248,24 +248,24 @@ public class NorCameraOrdFollow : IState
     /// </summary>
     private void HandleFly(float delta, NormalParam nParam)
     {
-        var heroPos = cam.hero.cachedTransform.position;
-        var heroRot = cam.hero.cachedTransform.rotation;
+        var heroPos = cam.hero.CachedTransform.position;
+        var heroRot = cam.hero.CachedTransform.rotation;
 
-        var heroRotLook = cam.hero.LookDir;
+        var heroRotLook = cam.hero.MoveCurDir;
         heroRotLook.y = 0;
         heroRotLook.Normalize();
         var norHeroRotLook = Quaternion.LookRotation(heroRotLook, MathUtilLite.Up);
 
-        var heroPos2road = cam.hero.RoadSideDir;
+        var heroPos2road = cam.hero.MoveCurRight;
         var heroUpDir = MathUtilLite.Up;
-        var heroCenterPos = cam.hero.RoadCenterPos;
+        var heroCenterPos = cam.hero.PickUpPos + cam.hero.CenterMoveCur;
 
         // Because of this, the hero-to-center vector has no vertical part and only the sideways
         // offset remains in the dot product.
         heroCenterPos.y = heroPos.y;
 
-        var camPos = cam.cachedTransform.position;
-        var camRot = cam.cachedTransform.rotation;
+        var camPos = cam.CachedTransform.position;
+        var camRot = cam.CachedTransform.rotation;
 
         var heroPos2RoadCenter = heroPos - heroCenterPos;
         var heroPos2roadDisDot = Vector3.Dot(heroPos2road, heroPos2RoadCenter);
@@ -296,7 +296,7 @@ public class NorCameraOrdFollow : IState
 
         camPos += Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
-        cam.cachedTransform.position = camPos;
+        cam.CachedTransform.position = camPos;
 
 
         heroDisAbs = heroPos2roadDisDotSign * 
@@ -311,7 +311,7 @@ public class NorCameraOrdFollow : IState
 
         var lookRot = new Quaternion();
         lookRot.SetLookRotation(C2TargetPos, MathUtilLite.Up);
-        cam.cachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
+        cam.CachedTransform.rotation = Quaternion.Lerp(camRot, lookRot, nParam.rotAdjSpeedRatio * delta);
 
     }
 
@@ -379,8 +379,8 @@ public class NorCameraOrdFollow : IState
     /// </summary>
     private void _HandleMainRoadRouting(float delta)
     {
-        var heroPos = cam.hero.cachedTransform.position;
-        var heroRot = cam.hero.cachedTransform.rotation;
+        var heroPos = cam.hero.CachedTransform.position;
+        var heroRot = cam.hero.CachedTransform.rotation;
 
         var camLookPoint =
             heroPos
@@ -391,12 +391,12 @@ public class NorCameraOrdFollow : IState
              + heroRot * cam.normalParam.norStdPosFromHeroOffset;
 
         // 20 * delta of 1 or more snaps straight to the goal position.
-        cam.cachedTransform.position = Vector3.Lerp(cam.cachedTransform.position, camPos, 20 * delta);
+        cam.CachedTransform.position = Vector3.Lerp(cam.CachedTransform.position, camPos, 20 * delta);
 
-        var c2targetPos = camLookPoint - cam.cachedTransform.position;
+        var c2targetPos = camLookPoint - cam.CachedTransform.position;
         c2targetPos.Normalize();
         var lookRot = new Quaternion();
         lookRot.SetLookRotation(c2targetPos, MathUtilLite.Up);
-        cam.cachedTransform.rotation = Quaternion.Lerp(cam.cachedTransform.rotation, lookRot, 3 * delta);
+        cam.CachedTransform.rotation = Quaternion.Lerp(cam.CachedTransform.rotation, lookRot, 3 * delta);
     }
 }

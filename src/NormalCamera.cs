@@ -91,8 +91,8 @@ public class NormalCamera : JRActor, IEventListener
     public void getHero()
     {
         hero = GameCtrl.Instance.hero;
-        cachedTransform.position = hero.cachedTransform.position+highGroundParam.norStdPosFromHeroOffset;
-        cachedTransform.rotation = Quaternion.identity;
+        CachedTransform.position = hero.CachedTransform.position+highGroundParam.norStdPosFromHeroOffset;
+        CachedTransform.rotation = Quaternion.identity;
     }
 
     /// <summary>
@@ -101,8 +101,8 @@ public class NormalCamera : JRActor, IEventListener
     /// </summary>
     public void GameRelive()
     {
-        cachedTransform.position = hero.cachedTransform.position + normalParam.norStdPosFromHeroOffset;
-        cachedTransform.rotation = Quaternion.identity;
+        CachedTransform.position = hero.CachedTransform.position + normalParam.norStdPosFromHeroOffset;
+        CachedTransform.rotation = Quaternion.identity;
         nowParam.CopyFrom(normalParam);
         SwitchState((int)StateId.NorCameraOrdFollow, null, null);
     }
@@ -129,8 +129,8 @@ public class NormalCamera : JRActor, IEventListener
     {
         get
         {
-            var heroSideDir = MathUtilLite.ApproximateDir(hero.LookDir);
-            var camPos = cachedTransform.position;
+            var heroSideDir = MathUtilLite.ApproximateDir(hero.MoveCurDir);
+            var camPos = CachedTransform.position;
 
             if (heroSideDir.x == 0)
             {

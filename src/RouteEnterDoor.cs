@@ -28,6 +28,8 @@ public class RouteEnterDoor : JRActor {
 	public float velocity = 25f;
 	public float fVelocityPlus = 20;
 	public float timeOffset = 1f;
+	/// <summary>Lanes (Hero.Lane bits) the hero may change to while on this route.</summary>
+	public int laneMask = Hero.powerUpAllSwitch;
 	
 	//----------
 
@@ -110,6 +112,26 @@ public class RouteEnterDoor : JRActor {
 		}
 	}
 	
+	
+	/// <summary>
+	/// Length of the route: the polyline through its points, the padded end points left out.
+	/// </summary>
+	public float RouteLength{
+		get{
+			float length = 0.0f;
+			for (int i = 2; i < routePointsArray.Length - 1; i++)
+			{
+				length += Vector3.Distance(routePointsArray[i - 1], routePointsArray[i]);
+			}
+			return length;
+		}
+	}
+	
+	public float InvRouteLength{
+		get{
+			return 1.0f / RouteLength;
+		}
+	}
 	
 	//路线类型
 	public enum RouteType{

@@ -9,10 +9,10 @@ public class ShootEnd : AGoods
 	
 	public override void OnTrigger (ActorTrigger bSelf)
 	{
-		if (this == bSelf) 
+		if (enterTrigger == bSelf) 
 		{
 
-			// Only the trigger's own owner reacts; the pickup is handed back to BlockCtrl and the
+			// Only its enter trigger counts; the pickup is handed back to BlockCtrl and the
 			// hero leaves shooting only if shooting is its current state.
 			BlockCtrl.instance.PutJRActor (this);
 			if(GameCtrl.Instance.hero.GetCurState().GetStateID()==EHeroState.heroShooting)

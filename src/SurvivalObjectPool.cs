@@ -35,7 +35,7 @@ public class SurvivalObjectPool<T> : ObjectPool<T> where T : ISurvialObject
 
     public void StopCheckSurvival()
     {
-        TimeMgr.instance.RemoveInterval(OnOneSecondCheck);
+        TimeMgr.instance.RemoveIntervalLate(OnOneSecondCheck);
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ public abstract class Zombie : AObstacle
             Debug.Log(hero.GetCurState().GetStateID());
             // A slide, by animation or by hero state, kills the zombie instead of hurting the
             // hero.
-            if (hero.animationCtrl.curAnimationState == HeroAnimationCtrl.AnimationState.slide || hero.GetCurState().GetStateID() == (int)Hero.HeroStateID.slide)
+            if (hero.anictrl.aniState == HeroAnimationCtrl.AnimationState.slide || hero.GetCurState().GetStateID() == (int)Hero.HeroStateID.slide)
             {
                 Die();
             }
