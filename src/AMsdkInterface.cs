@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public delegate void OnMsdkLoginOK();
+public delegate void OnMsdkLoginFail(string errMsg);
+public delegate void OnMsdkNeedLogin(string param);
+public delegate void OnPayFinish();
+public delegate void OnPayNeedLogin();
+
 /// <summary>
 /// Msdk抽象接口
 /// </summary>

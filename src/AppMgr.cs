@@ -99,6 +99,19 @@ public class AppMgr : EventDispatcher,IEventListener {
 
 
 	static public bool s_isEditorPlatform = false;												// 编辑器平台标识
+	
+	// The editor or the Windows player: no phone SDK to call.
+	static public bool isWin32 {
+		get {
+			return UnityEngine.Application.isEditor || UnityEngine.Application.platform == RuntimePlatform.WindowsPlayer;
+		}
+	}
+	
+	// Set to silence Log.Assert and to take keyboard input on any platform.
+	static public bool MAIN_LOGIC_FLAG = false;
+	
+	// Set to stop PlatformMgr polling the network state.
+	static public bool DisableCheckNetState = false;
 	 
 	// 程序运行的分辨率信息
 	static private int s_ScreenWidth = 960;														// 运行分辨率宽度
@@ -209,10 +222,18 @@ public class AppMgr : EventDispatcher,IEventListener {
 
 	
 	static public string ResFileExt { get { return ".bytes"; } }
+	static public string TtlExt { get { return ".ttl"; } }
 	
 	// res file struct
 	static public string InnerResRoot { get { return "InnerR"; } }
 	static public string InnerResName { get { return "InnerR"; } }
+	
+	// downloaded resources, their rif and resMd5.ini
+	static public string sLocalResDir { get { return ProgramRoot + "/" + UserResDir; } }
+	
+	// the resource version the rif carries, and the name of the rif's date row
+	static public string s_LatestResVer = null;
+	static public string s_created_date_name = "created_date";
 	
 	// enviorment
 	static private string s_ProgramRoot = null;												// persistent data path

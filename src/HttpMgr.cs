@@ -11,6 +11,18 @@ public class HttpMgr : EventDispatcher,
     static HttpMgr instance = null;
 
     /// <summary>
+    /// Events the routines queue here. A connected routine is started by its EV_CONNECTED.
+    /// </summary>
+    public const uint EV_CONNECTED = (uint)EventKeyDefine.HTTP_STARTROUTINE;
+    public const uint EV_CONNECT_FAIL = 3103;
+    public const uint EV_NET_SIGNAL_EXCEPT = 3104;
+    public const uint EV_NO_NETWORK = 3105;
+    public const uint EV_PROGRESS = 3106;
+    public const uint EV_COMPLETE = 3107;
+    public const uint EV_REDOWNLOAD = 3108;
+    public const uint EV_302_305 = 3109;
+
+    /// <summary>
     /// Guards httpRtnList. Start, terminate and wait all run under it, so a long WaitTermination
     /// blocks registration from other threads.
     /// </summary>
@@ -110,7 +122,7 @@ public class HttpMgr : EventDispatcher,
 
             for (int i = 0; i < httpRtnList.Count; i++) {
 
-                if (prf.curDownCoreResDic.ContainsKey(httpRtnList[i].res_idt)) {
+                if (prf.m_coreRes.ContainsKey(httpRtnList[i].m_sMsgArg)) {
                     httpRtnList[i].SetTerminateFlag();
                     httpRtnList[i].WaitTermination();
                     httpRtnTermList.Add(httpRtnList[i]);
@@ -135,7 +147,7 @@ public class HttpMgr : EventDispatcher,
 
             for (int i = 0; i < httpRtnList.Count; i++) {
 
-                if (prf.curDownNormalResDic.ContainsKey(httpRtnList[i].res_idt)) {
+                if (prf.m_entries.ContainsKey(httpRtnList[i].m_sMsgArg)) {
                     httpRtnList[i].SetTerminateFlag();
                     httpRtnList[i].WaitTermination();
                 }

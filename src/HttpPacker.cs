@@ -7,6 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class HttpPacker {
 
+    public const string Const_SLASH_FIELD = "/";
+
     string tp;//POST/GET
     uint rngBgn;
     uint rngEnd;

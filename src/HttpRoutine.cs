@@ -101,8 +101,8 @@ public class HttpRoutine : BasicThread
 				}
 				else if (m_triedTimes > ctryTimes)
 				{
-					HttpMgr.httpMgr.RemoveRoutine(this);
-					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
+					HttpMgr.Instance.RemoveRoutine(this);
+					HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
 					 return;
 				}
 			}
@@ -138,7 +138,7 @@ public class HttpRoutine : BasicThread
 	}
 	public string ResUrl
 	{
-		get { return m_httpPacker.m_sResPath; }
+		get { return m_httpPacker.Path; }
 	}
 	public uint ResponseCode
 	{
@@ -249,7 +249,7 @@ public class HttpRoutine : BasicThread
 	}
 	public void UpdateBasedOn305_302()
 	{
-		HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_302_305, this);
+		HttpMgr.Instance.QueueEvent(HttpMgr.EV_302_305, this);
 	}
 	public static bool SetHostAndResUrlByHttpUrl(string sLocation, ref string sHostUrl, ref string sResUrl, ref int nPost)
 	{
@@ -361,8 +361,8 @@ public class HttpRoutine : BasicThread
 		}
 		else
 		{
-			HttpMgr.httpMgr.RemoveRoutine(this);
-			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
+			HttpMgr.Instance.RemoveRoutine(this);
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
 		}
 	}
 	void _ConnectAsyncWithIp()//the nmuber of connect try
@@ -381,8 +381,8 @@ public class HttpRoutine : BasicThread
 		}
 		else
 		{
-			HttpMgr.httpMgr.RemoveRoutine(this);
-			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
+			HttpMgr.Instance.RemoveRoutine(this);
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//connect failed
 		}
 	}
 	static void CallBackMethod(IAsyncResult ar)
@@ -409,14 +409,14 @@ public class HttpRoutine : BasicThread
 				tc.SendBufferSize = 1024*10;
 				tc.SendTimeout = 1000 * 10;
 			
-				HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECTED, hr);//connected
+				HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECTED, hr);//connected
 				
 			}
 		}
 		catch (System.Exception e)
 		{
-			HttpMgr.httpMgr.RemoveRoutine(hr);
-			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_CONNECT_FAIL, hr.m_sMsgArg);//connect failed
+			HttpMgr.Instance.RemoveRoutine(hr);
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, hr.m_sMsgArg);//connect failed
 			Log.LogError("HttpRoutine.CallBackMethod: exception " + e.Message);
 		}
 
@@ -437,7 +437,7 @@ public class HttpRoutine : BasicThread
 			SetTerminateFlag();
 			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
 			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.InnerException.Message);
-			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 			return false;
 		}
 		ResetUnpackerAndReceiveBuffer();
@@ -453,7 +453,7 @@ public class HttpRoutine : BasicThread
 				if (PlatformMgr.Instance.GetMobileNet() == (int)PlatformConst.NetConnect.NO_NET)
 				{
 					Log.LogPrint("HttpMgr.HttpThread.OnePass: NO_NET " + m_sMsgArg);
-					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NO_NETWORK, this);
+					HttpMgr.Instance.QueueEvent(HttpMgr.EV_NO_NETWORK, this);
 					return false;
 				}
 
@@ -461,7 +461,7 @@ public class HttpRoutine : BasicThread
 				if (!m_TCPClient.Connected)
 				{
 					Log.LogPrint("HttpMgr.HttpThread.OnePass: NET_SIGNAL_EXCEPT " + m_sMsgArg);
-					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
+					HttpMgr.Instance.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 				}
 				if (ns.DataAvailable)
 				{
@@ -497,9 +497,9 @@ public class HttpRoutine : BasicThread
 							{
 								if (m_IEventNetIO != null)
 								{
-									m_IEventNetIO.OnProgress(mP, this);
+									m_IEventNetIO.OnProgress(m_sMsgArg, mP);
 								}
-								HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_PROGRESS, m_sMsgArg, mP);
+								HttpMgr.Instance.QueueEvent(HttpMgr.EV_PROGRESS, m_sMsgArg, mP);
 								ResetBuffer();
 
 							}
@@ -510,7 +510,7 @@ public class HttpRoutine : BasicThread
 				if (tmpTS.TotalSeconds > nHttpTimeout)
 				{
 					Log.LogPrint("HttpMgr.HttpThread.OnePass: ROUTINE_REDOWNLOAD " + m_sMsgArg);
-					HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
+					HttpMgr.Instance.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
 					return false;
 				}
 
@@ -522,7 +522,7 @@ public class HttpRoutine : BasicThread
 			SetTerminateFlag();
 			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.Message);
 			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Receive: " + e.InnerException.Message);
-			HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
 			return false;
 		}
 
@@ -535,7 +535,7 @@ public class HttpRoutine : BasicThread
 				return false;
 			case 404:
 				Log.LogWarning("HttpRoutine.OnePass: 404: " + m_sMsgArg);
-				HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
+				HttpMgr.Instance.QueueEvent(HttpMgr.EV_REDOWNLOAD, this);
 				return false;
 			default:
 				{
@@ -544,9 +544,9 @@ public class HttpRoutine : BasicThread
 					{
 						if (m_IEventNetIO != null)
 						{
-							m_IEventNetIO.OnFinish(this);
+							m_IEventNetIO.OnFinished(this);
 						}
-						HttpMgr.httpMgr.QueueEvent(HttpMgr.EV_COMPLETE, this);//complete
+						HttpMgr.Instance.QueueEvent(HttpMgr.EV_COMPLETE, this);//complete
 					}
 					if (IsTerminateFlagSet())
 					{
@@ -574,7 +574,7 @@ public class HttpRoutine : BasicThread
 		while (!IsTerminateFlagSet() && OnePass()) { }
 		Disconnect();
 		Release();
-		HttpMgr.httpMgr.RemoveRoutine(this);
+		HttpMgr.Instance.RemoveRoutine(this);
 	}
 
 	//inner classes

@@ -33,6 +33,11 @@ public class NetMgr : EventDispatcher, IEventListener
     /// 一次tcp connect 最长时间
     /// </summary>
     public const int TCP_CONNECT_TIMEOUT_SECONDS = 10000;
+
+    /// <summary>
+    /// The flags PlatformMgr passes to TGCPInterface.CreateAndInit.
+    /// </summary>
+    public const int defaultGameIndex = 0;
     /// <summary>
     /// Holds a tagTFRAMEHEAD_STOP_REASON value that the send and receive threads write when they
     /// detect a lost session.
@@ -298,7 +303,7 @@ public class NetMgr : EventDispatcher, IEventListener
         mCurrentTry = new ConnectTry();
         // This is a blocking DNS lookup on the calling thread. All addresses are stored, but
         // _ConnectAsyncWithUrl only uses m_hosts[0].
-        IPAddress[] hosts = Dns.GetHostAddresses(AppMgr.SERVERHOST);
+        IPAddress[] hosts = Dns.GetHostAddresses(AppMgr.s_GameServerIP);
         for (int i = 0; i < hosts.Length; i++)
         {
             mCurrentTry.m_hosts.Add(hosts[i]);
@@ -324,10 +329,10 @@ public class NetMgr : EventDispatcher, IEventListener
         GameRunningFlag.instance.AddFlag(GameRunningFlagType.NET_ESTABLISHING);
 
         // The seed is reset on every attempt, so each retry may pick a different port from
-        // AppMgr.SERVERPORT while the host stays the same.
+        // AppMgr.s_GameServerPorts while the host stays the same.
         UnityEngine.Random.seed = Environment.TickCount;
         IPAddress hostIp = mCurrentTry.m_hosts[0];
-		int port = AppMgr.SERVERPORT[UnityEngine.Random.Range(0, AppMgr.SERVERPORT.Length)];
+		int port = AppMgr.s_GameServerPorts[UnityEngine.Random.Range(0, AppMgr.s_GameServerPorts.Length)];
 
         // try this host for 3 times
         TLogHelper.Log(TLogCategories.NET, "HttpMgr._ConnectAsyncWithUrl: try url: " + hostIp.ToString() +
@@ -617,7 +622,7 @@ public class NetMgr : EventDispatcher, IEventListener
     {
         // Appended behind whatever is pending. The sender thread sends in insertion order.
         CSMsgC outMsg = new CSMsgC();
-        outMsg.up = (int)CSCmd.CMD_BEAT_C;
+        outMsg.nCmd = (int)CSCmd.CMD_BEAT_C;
         lock (m_senderCS)
         {
             msgSendQueue.Add(new NetPkgSuitcase(outMsg, false, 0, 0));
@@ -743,7 +748,7 @@ public class NetMgr : EventDispatcher, IEventListener
                 if (pkgToSend != null)
                 {
                     //发送数据
-                    TLogHelper.Log(TLogCategories.NET, "NetMgr.SenderThread.Main: sending cmd id: " + pkgToSend.up.ToString());
+                    TLogHelper.Log(TLogCategories.NET, "NetMgr.SenderThread.Main: sending cmd id: " + pkgToSend.nCmd.ToString());
 
                     //序列化
                     tsf4g_tdr_csharp.TdrWriteBuf outWriter = new tsf4g_tdr_csharp.TdrWriteBuf(ref mSendBuffer, mSendBuffer.Length);
@@ -927,7 +932,7 @@ public class NetMgr : EventDispatcher, IEventListener
                     if (isError != TdrError.ErrorType.TDR_NO_ERROR)
                     {
                         throw new Exception("ReceiverThread, ScanPackets: visualize error: " +
-                                            TdrError.getErrorString(isError) + "! recv Packet Cmd:" + pkg.us);
+                                            TdrError.getErrorString(isError) + "! recv Packet Cmd:" + pkg.nCmd);
                     }
                 }
                 catch (Exception ex)
@@ -938,11 +943,11 @@ public class NetMgr : EventDispatcher, IEventListener
                 if (pkg != null)
                 {
 
-                    TLogHelper.LogError(TLogCategories.NET, "NetMgr.ReceiverThread.ScanPackets: packet.cmd id:" + pkg.us + " nEno error: " + pkg.ur);
+                    TLogHelper.LogError(TLogCategories.NET, "NetMgr.ReceiverThread.ScanPackets: packet.cmd id:" + pkg.nCmd + " nEno error: " + pkg.nEno);
                     //数据nEno为不为0
-                    if (pkg.ur != (int) ENetConErr.ERROR_SUCC)
+                    if (pkg.nEno != (int) ENetConErr.ERROR_SUCC)
                     {
-                        NetMgr.instance.QueueEvent((uint)SysEventType.NET_CON_LOST_FORCE, new DoAfter(DoAfterDisconnect.ServerCmdErrJustTip, pkg.ur.ToString()),null);
+                        NetMgr.instance.QueueEvent((uint)SysEventType.NET_CON_LOST_FORCE, new DoAfter(DoAfterDisconnect.ServerCmdErrJustTip, pkg.nEno.ToString()),null);
                     }
                     packageQueue.Enqueue(pkg);
                 }
@@ -965,8 +970,8 @@ public class NetMgr : EventDispatcher, IEventListener
                 CSMsgS package = packageQueue.Dequeue();
                 //请求命令数据类型，主要通过这里 分发服务接受协议
                 TLogHelper.Log(TLogCategories.NET, "NetMgr.ReceiverThread.Main: receiving cmd id: " +
-                                                 package.us.ToString());
-                playerGameBehaviour.QueueEvent((uint) package.us, package, null);
+                                                 package.nCmd.ToString());
+                playerGameBehaviour.QueueEvent((uint) package.nCmd, package, null);
             }
         }
     }

@@ -101,3 +101,28 @@ public class LodCtrlEventDefs
 {
     public const uint LodLevelChange = 2900;
 }
+
+/// <summary>
+/// NetMgr's connection events, queued on NetMgr beside the server messages, whose ids are their
+/// command ids: this block is above any command id.
+/// </summary>
+public enum SysEventType : uint
+{
+    NET_CON_ESTABLISH_NEW_TRY = 3000,
+    NET_CON_ESTABLISH_RE_TRY = 3001,
+    NET_CON_ESTABLISH_SUCC = 3002,
+    NET_CON_ESTABLISH_FAILED = 3003,
+    NET_CON_LOST = 3004,
+    NET_CON_LOST_FORCE = 3005,
+    LOGOUT_MSDK = 3006,
+}
+
+/// <summary>
+/// HttpMgr's keys; HttpMgr's EV_ events follow them in this block.
+/// </summary>
+public enum EventKeyDefine : uint
+{
+    HTTP_CORE = 3100,
+    HTTP_REGISTROUTINE = 3101,
+    HTTP_STARTROUTINE = 3102,
+}

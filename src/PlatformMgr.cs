@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Android;
 
 /// <summary>
 /// 平台管理.
@@ -231,9 +230,9 @@ public class PlatformMgr : EventDispatcher, IEventListener
         Log.LogError("PlatformMgr.InitPlatFormInfo:...........................");
         // MAC, APN and proxy are read once at start; only APN and proxy are refreshed when the
         // network changes.
-        m_info.mac_address = AndroidUtil.GetMacAddress();
-        m_info.apn = AndroidUtil.GetApn();
-        m_info.proxy = AndroidUtil.GetApnProxy();
+        m_info.mac_address = Android.instance.GetMacAddress();
+        m_info.apn = Android.instance.GetApn();
+        m_info.proxy = Android.instance.GetApnProxy();
 
         PrintPlatformInfo();
     }
@@ -281,8 +280,8 @@ public class PlatformMgr : EventDispatcher, IEventListener
         {
             Log.LogError("PlatformMgr.DetectNetChange: previous net=" + m_info.m_cache_net_state.ToString() + " , new net=" + Application.internetReachability.ToString());
             m_info.m_cache_net_state = Application.internetReachability;
-            m_info.apn = AndroidUtil.GetApn();
-            m_info.proxy = AndroidUtil.GetApnProxy();
+            m_info.apn = Android.instance.GetApn();
+            m_info.proxy = Android.instance.GetApnProxy();
         }
     }    
 
@@ -322,7 +321,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
         // The MaxValue start is overwritten right away, so the result is always what AndroidUtil
         // returns.
         ulong remainning = ulong.MaxValue;
-        remainning = AndroidUtil.GetStorageRemainning();
+        remainning = Android.instance.GetStorageRemainning();
         return remainning;
     }
     /**
@@ -331,12 +330,12 @@ public class PlatformMgr : EventDispatcher, IEventListener
     public ulong GetStorageTotal()
     {
         ulong total = ulong.MaxValue;
-        total = AndroidUtil.GetStorageTotal();
+        total = Android.instance.GetStorageTotal();
         return total;
     }
     public void Gc()
     {
-        AndroidUtil.Gc();
+        Android.instance.Gc();
     }
 
 
@@ -350,4 +349,15 @@ public class PlatformMgr : EventDispatcher, IEventListener
         return 0;
     }
     #endregion
+}
+
+public class PlatformConst
+{
+    /// <summary>
+    /// The values of PlatformMgr.GetMobileNet.
+    /// </summary>
+    public enum NetConnect
+    {
+        NO_NET = (int)PlatformMgr.MobileNet_.MobileNet_No,
+    }
 }

@@ -273,11 +273,11 @@ public class ResEntryIO
 
     public int OnProgress(HttpRoutine.Progress _progress, ResCheckEntry _entry)
     {
-        if (_progress == null || _progress.buffer == null)
+        if (_progress == null || _progress.m_DataReceived == null)
         {
             return 0;
         }
-        int process_length = _progress.range_length;
+        int process_length = _progress.m_nDoneBytes;
         if (process_length <= 0)
         {
             return 0;
@@ -303,7 +303,7 @@ public class ResEntryIO
             res_mem_buffer = tmp;
         }
         // copy buffer 
-        Array.Copy(_progress.buffer, _progress.offset, res_mem_buffer, res_mem_size, process_length);
+        Array.Copy(_progress.m_DataReceived, _progress.m_nLastRcvByteSize, res_mem_buffer, res_mem_size, process_length);
         res_mem_size += process_length;
 
         // Data is flushed to disk once more than 1 MB is buffered, which bounds memory for each

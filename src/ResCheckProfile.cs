@@ -7,7 +7,7 @@ using UnityEngine;
 /// Holds the checksum tables for bundled and downloaded resources, and the download queue with its
 /// progress counters; only core entries are ever queued or counted.
 /// </summary>
-public class ResCheckProfile
+public class ResCheckProfile : IEventNetIO
 {
     public enum ProfileStatus
     {
@@ -216,7 +216,7 @@ public class ResCheckProfile
     public bool LoadInnerRFile()
     {
         bool ret = false;
-        string LoadRFileFullName = AppMgr.sLoadResFilePackageName + "/" + AppMgr.sLoadResFileName;
+        string LoadRFileFullName = AppMgr.InnerResRoot + "/" + AppMgr.InnerResName;
         TextAsset asset = Resources.Load(LoadRFileFullName) as TextAsset;
         if (asset != null)
         {
@@ -284,7 +284,7 @@ public class ResCheckProfile
             int i = 0;
             while (i < cnt)
             {//遍历所有描述内容，将遇到的字段一次解析...
-                if (contents[i] == AppMgr.s_latest_res_ver_name)
+                if (contents[i] == AppMgr.ResourceVersionKey)
                 {
                     if (_LatestResVer != null)
                     {
@@ -353,7 +353,7 @@ public class ResCheckProfile
     public bool OuterRFileFromLocalFile()
     {
         bool ret = false;
-        string rifFullName = AppMgr.sLocalResDir + "/" + AppMgr.s_res_rif_name;
+        string rifFullName = AppMgr.sLocalResDir + "/" + AppMgr.PlatformRifFile;
         if (File.Exists(rifFullName))
         {
             try
@@ -376,7 +376,7 @@ public class ResCheckProfile
     public bool FromBuffer(byte[] _buffer)
     {
         //首先处理编辑器|window平台
-        if (AppMgr.IsOfflineInWindow)
+        if (AppMgr.isWin32)
         {
             return _FromBuffer_PC(_buffer);
         }
@@ -552,10 +552,10 @@ public class ResCheckProfile
 
     public void OnFinished(HttpRoutine _httpLoad)
     {
-        ResCheckEntry entry = GetEntry(_httpLoad.result);
+        ResCheckEntry entry = GetEntry(_httpLoad.m_sMsgArg);
         // OnFinished always returns 0, so this adds nothing.
         m_totalAmountBaseAlreadyDown += entry.OnFinished();
-        if (_httpLoad.isFal)
+        if (_httpLoad.ConnectFailed)
         {
             // A failed transfer is rechecked and queued again, with no limit on retries.
             entry.CheckStatus(true);

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDefine;
 using System.IO;
 
 /// <summary>
@@ -168,7 +167,7 @@ public class ResMgr : EventDispatcher, IEventListener
     public bool ReqRelease(string resName)
     {
         AssetBundle bundle = null;
-        if (ReleaseSecurityCheck(resName))
+        if (ReleaseSecurityCheck(resName) && null != bundle)
         {
             bundle.Unload(false);
             return true;
@@ -179,9 +178,9 @@ public class ResMgr : EventDispatcher, IEventListener
     bool ReleaseSecurityCheck(string resName)
     {
         bool ret = true;
-        lock (syncRoot)
+        lock (QUEUE_LOCK)
         {
-            foreach (IEvent iter in lstEvtAccList)
+            foreach (IEvent iter in pendingEventQ)
             {
                 if (iter.GetKey() == EVT_RES_LOADED && (iter.GetParam1() as string) == resName)
                 {
@@ -189,7 +188,7 @@ public class ResMgr : EventDispatcher, IEventListener
                     break;
                 }
             }
-            foreach (IEvent iter in lstPubAccList)
+            foreach (IEvent iter in processingEventQ)
             {
                 if (iter.GetKey() == EVT_RES_LOADED && (iter.GetParam1() as string) == resName)
                 {
@@ -268,7 +267,7 @@ public class ResMgr : EventDispatcher, IEventListener
         {
             // A copy under persistentDataPath is used in place of the streaming assets copy, so a
             // downloaded bundle overrides the shipped one.
-            unityAsynLoadReqIns = new WWW((File.Exists(AppMgr.persistentDataPath + "/" + resname + AppMgr.aviableEnd) ? AppMgr.persistentDataPath_www : AppMgr.streamingAssetsPath_www) + "/" + resname + AppMgr.aviableEnd);
+            unityAsynLoadReqIns = new WWW((File.Exists(AppMgr.ProgramRoot + "/" + resname + AppMgr.ResFileExt) ? AppMgr.ProgramRootUrl : AppMgr.StreamingAssetsRoot) + "/" + resname + AppMgr.ResFileExt);
         }
 
         public bool isOK { get { return (null != unityAsynLoadReqIns) ? (null == unityAsynLoadReqIns.error) : false; } }

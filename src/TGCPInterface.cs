@@ -167,3 +167,13 @@ public class TGCPInterface
         return m_isInit;
     }
 }
+
+/// <summary>
+/// Non-zero returns of TGCP_Send and TGCP_Recv.
+/// </summary>
+public enum TGCP_ERROR
+{
+    TGCP_ERR_SEND_FAILTURE = -1,
+    TGCP_ERR_SEND_UNCOMPLETED = -2,
+    TGCP_ERR_PEER_STOPPED_SESSION = -3,
+}
