@@ -66,7 +66,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         // Lifecycle state kept by EngineLoop.
-        [NonSerialized] internal bool m_Awoken, m_Live, m_Started, m_Starting;
+        [NonSerialized] internal bool m_Awoken, m_Live, m_Started;
         [NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] internal List<InvokeEntry> m_Invokes = new List<InvokeEntry>();
 
@@ -100,7 +100,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo m = Messages.Find(GetType(), methodName);
+            MethodInfo m = Messages.Find(GetType(), methodName, value != null);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -217,26 +217,33 @@ namespace UnityEngine
     {
         static Dictionary<Type, Dictionary<string, MethodInfo>> s_Cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
-        internal static MethodInfo Find(Type type, string name)
+        internal static MethodInfo Find(Type type, string name) { return Find(type, name, false); }
+
+        /// <summary>The most derived method of that name; one taking the argument (or none) is preferred as asked.</summary>
+        internal static MethodInfo Find(Type type, string name, bool withArg)
         {
             Dictionary<string, MethodInfo> byName;
             if (!s_Cache.TryGetValue(type, out byName)) s_Cache[type] = byName = new Dictionary<string, MethodInfo>();
+            string key = withArg ? name + "/1" : name;
             MethodInfo m;
-            if (byName.TryGetValue(name, out m)) return m;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
-            {
+            if (byName.TryGetValue(key, out m)) return m;
+            MethodInfo other = null;
+            for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length <= 1) { m = mi; break; }
-                if (m != null) break;
-            }
-            byName[name] = m;
+                {
+                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
+                    int n = mi.GetParameters().Length;
+                    if (n == (withArg ? 1 : 0)) { m = mi; break; }
+                    if (n <= 1 && other == null) other = mi;
+                }
+            byName[key] = m = m ?? other;
             return m;
         }
 
         /// <summary>Calls the method if the type has it; a method returning IEnumerator is started as a coroutine.</summary>
         internal static bool Call(MonoBehaviour mb, string name, object arg, bool passArg)
         {
-            MethodInfo m = Find(mb.GetType(), name);
+            MethodInfo m = Find(mb.GetType(), name, passArg);
             if (m == null) return false;
             object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
             object r;

@@ -9,7 +9,8 @@
 //                               and paths, the Resources cache and root, Screen, pending Invokes.
 //   EngineLoop.Frame()          runs one frame (does nothing once the game has quit).
 //   EngineLoop.RunFrames(n)     runs n frames, stopping early if the game quits.
-//   EngineLoop.RunSeconds(s)    runs frames until s more seconds of game time have passed.
+//   EngineLoop.RunSeconds(s)    runs frames until s more seconds of game time have passed (while
+//                               timeScale is 0 a frame counts as FrameSeconds, so it ends).
 //   EngineLoop.Quit()           OnApplicationQuit on every behaviour, then OnDisable/OnDestroy on
 //                               every object; IsQuitting is true from then on, HasQuit when done.
 //                               Application.Quit() asks for it; it happens at the end of the frame.
@@ -70,22 +71,22 @@ namespace UnityEngine
             for (int i = 0; i < n && !HasQuit; i++) Frame();
         }
 
+        /// <summary>Frames until that much game time has passed (a frame at timeScale 0 counts FrameSeconds).</summary>
         public static void RunSeconds(float seconds)
         {
-            double end = Time.s_Time + seconds - 1e-6;
-            while (!HasQuit && Time.s_Time < end)
+            double left = seconds - 1e-6;
+            while (!HasQuit && left > 0)
             {
-                double before = Time.s_Time;
                 Frame();
-                if (Time.s_Time == before && Time.timeScale == 0) break;
+                left -= Time.s_DeltaTime > 0 ? Time.s_DeltaTime : FrameSeconds;
             }
         }
 
         public static void Frame()
         {
             if (HasQuit) return;
-            if (Time.frameCount > 0) Time.s_Time += Time.s_DeltaTime;
             Time.s_DeltaTime = FrameSeconds * Time.timeScale;
+            if (Time.frameCount > 0) Time.s_Time += Time.s_DeltaTime;
             Time.s_UnscaledTime = Time.frameCount * (double)FrameSeconds;
             Time.frameCount++;
             if (BeforeFrame != null) BeforeFrame();
@@ -349,7 +350,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get { return s_TimeScale; }
-            set { s_TimeScale = Math.Max(0f, value); s_DeltaTime = EngineLoop.FrameSeconds * s_TimeScale; }
+            set { s_TimeScale = Math.Max(0f, value); }
         }
 
         internal static void Reset()

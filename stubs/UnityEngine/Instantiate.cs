@@ -81,7 +81,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || f.IsLiteral) continue;
                     if (!IsEngineType(t) && !f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0) continue;
                     list.Add(f);
                 }
@@ -133,7 +133,7 @@ namespace UnityEngine
                 }
                 return l;
             }
-            if (vt.IsClass && vt.IsSerializable && !typeof(Delegate).IsAssignableFrom(vt) && !IsEngineType(vt)
+            if (vt.IsClass && (vt.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(vt) && !IsEngineType(vt)
                 && (vt.Namespace == null || !vt.Namespace.StartsWith("System")))
             {
                 object n = Activator.CreateInstance(vt, true);

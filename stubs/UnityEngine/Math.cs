@@ -178,7 +178,7 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
 
-        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+        static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a + 0f; }
 
         static Quaternion Normalize(Quaternion q)
         {

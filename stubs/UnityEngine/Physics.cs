@@ -7,8 +7,10 @@
 //  - after each fixed step (and after CharacterController.Move, for that controller), every pair of
 //    enabled colliders on active objects that overlaps, at least one being a trigger, sends
 //    OnTriggerEnter(other) to both objects' behaviours when the overlap begins and
-//    OnTriggerExit(other) when it ends (no Rigidbody is needed; a pair whose collider is disabled,
-//    deactivated or destroyed is dropped without an exit, as in Unity 4);
+//    OnTriggerExit(other) when it ends. As in Unity, one of the two must move as a body: be a
+//    CharacterController or have a Rigidbody on its object or a parent (kinematic is fine); two
+//    plain colliders never trigger each other. A pair whose collider is disabled, deactivated or
+//    destroyed is dropped without an exit, as in Unity 4;
 //  - Rigidbody.velocity moves its object each fixed step unless isKinematic (no gravity, no
 //    collision response; useGravity, mass and drag are state only);
 //  - CharacterController.Move slides the box axis by axis (y, then x, then z), stops at solid
@@ -204,12 +206,13 @@ namespace UnityEngine
             List<ControllerColliderHit> hits = new List<ControllerColliderHit>();
             bool wasGrounded = m_Grounded;
             bool grounded = false;
+            List<KeyValuePair<Collider, Bounds>> solids = Physics.Solids(this);
             foreach (int axis in new int[] { 1, 0, 2 })
             {
                 float d = motion[axis];
                 if (d == 0f && axis != 1) continue;
                 Collider hitCol;
-                float moved = Physics.SweepAxis(this, axis, d, wasGrounded || grounded, out hitCol);
+                float moved = Physics.SweepAxis(this, solids, axis, d, wasGrounded || grounded, out hitCol);
                 Vector3 p = t.position;
                 p[axis] += moved;
                 t.position = p;
@@ -301,7 +304,8 @@ namespace UnityEngine
             foreach (Collider c in s_Colliders) if (c.Usable) live.Add(c);
             int n = live.Count;
             Bounds[] b = new Bounds[n];
-            for (int i = 0; i < n; i++) b[i] = live[i].bounds;
+            bool[] body = new bool[n];
+            for (int i = 0; i < n; i++) { b[i] = live[i].bounds; body[i] = live[i] is CharacterController || live[i].attachedRigidbody != null; }
             HashSet<long> now = new HashSet<long>();
             List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
             if (only != null)
@@ -309,7 +313,7 @@ namespace UnityEngine
                 int k = live.IndexOf(only);
                 if (k >= 0)
                     for (int j = 0; j < n; j++)
-                        if (j != k && (live[j].isTrigger || only.isTrigger) && Overlap(b[k], b[j], 0f)) Note(only, live[j], now, entered);
+                        if (j != k && (live[j].isTrigger || only.isTrigger) && (body[j] || body[k]) && Overlap(b[k], b[j], 0f)) Note(only, live[j], now, entered);
             }
             else
             {
@@ -324,7 +328,7 @@ namespace UnityEngine
                     {
                         int j = order[oj];
                         if (b[j].min.x >= maxX) break;
-                        if ((live[i].isTrigger || live[j].isTrigger) && Overlap(b[i], b[j], 0f)) Note(live[i], live[j], now, entered);
+                        if ((live[i].isTrigger || live[j].isTrigger) && (body[i] || body[j]) && Overlap(b[i], b[j], 0f)) Note(live[i], live[j], now, entered);
                     }
                 }
             }
@@ -362,7 +366,17 @@ namespace UnityEngine
         }
 
         /// <summary>How far the controller can move along one axis before a solid box; the box stopped at, if any.</summary>
-        internal static float SweepAxis(CharacterController cc, int axis, float d, bool grounded, out Collider hit)
+        /// <summary>The solid boxes a controller can stop at (not its own hierarchy's), with their bounds.</summary>
+        internal static List<KeyValuePair<Collider, Bounds>> Solids(CharacterController cc)
+        {
+            List<KeyValuePair<Collider, Bounds>> r = new List<KeyValuePair<Collider, Bounds>>();
+            Transform root = cc.transform;
+            foreach (Collider c in s_Colliders)
+                if (c != cc && !c.isTrigger && c.Usable && !c.transform.IsChildOf(root)) r.Add(new KeyValuePair<Collider, Bounds>(c, c.bounds));
+            return r;
+        }
+
+        internal static float SweepAxis(CharacterController cc, List<KeyValuePair<Collider, Bounds>> solids, int axis, float d, bool grounded, out Collider hit)
         {
             hit = null;
             Bounds me = cc.bounds;
@@ -370,11 +384,10 @@ namespace UnityEngine
             const float eps = 1e-4f;
             float allowed = d;
             float climb = 0f;
-            Transform root = cc.transform;
-            foreach (Collider c in s_Colliders)
+            foreach (KeyValuePair<Collider, Bounds> kv in solids)
             {
-                if (c == cc || c.isTrigger || !c.Usable || c.transform.IsChildOf(root)) continue;
-                Bounds ob = c.bounds;
+                Collider c = kv.Key;
+                Bounds ob = kv.Value;
                 Vector3 on = ob.min, ox = ob.max;
                 bool other = true;
                 for (int i = 0; i < 3 && other; i++)
