@@ -160,6 +160,7 @@ namespace UnityEngine
         internal float m_WaitUntil;
         internal int m_WaitFrame;
         internal bool m_Done;
+        internal List<Coroutine> m_Waiters;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -198,15 +199,26 @@ namespace UnityEngine
                 if (!more)
                 {
                     m_Stack.Pop();
-                    if (m_Stack.Count == 0) { Stop(); return; }
-                    continue;
+                    if (m_Stack.Count > 0) continue;
+                    Stop();
+                    // as in Unity, a routine waiting on this one goes on at once
+                    if (m_Waiters != null)
+                        foreach (Coroutine w in m_Waiters.ToArray())
+                            if (!w.m_Done && w.m_Wait == this && !w.m_Owner.m_Destroyed) w.Step();
+                    return;
                 }
                 object y = top.Current;
                 if (y is IEnumerator) { m_Stack.Push((IEnumerator)y); continue; }
                 m_Wait = y;
                 m_WaitFrame = Time.frameCount;
                 if (y is WaitForSeconds) m_WaitUntil = Time.time + ((WaitForSeconds)y).m_Seconds;
-                if (y is Coroutine && ((Coroutine)y).m_Done) continue;
+                if (y is Coroutine)
+                {
+                    Coroutine inner = (Coroutine)y;
+                    if (inner.m_Done) continue;
+                    if (inner.m_Waiters == null) inner.m_Waiters = new List<Coroutine>();
+                    inner.m_Waiters.Add(this);
+                }
                 return;
             }
         }

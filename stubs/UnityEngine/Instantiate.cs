@@ -4,6 +4,8 @@
 // references to objects or components inside the copied hierarchy point at their copies; arrays,
 // List<T> and [Serializable] classes are copied deeply. The copy wakes up (Awake, OnEnable) only
 // once it is complete.
+// Unity's serialization rules are read from [Serializable]/[NonSerialized] (SYSLIB0050 is about .NET's formatters).
+#pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
 using System.Collections.Generic;
