@@ -70,8 +70,6 @@ namespace UnityEngine
         [NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] internal List<InvokeEntry> m_Invokes = new List<InvokeEntry>();
 
-        public bool useGUILayout { get; set; }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         /// <summary>Calls the method after time seconds, then every repeatRate seconds (game time).</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)

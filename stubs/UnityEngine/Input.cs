@@ -60,7 +60,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Mouse && !s_PrevMouse; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !s_Mouse && s_PrevMouse; }
-        public static int touchCount { get { return 0; } }
 
         /// <summary>True while actions are still queued.</summary>
         public static bool IsBusy { get { return s_Queue.Count > 0; } }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static void Break() { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static bool isDebugBuild { get { return false; } }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -37,7 +36,7 @@ namespace UnityEngine
 
     /// <summary>
     /// The desktop (Windows) player: isEditor false. persistentDataPath defaults to ./save (full
-    /// path), dataPath to ./Assets, streamingAssetsPath to dataPath/StreamingAssets; all three are
+    /// path, created when read), dataPath to ./Assets, streamingAssetsPath to dataPath/StreamingAssets; all three are
     /// settable by the start. Quit() asks EngineLoop to quit at the end of the frame.
     /// </summary>
     public static class Application
@@ -48,11 +47,16 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate = -1;
         public static bool runInBackground;
-        public static bool isPlaying { get { return true; } }
 
         public static string persistentDataPath
         {
-            get { return s_PersistentDataPath ?? Path.GetFullPath("save").Replace('\\', '/'); }
+            get
+            {
+                // like Unity's, the folder exists once asked for
+                string p = s_PersistentDataPath ?? Path.GetFullPath("save").Replace('\\', '/');
+                Directory.CreateDirectory(p);
+                return p;
+            }
             set { s_PersistentDataPath = value; }
         }
         public static string dataPath

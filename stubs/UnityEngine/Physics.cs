@@ -12,7 +12,7 @@
 //    plain colliders never trigger each other. A pair whose collider is disabled, deactivated or
 //    destroyed is dropped without an exit, as in Unity 4;
 //  - Rigidbody.velocity moves its object each fixed step unless isKinematic (no gravity, no
-//    collision response; useGravity, mass and drag are state only);
+//    collision response; useGravity is state only);
 //  - CharacterController.Move slides the box axis by axis (y, then x, then z), stops at solid
 //    (non-trigger) boxes, steps up ledges up to stepOffset while grounded, sets isGrounded when
 //    stopped moving down onto a box top, and sends OnControllerColliderHit for each box it stops at;
@@ -74,16 +74,6 @@ namespace UnityEngine
         public Vector3 size { get { return extents * 2f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
-        public bool Intersects(Bounds b)
-        {
-            Vector3 a0 = min, a1 = max, b0 = b.min, b1 = b.max;
-            return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
-        }
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a0 = min, a1 = max;
-            return p.x >= a0.x && p.x <= a1.x && p.y >= a0.y && p.y <= a1.y && p.z >= a0.z && p.z <= a1.z;
-        }
     }
 
     public class Collider : Component
@@ -129,11 +119,6 @@ namespace UnityEngine
         }
 
         internal bool Usable { get { return enabled && !m_Destroyed && m_GameObject != null && m_GameObject.IsLive; } }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Physics.RayBox(this, ray, maxDistance, out hitInfo);
-        }
     }
 
     public sealed class BoxCollider : Collider
@@ -150,15 +135,6 @@ namespace UnityEngine
         public float radius = 0.5f;
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return Vector3.one * (radius * 2f); } }
-    }
-
-    public sealed class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public float height = 2f;
-        internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f); } }
     }
 
     [Flags]
@@ -244,15 +220,8 @@ namespace UnityEngine
     public sealed class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
-        public float drag;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / Math.Max(mass, 1e-6f) * Time.fixedDeltaTime; }
     }
 
     public static class Physics
@@ -262,7 +231,6 @@ namespace UnityEngine
         static Dictionary<long, KeyValuePair<Collider, Collider>> s_Contacts = new Dictionary<long, KeyValuePair<Collider, Collider>>();
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         internal static void Reset()
         {
