@@ -19,7 +19,7 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public string stringParameter;
+        public string stringParameter = "";
     }
 
     public sealed class AnimationClip : Object
