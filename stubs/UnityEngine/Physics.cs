@@ -7,10 +7,12 @@
 //  - after each fixed step (and after CharacterController.Move, for that controller), every pair of
 //    enabled colliders on active objects that overlaps, at least one being a trigger, sends
 //    OnTriggerEnter(other) to both objects' behaviours when the overlap begins and
-//    OnTriggerExit(other) when it ends (no Rigidbody is needed; a pair whose collider is disabled,
-//    deactivated or destroyed is dropped without an exit, as in Unity 4);
+//    OnTriggerExit(other) when it ends. As in Unity, one of the two must move as a body: be a
+//    CharacterController or have a Rigidbody on its object or a parent (kinematic is fine); two
+//    plain colliders never trigger each other. A pair whose collider is disabled, deactivated or
+//    destroyed is dropped without an exit, as in Unity 4;
 //  - Rigidbody.velocity moves its object each fixed step unless isKinematic (no gravity, no
-//    collision response; useGravity, mass and drag are state only);
+//    collision response; useGravity is state only);
 //  - CharacterController.Move slides the box axis by axis (y, then x, then z), stops at solid
 //    (non-trigger) boxes, steps up ledges up to stepOffset while grounded, sets isGrounded when
 //    stopped moving down onto a box top, and sends OnControllerColliderHit for each box it stops at;
@@ -72,16 +74,6 @@ namespace UnityEngine
         public Vector3 size { get { return extents * 2f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
-        public bool Intersects(Bounds b)
-        {
-            Vector3 a0 = min, a1 = max, b0 = b.min, b1 = b.max;
-            return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
-        }
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a0 = min, a1 = max;
-            return p.x >= a0.x && p.x <= a1.x && p.y >= a0.y && p.y <= a1.y && p.z >= a0.z && p.z <= a1.z;
-        }
     }
 
     public class Collider : Component
@@ -127,11 +119,6 @@ namespace UnityEngine
         }
 
         internal bool Usable { get { return enabled && !m_Destroyed && m_GameObject != null && m_GameObject.IsLive; } }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Physics.RayBox(this, ray, maxDistance, out hitInfo);
-        }
     }
 
     public sealed class BoxCollider : Collider
@@ -148,15 +135,6 @@ namespace UnityEngine
         public float radius = 0.5f;
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return Vector3.one * (radius * 2f); } }
-    }
-
-    public sealed class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public float height = 2f;
-        internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f); } }
     }
 
     [Flags]
@@ -204,12 +182,13 @@ namespace UnityEngine
             List<ControllerColliderHit> hits = new List<ControllerColliderHit>();
             bool wasGrounded = m_Grounded;
             bool grounded = false;
+            List<KeyValuePair<Collider, Bounds>> solids = Physics.Solids(this);
             foreach (int axis in new int[] { 1, 0, 2 })
             {
                 float d = motion[axis];
                 if (d == 0f && axis != 1) continue;
                 Collider hitCol;
-                float moved = Physics.SweepAxis(this, axis, d, wasGrounded || grounded, out hitCol);
+                float moved = Physics.SweepAxis(this, solids, axis, d, wasGrounded || grounded, out hitCol);
                 Vector3 p = t.position;
                 p[axis] += moved;
                 t.position = p;
@@ -241,15 +220,8 @@ namespace UnityEngine
     public sealed class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
-        public float drag;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / Math.Max(mass, 1e-6f) * Time.fixedDeltaTime; }
     }
 
     public static class Physics
@@ -259,7 +231,6 @@ namespace UnityEngine
         static Dictionary<long, KeyValuePair<Collider, Collider>> s_Contacts = new Dictionary<long, KeyValuePair<Collider, Collider>>();
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         internal static void Reset()
         {
@@ -301,7 +272,8 @@ namespace UnityEngine
             foreach (Collider c in s_Colliders) if (c.Usable) live.Add(c);
             int n = live.Count;
             Bounds[] b = new Bounds[n];
-            for (int i = 0; i < n; i++) b[i] = live[i].bounds;
+            bool[] body = new bool[n];
+            for (int i = 0; i < n; i++) { b[i] = live[i].bounds; body[i] = live[i] is CharacterController || live[i].attachedRigidbody != null; }
             HashSet<long> now = new HashSet<long>();
             List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
             if (only != null)
@@ -309,7 +281,7 @@ namespace UnityEngine
                 int k = live.IndexOf(only);
                 if (k >= 0)
                     for (int j = 0; j < n; j++)
-                        if (j != k && (live[j].isTrigger || only.isTrigger) && Overlap(b[k], b[j], 0f)) Note(only, live[j], now, entered);
+                        if (j != k && (live[j].isTrigger || only.isTrigger) && (body[j] || body[k]) && Overlap(b[k], b[j], 0f)) Note(only, live[j], now, entered);
             }
             else
             {
@@ -324,7 +296,7 @@ namespace UnityEngine
                     {
                         int j = order[oj];
                         if (b[j].min.x >= maxX) break;
-                        if ((live[i].isTrigger || live[j].isTrigger) && Overlap(b[i], b[j], 0f)) Note(live[i], live[j], now, entered);
+                        if ((live[i].isTrigger || live[j].isTrigger) && (body[i] || body[j]) && Overlap(b[i], b[j], 0f)) Note(live[i], live[j], now, entered);
                     }
                 }
             }
@@ -362,7 +334,17 @@ namespace UnityEngine
         }
 
         /// <summary>How far the controller can move along one axis before a solid box; the box stopped at, if any.</summary>
-        internal static float SweepAxis(CharacterController cc, int axis, float d, bool grounded, out Collider hit)
+        /// <summary>The solid boxes a controller can stop at (not its own hierarchy's), with their bounds.</summary>
+        internal static List<KeyValuePair<Collider, Bounds>> Solids(CharacterController cc)
+        {
+            List<KeyValuePair<Collider, Bounds>> r = new List<KeyValuePair<Collider, Bounds>>();
+            Transform root = cc.transform;
+            foreach (Collider c in s_Colliders)
+                if (c != cc && !c.isTrigger && c.Usable && !c.transform.IsChildOf(root)) r.Add(new KeyValuePair<Collider, Bounds>(c, c.bounds));
+            return r;
+        }
+
+        internal static float SweepAxis(CharacterController cc, List<KeyValuePair<Collider, Bounds>> solids, int axis, float d, bool grounded, out Collider hit)
         {
             hit = null;
             Bounds me = cc.bounds;
@@ -370,11 +352,10 @@ namespace UnityEngine
             const float eps = 1e-4f;
             float allowed = d;
             float climb = 0f;
-            Transform root = cc.transform;
-            foreach (Collider c in s_Colliders)
+            foreach (KeyValuePair<Collider, Bounds> kv in solids)
             {
-                if (c == cc || c.isTrigger || !c.Usable || c.transform.IsChildOf(root)) continue;
-                Bounds ob = c.bounds;
+                Collider c = kv.Key;
+                Bounds ob = kv.Value;
                 Vector3 on = ob.min, ox = ob.max;
                 bool other = true;
                 for (int i = 0; i < 3 && other; i++)
