@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using tsf4g_tdr_csharp;
 using UnityEngine;
 
 using star_def;
