@@ -13,7 +13,7 @@ public class Car_Zombies : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        CameraShake.Instance.DoShake(); //调用相机抖动脚本中的震动函数。
+        CameraShake.instance.DoShake(); //调用相机抖动脚本中的震动函数。
         if (other.tag == "zombies")
             other.GetComponent<Zombie>().Die();
     }
