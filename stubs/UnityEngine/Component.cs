@@ -66,11 +66,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         // Lifecycle state kept by EngineLoop.
-        [NonSerialized] internal bool m_Awoken, m_Live, m_Started, m_Starting;
+        [NonSerialized] internal bool m_Awoken, m_Live, m_Started;
         [NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] internal List<InvokeEntry> m_Invokes = new List<InvokeEntry>();
-
-        public bool useGUILayout { get; set; }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         /// <summary>Calls the method after time seconds, then every repeatRate seconds (game time).</summary>
@@ -100,7 +98,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo m = Messages.Find(GetType(), methodName);
+            MethodInfo m = Messages.Find(GetType(), methodName, value != null);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -160,6 +158,7 @@ namespace UnityEngine
         internal float m_WaitUntil;
         internal int m_WaitFrame;
         internal bool m_Done;
+        internal List<Coroutine> m_Waiters;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -198,15 +197,26 @@ namespace UnityEngine
                 if (!more)
                 {
                     m_Stack.Pop();
-                    if (m_Stack.Count == 0) { Stop(); return; }
-                    continue;
+                    if (m_Stack.Count > 0) continue;
+                    Stop();
+                    // as in Unity, a routine waiting on this one goes on at once
+                    if (m_Waiters != null)
+                        foreach (Coroutine w in m_Waiters.ToArray())
+                            if (!w.m_Done && w.m_Wait == this && !w.m_Owner.m_Destroyed) w.Step();
+                    return;
                 }
                 object y = top.Current;
                 if (y is IEnumerator) { m_Stack.Push((IEnumerator)y); continue; }
                 m_Wait = y;
                 m_WaitFrame = Time.frameCount;
                 if (y is WaitForSeconds) m_WaitUntil = Time.time + ((WaitForSeconds)y).m_Seconds;
-                if (y is Coroutine && ((Coroutine)y).m_Done) continue;
+                if (y is Coroutine)
+                {
+                    Coroutine inner = (Coroutine)y;
+                    if (inner.m_Done) continue;
+                    if (inner.m_Waiters == null) inner.m_Waiters = new List<Coroutine>();
+                    inner.m_Waiters.Add(this);
+                }
                 return;
             }
         }
@@ -217,26 +227,33 @@ namespace UnityEngine
     {
         static Dictionary<Type, Dictionary<string, MethodInfo>> s_Cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
-        internal static MethodInfo Find(Type type, string name)
+        internal static MethodInfo Find(Type type, string name) { return Find(type, name, false); }
+
+        /// <summary>The most derived method of that name; one taking the argument (or none) is preferred as asked.</summary>
+        internal static MethodInfo Find(Type type, string name, bool withArg)
         {
             Dictionary<string, MethodInfo> byName;
             if (!s_Cache.TryGetValue(type, out byName)) s_Cache[type] = byName = new Dictionary<string, MethodInfo>();
+            string key = withArg ? name + "/1" : name;
             MethodInfo m;
-            if (byName.TryGetValue(name, out m)) return m;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
-            {
+            if (byName.TryGetValue(key, out m)) return m;
+            MethodInfo other = null;
+            for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length <= 1) { m = mi; break; }
-                if (m != null) break;
-            }
-            byName[name] = m;
+                {
+                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
+                    int n = mi.GetParameters().Length;
+                    if (n == (withArg ? 1 : 0)) { m = mi; break; }
+                    if (n <= 1 && other == null) other = mi;
+                }
+            byName[key] = m = m ?? other;
             return m;
         }
 
         /// <summary>Calls the method if the type has it; a method returning IEnumerator is started as a coroutine.</summary>
         internal static bool Call(MonoBehaviour mb, string name, object arg, bool passArg)
         {
-            MethodInfo m = Find(mb.GetType(), name);
+            MethodInfo m = Find(mb.GetType(), name, passArg);
             if (m == null) return false;
             object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
             object r;

@@ -4,6 +4,8 @@
 // references to objects or components inside the copied hierarchy point at their copies; arrays,
 // List<T> and [Serializable] classes are copied deeply. The copy wakes up (Awake, OnEnable) only
 // once it is complete.
+// Unity's serialization rules are read from [Serializable]/[NonSerialized] (SYSLIB0050 is about .NET's formatters).
+#pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -81,7 +83,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || f.IsLiteral) continue;
                     if (!IsEngineType(t) && !f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0) continue;
                     list.Add(f);
                 }
@@ -133,7 +135,7 @@ namespace UnityEngine
                 }
                 return l;
             }
-            if (vt.IsClass && vt.IsSerializable && !typeof(Delegate).IsAssignableFrom(vt) && !IsEngineType(vt)
+            if (vt.IsClass && (vt.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(vt) && !IsEngineType(vt)
                 && (vt.Namespace == null || !vt.Namespace.StartsWith("System")))
             {
                 object n = Activator.CreateInstance(vt, true);
