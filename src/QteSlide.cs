@@ -34,9 +34,9 @@ class QteSlide : BaseUI
 		// assigned below.
 		Reset();
 
-		// TimeoutLen is in milliseconds and the countdown runs in seconds against Time.deltaTime.
+		// eqqResponseTime is in milliseconds and the countdown runs in seconds against Time.deltaTime.
 		// For example, 1500 becomes 1.5.
-		mNeedResTime 	= cfg.TimeoutLen / 1000.0f;
+		mNeedResTime 	= cfg.eqqResponseTime / 1000.0f;
 		mCurInputDir	= (InputCtrl.InputType)cfg.SwipeType;				//刚开始点击的方向
 
 		int angle = 0;
@@ -77,9 +77,9 @@ class QteSlide : BaseUI
 		}
 		else if (inputTpytpe == mCurInputDir)
 		{
-			// Milliseconds since the prompt started. With TimeoutLen 1500 and 0.9 s left, this
+			// Milliseconds since the prompt started. With eqqResponseTime 1500 and 0.9 s left, this
 			// gives 600.
-			float actionTime = mQteCfg.TimeoutLen - mNeedResTime * 1000.0f;		//实际输入时间
+			float actionTime = mQteCfg.eqqResponseTime - mNeedResTime * 1000.0f;		//实际输入时间
 
 			// Bands are tested in ascending order and the first bound not exceeded wins. Each band
 			// is reachable only if HitNormalStart <= EQTEEnd <= HitPerfectEnd.

@@ -2,9 +2,32 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-[Collection("Game")]
+[Collection("Engine")]
 public class UiDataTests
 {
+    [Fact]
+    public void EachListenerHearsTheIdItsSenderSends()
+    {
+        // PanelGameInfoCtrl, PanelRenWuCtrl and GameCtrl listen under these names to what
+        // GameInfoData and Hero send.
+        Assert.Equal(GameEvent.GAIN_COIN, CommDef.EVENT_GAME_INFO_ADD_COIN_COUNT);
+        Assert.Equal(GameEvent.GAME_PAUSE, CommDef.EVENT_GAME_INFO_SET_PAUSE);
+        Assert.Equal(GameEvent.SCORE_UPDATE, CommDef.EVENT_GAME_INFO_MUTI_RACE_DISTANCE);
+        Assert.Equal(GameEvent.DOUBLE_SCORE, CommDef.EVENT_GAME_INFO_MUTI_COIN_SCORE);
+        Assert.Equal(GameEvent.UedCoin, CommDef.EVENT_GAME_INFO_USED_COIN_COUNT);
+        Assert.Equal(GameEvent.FLYUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_FLY);
+        Assert.Equal(GameEvent.CARUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_CAR);
+        Assert.Equal(GameEvent.MAGNETUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_MAGNET);
+        Assert.Equal(GameEvent.BIGJUMPUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_BIG_JUMP_FLY);
+        Assert.Equal(GameEvent.DOUBLESCOREUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_DOUBLE_SCORE_FLY);
+        Assert.Equal(GameEvent.HUDUNUPDATE, CommDef.EVENT_GAME_INFO_ADD_CAPSULE_HUDUN_FLY);
+        Assert.Equal(EGameEvent.sound2DJump, CommDef.EVENT_GAME_LOGIC_PLAYER_JUMP_COUNT);
+        Assert.Equal(EGameEvent.sound2DSlid, CommDef.EVENT_GAME_LOGIC_PLAYER_DOWN_COUNT);
+        Assert.Equal(GameEvent.HERO_BLOOD_CHG, (uint)eGameInfoEvent.DieHero);
+        Assert.Equal(GameEvent.GAME_PAUSE, (uint)eGameInfoEvent.Pause);
+        Assert.Equal(GameEvent.SCORE_UPDATE, (uint)eGameInfoEvent.DistanceRaceEnd);
+    }
+
     [Fact]
     public void ProgressSavedByOneManagerIsReadBackByTheNext()
     {
