@@ -6,7 +6,10 @@ public class HttpTests
     [Fact]
     public void HttpPacker_WritesGetRequestWithHeadersAndRange()
     {
-        string host = "127.0.0.1", res = "/pc_/a.res";
+        string host = string.Empty, res = string.Empty;
+        int port = 80;
+        Assert.True(HttpRoutine.SetHostAndResUrlByHttpUrl("http://127.0.0.1:8000/pc_/a.res", ref host, ref res, ref port));
+        Assert.Equal(("127.0.0.1", "/pc_/a.res", 8000), (host, res, port));
 
         string text = new HttpPacker(host, res, true, 100, 0).Pack(string.Empty);
         Assert.StartsWith("GET /pc_/a.res HTTP/1.1\r\n", text);
