@@ -13,6 +13,8 @@ public class ABlock : JRActor, IEventListener {
 	public bool bFirstReset = false;	// rm the default random flycoin
 	// block triggle
 	public uint mAreaEvent;
+	/// <summary>Table id of the block (SuitGameBlock.id) this instance was taken for.</summary>
+	public uint config;
 
 	// component
 	public Transform objComPIn = null;

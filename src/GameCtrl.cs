@@ -325,13 +325,13 @@ public class GameCtrl : MonoBehaviour, IEventListener
         gameRest = true;
         
         GameProfiller.Instance.PauseGameTime(false);
-        var reliveBabys = BlockCtrl.instance.CurTriggerBlock.GetRelivePos();
+        var reliveBabys = BlockCtrl.instance.blockCur.GetRelivePos();
         // With no revive points in the current block, the run is fully reset and restarted
         // instead.
         if (reliveBabys == null || reliveBabys.Length == 0)
         {
             Log.LogPrint("GameCtrl::GameRelive->not found relive pos! block name=" + 
-                BlockCtrl.instance.CurTriggerBlock.name);
+                BlockCtrl.instance.blockCur.name);
 
             BlockCtrl.instance.GameReset();
 
@@ -345,7 +345,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         }
 
         var heroPos = hero.CachedTransform.position;
-        var curTriggerBlock = BlockCtrl.instance.CurTriggerBlock;
+        var curTriggerBlock = BlockCtrl.instance.blockCur;
         var reliveHeroPos = heroPos;
 
         // Picks the revive point nearest the hero. If none is nearer than float.MaxValue, the
