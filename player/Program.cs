@@ -41,7 +41,7 @@ public static class Program
         Application.persistentDataPath = Path.GetFullPath(dataDir);
         Scene.Build();
         script.Start();
-        if (frames < 0) frames = Mathf.CeilToInt(script.LastTime / EngineLoop.FrameSeconds) + 300;
+        if (frames < 0) frames = (int)Math.Ceiling(script.LastTime / EngineLoop.FrameSeconds) + 300;
         EngineLoop.RunFrames(frames);
         if (!EngineLoop.HasQuit) EngineLoop.Quit();
         return 0;

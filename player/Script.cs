@@ -76,7 +76,7 @@ public class Script
                 if (listener.onClick != null) listener.onClick(button);
                 break;
             case "swipe":
-                Vector2 dir = w[1] == "left" ? Vector2.left : w[1] == "right" ? Vector2.right : w[1] == "up" ? Vector2.up : Vector2.down;
+                Vector2 dir = w[1] == "left" ? new Vector2(-1, 0) : w[1] == "right" ? new Vector2(1, 0) : w[1] == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
                 Input.QueueDrag(centre - dir * 100, centre + dir * 100, 5);
                 break;
             case "tap":

@@ -1,0 +1,1 @@
+public static class Scene { public static void Build() { } }
