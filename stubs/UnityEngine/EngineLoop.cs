@@ -19,6 +19,9 @@
 //                               holds the time of the frame about to run).
 //   EngineLoop.FrameSeconds     the fixed length of a frame in seconds (default 0.02).
 //   EngineLoop.Pause(bool)      sends OnApplicationPause(paused) to every live behaviour.
+//   EngineLoop.FillFields(go)   fills the null public GameObject/component fields of go's scripts
+//                               (and its children's) with named children, as a prefab's are: for
+//                               the scene objects the start builds; call it before activating go.
 //
 // A frame, in Unity's order: input, Start of the behaviours not started yet, fixed steps (each:
 // FixedUpdate, then Rigidbody motion and trigger contacts), Update, Invokes due, coroutines,
@@ -65,6 +68,8 @@ namespace UnityEngine
             Screen.Reset();
             Physics.Reset();
         }
+
+        public static void FillFields(GameObject go) { Prefabs.FillTree(go); }
 
         public static void RunFrames(int n)
         {
