@@ -38,6 +38,7 @@ public static class Scene
 
         GameObject game = Make("GameCtrl", null, typeof(GameCtrl), typeof(BlockCtrl), typeof(InputCtrl));
         game.GetComponent<GameCtrl>().mainCamera = normalCamera;
+        game.GetComponent<GameCtrl>().curCharacter = 1;
         Activate(game);
 
         GameObject ui = Make("UI Root", null, typeof(UIRoot), typeof(WindowMgr));
