@@ -16,7 +16,7 @@ public static class Scene
         // messages and CommunicationFactory look for this object by name.
         Activate(Make("Root", null, typeof(LogicCore), typeof(AppMgr), typeof(GameLogic), typeof(TimeMgr),
             typeof(TableData), typeof(OptionSetting), typeof(GameProfiller), typeof(PlayerData), typeof(PlatformMgr),
-            typeof(NetMgr), typeof(NetEventMgr), typeof(HttpMgr), typeof(ResMgr), typeof(BgmManager), typeof(EffectLodCtrl)));
+            typeof(NetMgr), typeof(NetEventMgr), typeof(HttpMgr), typeof(ResMgr), typeof(BgmManager), typeof(LodCtrl)));
 
         // One save for the game, the shop and the missions panel; GameInfoData finds it by name.
         GameObject data = Activate(Make("GameDataManager", null, typeof(GameDataManager)));

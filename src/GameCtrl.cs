@@ -272,6 +272,8 @@ public class GameCtrl : MonoBehaviour, IEventListener
         WindowMgr.instance.Show("PanelGameMenu");
 		
 		GameLogic.Instance.QueueEventNow((uint)eGameEvent.GameReset);
+        // Back at the menu (also the end of the load): the missions panel takes up the saved mission.
+        GameLogic.Instance.QueueEventNow(CommDef.EVENT_LOGIC_CHANGE_SCENE);
         gameRest = true;
     }
 

@@ -553,7 +553,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (bigJumpFly >= 2) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 10;
+			gdm.gameData.nowTaskNum = 7;
 			gdm.Save ();
 		}
 	}
@@ -573,7 +573,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allUsedCount >= 2000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 8;
+			gdm.gameData.nowTaskNum = 9;
 			gdm.gameData.allUsedCount = 0;
 			gdm.Save ();
 		}
@@ -584,7 +584,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (itemFly >= 2) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 9;
+			gdm.gameData.nowTaskNum = 10;
 			gdm.Save ();
 		}
 	}
@@ -594,7 +594,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (GameInfoData.instance.CoinNum >= 750) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 7;
+			gdm.gameData.nowTaskNum = 11;
 			gdm.Save ();
 		}
 	}
@@ -604,7 +604,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allCount >= 2500) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 11;
+			gdm.gameData.nowTaskNum = 12;
 			gdm.gameData.allCount = 0;
 			gdm.Save ();
 		}
@@ -615,7 +615,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (GameInfoData.instance.GetResultScore () >= 6000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 12;
+			gdm.gameData.nowTaskNum = 13;
 			gdm.Save ();
 		}
 	}
@@ -627,7 +627,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	void checkRenWuLevel_13 ()
 	{
 		//任务判断
-		gdm.gameData.nowTaskNum = 13;
+		gdm.gameData.nowTaskNum = 14;
 		gdm.Save ();
 	}
 
@@ -636,7 +636,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (usedCoin >= 3) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 14;
+			gdm.gameData.nowTaskNum = 15;
 			gdm.Save ();
 		}
 	}
@@ -646,7 +646,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (GameInfoData.instance.GetResultScore () >= 20000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 15;
+			gdm.gameData.nowTaskNum = 16;
 			gdm.Save ();
 		}
 	}
@@ -656,7 +656,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (itemMagnet >= 5) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 16;
+			gdm.gameData.nowTaskNum = 17;
 			gdm.Save ();
 		}
 	}
@@ -666,7 +666,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allUsedCount >= 4000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 17;
+			gdm.gameData.nowTaskNum = 18;
 			gdm.gameData.allUsedCount = 0;
 			gdm.Save ();
 		}
@@ -677,7 +677,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allCount >= 5000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 18;
+			gdm.gameData.nowTaskNum = 19;
 			gdm.gameData.allCount = 0;
 			gdm.Save ();
 		}
@@ -690,7 +690,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	void checkRenWuLevel_19 ()
 	{
 		//任务判断
-		gdm.gameData.nowTaskNum = 19;
+		gdm.gameData.nowTaskNum = 20;
 		gdm.Save ();
 	}
 
@@ -699,7 +699,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (bigJumpFly >= 5) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 20;
+			gdm.gameData.nowTaskNum = 21;
 			gdm.Save ();
 		}
 	}
@@ -709,7 +709,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (jump >= 50) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 21;
+			gdm.gameData.nowTaskNum = 22;
 			gdm.Save ();
 		}
 	}
@@ -719,7 +719,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (down >= 50) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 21;
+			gdm.gameData.nowTaskNum = 23;
 			gdm.Save ();
 		}
 	}
@@ -729,7 +729,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allUsedCount >= 8000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 23;
+			gdm.gameData.nowTaskNum = 24;
 			gdm.gameData.allUsedCount = 0;
 			gdm.Save ();
 		}
@@ -740,17 +740,17 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (itemFly >= 5) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 24;
+			gdm.gameData.nowTaskNum = 25;
 			gdm.Save ();
 		}
 	}
 
 	void checkRenWuLevel_25 ()
 	{
-		if (GameInfoData.instance.GetResultScore () >= 20000) {
+		if (GameInfoData.instance.GetResultScore () >= 50000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 15;
+			gdm.gameData.nowTaskNum = 26;
 			gdm.Save ();
 		}
 	}
@@ -760,7 +760,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (usedCoin >= 6) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 24;
+			gdm.gameData.nowTaskNum = 27;
 			gdm.Save ();
 		}
 	}
@@ -770,7 +770,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allCount >= 15000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 27;
+			gdm.gameData.nowTaskNum = 28;
 			gdm.gameData.allCount = 0;
 			gdm.Save ();
 		}
@@ -781,7 +781,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 		if (gdm.gameData.allUsedCount >= 20000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 28;
+			gdm.gameData.nowTaskNum = 29;
 			gdm.gameData.allUsedCount = 0;
 			gdm.Save ();
 		}
@@ -789,10 +789,10 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_29 ()
 	{
-		if (GameInfoData.instance.GetResultScore () >= 20000) {
+		if (GameInfoData.instance.GetResultScore () >= 250000) {
 			//任务判断
 			ShowRenWuFinsh ();
-			gdm.gameData.nowTaskNum = 15;
+			gdm.gameData.nowTaskNum = 30;
 			gdm.Save ();
 		} 
 	}
