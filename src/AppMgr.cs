@@ -117,9 +117,9 @@ public class AppMgr : EventDispatcher,IEventListener {
 	static private int s_ScreenWidth = 960;														// 运行分辨率宽度
 	static private int s_ScreenHeight = 640;													// 运行分辨率高度
 
-	// 网络交互环境
-	static public string s_GameServerIP = "game.server.example";
-	static public int [] s_GameServerPorts = { 14313 };
+	// 网络交互环境: env.ini's gameServerIP and gameServerPorts (comma-separated)
+	static public string s_GameServerIP { get { return GetEnvParam( "gameServerIP" ); } }
+	static public int [] s_GameServerPorts { get { return Array.ConvertAll( GetEnvParam( "gameServerPorts" ).Split( ',' ), int.Parse ); } }
 	
 	// 程序版本管理
 	static public string ProgramVersionKey

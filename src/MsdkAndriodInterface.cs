@@ -134,5 +134,31 @@ public class MsdkAndriodInterface : AMsdkInterface
         return jo.Call<bool>("PayMoneyToGame");
     }
 
+    // The SDK's answers: messages it sends to the Root object, which holds this component.
+    void OnSdkLoginOK(string msg)
+    {
+        CallLoginOK();
+    }
+
+    void OnSdkLoginFail(string msg)
+    {
+        CallLoginFail(msg);
+    }
+
+    void OnSdkNeedLogin(string msg)
+    {
+        CallNeedLogin(msg);
+    }
+
+    void OnSdkPayFinish(string msg)
+    {
+        CallPayFinish(msg);
+    }
+
+    void OnSdkPayNeedLogin(string msg)
+    {
+        CallPayNeedLogin(msg);
+    }
+
 }
 #endregion

@@ -67,6 +67,8 @@ public class PanelPayTest : BaseUI
 	/// </summary>
 	public void OnMsdkLoginOK ()
 	{
+		// The platform's login suit takes the SDK's callbacks back and gets this login too.
+		PlatformSuitFactory.GetLoginSuit ().Login ();
 		Log.LogError ("---------PayTest: pay---------");
 		var paySutie = PlatformSuitFactory.GetPaySuit ();
 		paySutie.SetDelegate (PayMoneySuccess, PayMoneyFail);

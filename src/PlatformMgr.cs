@@ -67,6 +67,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
             Log.LogPrint("PlatformMgr:InitPlatform init fail!");
             return;
         }
+        PlatformSuitFactory.GetLoginSuit().SetDelegate(OnMsdkLoginOK, OnMsdkLoginFail);
     }
 
     public class PlatFormInfo
@@ -127,6 +128,11 @@ public class PlatformMgr : EventDispatcher, IEventListener
         {
             Log.LogError("PlatformMgr:OnMsdkLoginOK->TGCP_SetToken fail! ret=" + result);
         }
+
+        // The first message to the game server starts the connection; the heartbeats follow.
+        star_def.CSMsgC beat = new star_def.CSMsgC();
+        beat.nCmd = (short)CSCmd.CMD_BEAT_C;
+        NetMgr.instance.SendMsg(beat, false);
     }
 
     private void OnMsdkLoginFail(ILoginSuit suit, string msg)
