@@ -15,6 +15,7 @@ public class LoginPayTests : IEventListener
 {
     List<uint> events = new List<uint>();
     CSMsgS beat;
+    string data;
 
     public int GetListenerPriority(uint key) { return 0; }
 
@@ -43,7 +44,7 @@ public class LoginPayTests : IEventListener
     PanelPayTest Boot(int port)
     {
         EngineLoop.Reset();
-        string data = Path.Combine(Path.GetTempPath(), "loginpay-" + Guid.NewGuid().ToString("N"));
+        data = Path.Combine(Path.GetTempPath(), "loginpay-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "env.ini"), "gameServerIP=127.0.0.1\r\ngameServerPorts=" + port + "\r\n");
         Application.persistentDataPath = data;
@@ -111,6 +112,7 @@ public class LoginPayTests : IEventListener
         {
             if (!server.HasExited) server.Kill();
             EngineLoop.Reset();
+            Directory.Delete(data, true);
         }
     }
 
@@ -133,6 +135,7 @@ public class LoginPayTests : IEventListener
             Console.SetOut(console);
             server.Kill();
             EngineLoop.Reset();
+            Directory.Delete(data, true);
         }
         Assert.Contains("PayTest:PayMoneyFail", log.ToString());
         Assert.DoesNotContain("PayTest:PayMoneySuccess", log.ToString());
