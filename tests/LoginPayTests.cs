@@ -40,31 +40,18 @@ public class LoginPayTests : IEventListener
         return server;
     }
 
-    // The scene objects the login, pay and network paths use, and the pay test panel.
-    PanelPayTest Boot(int port)
+    // The game as the start boots it, with env.ini naming the server; the script shows the pay
+    // test panel and clicks its button.
+    void Start(int port, string script)
     {
-        EngineLoop.Reset();
         data = Path.Combine(Path.GetTempPath(), "loginpay-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "env.ini"), "gameServerIP=127.0.0.1\r\ngameServerPorts=" + port + "\r\n");
-        Application.persistentDataPath = data;
         GameRunningFlag.instance.flag = 0;
-        AndroidSdk.Install();
-        GameObject root = new GameObject("Root");
-        root.AddComponent<LogicCore>();
-        root.AddComponent<AppMgr>();
-        root.AddComponent<TimeMgr>();
-        root.AddComponent<NetMgr>().AttachListenerNow(this, (uint)CSCmd.CMD_BEAT_C);
+        Boot.Start(data, "0.1 show paytest\n0.2 click paytest(Clone)/btnRestart\n" + script);
+        NetMgr.instance.AttachListenerNow(this, (uint)CSCmd.CMD_BEAT_C);
         NetMgr.instance.AttachListenerNow(this, (uint)SysEventType.NET_CON_LOST);
         NetMgr.instance.AttachListenerNow(this, (uint)SysEventType.NET_CON_ESTABLISH_FAILED);
-        root.AddComponent<PlatformMgr>();
-        EngineLoop.RunFrames(2);
-        return ComUtil.LoadInstanceComponent<PanelPayTest>("UI/paytest", true);
-    }
-
-    static void Click(PanelPayTest panel)
-    {
-        UIEventListener.Get(panel.btnRestart).onClick(panel.btnRestart);
     }
 
     static void RunUntil(Func<bool> done)
@@ -84,9 +71,8 @@ public class LoginPayTests : IEventListener
         Process server = StartServer(out port);
         try
         {
-            PanelPayTest panel = Boot(port);
-            Click(panel);
-            EngineLoop.RunFrames(5);
+            Start(port, "70 click paytest(Clone)/btnRestart\n");
+            EngineLoop.RunSeconds(0.5f);
             Assert.True(TGCPInterface.IsInit());
             Assert.NotEqual("", ((IMsdkLoginSuit)PlatformSuitFactory.GetLoginSuit()).GetOpenID());
             Assert.True(NetMgr.instance.IsConnected());
@@ -98,15 +84,15 @@ public class LoginPayTests : IEventListener
             Assert.Equal((int)ENetConErr.ERROR_SUCC, beat.nEno);
             Assert.True(beat.stSData.iSvrTime > 0);
 
-            // the server stops: the loss is seen; the next login's connection is tried 4 times
+            // the server stops: the loss is seen; the next login's connection (at 70 s) is tried 4 times
             server.Kill();
             server.WaitForExit();
             RunUntil(() => events.Contains((uint)SysEventType.NET_CON_LOST));
             Assert.False(NetMgr.instance.IsConnected());
-            Click(panel);
+            Assert.True(Time.time < 70f);
             RunUntil(() => events.Contains((uint)SysEventType.NET_CON_ESTABLISH_FAILED));
             Assert.Contains((uint)SysEventType.NET_CON_ESTABLISH_FAILED, events);
-            Assert.True(Time.time > 60f + 3 * 2f);
+            Assert.True(Time.time > 70f + 3 * 2f);
         }
         finally
         {
@@ -125,10 +111,9 @@ public class LoginPayTests : IEventListener
         StringWriter log = new StringWriter();
         try
         {
-            PanelPayTest panel = Boot(port);
             Console.SetOut(TextWriter.Synchronized(log));
-            Click(panel);
-            EngineLoop.RunFrames(5);
+            Start(port, "");
+            EngineLoop.RunSeconds(0.5f);
         }
         finally
         {
