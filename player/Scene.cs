@@ -12,6 +12,9 @@ public static class Scene
 {
     public static void Build()
     {
+        // The phone SDK's Java side, which answers the game's AndroidJavaObject calls.
+        AndroidSdk.Install();
+
         // The managers: LogicCore wakes first; the others attach to it in Start. The phone SDK's
         // messages and CommunicationFactory look for this object by name.
         Activate(Make("Root", null, typeof(LogicCore), typeof(AppMgr), typeof(GameLogic), typeof(TimeMgr),
