@@ -16,7 +16,10 @@ public static class Scene
         // messages and CommunicationFactory look for this object by name.
         Activate(Make("Root", null, typeof(LogicCore), typeof(AppMgr), typeof(GameLogic), typeof(TimeMgr),
             typeof(TableData), typeof(OptionSetting), typeof(GameProfiller), typeof(PlayerData), typeof(PlatformMgr),
-            typeof(NetMgr), typeof(NetEventMgr), typeof(HttpMgr), typeof(ResMgr), typeof(BgmManager), typeof(EffectLodCtrl)));
+            typeof(NetMgr), typeof(NetEventMgr), typeof(HttpMgr), typeof(ResMgr), typeof(BgmManager), typeof(LodCtrl)));
+        // No script sends the game-init event; the start does, once the scene is up (LodCtrl then
+        // steps the shader LOD by the frame time).
+        GameLogic.Instance.QueueEvent((uint)LOGIC_EVENT.LOGIC_EVENT_GAME_INIT);
 
         // One save for the game, the shop and the missions panel; GameInfoData finds it by name.
         GameObject data = Activate(Make("GameDataManager", null, typeof(GameDataManager)));
@@ -52,10 +55,22 @@ public static class Scene
         missions.gdm = gdm;
         EngineLoop.FillFields(ui);
         missions.ui.SetActive(false);
+        // The hero's HP bar: ObjPosToUIPos places its target's position on the UI through the main
+        // camera (the hero is made at run time, so nothing here can name it as the target).
+        GameObject hp = Make("HeroHP", ui.transform, typeof(ObjPosToUIPos));
+        hp.GetComponent<ObjPosToUIPos>().sceneCamera = cam.GetComponent<Camera>();
+        hp.SetActive(true);
         // The menus wait hidden until the game shows them; the missions panel and the UI camera run.
         uiCamera.SetActive(true);
         missions.gameObject.SetActive(true);
         ui.SetActive(true);
+
+        // NGUI's inventory example: a database of two items, and EquipItems equipping them once.
+        GameObject inventory = Make("Inventory", null, typeof(InvDatabase), typeof(EquipItems));
+        inventory.GetComponent<InvDatabase>().items.AddRange(new InvBaseItem[] { new InvBaseItem { id16 = 1,
+            slot = InvBaseItem.Slot.Weapon }, new InvBaseItem { id16 = 2, slot = InvBaseItem.Slot.Shield } });
+        inventory.GetComponent<EquipItems>().itemIDs = new int[] { 1, 2 };
+        Activate(inventory);
     }
 
     static GameObject Make(string name, Transform parent, params Type[] components)

@@ -144,13 +144,12 @@ public class LodCtrl : EventDispatcher, IEventListener
         m_lodLevels.Add(300);
 
         string strLod = AppMgr.GetEnvParam("lodLevel");
-        // A stored level is applied as is, but m_curLodLevelIndex stays 0, so the first adjustment
-        // steps from the first list entry rather than from the stored value.
         if (strLod == null || !int.TryParse(strLod, out m_curLodLevel))
         {
             m_curLodLevel = m_lodLevels[0];
             AppMgr.SetEnvParam("lodLevel", m_curLodLevel.ToString());
         }   
+        m_curLodLevelIndex = Mathf.Max(0, m_lodLevels.IndexOf(m_curLodLevel));
         Shader.globalMaximumLOD = m_curLodLevel;
     }
 
