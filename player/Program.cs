@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +10,7 @@ using UnityEngine;
 ///   Player [--script FILE] [--data DIR] [--frames N]
 /// Without --script, script lines are read from standard input when it is redirected. The run ends
 /// at a "quit" line or after N frames (default 300; with a script, 300 after its last line).
+/// Frames run in real time (0.02 s each).
 /// --data DIR is Application.persistentDataPath (the save file, env.ini); default ./save.
 /// </summary>
 public static class Program
@@ -42,7 +45,15 @@ public static class Program
         Scene.Build();
         script.Start();
         if (frames < 0) frames = (int)Math.Ceiling(script.LastTime / EngineLoop.FrameSeconds) + 300;
-        EngineLoop.RunFrames(frames);
+        // Frames keep pace with the wall clock, as a player's do, so the game's network and
+        // download threads see real time between frames.
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int i = 1; i <= frames && !EngineLoop.HasQuit; i++)
+        {
+            EngineLoop.Frame();
+            int ahead = (int)(i * EngineLoop.FrameSeconds * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) Thread.Sleep(ahead);
+        }
         if (!EngineLoop.HasQuit) EngineLoop.Quit();
         return 0;
     }
