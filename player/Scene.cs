@@ -21,10 +21,15 @@ public static class Scene
         // One save for the game, the shop and the missions panel; GameInfoData finds it by name.
         GameObject data = Activate(Make("GameDataManager", null, typeof(GameDataManager)));
         GameDataManager gdm = data.GetComponent<GameDataManager>();
-        Activate(Make("GameInfoData", null, typeof(GameInfoData)));
+        GameObject info = Make("GameInfoData", null, typeof(GameInfoData));
+        info.GetComponent<GameInfoData>().gameDataManager = gdm;
+        Activate(info);
 
         GameObject cam = Make("Main Camera", null, typeof(Camera), typeof(NormalCamera), typeof(CameraShake));
         cam.tag = "MainCamera";
+        // The hero is the load's (GameCtrl.hero, NormalCamera.getHero): an inactive child of that
+        // name keeps the field filling from making a live one.
+        Make("hero", cam.transform);
         NormalCamera normalCamera = cam.GetComponent<NormalCamera>();
         EngineLoop.FillFields(cam);
         foreach (NormalParam p in new NormalParam[] { normalCamera.highGroundParam, normalCamera.normalParam,
@@ -37,6 +42,9 @@ public static class Scene
         Activate(cam);
 
         GameObject game = Make("GameCtrl", null, typeof(GameCtrl), typeof(BlockCtrl), typeof(InputCtrl));
+        Make("hero", game.transform);
+        // Pooled actors wait under an inactive object.
+        Make("m_inactiveActorRoot", game.transform);
         game.GetComponent<GameCtrl>().mainCamera = normalCamera;
         game.GetComponent<GameCtrl>().curCharacter = 1;
         Activate(game);
