@@ -27,6 +27,7 @@ public enum EActorType : byte
 	shoot = 20,
 	shootEnd = 21,
 	ItemRandom = 22,
+	leftRun = 23,
 
 	ObsBarrierA = 30,
 	obsAbyss = 31,

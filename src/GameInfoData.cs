@@ -91,10 +91,9 @@ public class GameInfoData : EventDispatcher, IEventListener
 	
 	public	void GameDie()
 	{
-		// Run coins are added to the saved total before m_GainCoin is zeroed, so the GAIN_COIN
-		// event below carries 0.
+		// Run coins are added to the saved total; the count stays for the settlement until a
+		// revive or the reset starts it again.
 		gameDataManager.gameData.money += (int)m_GainCoin;//add coin number
-		m_GainCoin = 0;
 		
 		QueueEventNow(	(uint)GameEvent.GAIN_COIN, m_GainCoin );
 		
@@ -129,12 +128,13 @@ public class GameInfoData : EventDispatcher, IEventListener
 	}
 	
 	/// <summary>
-	/// Revive keeps distance and coins. It refills health and clears the fly timer and the item
-	/// panels.
+	/// Revive keeps distance; the coins, saved at the death, count from 0 again. It refills
+	/// health and clears the fly timer and the item panels.
 	/// </summary>
 	public	void GameRelive()
 	{
 		WindowMgr.instance.Show ("PanelGameInfo");
+		ResetCoinNum ();
 		ResetHero ();
 		
 		ResetItemUI ();

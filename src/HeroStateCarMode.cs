@@ -73,6 +73,7 @@ public class HeroStateCarMode : IEventListener, IState
         // The lane is picked again on exit, so the next state starts from the lane the hero is
         // nearest to.
         CheckLine();
+        GameInfoData.instance.ResetCarDuration();
         hero.EndCarEffect();
 
         Debug.Log("carMode over");

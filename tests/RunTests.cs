@@ -1,0 +1,195 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A run played from the menu's start button by the player's script, over the level content
+/// (block2, then block_a from LevelConfig_12101034: coins in the middle lane, pickups on the left
+/// lane, the fly pickup, obstacles and zombies on the right). The hero runs about 15.5 units a
+/// second from z 0; block_a starts at z 30, so its item at distance d is met near 0.3 + (30 + d) / 15.5 s.
+/// </summary>
+[Collection("Engine")]
+public class RunTests
+{
+    /// <summary>Boots on a save written first through GameDataManager, and plays the script.</summary>
+    static string Play(string script, Action<GameData> save = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "run-test-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        EngineLoop.Reset();
+        Application.persistentDataPath = dir;
+        GameDataManager data = new GameObject("save").AddComponent<GameDataManager>();
+        if (save != null) save(data.gameData);
+        data.Save();
+        // The power-up flags are a static of the game: a new game starts with none.
+        PlayerFlag.instance.RemoveFlag(PlayerFlag.instance.flag);
+        Boot.Start(dir, "0.3 click btnStart\n" + script);
+        return dir;
+    }
+
+    static Hero Hero { get { return GameCtrl.Instance.hero; } }
+    static int State { get { return Hero.GetCurState() == null ? 0 : Hero.GetCurState().GetStateID(); } }
+    static GameInfoData Info { get { return GameInfoData.instance; } }
+    static bool Shown(string panel)
+    {
+        BaseUI w = WindowMgr.instance.GetWindow(panel);
+        return w != null && w.gameObject.activeSelf;
+    }
+    static T Panel<T>(string panel) where T : BaseUI { return (T)WindowMgr.instance.GetWindow(panel); }
+    static void RunTo(float time) { EngineLoop.RunSeconds(time - Time.time); }
+    static bool Flag(PlayerFlag.PFlag f) { return PlayerFlag.instance.hasFlag((uint)f); }
+    static int SavedMoney(string dir)
+    {
+        GameData saved = (GameData)new XmlSaver().DeserializeObject(File.ReadAllText(Path.Combine(dir, "tankyWarData.dat")), typeof(GameData));
+        return saved.money;
+    }
+    /// <summary>The actor of type T placed at this local position in the current block.</summary>
+    static T Placed<T>(float x, float z) where T : JRActor
+    {
+        foreach (JRActor a in BlockCtrl.instance.blockCur.GetItems())
+            if (a is T && a.transform.localPosition == new Vector3(x, 0, z)) return (T)a;
+        return null;
+    }
+    static bool Pooled(JRActor a) { return !a.gameObject.activeInHierarchy; }
+
+    [Fact]
+    public void StartRunsTheTablesBlocksAndTheCameraFollows()
+    {
+        Play("");
+        RunTo(0.5f);
+        Assert.False(Shown("PanelGameMenu"));
+        Assert.True(Shown("PanelGameInfo"));
+        Assert.Equal(HeroState.Run, State);
+        Assert.Equal(12101033u, BlockCtrl.instance.blockCur.config);
+        Assert.Equal(12101034u, BlockCtrl.instance.blockNext.config);
+        Assert.Equal(new Vector3(0, 0, 30), BlockCtrl.instance.blockNext.transform.position);
+
+        // block_a's door is at z 31: crossing it makes block_a current and prepares the next one
+        // (the ploy's second step, block_a again) at its far end.
+        RunTo(2.8f);
+        ABlock cur = BlockCtrl.instance.blockCur;
+        Assert.Equal(12101034u, cur.config);
+        Assert.Equal(new Vector3(0, 0, 210), BlockCtrl.instance.blockNext.transform.position);
+        Assert.NotNull(Placed<ObsBarrierA>(4, 20));
+        Assert.NotNull(Placed<Zombie_girl>(-4, 115));
+        Vector3 hero = Hero.transform.position, cam = GameCtrl.Instance.mainCamera.transform.position;
+        Assert.InRange(hero.z, 36f, 40f);
+        Assert.InRange(hero.z - cam.z, 4f, 12f);
+
+        // The third step is block_b, the boss's block.
+        RunTo(14.2f);
+        Assert.Equal(12101035u, BlockCtrl.instance.blockNext.config);
+    }
+
+    [Fact]
+    public void KeysChangeLaneJumpAndSlide()
+    {
+        Play("0.6 key A\n1.0 key D\n1.0 key D\n1.6 key W\n2.2 key S");
+        RunTo(0.9f);
+        Assert.Equal(Hero.Lane.leftMain, Hero.curLane);
+        Assert.Equal(-4f, Hero.transform.position.x, 2);
+        RunTo(1.5f);
+        Assert.Equal(Hero.Lane.rightMain, Hero.curLane);
+        Assert.Equal(4f, Hero.transform.position.x, 2);
+        RunTo(1.8f);
+        Assert.True(Hero.transform.position.y > 1);
+        RunTo(2.3f);
+        Assert.Equal(0f, Hero.transform.position.y, 2);
+        Assert.Equal(HeroAnimationCtrl.AnimationState.slide, Hero.anictrl.aniState);
+        Assert.Equal(3u, Info.HerCurHP);
+    }
+
+    [Fact]
+    public void CoinsAreCountedAndScored()
+    {
+        Play("");
+        RunTo(2.4f);
+        PanelGameInfoCtrl hud = Panel<PanelGameInfoCtrl>("PanelGameInfo");
+        float scoreBefore = Info.GetResultScore() - Info.RaceDistance * Info.FlyS * Info.CoinS;
+        RunTo(3.5f);
+        Assert.Equal(5u, Info.CoinNum);
+        Assert.Equal("5", hud.lblCoinCount.text);
+        Assert.Equal(0f, scoreBefore);
+        Assert.Equal(5 * Info.DoubleScoreProportion * Info.CoinS, Info.GetResultScore() - Info.RaceDistance * Info.FlyS * Info.CoinS, 3);
+        Assert.Equal("" + (uint)Info.GetResultScore(), hud.lblRaceDistance.text);
+    }
+
+    [Fact]
+    public void TimedPowerUpsShowTheirIconForTenPlusThreeSecondsAShopLevel()
+    {
+        // Left lane from the start: magnet, big jump, double score, shield; then the clear middle.
+        Play("0.5 key A\n4.6 key D", d => { d.MagnetLevel = 1; d.BigJumpLevel = 2; d.DoubleScoreLevel = 0; d.HuDunLevel = 1; });
+        string[] icons = { "item/PanelItemMagnet", "item/PanelItemBigJump", "item/PanelItemDoubleScore", "item/PanelItemHuDun" };
+        float[] shown = new float[4], hidden = new float[4];
+        bool doubled = false, pulled = false;
+        while (Time.time < 21f)
+        {
+            EngineLoop.RunFrames(1);
+            for (int i = 0; i < 4; i++)
+            {
+                if (shown[i] == 0 && Shown(icons[i])) shown[i] = Time.time;
+                if (shown[i] != 0 && hidden[i] == 0 && !Shown(icons[i])) hidden[i] = Time.time;
+            }
+            doubled |= Flag(PlayerFlag.PFlag.DoubleScore) && Info.DoubleScoreProportion == 4
+                && Panel<PanelGameInfoCtrl>("PanelGameInfo").lblCoinScoreRatio.text == "X4";
+            // The magnet pulls the middle lane's coins to the hero on the left lane.
+            pulled |= Hero.curLane == Hero.Lane.leftMain && Info.CoinNum > 0;
+        }
+        float[] expected = { 13, 16, 10, 13 };
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.True(shown[i] > 2 && shown[i] < 5, icons[i] + " shown at " + shown[i]);
+            Assert.Equal(expected[i], hidden[i] - shown[i], 1);
+        }
+        Assert.True(doubled);
+        Assert.True(pulled);
+        Assert.False(Flag(PlayerFlag.PFlag.Magnet) || Flag(PlayerFlag.PFlag.BigJump) || Flag(PlayerFlag.PFlag.DoubleScore) || Flag(PlayerFlag.PFlag.HuDun));
+        Assert.Equal(2f, Info.DoubleScoreProportion);
+        Assert.False(Hero.transform.Find("Magnet_Coin").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void FlyLiftsTheHeroOverTheRoadUntilItsTimeEnds()
+    {
+        // Right lane for the fly pickup at block_a's start; the middle lane while flying.
+        Play("1.5 key D\n5 key A");
+        RunTo(2.4f);
+        Assert.Equal(HeroState.Run, State);
+        float start = 0;
+        while (State != HeroState.Fly && Time.time < 3.5f) EngineLoop.RunFrames(1);
+        start = Time.time;
+        Assert.Equal(HeroState.Fly, State);
+        Assert.True(Shown("item/PanelItemFly"));
+        RunTo(start + 5);
+        Assert.InRange(Hero.transform.position.y, 5f, 7f);
+        Assert.True(Info.CoinNum > 0, "fly coins are collected in the air");
+        while (State == HeroState.Fly && Time.time < start + 12) EngineLoop.RunFrames(1);
+        Assert.Equal(10f, Time.time - start, 1);
+        Assert.Equal(HeroState.Run, State);
+        RunTo(Time.time + 1.5f);
+        Assert.False(Shown("item/PanelItemFly"));
+        Assert.Equal(0f, Hero.transform.position.y, 2);
+        Assert.Equal(3u, Info.HerCurHP);
+    }
+
+    [Fact]
+    public void CarModeLastsUntilItsEndPickup()
+    {
+        // Left lane after the shield: the car at block_a's 55, its end at 75; then the middle.
+        Play("4.6 key A\n7.2 key D", d => d.CarLevel = 1);
+        while (State != HeroState.Car && Time.time < 6.5f) EngineLoop.RunFrames(1);
+        float start = Time.time;
+        Assert.Equal(HeroState.Car, State);
+        Assert.True(Shown("PanelCarMode"));
+        Assert.True(Shown("item/PanelItemJiuwei"));
+        Assert.True(PlayerFlag.instance.isInvincible());
+        RunTo(7.2f);
+        Assert.Equal(HeroState.Run, State);
+        Assert.False(PlayerFlag.instance.isInvincible());
+        while (Shown("item/PanelItemJiuwei") && Time.time < start + 14) EngineLoop.RunFrames(1);
+        Assert.Equal(13f, Time.time - start, 1);
+        Assert.False(Shown("PanelCarMode"));
+        Assert.Equal(3u, Info.HerCurHP);
+    }
+}
