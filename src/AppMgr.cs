@@ -158,7 +158,7 @@ public class AppMgr : EventDispatcher,IEventListener {
 	}
 	
 	// 资源管理
-	private static string s_ResRootUrl = "http://res.server.example/";
+	private static string s_ResRootUrl { get { return GetEnvParam( "resRootUrl" ); } }		// env.ini's resRootUrl, e.g. http://127.0.0.1:8000/
 	
 	static public string ResRootUrl {
 		get {

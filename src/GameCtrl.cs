@@ -196,6 +196,9 @@ public class GameCtrl : MonoBehaviour, IEventListener
 
         yield return null;
 
+        // The menu waits for the loading screen's resource check.
+        while (!ResCheckProfile.Instance.IsDownLoadOK()) yield return null;
+
         // Queued rather than sent immediately, so the reset it triggers runs after this frame.
         GameLogic.Instance.QueueEvent((uint)eGameEvent.GameExit);
     }

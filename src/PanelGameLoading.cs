@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections;
+using System.IO;
 
 /// <summary>
 /// Loading screen. It listens to GameLogic scene events and hides itself before a scene change.
@@ -19,6 +21,45 @@ public class PanelGameLoading : BaseUI, IEventListener
 			// events still reach a hidden panel.
 			GameLogic.Instance.AttachListenerNow (this, CommDef.EVENT_LOGIC_CHANGE_SCENE);
 			GameLogic.Instance.AttachListenerNow (this, CommDef.EVENT_LOGIC_BEFORE_CHANGE_SCENE);
+		}
+		// The resource check runs only when env.ini names a resource server (resRootUrl).
+		if (AppMgr.ResRootUrl != null) {
+			StartCoroutine (CheckRes ());
+		}
+	}
+
+	/// <summary>
+	/// Fetches the rif into the user's resource folder, queues the core files whose MD5 differs
+	/// from resMd5.ini (or that are missing) and downloads them one at a time; the game's load
+	/// waits on ResCheckProfile.IsDownLoadOK.
+	/// </summary>
+	IEnumerator CheckRes ()
+	{
+		ResCheckProfile prf = ResCheckProfile.Instance;
+		prf.m_profile_status = ResCheckProfile.ProfileStatus.update;
+		WWW rif = new WWW (AppMgr.RifFileUrl);
+		yield return rif;
+		Directory.CreateDirectory (AppMgr.sLocalResDir);
+		if (rif.error == null) {
+			File.WriteAllBytes (AppMgr.sLocalResDir + "/" + AppMgr.PlatformRifFile, rif.bytes);
+		}
+		prf.LoadResMd5FromOutside ();
+		if (prf.OuterRFileFromLocalFile ()) {
+			foreach (ResCheckEntry entry in prf.m_coreRes.Values) {
+				entry.CheckStatus (true, true);
+			}
+			prf.CalDownloadQueue ();
+		}
+		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_COMPLETE);
+		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_REDOWNLOAD);
+		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_CONNECT_FAIL);
+		NextRes ();
+	}
+
+	void NextRes ()
+	{
+		if (ResCheckProfile.Instance.OnDownload (ResCheckProfile.Instance) == null) {
+			ResCheckProfile.Instance.m_profile_status = ResCheckProfile.ProfileStatus.good;
 		}
 	}
 
@@ -49,6 +90,26 @@ public class PanelGameLoading : BaseUI, IEventListener
 		case CommDef.EVENT_LOGIC_BEFORE_CHANGE_SCENE:
 			{
 				OnHide ();
+				break;
+			}
+		case HttpMgr.EV_COMPLETE:
+			{
+				ResCheckEntry entry = ResCheckProfile.Instance.GetEntry ((param01 as HttpRoutine).m_sMsgArg);
+				ResCheckProfile.Instance.SaveResMD5 (entry.res_name, entry.rightMd5);
+				NextRes ();
+				break;
+			}
+		case HttpMgr.EV_REDOWNLOAD:
+			{
+				// A 404 or a timeout: the entry tries again (at most five times), then is skipped.
+				if (!ResCheckProfile.Instance.GetEntry ((param01 as HttpRoutine).m_sMsgArg).OnReDownLoad (ResCheckProfile.Instance)) {
+					NextRes ();
+				}
+				break;
+			}
+		case HttpMgr.EV_CONNECT_FAIL:
+			{
+				NextRes ();
 				break;
 			}
 		default:

@@ -267,7 +267,7 @@ public class ResMgr : EventDispatcher, IEventListener
         {
             // A copy under persistentDataPath is used in place of the streaming assets copy, so a
             // downloaded bundle overrides the shipped one.
-            unityAsynLoadReqIns = new WWW((File.Exists(AppMgr.ProgramRoot + "/" + resname + AppMgr.ResFileExt) ? AppMgr.ProgramRootUrl : AppMgr.StreamingAssetsRoot) + "/" + resname + AppMgr.ResFileExt);
+            unityAsynLoadReqIns = new WWW((File.Exists(AppMgr.sLocalResDir + "/" + resname + AppMgr.ResFileExt) ? "file://" + AppMgr.sLocalResDir : "file://" + AppMgr.StreamingAssetsRoot) + "/" + resname + AppMgr.ResFileExt);
         }
 
         public bool isOK { get { return (null != unityAsynLoadReqIns) ? (null == unityAsynLoadReqIns.error) : false; } }
