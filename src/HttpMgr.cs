@@ -23,8 +23,8 @@ public class HttpMgr : EventDispatcher,
     public const uint EV_302_305 = 3109;
 
     /// <summary>
-    /// Guards httpRtnList. Start, terminate and wait all run under it, so a long WaitTermination
-    /// blocks registration from other threads.
+    /// Guards httpRtnList. Start and terminate run under it; WaitTermination joins outside it, as
+    /// an ending routine takes it in RemoveRoutine.
     /// </summary>
     private object thisLock = new object();
     private List<HttpRoutine> httpRtnList = new List<HttpRoutine>();
@@ -84,13 +84,15 @@ public class HttpMgr : EventDispatcher,
 
     public void WaitTermination() {
 
+        HttpRoutine[] rtns;
         lock (thisLock) {
 
-            for (int i = 0; i < httpRtnList.Count; i++) {
-                httpRtnList[i].WaitTermination();
-            }
+            rtns = httpRtnList.ToArray();
 
             httpRtnList.Clear();
+        }
+        for (int i = 0; i < rtns.Length; i++) {
+            rtns[i].WaitTermination();
         }
     }
 
