@@ -101,7 +101,7 @@ public class PanelGameLoading : BaseUI, IEventListener
 			}
 		case HttpMgr.EV_REDOWNLOAD:
 			{
-				// A 404 or a timeout: the entry tries again (at most five times), then is skipped.
+				// A 404 or a timeout: the entry is asked for again, up to four times, then skipped.
 				if (!ResCheckProfile.Instance.GetEntry ((param01 as HttpRoutine).m_sMsgArg).OnReDownLoad (ResCheckProfile.Instance)) {
 					NextRes ();
 				}
