@@ -9,6 +9,9 @@ using UnityEngine;
 ///   &lt;seconds&gt; click &lt;object name or path&gt;  that button's UIEventListener.onClick
 ///   &lt;seconds&gt; swipe left|right|up|down     a mouse drag across the screen's centre
 ///   &lt;seconds&gt; tap &lt;x&gt; &lt;y&gt;                  a short mouse press at screen point x, y
+///   &lt;seconds&gt; press &lt;x&gt; &lt;y&gt; &lt;held&gt;         the mouse held at x, y for held seconds, then released
+///   &lt;seconds&gt; trace &lt;name&gt;                 a shape traced on the QTE trace panel, recognised as the
+///                                        template &lt;name&gt; ("OnCustomGesture" to the panel)
 ///   &lt;seconds&gt; show &lt;panel&gt;                 WindowMgr shows the panel
 ///   &lt;seconds&gt; quit                         the game quits
 /// Blank lines and lines starting with # are skipped.
@@ -81,6 +84,16 @@ public class Script
                 break;
             case "tap":
                 Input.QueueTap(new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)));
+                break;
+            case "press":
+                Vector2 at = new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+                Input.QueueDrag(at, at, (int)Math.Round(float.Parse(w[3], CultureInfo.InvariantCulture) / EngineLoop.FrameSeconds) - 1);
+                break;
+            case "trace":
+                BaseUI panel = WindowMgr.instance.GetWindow("PanelQteComplex");
+                PointCloudGestureTemplate shape = new PointCloudGestureTemplate();
+                shape.name = w[1];
+                if (panel != null) panel.gameObject.SendMessage("OnCustomGesture", new PointCloudGesture { MatchingGesture = shape, Score = 1 }, SendMessageOptions.DontRequireReceiver);
                 break;
             case "show":
                 WindowMgr.instance.Show(w[1]);
