@@ -5,7 +5,7 @@ using static EQTEResultType;
 /// <summary>
 /// Each QTE panel grades the player's input by its function's bands (tables: functions 301-306).
 /// The QTE starts at game time 1 s, so a script line at 1 + t acts t seconds into it; no line
-/// means the time runs out.
+/// means the time runs out. The grade is what the panel's callback gets and the result panel shows.
 /// </summary>
 [Collection("Engine")]
 public class QteGradeTests
@@ -17,6 +17,8 @@ public class QteGradeTests
         EQTEResultType? grade = null;
         QteMgr.QTEStart(TableData.Single.GetGameQteFunction(function), (f, r) => grade = r);
         EngineLoop.RunSeconds(5.5f);
+        // PanelQteResult shows the grade's sign: result0-3 for FAIL, SAFE, FIRE, COOL.
+        Assert.True(WindowMgr.instance.GetWindow("PanelQteResult").transform.Find("result" + (int)grade).gameObject.activeSelf);
         return grade;
     }
 
