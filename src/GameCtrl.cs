@@ -198,6 +198,8 @@ public class GameCtrl : MonoBehaviour, IEventListener
 
         // The menu waits for the loading screen's resource check.
         while (!ResCheckProfile.Instance.IsDownLoadOK()) yield return null;
+        // The load is over: the loading screen hides before the menu comes.
+        GameLogic.Instance.QueueEvent(CommDef.EVENT_LOGIC_BEFORE_CHANGE_SCENE);
 
         // Queued rather than sent immediately, so the reset it triggers runs after this frame.
         GameLogic.Instance.QueueEvent((uint)eGameEvent.GameExit);
