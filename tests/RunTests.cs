@@ -192,4 +192,218 @@ public class RunTests
         Assert.False(Shown("PanelCarMode"));
         Assert.Equal(3u, Info.HerCurHP);
     }
+
+    [Fact]
+    public void ShootFiresBulletsThatKillAZombieUntilShootEnd()
+    {
+        // Left lane after the car's end: shoot at block_a's 95, a zombie at 115, shoot end at 130.
+        Play("7.1 key A");
+        RunTo(7.5f);
+        Zombie_girl zombie = Placed<Zombie_girl>(-4, 115);
+        Assert.NotNull(zombie);
+        RunTo(8.6f);
+        Assert.Equal(HeroState.Shoot, State);
+        Assert.True(Hero.GetComponentInChildren<WeaponManager>().isShootting);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<zidan>());
+        // The bullets reach the zombie before the hero does.
+        while (!Pooled(zombie) && Hero.transform.position.z < 140) EngineLoop.RunFrames(1);
+        Assert.True(Pooled(zombie));
+        Assert.True(Hero.transform.position.z < 143, "killed at hero z " + Hero.transform.position.z);
+        RunTo(10.6f);
+        Assert.Equal(HeroState.Run, State);
+        Assert.False(Hero.GetComponentInChildren<WeaponManager>().isShootting);
+        Assert.Equal(3u, Info.HerCurHP);
+    }
+
+    [Fact]
+    public void FastMoveRunsThreeTimesAsFastForASecond()
+    {
+        // Right lane after the pit: fast move at block_a's 125.
+        Play("9.1 key D");
+        while (State != HeroState.FastMove && Time.time < 10.5f) EngineLoop.RunFrames(1);
+        Assert.Equal(HeroState.FastMove, State);
+        float start = Time.time, z = Hero.transform.position.z;
+        EngineLoop.RunSeconds(0.2f);
+        Assert.InRange(Hero.transform.position.z - z, 0.2f * 3 * 15, 0.2f * 3 * 17);
+        while (State == HeroState.FastMove && Time.time < start + 2) EngineLoop.RunFrames(1);
+        Assert.Equal(HeroState.Run, State);
+        Assert.InRange(Time.time - start, 0.8f, 1.1f);
+    }
+
+    [Fact]
+    public void LeftRunKeepsTheLaneButJumps()
+    {
+        // Left lane after the shoot end: left run at block_a's 150.
+        Play("10.7 key A\n12.0 key D\n12.3 key W");
+        RunTo(11.9f);
+        Assert.Equal(HeroState.LeftRun, State);
+        RunTo(12.25f);
+        Assert.Equal(Hero.Lane.leftMain, Hero.curLane);
+        Assert.Equal(-4f, Hero.transform.position.x, 2);
+        RunTo(12.5f);
+        Assert.True(Hero.transform.position.y > 1);
+    }
+
+    [Fact]
+    public void RandomItemCarriesOneOfTheGoods()
+    {
+        // Right lane after the moving car: the random item at block_a's 85.
+        Play("6.7 key D");
+        RunTo(6.8f);
+        ItemRandom item = Placed<ItemRandom>(4, 85);
+        JRActor[] held = item.GetComponentsInChildren<JRActor>();
+        Assert.Equal(2, held.Length);
+        JRActor goods = held[1];
+        Assert.Contains(goods.GetType().Name, new[] { "BigJump", "GoodsFly", "HuDun", "Magnet", "DoubleScore", "NullPos" });
+        RunTo(8.0f);
+        // A pickup the hero ran through went back to its pool; nothing is picked up from an empty place.
+        Assert.Equal(!(goods is NullPos), Pooled(goods));
+    }
+
+    [Fact]
+    public void ObstaclesAndZombiesHurtUnlessTheHeroSlides()
+    {
+        // Right lane after the fly pickup: barrier at block_a's 20, fences 32, zombie 44, moving car 65.
+        Play("2.75 key D\n4.0 key S\n4.9 key S");
+        RunTo(3.0f);
+        Zombie_girl zombie = Placed<Zombie_girl>(4, 44);
+        MoveCar car = Placed<MoveCar>(4, 65);
+        while (Info.HerCurHP == 3 && Time.time < 3.8f) EngineLoop.RunFrames(1);
+        Assert.Equal(2u, Info.HerCurHP);
+        Assert.True(ThinksquirrelSoftware.Utilities.CameraShake.instance.isShaking);
+        RunTo(4.6f);
+        Assert.Equal(2u, Info.HerCurHP);
+        RunTo(5.3f);
+        Assert.Equal(2u, Info.HerCurHP);
+        Assert.True(Pooled(zombie));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<ParticleSystemCtrl>());
+        // The car starts towards the hero as it comes into the hero's mover trigger.
+        while (Info.HerCurHP == 2 && Time.time < 7) EngineLoop.RunFrames(1);
+        Assert.Equal(1u, Info.HerCurHP);
+        Assert.True(car.transform.localPosition.z < 63, "the car moved to " + car.transform.localPosition.z);
+    }
+
+    [Fact]
+    public void TheShieldTakesOneHit()
+    {
+        // Left lane for the shield at block_a's 34, then the right lane into the moving car.
+        Play("0.5 key A\n4.6 key D\n5.2 key D");
+        RunTo(3.0f);
+        MoveCar car = Placed<MoveCar>(4, 65);
+        RunTo(4.6f);
+        Assert.True(Flag(PlayerFlag.PFlag.HuDun));
+        while (Flag(PlayerFlag.PFlag.HuDun) && Time.time < 7) EngineLoop.RunFrames(1);
+        Assert.False(Flag(PlayerFlag.PFlag.HuDun));
+        Assert.Equal(3u, Info.HerCurHP);
+        Assert.Equal(HeroState.Run, State);
+        Assert.True(Pooled(car));
+    }
+
+    [Fact]
+    public void ThePitEndsTheRun()
+    {
+        // Right lane after the random item: the pit at block_a's 105.
+        Play("7.9 key D");
+        RunTo(9.3f);
+        Assert.True(Shown("PanelGameDieMenu"));
+        Assert.False(Shown("PanelGameInfo"));
+        Assert.Null(Hero.GetCurState());
+        Assert.Equal(HeroAnimationCtrl.AnimationState.dead, Hero.anictrl.aniState);
+        Assert.Equal(3u, Info.HerCurHP);
+    }
+
+    [Fact]
+    public void DeathReviveForCoinsAndTheSettlement()
+    {
+        // Five coins, then the right lane's barrier, fences and zombie take the three HP.
+        string dir = Play("3.4 key D\n6.0 click btnRelive\n7.7 key D\n9.5 click btnRelive\n"
+            + "9.8 click PanelGameDieMenu(Clone)/btnBack\n10.3 click PanelJieSuanMenu(Clone)/btnBack", d => d.money = 600);
+        RunTo(5.5f);
+        Assert.True(Shown("PanelGameDieMenu"));
+        Assert.True(Shown("PanelCountDown"));
+        Assert.Equal("500", Panel<PanelGameDieMenuCtrl>("PanelGameDieMenu").price.text);
+        Assert.Equal(605, SavedMoney(dir));
+
+        // Revived for 500 at the nearest revive point, block_a's 60 (z 90).
+        RunTo(6.03f);
+        Assert.Equal(105, SavedMoney(dir));
+        Assert.False(Shown("PanelGameDieMenu"));
+        Assert.True(Shown("PanelGameInfo"));
+        Assert.Equal(HeroState.Run, State);
+        Assert.Equal(3u, Info.HerCurHP);
+        Assert.Equal(0f, Hero.transform.position.x, 2);
+        Assert.InRange(Hero.transform.position.z, 90f, 91.5f);
+
+        // The pit ends it again; the second revive costs 1000, more than the balance.
+        RunTo(9.4f);
+        Assert.True(Shown("PanelGameDieMenu"));
+        Assert.Equal("1000", Panel<PanelGameDieMenuCtrl>("PanelGameDieMenu").price.text);
+        RunTo(9.6f);
+        Assert.True(Shown("PanelnoMoney"));
+        Assert.Null(Hero.GetCurState());
+        Assert.Equal(105, SavedMoney(dir));
+
+        RunTo(9.9f);
+        Assert.True(Shown("PanelJieSuanMenu"));
+        Assert.False(Shown("PanelGameDieMenu"));
+        PanelJieSuanMenuCtrl end = Panel<PanelJieSuanMenuCtrl>("PanelJieSuanMenu");
+        Assert.Equal("" + (int)Info.GetResultScore(), end.lblThisDistance.text);
+        Assert.True(Info.RaceDistance > 50);
+
+        RunTo(10.4f);
+        Assert.False(Shown("PanelJieSuanMenu"));
+        Assert.True(Shown("PanelGameMenu"));
+        Assert.Equal("105", WindowMgr.instance.pgm.lblCoinCount.text);
+        Assert.Equal(HeroState.Start, State);
+        Assert.Equal(Vector3.zero, Hero.transform.position);
+    }
+
+    [Fact]
+    public void TheDieCountdownEndsInTheSettlementAndRestartPlaysAgain()
+    {
+        string dir = Play("3.4 key D\n15.0 click PanelJieSuanMenu(Clone)/btnRestart");
+        RunTo(5.3f);
+        Assert.Equal("9", Panel<PanelCountDownCtrl>("PanelCountDown").lableShow.text);
+        Assert.Equal(5, SavedMoney(dir));
+        RunTo(13.9f);
+        Assert.True(Shown("PanelGameDieMenu"));
+        RunTo(14.5f);
+        Assert.False(Shown("PanelGameDieMenu"));
+        Assert.True(Shown("PanelJieSuanMenu"));
+        PanelJieSuanMenuCtrl end = Panel<PanelJieSuanMenuCtrl>("PanelJieSuanMenu");
+        Assert.Equal("5", end.lblCoinCount.text);
+        Assert.Equal("" + (int)Info.GetResultScore(), end.lblThisDistance.text);
+
+        RunTo(15.3f);
+        Assert.False(Shown("PanelJieSuanMenu"));
+        Assert.False(Shown("PanelGameMenu"));
+        Assert.True(Shown("PanelGameInfo"));
+        Assert.Equal(HeroState.Run, State);
+        Assert.InRange(Hero.transform.position.z, 1f, 6f);
+        Assert.Equal(0u, Info.CoinNum);
+        Assert.Equal(3u, Info.HerCurHP);
+        Assert.Equal(5, SavedMoney(dir));
+    }
+
+    [Fact]
+    public void PauseStopsTheRunAndResumeCountsDownThreeSeconds()
+    {
+        Play("1 click objPause\n2 click objPause");
+        RunTo(1.1f);
+        PanelGameInfoCtrl hud = Panel<PanelGameInfoCtrl>("PanelGameInfo");
+        Assert.True(Info.isPaused);
+        Assert.Equal(0f, GameCtrl.Instance.TimeScale);
+        Assert.Equal("Play", hud.lblPause.text);
+        float z = Hero.transform.position.z;
+        RunTo(2.1f);
+        Assert.True(Shown("PanelCountDown"));
+        RunTo(4.9f);
+        Assert.True(Info.isPaused);
+        Assert.Equal(z, Hero.transform.position.z);
+        RunTo(5.2f);
+        Assert.False(Info.isPaused);
+        Assert.False(Shown("PanelCountDown"));
+        Assert.Equal("Pause", hud.lblPause.text);
+        Assert.True(Hero.transform.position.z > z + 1);
+    }
 }
