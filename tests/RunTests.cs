@@ -61,7 +61,8 @@ public class RunTests
         Assert.False(Shown("PanelGameMenu"));
         Assert.True(Shown("PanelGameInfo"));
         Assert.Equal(HeroState.Run, State);
-        Assert.Equal(12101033u, BlockCtrl.instance.blockCur.config);
+        ABlock first = BlockCtrl.instance.blockCur;
+        Assert.Equal(12101033u, first.config);
         Assert.Equal(12101034u, BlockCtrl.instance.blockNext.config);
         Assert.Equal(new Vector3(0, 0, 30), BlockCtrl.instance.blockNext.transform.position);
 
@@ -77,8 +78,10 @@ public class RunTests
         Assert.InRange(hero.z, 36f, 40f);
         Assert.InRange(hero.z - cam.z, 4f, 12f);
 
-        // The third step is block_b, the boss's block.
+        // At the second block_a's door the first block goes back to its pool; the third step
+        // is block_b, the boss's block.
         RunTo(14.2f);
+        Assert.True(Pooled(first));
         Assert.Equal(12101035u, BlockCtrl.instance.blockNext.config);
     }
 
