@@ -19,18 +19,12 @@ public class BossFightTests
         public bool HandleEvent(uint id, object a, object b) { ids.Add(id); return false; }
     }
 
-    static bool Shown(string panel)
-    {
-        BaseUI w = WindowMgr.instance.GetWindow(panel);
-        return w != null && w.gameObject.activeSelf;
-    }
-
     /// <summary>Runs until the panel shows (again), then plays the script's lines, timed from then.</summary>
     static void Play(string panel, string script)
     {
-        for (int i = 0; i < 500 && Shown(panel); i++) EngineLoop.Frame();
-        for (int i = 0; i < 500 && !Shown(panel); i++) EngineLoop.Frame();
-        Assert.True(Shown(panel), panel);
+        for (int i = 0; i < 500 && Boot.Shown(panel); i++) EngineLoop.Frame();
+        for (int i = 0; i < 500 && !Boot.Shown(panel); i++) EngineLoop.Frame();
+        Assert.True(Boot.Shown(panel), panel);
         string lines = "";
         foreach (string l in script.Split(';'))
         {
@@ -104,7 +98,7 @@ public class BossFightTests
             Assert.Null(boss.GetCurState());
             Assert.Equal(HeroState.Run, hero.GetCurState().GetStateID());
             Assert.Equal(3u, GameInfoData.instance.HerCurHP);
-            Assert.False(Shown("PanelGameDieMenu"));
+            Assert.False(Boot.Shown("PanelGameDieMenu"));
         }
         else
         {
@@ -113,7 +107,7 @@ public class BossFightTests
             Assert.False(killed);
             Assert.Equal(new[] { GameEvent.entryBossQte, GameEvent.finishShowBossQte }, heard.ids);
             Assert.Equal(0u, GameInfoData.instance.HerCurHP);
-            Assert.True(Shown("PanelGameDieMenu"));
+            Assert.True(Boot.Shown("PanelGameDieMenu"));
         }
     }
 }

@@ -47,7 +47,6 @@ public class LoginPayTests : IEventListener
         data = Path.Combine(Path.GetTempPath(), "loginpay-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "env.ini"), "gameServerIP=127.0.0.1\r\ngameServerPorts=" + port + "\r\n");
-        GameRunningFlag.instance.flag = 0;
         Boot.Start(data, "0.1 show paytest\n0.2 click paytest(Clone)/btnRestart\n" + script);
         NetMgr.instance.AttachListenerNow(this, (uint)CSCmd.CMD_BEAT_C);
         NetMgr.instance.AttachListenerNow(this, (uint)SysEventType.NET_CON_LOST);

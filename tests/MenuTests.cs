@@ -10,56 +10,28 @@ using Xunit;
 [Collection("Engine")]
 public class MenuTests
 {
-    const string SaveFile = "tankyWarData.dat";
-
-    // A save as the game writes it (this device's id), in a fresh data folder.
-    static string Seed(Action<GameData> set)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
-        Directory.CreateDirectory(dir);
-        GameData d = new GameData();
-        d.deviceid = SystemInfo.deviceUniqueIdentifier;
-        set(d);
-        // The power-up flags are a static of the game: a new game starts with none.
-        PlayerFlag.instance.RemoveFlag(PlayerFlag.instance.flag);
-        XmlSaver x = new XmlSaver();
-        x.CreateXML(dir + "/" + SaveFile, x.SerializeObject(d, typeof(GameData)));
-        return dir;
-    }
-
-    static GameData Saved(string dir)
-    {
-        XmlSaver x = new XmlSaver();
-        return (GameData)x.DeserializeObject(x.LoadXML(dir + "/" + SaveFile), typeof(GameData));
-    }
-
-    static bool Shown(string panel)
-    {
-        BaseUI w = WindowMgr.instance.GetWindow(panel);
-        return w != null && w.gameObject.activeSelf;
-    }
 
     [Fact]
     public void ShopBuysTheNextLevelWhileTheBalanceCovers()
     {
-        string dir = Seed(d => { d.money = 5000; d.CarLevel = 5; });
+        string dir = Boot.Seed(d => { d.money = 5000; d.CarLevel = 5; });
         Boot.Start(dir, "1 click btnShangdian\n2 click btnItemFly\n3 click btnItemFly\n4 click btnItemFly\n" +
             "6 click btnItemCar\n7 click btnBack\n8 click btnShangdian\n9 click btnRestart\n10.2 key D");
         EngineLoop.RunSeconds(1.5f);
-        Assert.True(Shown("PanelshangdianMenu"));
+        Assert.True(Boot.Shown("PanelshangdianMenu"));
         EngineLoop.RunSeconds(3.2f);
-        Assert.Equal(700, Saved(dir).money);
-        Assert.Equal(2, Saved(dir).FlyLevel);
-        Assert.True(Shown("PanelnoMoney"));
+        Assert.Equal(700, Boot.Saved(dir).money);
+        Assert.Equal(2, Boot.Saved(dir).FlyLevel);
+        Assert.True(Boot.Shown("PanelnoMoney"));
         EngineLoop.RunSeconds(2f);
-        Assert.False(Shown("PanelnoMoney"));
-        Assert.Equal((700, 5), (Saved(dir).money, Saved(dir).CarLevel));
+        Assert.False(Boot.Shown("PanelnoMoney"));
+        Assert.Equal((700, 5), (Boot.Saved(dir).money, Boot.Saved(dir).CarLevel));
         EngineLoop.RunSeconds(0.8f);
-        Assert.True(Shown("PanelGameMenu"));
-        Assert.False(Shown("PanelshangdianMenu"));
+        Assert.True(Boot.Shown("PanelGameMenu"));
+        Assert.False(Boot.Shown("PanelshangdianMenu"));
         EngineLoop.RunSeconds(2f);
-        Assert.True(Shown("PanelGameInfo"));
-        Assert.False(Shown("PanelshangdianMenu") || Shown("PanelGameMenu"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
+        Assert.False(Boot.Shown("PanelshangdianMenu") || Boot.Shown("PanelGameMenu"));
         // The fly pickup on block_a's right lane: level 2 flies 10 + 3 x 2 s.
         while (GameInfoData.instance.HeroFlyDur <= 0 && Time.time < 13) EngineLoop.RunFrames(1);
         Assert.Equal(16f, GameInfoData.instance.HeroFlyDur, 1);
@@ -68,39 +40,39 @@ public class MenuTests
     [Fact]
     public void AHeroNotOwnedIsBoughtBeforeItRuns()
     {
-        string dir = Seed(d => d.money = 60000);
+        string dir = Boot.Seed(d => d.money = 60000);
         Boot.Start(dir, "1 click right_button\n2 click btnStart\n3 click btnRelive\n4 click btnBack\n" +
             "5 click left_button\n5.5 click left_button\n6 click left_button\n7 click btnStart\n8 click btnRelive");
         EngineLoop.RunSeconds(2.5f);
-        Assert.True(Shown("PanelBuyHero"));
+        Assert.True(Boot.Shown("PanelBuyHero"));
         EngineLoop.RunSeconds(1f);
-        Assert.True(Shown("PanelnoMoney"));
+        Assert.True(Boot.Shown("PanelnoMoney"));
         EngineLoop.RunSeconds(1f);
-        Assert.True(Shown("PanelGameMenu"));
+        Assert.True(Boot.Shown("PanelGameMenu"));
         Assert.Equal(1, GameCtrl.Instance.curCharacter);
         EngineLoop.RunSeconds(1f);
         Assert.Equal(5, GameCtrl.Instance.curCharacter);
         EngineLoop.RunSeconds(3f);
-        Assert.True(Shown("PanelGameInfo"));
-        Assert.False(Shown("PanelBuyHero"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
+        Assert.False(Boot.Shown("PanelBuyHero"));
         Assert.Equal(3, GameCtrl.Instance.curCharacter);
         Assert.Equal("hero3(Clone)", GameCtrl.Instance.hero.name);
-        Assert.Equal(10000, Saved(dir).money);
-        Assert.True(Saved(dir).haveCharecter003);
-        Assert.False(Saved(dir).haveCharecter002);
+        Assert.Equal(10000, Boot.Saved(dir).money);
+        Assert.True(Boot.Saved(dir).haveCharecter003);
+        Assert.False(Boot.Saved(dir).haveCharecter002);
     }
 
     [Fact]
     public void AMetMissionShowsItsBannerAndTheNextIsSaved()
     {
         // Mission 3: two magnets (block_a's left lane has one; the run meets block_a twice).
-        string dir = Seed(d => d.nowTaskNum = 2);
+        string dir = Boot.Seed(d => d.nowTaskNum = 2);
         Boot.Start(dir, "0.3 click btnStart\n0.5 key A");
         PanelRenWuCtrl missions = GameObject.Find("PanelRenWu").GetComponent<PanelRenWuCtrl>();
         EngineLoop.RunSeconds(0.5f);
         Assert.StartsWith("任务3", missions.label.text);
-        while (Saved(dir).nowTaskNum == 2 && Time.time < 30) EngineLoop.RunFrames(1);
-        Assert.Equal(3u, Saved(dir).nowTaskNum);
+        while (Boot.Saved(dir).nowTaskNum == 2 && Time.time < 30) EngineLoop.RunFrames(1);
+        Assert.Equal(3u, Boot.Saved(dir).nowTaskNum);
         Assert.True(missions.ui.activeSelf);
         Assert.StartsWith("完成任务3", missions.label.text);
         EngineLoop.RunSeconds(2f);
@@ -110,7 +82,7 @@ public class MenuTests
     [Fact]
     public void ASecondStartReadsBackTheSave()
     {
-        string dir = Seed(d => { d.money = 60000; d.nowTaskNum = 8; });
+        string dir = Boot.Seed(d => { d.money = 60000; d.nowTaskNum = 8; });
         Boot.Start(dir, "1 click btnShangdian\n2 click btnItemHuDun\n3 click btnBack\n" +
             "4 click right_button\n4.5 click right_button\n5 click btnStart\n6 click btnRelive");
         EngineLoop.RunSeconds(7f);
@@ -124,7 +96,7 @@ public class MenuTests
         Assert.StartsWith("任务10", GameObject.Find("PanelRenWu").GetComponent<PanelRenWuCtrl>().label.text);
         Assert.Equal(d.money.ToString(), WindowMgr.instance.pgm.lblCoinCount.text);
         EngineLoop.RunSeconds(2f);
-        Assert.True(Shown("PanelGameInfo"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Null(WindowMgr.instance.GetWindow("PanelBuyHero"));
         Assert.Equal("hero3(Clone)", GameCtrl.Instance.hero.name);
     }

@@ -58,12 +58,6 @@ public class ResDownloadTests
 
     static string Row(string name, string text) { return "\"" + name + "\" \"" + Md5(text) + "\" " + text.Length + " 1\r\n"; }
 
-    static bool MenuShown()
-    {
-        BaseUI menu = WindowMgr.instance.GetWindow("PanelGameMenu");
-        return menu != null && menu.gameObject.activeSelf;
-    }
-
     /// <summary>Boots with env.ini's resRootUrl (when given) and steps frames until the menu shows, a few seconds at most.</summary>
     static string BootToMenu(string url, Action<string> prepare)
     {
@@ -73,7 +67,7 @@ public class ResDownloadTests
         prepare(data + "/pc_/");
         Boot.Start(data, "");
         Stopwatch sw = Stopwatch.StartNew();
-        while (!MenuShown() && sw.Elapsed.TotalSeconds < 5)
+        while (!Boot.Shown("PanelGameMenu") && sw.Elapsed.TotalSeconds < 5)
         {
             EngineLoop.Frame();
             Thread.Sleep(1);
@@ -92,7 +86,7 @@ public class ResDownloadTests
                 File.WriteAllText(res + "resMd5.ini", "\"a.bytes\" \"" + Md5("old a") + "\"\r\n");
             });
             string res = data + "/pc_/";
-            Assert.True(MenuShown());
+            Assert.True(Boot.Shown("PanelGameMenu"));
             Assert.Equal("new a", File.ReadAllText(res + "a.bytes"));
             Assert.Equal("bb", File.ReadAllText(res + "b.bytes"));
             Assert.Empty(Directory.GetFiles(res, "*.ttl"));
@@ -110,7 +104,7 @@ public class ResDownloadTests
         {
             string data = BootToMenu(server.Url, res => { });
             string res = data + "/pc_/";
-            Assert.True(MenuShown());
+            Assert.True(Boot.Shown("PanelGameMenu"));
             Assert.Equal("aa", File.ReadAllText(res + "a.bytes"));
             Assert.False(File.Exists(res + "c.bytes"));
             Assert.DoesNotContain("c.bytes", File.ReadAllText(res + "resMd5.ini"));

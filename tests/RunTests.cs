@@ -15,15 +15,7 @@ public class RunTests
     /// <summary>Boots on a save written first through GameDataManager, and plays the script.</summary>
     static string Play(string script, Action<GameData> save = null)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "run-test-" + Path.GetRandomFileName());
-        Directory.CreateDirectory(dir);
-        EngineLoop.Reset();
-        Application.persistentDataPath = dir;
-        GameDataManager data = new GameObject("save").AddComponent<GameDataManager>();
-        if (save != null) save(data.gameData);
-        data.Save();
-        // The power-up flags are a static of the game: a new game starts with none.
-        PlayerFlag.instance.RemoveFlag(PlayerFlag.instance.flag);
+        string dir = Boot.Seed(save ?? (d => { }));
         Boot.Start(dir, "0.3 click btnStart\n" + script);
         return dir;
     }
@@ -31,19 +23,9 @@ public class RunTests
     static Hero Hero { get { return GameCtrl.Instance.hero; } }
     static int State { get { return Hero.GetCurState() == null ? 0 : Hero.GetCurState().GetStateID(); } }
     static GameInfoData Info { get { return GameInfoData.instance; } }
-    static bool Shown(string panel)
-    {
-        BaseUI w = WindowMgr.instance.GetWindow(panel);
-        return w != null && w.gameObject.activeSelf;
-    }
     static T Panel<T>(string panel) where T : BaseUI { return (T)WindowMgr.instance.GetWindow(panel); }
     static void RunTo(float time) { EngineLoop.RunSeconds(time - Time.time); }
     static bool Flag(PlayerFlag.PFlag f) { return PlayerFlag.instance.hasFlag((uint)f); }
-    static int SavedMoney(string dir)
-    {
-        GameData saved = (GameData)new XmlSaver().DeserializeObject(File.ReadAllText(Path.Combine(dir, "tankyWarData.dat")), typeof(GameData));
-        return saved.money;
-    }
     /// <summary>The actor of type T placed at this local position in the current block.</summary>
     static T Placed<T>(float x, float z) where T : JRActor
     {
@@ -58,8 +40,8 @@ public class RunTests
     {
         Play("");
         RunTo(0.5f);
-        Assert.False(Shown("PanelGameMenu"));
-        Assert.True(Shown("PanelGameInfo"));
+        Assert.False(Boot.Shown("PanelGameMenu"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Equal(HeroState.Run, State);
         ABlock first = BlockCtrl.instance.blockCur;
         Assert.Equal(12101033u, first.config);
@@ -131,8 +113,8 @@ public class RunTests
             EngineLoop.RunFrames(1);
             for (int i = 0; i < 4; i++)
             {
-                if (shown[i] == 0 && Shown(icons[i])) shown[i] = Time.time;
-                if (shown[i] != 0 && hidden[i] == 0 && !Shown(icons[i])) hidden[i] = Time.time;
+                if (shown[i] == 0 && Boot.Shown(icons[i])) shown[i] = Time.time;
+                if (shown[i] != 0 && hidden[i] == 0 && !Boot.Shown(icons[i])) hidden[i] = Time.time;
             }
             doubled |= Flag(PlayerFlag.PFlag.DoubleScore) && Info.DoubleScoreProportion == 4
                 && Panel<PanelGameInfoCtrl>("PanelGameInfo").lblCoinScoreRatio.text == "X4";
@@ -163,7 +145,7 @@ public class RunTests
         while (State != HeroState.Fly && Time.time < 3.5f) EngineLoop.RunFrames(1);
         start = Time.time;
         Assert.Equal(HeroState.Fly, State);
-        Assert.True(Shown("item/PanelItemFly"));
+        Assert.True(Boot.Shown("item/PanelItemFly"));
         RunTo(start + 5);
         Assert.InRange(Hero.transform.position.y, 5f, 7f);
         Assert.True(Info.CoinNum > 0, "fly coins are collected in the air");
@@ -171,7 +153,7 @@ public class RunTests
         Assert.Equal(10f, Time.time - start, 1);
         Assert.Equal(HeroState.Run, State);
         RunTo(Time.time + 1.5f);
-        Assert.False(Shown("item/PanelItemFly"));
+        Assert.False(Boot.Shown("item/PanelItemFly"));
         Assert.Equal(0f, Hero.transform.position.y, 2);
         Assert.Equal(3u, Info.HerCurHP);
     }
@@ -184,15 +166,15 @@ public class RunTests
         while (State != HeroState.Car && Time.time < 6.5f) EngineLoop.RunFrames(1);
         float start = Time.time;
         Assert.Equal(HeroState.Car, State);
-        Assert.True(Shown("PanelCarMode"));
-        Assert.True(Shown("item/PanelItemJiuwei"));
+        Assert.True(Boot.Shown("PanelCarMode"));
+        Assert.True(Boot.Shown("item/PanelItemJiuwei"));
         Assert.True(PlayerFlag.instance.isInvincible());
         RunTo(7.2f);
         Assert.Equal(HeroState.Run, State);
         Assert.False(PlayerFlag.instance.isInvincible());
-        while (Shown("item/PanelItemJiuwei") && Time.time < start + 14) EngineLoop.RunFrames(1);
+        while (Boot.Shown("item/PanelItemJiuwei") && Time.time < start + 14) EngineLoop.RunFrames(1);
         Assert.Equal(13f, Time.time - start, 1);
-        Assert.False(Shown("PanelCarMode"));
+        Assert.False(Boot.Shown("PanelCarMode"));
         Assert.Equal(3u, Info.HerCurHP);
     }
 
@@ -308,8 +290,8 @@ public class RunTests
         // Right lane after the random item: the pit at block_a's 105.
         Play("7.9 key D");
         RunTo(9.3f);
-        Assert.True(Shown("PanelGameDieMenu"));
-        Assert.False(Shown("PanelGameInfo"));
+        Assert.True(Boot.Shown("PanelGameDieMenu"));
+        Assert.False(Boot.Shown("PanelGameInfo"));
         Assert.Null(Hero.GetCurState());
         Assert.Equal(HeroAnimationCtrl.AnimationState.dead, Hero.anictrl.aniState);
         Assert.Equal(3u, Info.HerCurHP);
@@ -322,16 +304,16 @@ public class RunTests
         string dir = Play("3.4 key D\n6.0 click btnRelive\n7.7 key D\n9.5 click btnRelive\n"
             + "9.8 click PanelGameDieMenu(Clone)/btnBack\n10.3 click PanelJieSuanMenu(Clone)/btnBack", d => d.money = 600);
         RunTo(5.5f);
-        Assert.True(Shown("PanelGameDieMenu"));
-        Assert.True(Shown("PanelCountDown"));
+        Assert.True(Boot.Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelCountDown"));
         Assert.Equal("500", Panel<PanelGameDieMenuCtrl>("PanelGameDieMenu").price.text);
-        Assert.Equal(605, SavedMoney(dir));
+        Assert.Equal(605, Boot.Saved(dir).money);
 
         // Revived for 500 at the nearest revive point, block_a's 60 (z 90).
         RunTo(6.03f);
-        Assert.Equal(105, SavedMoney(dir));
-        Assert.False(Shown("PanelGameDieMenu"));
-        Assert.True(Shown("PanelGameInfo"));
+        Assert.Equal(105, Boot.Saved(dir).money);
+        Assert.False(Boot.Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Equal(HeroState.Run, State);
         Assert.Equal(3u, Info.HerCurHP);
         Assert.Equal(0f, Hero.transform.position.x, 2);
@@ -339,23 +321,23 @@ public class RunTests
 
         // The pit ends it again; the second revive costs 1000, more than the balance.
         RunTo(9.4f);
-        Assert.True(Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelGameDieMenu"));
         Assert.Equal("1000", Panel<PanelGameDieMenuCtrl>("PanelGameDieMenu").price.text);
         RunTo(9.6f);
-        Assert.True(Shown("PanelnoMoney"));
+        Assert.True(Boot.Shown("PanelnoMoney"));
         Assert.Null(Hero.GetCurState());
-        Assert.Equal(105, SavedMoney(dir));
+        Assert.Equal(105, Boot.Saved(dir).money);
 
         RunTo(9.9f);
-        Assert.True(Shown("PanelJieSuanMenu"));
-        Assert.False(Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelJieSuanMenu"));
+        Assert.False(Boot.Shown("PanelGameDieMenu"));
         PanelJieSuanMenuCtrl end = Panel<PanelJieSuanMenuCtrl>("PanelJieSuanMenu");
         Assert.Equal("" + (int)Info.GetResultScore(), end.lblThisDistance.text);
         Assert.True(Info.RaceDistance > 50);
 
         RunTo(10.4f);
-        Assert.False(Shown("PanelJieSuanMenu"));
-        Assert.True(Shown("PanelGameMenu"));
+        Assert.False(Boot.Shown("PanelJieSuanMenu"));
+        Assert.True(Boot.Shown("PanelGameMenu"));
         Assert.Equal("105", WindowMgr.instance.pgm.lblCoinCount.text);
         Assert.Equal(HeroState.Start, State);
         Assert.Equal(Vector3.zero, Hero.transform.position);
@@ -367,25 +349,25 @@ public class RunTests
         string dir = Play("3.4 key D\n15.0 click PanelJieSuanMenu(Clone)/btnRestart");
         RunTo(5.3f);
         Assert.Equal("9", Panel<PanelCountDownCtrl>("PanelCountDown").lableShow.text);
-        Assert.Equal(5, SavedMoney(dir));
+        Assert.Equal(5, Boot.Saved(dir).money);
         RunTo(13.9f);
-        Assert.True(Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelGameDieMenu"));
         RunTo(14.5f);
-        Assert.False(Shown("PanelGameDieMenu"));
-        Assert.True(Shown("PanelJieSuanMenu"));
+        Assert.False(Boot.Shown("PanelGameDieMenu"));
+        Assert.True(Boot.Shown("PanelJieSuanMenu"));
         PanelJieSuanMenuCtrl end = Panel<PanelJieSuanMenuCtrl>("PanelJieSuanMenu");
         Assert.Equal("5", end.lblCoinCount.text);
         Assert.Equal("" + (int)Info.GetResultScore(), end.lblThisDistance.text);
 
         RunTo(15.3f);
-        Assert.False(Shown("PanelJieSuanMenu"));
-        Assert.False(Shown("PanelGameMenu"));
-        Assert.True(Shown("PanelGameInfo"));
+        Assert.False(Boot.Shown("PanelJieSuanMenu"));
+        Assert.False(Boot.Shown("PanelGameMenu"));
+        Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Equal(HeroState.Run, State);
         Assert.InRange(Hero.transform.position.z, 1f, 6f);
         Assert.Equal(0u, Info.CoinNum);
         Assert.Equal(3u, Info.HerCurHP);
-        Assert.Equal(5, SavedMoney(dir));
+        Assert.Equal(5, Boot.Saved(dir).money);
     }
 
     [Fact]
@@ -399,13 +381,13 @@ public class RunTests
         Assert.Equal("Play", hud.lblPause.text);
         float z = Hero.transform.position.z;
         RunTo(2.1f);
-        Assert.True(Shown("PanelCountDown"));
+        Assert.True(Boot.Shown("PanelCountDown"));
         RunTo(4.9f);
         Assert.True(Info.isPaused);
         Assert.Equal(z, Hero.transform.position.z);
         RunTo(5.2f);
         Assert.False(Info.isPaused);
-        Assert.False(Shown("PanelCountDown"));
+        Assert.False(Boot.Shown("PanelCountDown"));
         Assert.Equal("Pause", hud.lblPause.text);
         Assert.True(Hero.transform.position.z > z + 1);
     }
