@@ -14,6 +14,7 @@ using UnityEngine;
 ///                                        template &lt;name&gt; ("OnCustomGesture" to the panel)
 ///   &lt;seconds&gt; show &lt;panel&gt;                 WindowMgr shows the panel
 ///   &lt;seconds&gt; quit                         the game quits
+/// A key line sets InputCtrl to its keyboard path, a swipe, tap or press line to its touch path.
 /// Blank lines and lines starting with # are skipped.
 /// </summary>
 public class Script
@@ -66,6 +67,7 @@ public class Script
         switch (w[0])
         {
             case "key":
+                InputCtrl.Instance.keyboardFlag = true;
                 Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
                 break;
             case "click":
@@ -79,13 +81,17 @@ public class Script
                 if (listener.onClick != null) listener.onClick(button);
                 break;
             case "swipe":
-                Vector2 dir = w[1] == "left" ? new Vector2(-1, 0) : w[1] == "right" ? new Vector2(1, 0) : w[1] == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+                InputCtrl.Instance.keyboardFlag = false;
+                // Up and down drag a little sideways, as a finger does: InputCtrl reads a dead straight one as no swipe.
+                Vector2 dir = w[1] == "left" ? new Vector2(-1, 0) : w[1] == "right" ? new Vector2(1, 0) : w[1] == "up" ? new Vector2(0.05f, 1) : new Vector2(0.05f, -1);
                 Input.QueueDrag(centre - dir * 100, centre + dir * 100, 5);
                 break;
             case "tap":
+                InputCtrl.Instance.keyboardFlag = false;
                 Input.QueueTap(new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)));
                 break;
             case "press":
+                InputCtrl.Instance.keyboardFlag = false;
                 Vector2 at = new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
                 Input.QueueDrag(at, at, (int)Math.Round(float.Parse(w[3], CultureInfo.InvariantCulture) / EngineLoop.FrameSeconds) - 1);
                 break;

@@ -67,10 +67,12 @@ public class RunTests
         Assert.Equal(12101035u, BlockCtrl.instance.blockNext.config);
     }
 
-    [Fact]
-    public void KeysChangeLaneJumpAndSlide()
+    [Theory]
+    [InlineData("0.6 key A\n1.0 key D\n1.0 key D\n1.6 key W\n2.2 key S")]
+    [InlineData("0.6 swipe left\n1.0 swipe right\n1.0 swipe right\n1.6 swipe up\n2.2 swipe down")]
+    public void KeysAndSwipesChangeLaneJumpAndSlide(string script)
     {
-        Play("0.6 key A\n1.0 key D\n1.0 key D\n1.6 key W\n2.2 key S");
+        Play(script);
         RunTo(0.9f);
         Assert.Equal(Hero.Lane.leftMain, Hero.curLane);
         Assert.Equal(-4f, Hero.transform.position.x, 2);
