@@ -212,6 +212,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         Destroy(hero.gameObject);
         curCharacter = 1;
         hero = ActorUtil.CreateHero(curCharacter);
+        hero.GameReset();
         GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");        
 		mainCamera.getHero();
         Debug.Log(curCharacter);
@@ -230,6 +231,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             curCharacter = curCharacter + 1;
         }
         hero = ActorUtil.CreateHero(curCharacter);
+        hero.GameReset();
         GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
 		
 		mainCamera.getHero();
@@ -252,6 +254,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             curCharacter = curCharacter - 1;
         }
         hero = ActorUtil.CreateHero(curCharacter);
+        hero.GameReset();
         GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
         mainCamera.getHero();
         Debug.Log(curCharacter);
@@ -340,6 +343,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             Log.LogPrint("GameCtrl::GameRelive->not found relive pos! block name=" + 
                 BlockCtrl.instance.blockCur.name);
 
+            GameInfoData.instance.GameRelive();
             BlockCtrl.instance.GameReset();
 
             hero.GameReset();

@@ -48,13 +48,13 @@ public class PanelCountDownCtrl : BaseUI {
         }
     }
     /// <summary>
-    /// Clearing the callback means a countdown cancelled by hiding never runs it later; the
-    /// repeating invoke itself is not cancelled here.
+    /// Clearing the callback and the tick means a countdown cancelled by hiding never runs later.
     /// </summary>
     public override void OnHide()
     {
         base.OnHide();
         mCallBack = null;
+        CancelInvoke("OnCountTick");
     }
     private void SetLblShowText(string str)
     {

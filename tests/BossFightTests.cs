@@ -58,7 +58,7 @@ public class BossFightTests
     [InlineData(false)]
     public void FightRunsFromTheHerosTriggerToItsEnd(bool win)
     {
-        Boot.Start("1 click btnStart");
+        Boot.Start(Boot.Seed(d => d.money = 600), "1 click btnStart");
         EngineLoop.RunSeconds(2);
         Hero hero = GameCtrl.Instance.hero;
         NormalCamera camera = GameCtrl.Instance.mainCamera;
@@ -108,6 +108,11 @@ public class BossFightTests
             Assert.Equal(new[] { GameEvent.entryBossQte, GameEvent.finishShowBossQte }, heard.ids);
             Assert.Equal(0u, GameInfoData.instance.HerCurHP);
             Assert.True(Boot.Shown("PanelGameDieMenu"));
+            // The first block has no revive point: the revive restarts the run with full HP.
+            Script.Parse((Time.time + 0.1f).ToString(CultureInfo.InvariantCulture) + " click btnRelive").Start();
+            EngineLoop.RunSeconds(0.5f);
+            Assert.Equal(HeroState.Run, hero.GetCurState().GetStateID());
+            Assert.Equal(3u, GameInfoData.instance.HerCurHP);
         }
     }
 }

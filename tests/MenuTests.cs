@@ -57,6 +57,7 @@ public class MenuTests
         Assert.False(Boot.Shown("PanelBuyHero"));
         Assert.Equal(3, GameCtrl.Instance.curCharacter);
         Assert.Equal("hero3(Clone)", GameCtrl.Instance.hero.name);
+        Assert.InRange(GameCtrl.Instance.hero.transform.position.z, 3f, 10f);
         Assert.Equal(10000, Boot.Saved(dir).money);
         Assert.True(Boot.Saved(dir).haveCharecter003);
         Assert.False(Boot.Saved(dir).haveCharecter002);
@@ -99,6 +100,7 @@ public class MenuTests
         Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Null(WindowMgr.instance.GetWindow("PanelBuyHero"));
         Assert.Equal("hero3(Clone)", GameCtrl.Instance.hero.name);
+        Assert.InRange(GameCtrl.Instance.hero.transform.position.z, 3f, 10f);
     }
 
     [Fact]

@@ -321,9 +321,11 @@ public class RunTests
         Assert.Equal(0f, Hero.transform.position.x, 2);
         Assert.InRange(Hero.transform.position.z, 90f, 91.5f);
 
-        // The pit ends it again; the second revive costs 1000, more than the balance.
+        // The pit ends it again (8.7 s); the second revive costs 1000, more than the balance. The
+        // first countdown's tick ended with its panel, so the second counts one a second.
         RunTo(9.4f);
         Assert.True(Boot.Shown("PanelGameDieMenu"));
+        Assert.Equal("9", Panel<PanelCountDownCtrl>("PanelCountDown").lableShow.text);
         Assert.Equal("1000", Panel<PanelGameDieMenuCtrl>("PanelGameDieMenu").price.text);
         RunTo(9.6f);
         Assert.True(Boot.Shown("PanelnoMoney"));
