@@ -67,9 +67,12 @@ public static class Scene
         EngineLoop.FillFields(ui);
         missions.ui.SetActive(false);
         // The hero's HP bar: ObjPosToUIPos places its target's position on the UI through the main
-        // camera (the hero is made at run time, so nothing here can name it as the target).
+        // camera. The hero is made at run time (the load, a hero switch), so each frame the target
+        // is the current one.
         GameObject hp = Make("HeroHP", ui.transform, typeof(ObjPosToUIPos));
-        hp.GetComponent<ObjPosToUIPos>().sceneCamera = cam.GetComponent<Camera>();
+        ObjPosToUIPos bar = hp.GetComponent<ObjPosToUIPos>();
+        bar.sceneCamera = cam.GetComponent<Camera>();
+        EngineLoop.BeforeFrame += () => bar.target = GameCtrl.Instance.hero == null ? null : GameCtrl.Instance.hero.transform;
         hp.SetActive(true);
         // The menus wait hidden until the game shows them; the missions panel and the UI camera run.
         uiCamera.SetActive(true);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,21 +9,24 @@ public class MiscTests
     [Fact]
     public void LayoutWrittenByTheWriterReadsBackEqual()
     {
+        // Written from the project's root, where the level tool runs, into SAVE_PATH; read back
+        // through the engine's Resources folders.
         EngineLoop.Reset();
-        string dir = Path.Combine(Path.GetTempPath(), "layout-" + Path.GetRandomFileName()), cwd = Directory.GetCurrentDirectory();
-        Directory.CreateDirectory(Path.Combine(dir, ActorConfigUtil.SAVE_PATH));
+        string root = AppContext.BaseDirectory, cwd = Directory.GetCurrentDirectory();
+        while (!Directory.Exists(Path.Combine(root, "Assets"))) root = Path.GetDirectoryName(root);
         ActorConfig.IncubatorData coin = new ActorConfig.IncubatorData { typeId = 5 };
         ActorConfig.IncubatorData car = new ActorConfig.IncubatorData { typeId = 7, createType = 101,
             position = new Vector3(1, 2, 3), rotation = Quaternion.Euler(0, 90, 0), ExtraData = new byte[] { 9, 8, 7 } };
         ActorConfig cfg = new ActorConfig("LevelConfig_1");
         cfg.incubators.Add(new ActorConfig.IncubatorConfig(new[] { coin, car }, new Vector3(0, 0, 10), Quaternion.identity, 2));
         cfg.incubators.Add(new ActorConfig.IncubatorConfig(new[] { coin }, new Vector3(-2, 0, 20), Quaternion.Euler(0, 180, 0), 3));
-        try { Directory.SetCurrentDirectory(dir); ActorConfigUtil.Encode(cfg); }
-        finally { Directory.SetCurrentDirectory(cwd); }
-
-        Resources.Root = Path.Combine(dir, "Assets/Standard Assets/Resources");
-        ActorConfig back = ActorConfigUtil.DecodeForRuntime("LevelConfig_1");
-        Directory.Delete(dir, true);
+        ActorConfig back;
+        try { Directory.SetCurrentDirectory(root); ActorConfigUtil.Encode(cfg); back = ActorConfigUtil.DecodeForRuntime("LevelConfig_1"); }
+        finally
+        {
+            File.Delete(Path.Combine(root, ActorConfigUtil.SAVE_PATH, "LevelConfig_1.bytes"));
+            Directory.SetCurrentDirectory(cwd);
+        }
         Assert.Equal(2, back.incubators.Count);
         for (int i = 0; i < 2; i++)
         {

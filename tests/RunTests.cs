@@ -79,6 +79,7 @@ public class RunTests
         RunTo(1.5f);
         Assert.Equal(Hero.Lane.rightMain, Hero.curLane);
         Assert.Equal(4f, Hero.transform.position.x, 2);
+        Assert.True(GameObject.Find("HeroHP").transform.localPosition.x > 0);
         RunTo(1.8f);
         Assert.True(Hero.transform.position.y > 1);
         RunTo(2.3f);

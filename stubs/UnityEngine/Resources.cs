@@ -1,10 +1,12 @@
 // Stands in for the Unity engine: Resources, TextAsset, AssetBundle and WWW.
 //
-// Resources.Root is the folder Resources.Load reads (settable). By default it is the first
-// "Assets/Resources" folder found walking up from the current directory, then from
-// AppContext.BaseDirectory. Load(p) of a TextAsset reads Root/p.<any extension> (or Root/p);
-// Load of a GameObject gives the placeholder prefab built from the entry for p in
-// Root/prefabs.txt (see Prefabs.cs); a path with no entry gives a blank prefab named after p's
+// Resources.Load reads every folder named Resources under the project's Assets folder, as the
+// engine does; Assets is the first found walking up from the current directory, then from
+// AppContext.BaseDirectory. A name found in more than one Resources folder (the engine's error
+// case) is taken from the first of them in ordinal order of their paths, so Assets/Resources
+// comes before Assets/Standard Assets/Resources. Load(p) of a TextAsset reads
+// Resources/p.<any extension> (or Resources/p); Load of a GameObject gives the placeholder prefab
+// built from the entry for p in prefabs.txt (see Prefabs.cs); a path with no entry gives a blank prefab named after p's
 // last part, with one warning. The untyped Load(p) gives the prefab when prefabs.txt has p, else
 // the TextAsset when a file is there, else the blank prefab. An AudioClip is a placeholder named
 // after p. Each path is loaded once and cached until UnloadAsset or EngineLoop.Reset.
@@ -34,44 +36,54 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static string s_Root;
+        static string[] s_Roots;
         static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
-        public static string Root
+        /// <summary>Every folder named Resources under Assets, in ordinal order of their paths.</summary>
+        static string[] Roots
         {
-            get { return s_Root ?? (s_Root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory) ?? Path.GetFullPath("Assets/Resources")); }
-            set { s_Root = value; Reset(false); }
+            get
+            {
+                if (s_Roots != null) return s_Roots;
+                string assets = FindAssets(Directory.GetCurrentDirectory()) ?? FindAssets(AppContext.BaseDirectory);
+                s_Roots = assets == null ? new string[0] : Directory.GetDirectories(assets, "Resources", SearchOption.AllDirectories);
+                Array.Sort(s_Roots, StringComparer.Ordinal);
+                return s_Roots;
+            }
         }
 
-        static string FindRoot(string dir)
+        static string FindAssets(string dir)
         {
             for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
             {
-                string p = Path.Combine(d.FullName, "Assets", "Resources");
+                string p = Path.Combine(d.FullName, "Assets");
                 if (Directory.Exists(p)) return p;
             }
             return null;
         }
 
-        internal static void Reset() { Reset(true); }
-        static void Reset(bool root)
+        internal static void Reset()
         {
-            if (root) s_Root = null;
+            s_Roots = null;
             s_Cache.Clear();
             Prefabs.Reset();
         }
 
-        /// <summary>The file for a resource path: Root/path.* (any extension but .meta), or Root/path itself.</summary>
+        /// <summary>The file for a resource path in the first Resources folder that has it: path.* (any extension but .meta), or path itself.</summary>
         internal static string FindFile(string path)
         {
-            string full = Path.Combine(Root, path.Replace('\\', '/'));
-            string dir = Path.GetDirectoryName(full), file = Path.GetFileName(full);
-            if (!Directory.Exists(dir)) return null;
-            string[] found = Directory.GetFiles(dir, file + ".*");
-            Array.Sort(found, StringComparer.Ordinal);
-            foreach (string f in found)
-                if (Path.GetFileNameWithoutExtension(f) == file && !f.EndsWith(".meta")) return f;
-            return File.Exists(full) ? full : null;
+            foreach (string root in Roots)
+            {
+                string full = Path.Combine(root, path.Replace('\\', '/'));
+                string dir = Path.GetDirectoryName(full), file = Path.GetFileName(full);
+                if (!Directory.Exists(dir)) continue;
+                string[] found = Directory.GetFiles(dir, file + ".*");
+                Array.Sort(found, StringComparer.Ordinal);
+                foreach (string f in found)
+                    if (Path.GetFileNameWithoutExtension(f) == file && !f.EndsWith(".meta")) return f;
+                if (File.Exists(full)) return full;
+            }
+            return null;
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
