@@ -5,9 +5,9 @@
 // AppContext.BaseDirectory. A name found in more than one Resources folder (the engine's error
 // case) is taken from the first of them in ordinal order of their paths, so Assets/Resources
 // comes before Assets/Standard Assets/Resources. Load(p) of a TextAsset reads
-// Resources/p.<any extension> (or Resources/p); Load of a GameObject gives the placeholder prefab
-// built from the entry for p in prefabs.txt (see Prefabs.cs); a path with no entry gives a blank prefab named after p's
-// last part, with one warning. The untyped Load(p) gives the prefab when prefabs.txt has p, else
+// Resources/p.<any extension> (or Resources/p); Load of a GameObject gives the placeholder
+// prefab built from the entry for p in prefabs.txt (see Prefabs.cs); a path with no entry gives
+// a blank prefab named after p's last part, with one warning. The untyped Load(p) gives the prefab when prefabs.txt has p, else
 // the TextAsset when a file is there, else the blank prefab. An AudioClip is a placeholder named
 // after p. Each path is loaded once and cached until UnloadAsset or EngineLoop.Reset.
 using System;
