@@ -55,8 +55,8 @@ public class ABlock : JRActor, IEventListener {
 		int itemid = 0;
 		switch (nBlockLevel) {
         case 1:
-            // Each level picks a random item config id from its own range; levels 1 and 3 share a
-            // range. Any other level leaves the id at 0.
+            // Each level picks a random item config id from its own range. Any other level leaves
+            // the id at 0.
             itemid = RandomUtil.Instance.GetRandomInt(100, 110);
 			break;
 		
@@ -64,7 +64,7 @@ public class ABlock : JRActor, IEventListener {
             itemid = RandomUtil.Instance.GetRandomInt(200, 210);
 			break;
         case 3:
-            itemid = RandomUtil.Instance.GetRandomInt(100, 110);
+            itemid = RandomUtil.Instance.GetRandomInt(300, 310);
 			break;
 		
 		case 4:
@@ -289,12 +289,13 @@ public class ABlock : JRActor, IEventListener {
             BossQteCtrl bossCtrl = actor as BossQteCtrl;
 			if (null != bossCtrl)
             {
-                // Only QTE bosses are placed, under objItemsPool; other boss types are fetched but
-                // not placed here.
+                // Only QTE bosses are placed, under objItemsPool; other boss types go back to
+                // their pool.
                 ComUtil.AddGameObjectToZeroPos(actor.CachedTransform, objItemsPool);
                 bossCtrl.BossRes = res;
             }
 			return;
 		}
+		BlockCtrl.instance.PutJRActor(actor);
 	}
 }

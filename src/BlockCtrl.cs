@@ -148,6 +148,11 @@ public class BlockCtrl : StateMachine, IEventListener
 	}
 	
 	private void HeroEnterBlock(BlockEnterDoor enterDoor){	
+		// The next block is built over several frames and shown when it is done; a door hit
+		// before that, or after the build stopped, is ignored, so current never becomes null.
+		if(null == m_blockNext || !m_blockNext.gameObject.activeSelf){
+			return;
+		}
 		// The old previous block is pooled first, before the references shift, so three blocks at
 		// most are live at once.
 		PutGameABlock(m_blockPre);
@@ -155,11 +160,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_blockCur  = m_blockNext;
 		m_blockNext = null;
 		
-		// Assumes both previous and current are set; this holds after GameReset plus one finished
-		// PrepareNextBlock.
 		Log.LogWarning("Block changed, from: " + m_blockPre.config + " to: " + m_blockCur.config);
-		// The next block is built over several frames, so a second door hit before it finishes
-		// shifts a null into current.
 		StartCoroutine(PrepareNextBlock(enterDoor));
 	}
 

@@ -121,6 +121,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		SetResume(false);
 
 		ResetDistance ();
+		ExtraScore = 0.0f;
 		ResetCoinNum ();
 		ResetHero ();
 		
@@ -468,6 +469,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	}
 	public  void ResetMagnetDuration()
 	{
+		HeroMagnetDuration = 0.0f;
 		GameCtrl.Instance.hero.EndMagnetEffect();
 	}
 	
@@ -538,6 +540,9 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		if (!PlayerFlag.instance.hasFlag ((uint)PlayerFlag.PFlag.DoubleScore)) {
 			_ItemNum++;
+			// The coin weight in GetResultScore doubles, for example from 2 to 4; a pickup while
+			// it is doubled only renews the time.
+			DoubleScoreProportion *= 2;
 		}
 		
 		switch (gameDataManager.gameData.DoubleScoreLevel) {
@@ -564,8 +569,6 @@ public class GameInfoData : EventDispatcher, IEventListener
 		
 		UnityEngine.Debug.Log (HeroDoubleScoreDuration);
 		AddPlayerFlag((uint)PlayerFlag.PFlag.DoubleScore);
-		// The coin weight in GetResultScore doubles, for example from 2 to 4.
-		DoubleScoreProportion *= 2;
 		QueueEventNow((uint)GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
 		
 					
@@ -591,6 +594,8 @@ public class GameInfoData : EventDispatcher, IEventListener
 		{
 			DoubleScoreProportion /= 2;
 			QueueEventNow((uint)GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
+			// Cleared with the halving, so the timer's next step does not halve it again.
+			RemovePlayerFlag((uint)PlayerFlag.PFlag.DoubleScore);
 
 		}
 		

@@ -152,12 +152,9 @@ public class InputCtrl : MonoBehaviour {
 	
 	
 	
-	/// <summary>
-	/// Multiplies by Deg2Rad despite the name; the result is returned as computed.
-	/// </summary>
 	public static float RadToDegree(float rad)
 	{
-		return rad * 180.0f * MathUtilLite.Deg2Rad;
+		return rad * 180.0f / Mathf.PI;
 	}
 
 
@@ -213,7 +210,7 @@ public class InputCtrl : MonoBehaviour {
 					}
 				} else if(curPos.y - downPos.y > 20) {
 					
-					if (curPos.x - downPos.x > 0.0f) {
+					if (curPos.x - downPos.x >= 0.0f) {
 						
 						if (angle >45.0f && angle <= 90.0f) {
 							move_direction = InputType.swipeUp; //Up
@@ -225,7 +222,7 @@ public class InputCtrl : MonoBehaviour {
 						
 					} else if (curPos.x - downPos.x < 0.0f) {
 						
-						if (angle < -45.0f && angle >= -89.0f) {
+						if (angle < -45.0f && angle >= -90.0f) {
 							move_direction = InputType.swipeUp; //Up
 							canRespond = false;
 						} else if (angle >= -45.0f) {
@@ -236,9 +233,9 @@ public class InputCtrl : MonoBehaviour {
 					
 				} else if(curPos.y - downPos.y < -20) {
 					
-					if (curPos.x - downPos.x > 0.0f) {
+					if (curPos.x - downPos.x >= 0.0f) {
 						
-						if (angle >-89.0f && angle < -45.0f) {
+						if (angle >= -90.0f && angle < -45.0f) {
 							move_direction = InputType.swipeDown; //Down
 							canRespond = false;
 						} else if (angle >= -45.0f) {
@@ -248,7 +245,7 @@ public class InputCtrl : MonoBehaviour {
 						
 					} else if (curPos.x - downPos.x < 0.0f) {
 						
-						if (angle >45.0f && angle < 89.0f) {
+						if (angle >45.0f && angle <= 90.0f) {
 							move_direction = InputType.swipeDown; //Down
 							canRespond = false;
 						} else if (angle <= 45.0f) {

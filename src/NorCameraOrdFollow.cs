@@ -136,7 +136,7 @@ public class NorCameraOrdFollow : IState
             Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
 
-        cam.CachedTransform.position = norStdCamPos;
+        cam.CachedTransform.position = camPos;
 
 
         // The look target follows the hero sideways but is clamped to lookLOffLimitRoadCenter.

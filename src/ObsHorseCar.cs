@@ -10,6 +10,6 @@ public class ObsHorseCar : AObsBarrier
 
     public override EActorType GetActorType()
     {
-        return EActorType.obsHorseCarWithLadder;
+        return EActorType.obsHorseCar;
     }
 }

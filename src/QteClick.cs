@@ -71,8 +71,8 @@ class QteClick : BaseUI
             // Elapsed milliseconds since the start. Windows must be ascending (PerfectStart <
             // SafeStart < FireStart < CoolStart < FireEnd) for this grading to hold.
             uint mTime = m_qte.eqqResponseTime - (uint)(m_duration * 1000);
-            // Both too early and too late fail. The grade peaks at COOL between CoolStart and
-            // FireEnd and falls back to SAFE before that.
+            // Both too early and too late fail. As the press in QtePress, the grade rises through
+            // SAFE and FIRE to COOL between FireStart and CoolStart, and is FIRE again until FireEnd.
             if (mTime < m_qte.eqqPerfectStart)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FAIL);
@@ -91,7 +91,7 @@ class QteClick : BaseUI
             }
             else if (mTime < m_qte.eqqFireEnd)
             {
-                QteMgr.SendResult(m_callback, m_qte, EQTEResultType.SAFE);
+                QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FIRE);
             }
             else
             {

@@ -108,11 +108,12 @@ class QtePress : BaseUI
         }
         else if (count < m_qte.eqqPressFireEnd)
         {
-            result = EQTEResultType.SAFE;
+            result = EQTEResultType.FIRE;
         }
         else
         {
-            result = EQTEResultType.FAIL;
+            // The safe-end stretch, from FireEnd to the end of the hold.
+            result = EQTEResultType.SAFE;
         }
         // Assuming the enum order runs from FAIL to COOL, the final grade is the worse of the
         // press grade and the release grade.

@@ -27,7 +27,7 @@ public class QteGradeTests
     [InlineData("1.7 tap 480 320", SAFE)]
     [InlineData("2.2 tap 480 320", FIRE)]
     [InlineData("3 tap 480 320", COOL)]
-    [InlineData("3.6 tap 480 320", SAFE)]
+    [InlineData("3.6 tap 480 320", FIRE)]
     [InlineData("3.9 tap 480 320", FAIL)]
     [InlineData("", FAIL)]
     public void ClickIsGradedByWhenTheTapComes(string script, EQTEResultType expected)
@@ -40,7 +40,8 @@ public class QteGradeTests
     [InlineData("2 press 480 320 0.5", FIRE)]
     [InlineData("1.3 press 480 320 1", SAFE)]
     [InlineData("1.1 press 480 320 1", FAIL)]
-    [InlineData("2 press 480 320 1.9", FAIL)]
+    [InlineData("2 press 480 320 1.5", FIRE)]
+    [InlineData("2 press 480 320 1.9", SAFE)]
     [InlineData("2 press 480 320 2.5", FAIL)]
     [InlineData("", FAIL)]
     public void PressIsGradedByTheWorseOfPressAndRelease(string script, EQTEResultType expected)

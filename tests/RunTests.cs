@@ -49,10 +49,14 @@ public class RunTests
         Assert.Equal(new Vector3(0, 0, 30), BlockCtrl.instance.blockNext.transform.position);
 
         // block_a's door is at z 31: crossing it makes block_a current and prepares the next one
-        // (the ploy's second step, block_a again) at its far end.
+        // (the ploy's second step, block_a again) at its far end. A second hit on the door while
+        // that block is being built changes nothing.
+        while (BlockCtrl.instance.blockCur == first) EngineLoop.RunFrames(1);
+        BlockEnterDoor door = BlockCtrl.instance.blockCur.GetComponentInChildren<BlockEnterDoor>();
+        door.OnTrigger(door.m_enterTrigger);
         RunTo(2.8f);
         ABlock cur = BlockCtrl.instance.blockCur;
-        Assert.Equal(12101034u, cur.config);
+        Assert.Same(door.m_block, cur);
         Assert.Equal(new Vector3(0, 0, 210), BlockCtrl.instance.blockNext.transform.position);
         Assert.NotNull(Placed<ObsBarrierA>(4, 20));
         Assert.NotNull(Placed<Zombie_girl>(-4, 115));
@@ -135,6 +139,23 @@ public class RunTests
         Assert.False(Flag(PlayerFlag.PFlag.Magnet) || Flag(PlayerFlag.PFlag.BigJump) || Flag(PlayerFlag.PFlag.DoubleScore) || Flag(PlayerFlag.PFlag.HuDun));
         Assert.Equal(2f, Info.DoubleScoreProportion);
         Assert.False(Hero.transform.Find("Magnet_Coin").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void DoubleScoreDoublesTheCoinWeightOnce()
+    {
+        // The left lane through both block_a's pickups: the second double score (z 236) comes
+        // while the first (z 56, 13 s at shop level 1) lasts, and only renews it.
+        Play("0.5 key A\n4.6 key D\n13.9 key A\n16 key D", d => d.DoubleScoreLevel = 1);
+        RunTo(15.8f);
+        Assert.True(Flag(PlayerFlag.PFlag.DoubleScore));
+        Assert.Equal(4f, Info.DoubleScoreProportion);
+
+        // A death while it lasts (the pit) halves it once.
+        Play("0.5 key A\n4.6 key D\n7.9 key D");
+        RunTo(9.5f);
+        Assert.True(Boot.Shown("PanelGameDieMenu"));
+        Assert.Equal(2f, Info.DoubleScoreProportion);
     }
 
     [Fact]
@@ -223,8 +244,18 @@ public class RunTests
     {
         // Left lane after the shoot end: left run at block_a's 150.
         Play("10.7 key A\n12.0 key D\n12.3 key W");
-        RunTo(11.9f);
+        // The camera eases into the left run's view.
+        Transform cam = GameCtrl.Instance.mainCamera.transform;
+        RunTo(11.5f);
+        float x = cam.position.x, step = 0;
+        while (Time.time < 11.9f)
+        {
+            EngineLoop.RunFrames(1);
+            step = Mathf.Max(step, Mathf.Abs(cam.position.x - x));
+            x = cam.position.x;
+        }
         Assert.Equal(HeroState.LeftRun, State);
+        Assert.InRange(step, 0.1f, 1f);
         RunTo(12.25f);
         Assert.Equal(Hero.Lane.leftMain, Hero.curLane);
         Assert.Equal(-4f, Hero.transform.position.x, 2);
@@ -272,10 +303,12 @@ public class RunTests
     }
 
     [Fact]
-    public void TheShieldTakesOneHit()
+    public void TheShieldTakesOneHitForABonusOfItsRound()
     {
-        // Left lane for the shield at block_a's 34, then the right lane into the moving car.
-        Play("0.5 key A\n4.6 key D\n5.2 key D");
+        // Left lane for the shield at block_a's 34, then the right lane into the moving car; the
+        // pit ends the run, and the settlement's restart starts a new round.
+        Play("0.5 key A\n4.6 key D\n5.2 key D\n7.0 key A\n7.9 key D\n"
+            + "9.5 click PanelGameDieMenu(Clone)/btnBack\n10.0 click PanelJieSuanMenu(Clone)/btnRestart");
         RunTo(3.0f);
         MoveCar car = Placed<MoveCar>(4, 65);
         RunTo(4.6f);
@@ -285,7 +318,14 @@ public class RunTests
         Assert.Equal(3u, Info.HerCurHP);
         Assert.Equal(HeroState.Run, State);
         Assert.True(Pooled(car));
+        Assert.Equal(200 * Info.CoinS, Bonus, 1);
+        RunTo(10.5f);
+        Assert.Equal(HeroState.Run, State);
+        Assert.Equal(0f, Bonus, 1);
     }
+
+    /// <summary>The result score's part that neither coins nor distance give.</summary>
+    static float Bonus { get { return Info.GetResultScore() - (Info.CoinNum * Info.DoubleScoreProportion + Info.RaceDistance * Info.FlyS) * Info.CoinS; } }
 
     [Fact]
     public void ThePitEndsTheRun()
