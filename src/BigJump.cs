@@ -14,8 +14,7 @@ public class BigJump: AGoods {
 			// Returns the pickup to the pool before applying the effect, so it cannot trigger
 			// twice.
 			BlockCtrl.instance.PutJRActor(this);
-			// Adds 8 seconds. The duration field is not used.
-			GameInfoData.instance.ReplenishHeroBigJumpDuration(8f);
+			GameInfoData.instance.ReplenishHeroBigJumpDuration(duration);
 		}
     }
 

@@ -24,12 +24,11 @@ public class BlockEnterDoor : JRActor {
         }
 		
 		if(null == m_objComPOut){
-			// Uses m_block.name, so these messages throw when m_block is also unassigned.
-			Log.LogError("BlockEnterDoor::Awake->objComPOut is null! Block name=" +　m_block.name);
+			Log.LogError("BlockEnterDoor::Awake->objComPOut is null! Block name=" +　(null == m_block ? name : m_block.name));
 		}
 		
 		if(m_enterTrigger == null){
-            Log.LogError("BlockEnterDoor.Awake: enterTrigger unassigned! Block name=" + m_block.name);
+            Log.LogError("BlockEnterDoor.Awake: enterTrigger unassigned! Block name=" + (null == m_block ? name : m_block.name));
 		}
     }
 	

@@ -12,8 +12,7 @@ public class DoubleScore : AGoods {
 	public override void OnTrigger(ActorTrigger trigger) {
 		if (enterTrigger == trigger) {
 			BlockCtrl.instance.PutJRActor(this);
-			// Adds 8 seconds. The duration field is not used.
-			GameInfoData.instance.ReplenishHeroDoubleScoreDuration(8f);
+			GameInfoData.instance.ReplenishHeroDoubleScoreDuration(duration);
 		}
 	}
 }

@@ -352,6 +352,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             hero.GameStart();
             BlockCtrl.instance.GameStart();
 
+            gameRest = false;
             return;
         }
 

@@ -13,6 +13,7 @@ public class GoodsCoin_ground : GoodsCoin {
 	/// </summary>
 	public override void RestPosition() {
 		isMovingToPlayer = false;
+		moveTimer = 0f;
 		transform.position = CachedTransform.position;
 		gameObject.GetComponent<Animation>().enabled = true;
 		gameObject.GetComponent<GoodsCoin>().enabled = true;
@@ -30,7 +31,6 @@ public class GoodsCoin_ground : GoodsCoin {
             // wherever it is.
             transform.position = Vector3.Lerp(transform.position, GameCtrl.Instance.hero.transform.position, GameCtrl.Instance.FixByTimeScale(7.5f) * Time.smoothDeltaTime);
 
-            // moveTimer is never reset, so a reused coin may be collected sooner.
             moveTimer += Time.deltaTime;
             if (moveTimer >= 0.8f) {
 				die();

@@ -117,11 +117,12 @@ public class HeroAnimationCtrl : MonoBehaviour {
 
 	public void Dead()
 	{
-		Action = null;
+		Action = new AnimationHandle(Dead);
 		m_aniState = AnimationState.dead;
 		PlayAnimation(dead);
 		if (animation[dead.animation.name].normalizedTime > 0.95f )
 		{
+			Action = null;
 			animation.Stop();
 		}
 	}

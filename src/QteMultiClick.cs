@@ -56,6 +56,7 @@ class QteMultiClick : BaseUI
 
     void Reset()
     {
+        m_count = 0;
         m_scale.x = 1;
         m_scale.y = 1;
         circle.localScale = m_scale;

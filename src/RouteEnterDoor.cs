@@ -89,7 +89,7 @@ public class RouteEnterDoor : JRActor {
 		}
 		
 		// 生成动态系统针对怪物的routePoints
-		if (pathPoints.Count != 0)
+		if (pathPoints.Count > 1)
 		{
 			// 速度和帧数应相关
 			Vector3[] insertPoints = new Vector3[pathPoints.Count + 2];
@@ -98,15 +98,14 @@ public class RouteEnterDoor : JRActor {
 			System.Array.Copy(pathPoints.ToArray(), 0, insertPoints, 1, pathPoints.Count);
 			// 为了平滑地插值，应该提前布点
 			insertPoints[0] = insertPoints[1] + (insertPoints[1] - insertPoints[2]);
-			// With one route point index Length-3 is 0, which is a zero vector, so the copied end
-			// points are not mirrored.
 			insertPoints[insertPoints.Length-1] = insertPoints[insertPoints.Length-2] + (insertPoints[insertPoints.Length-2] - insertPoints[insertPoints.Length-3]);
 			
 			
 			this.routePointsArray = insertPoints;
 		}
 		else{
-			// With no route points the array is cleared rather than kept from an earlier use.
+			// With fewer than two route points there is no route: the array is cleared rather than
+			// kept from an earlier use.
 			Log.LogError("RouteEnterDoor.GenerateRoute: routePointNames.Count " + routeTransforms.Count);
 			this.routePointsArray = null;
 		}
