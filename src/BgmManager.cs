@@ -51,8 +51,8 @@ public class BgmManager : MonoBehaviour {
 		if( null != path && path.Length != 0) {
 	        var clip = Resources.Load<AudioClip>(path);			
 			if( null != clip ) {
-		        // The same clip already set is not restarted; it only resumes and fades in if it
-		        // was stopped.
+		        // The same clip already set is not restarted; it resumes if it was stopped, and
+		        // fades in to the option volume from wherever a cancelled fade left it.
 		        if( clip != BgmSource.clip ) {
 		            yield return StartCoroutine(_StopBgmCoroutine());
 		            // Waits one frame after the stop before swapping the clip.
@@ -64,8 +64,8 @@ public class BgmManager : MonoBehaviour {
 		        if (!BgmSource.isPlaying)
 		        {
 		            BgmSource.Play();
-		            yield return StartCoroutine(FadeIn());
 		        }
+		        yield return StartCoroutine(FadeIn());
 			}
 		}
     }

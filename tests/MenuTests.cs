@@ -116,6 +116,8 @@ public class MenuTests
         AudioSource music = BgmManager.Instance.GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Assert.InRange(music.volume, 0.1f, 0.2f);
+        // Played again mid-fade: the fade goes on to the option volume.
+        BgmManager.Instance.PlayBGM("Sound/bgm");
         EngineLoop.RunSeconds(4f);
         Assert.Equal(0.3f, music.volume);
     }
