@@ -209,6 +209,7 @@ public class PanelShangDianMenuCtrl : BaseUI
 
         }
         
+        Refresh();
     }
 
     /// <summary>
@@ -286,6 +287,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 break;
 
         }
+        Refresh();
     }
 
     /// <summary>
@@ -363,6 +365,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 break;
 
         }
+        Refresh();
     }
 
     /// <summary>
@@ -440,6 +443,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 break;
 
         }
+        Refresh();
     }
 
     /// <summary>
@@ -517,6 +521,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 break;
 
         }
+        Refresh();
     }
 
     /// <summary>
@@ -594,6 +599,7 @@ public class PanelShangDianMenuCtrl : BaseUI
                 break;
 
         }
+        Refresh();
     }
 
     /// <summary>
@@ -628,8 +634,8 @@ public class PanelShangDianMenuCtrl : BaseUI
     }
 
     /// <summary>
-    /// The price labels are set only here and not after a purchase, so a label keeps showing the
-    /// old price until Refresh runs again.
+    /// The price labels are set here, on each show and after each buy click, so a label shows the
+    /// price the next click charges.
     /// </summary>
     public override void Refresh()
     { 

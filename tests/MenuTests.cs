@@ -22,6 +22,7 @@ public class MenuTests
         EngineLoop.RunSeconds(3.2f);
         Assert.Equal(700, Boot.Saved(dir).money);
         Assert.Equal(2, Boot.Saved(dir).FlyLevel);
+        Assert.Equal("9500", WindowMgr.instance.psd.itemFlyBuy.text);
         Assert.True(Boot.Shown("PanelnoMoney"));
         EngineLoop.RunSeconds(2f);
         Assert.False(Boot.Shown("PanelnoMoney"));
