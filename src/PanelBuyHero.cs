@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Hero purchase screen. It returns the same name as the death menu, so both screens share one
-/// WindowMgr key.
+/// Hero purchase screen.
 /// </summary>
 public class PanelBuyHero : BaseUI {
     public GameObject btnRelive;     //金币复活
@@ -12,7 +11,7 @@ public class PanelBuyHero : BaseUI {
     public UILabel mylabel;
     public override string GetName()
     {
-        return "PanelGameDieMenu";
+        return "PanelBuyHero";
     }
     void Awake()
     {

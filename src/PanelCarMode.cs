@@ -7,7 +7,7 @@ public class PanelCarMode : BaseUI {
 
     public override string GetName()
     {
-        return "PanelGameDieMenu";
+        return "PanelCarMode";
     }
     void Awake()
     {

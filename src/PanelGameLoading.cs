@@ -137,6 +137,6 @@ public class PanelGameLoading : BaseUI, IEventListener
 
 	public override  string GetName ()
 	{
-		return "PanelGameInfo";
+		return "PanelLoading";
 	}
 }

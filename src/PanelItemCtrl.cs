@@ -15,11 +15,19 @@ public class PanelItemCtrl : BaseUI
     private bool  isRunning  = false;
     
     /// <summary>
-    /// This returns the same name as the shop panel, and WindowMgr looks panels up by this name.
+    /// Each of the six icons is shown under its own name, the one its itemType stands for.
     /// </summary>
     public override string GetName()
     {
-        return "PanelGameDieMenu";
+        switch(itemType){
+            case 0: return "item/PanelItemFly";
+            case 1: return "item/PanelItemJiuwei";
+            case 2: return "item/PanelItemMagnet";
+            case 3: return "item/PanelItemBigJump";
+            case 4: return "item/PanelItemDoubleScore";
+            case 5: return "item/PanelItemHuDun";
+        }
+        return null;
     }
     private void Awake()
     {

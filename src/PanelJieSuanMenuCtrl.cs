@@ -15,7 +15,7 @@ public class PanelJieSuanMenuCtrl : BaseUI
 	#region GFXModule plugin4 methods
 	public override  string GetName ()
 	{
-		return "PanelGameDieMenu";
+		return "PanelJieSuanMenu";
 	}
 	#endregion
 

@@ -856,6 +856,6 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	public override  string GetName ()
 	{
-		return "PanelGameInfo";
+		return "PanelRenWu";
 	}
 }

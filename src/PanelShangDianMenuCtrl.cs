@@ -35,7 +35,7 @@ public class PanelShangDianMenuCtrl : BaseUI
     /// </summary>
     public override string GetName()
     {
-        return "PanelGameDieMenu";
+        return "PanelshangdianMenu";
     }
     private void Awake()
     {

@@ -37,11 +37,10 @@ public class PanelnoMoney : BaseUI
         
     }
     /// <summary>
-    /// This returns the same name as another panel's key, and WindowMgr looks panels up by this
-    /// name.
+    /// The name the shop, the revive and the hero purchase show this notice under.
     /// </summary>
     public override string GetName()
     {
-        return "PanelGameInfo";
+        return "PanelnoMoney";
     }
 }
