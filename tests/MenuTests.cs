@@ -22,6 +22,7 @@ public class MenuTests
         EngineLoop.RunSeconds(3.2f);
         Assert.Equal(700, Boot.Saved(dir).money);
         Assert.Equal(2, Boot.Saved(dir).FlyLevel);
+        Assert.Equal("9500", WindowMgr.instance.psd.itemFlyBuy.text);
         Assert.True(Boot.Shown("PanelnoMoney"));
         EngineLoop.RunSeconds(2f);
         Assert.False(Boot.Shown("PanelnoMoney"));
@@ -116,6 +117,8 @@ public class MenuTests
         AudioSource music = BgmManager.Instance.GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Assert.InRange(music.volume, 0.1f, 0.2f);
+        // Played again mid-fade: the fade goes on to the option volume.
+        BgmManager.Instance.PlayBGM("Sound/bgm");
         EngineLoop.RunSeconds(4f);
         Assert.Equal(0.3f, music.volume);
     }
