@@ -180,17 +180,24 @@ public class ActorConfigUtil
             if(stream.CanWrite)
             {
                 stream.Write(ActorConfig.FileTag, 0, ActorConfig.FileTag.Length);
-                // The decoder reads exactly this many records after the header.
+                // The decoder reads exactly this many records after the header, so the count is
+                // set again below to the records written (an incubator with no data entries, or
+                // with 255 or more, is skipped).
                 byte[] intBytes = BitConverter.GetBytes(cfg.incubators.Count);
                 stream.Write(intBytes, 0, intBytes.Length);
+                int written = 0;
                 for (int i = 0; i < cfg.incubators.Count; i++)
                 {
                     byte[] data = _EncodeIncubators (cfg.incubators [i], cfg.configPath);
                     if (data != null)
                     {
                         stream.Write(data, 0, data.Length);
+                        written++;
                     }
                 }
+                stream.Position = ActorConfig.FileTag.Length;
+                intBytes = BitConverter.GetBytes(written);
+                stream.Write(intBytes, 0, intBytes.Length);
             }
             else
             {

@@ -20,6 +20,8 @@ public class MiscTests
         ActorConfig cfg = new ActorConfig("LevelConfig_1");
         cfg.incubators.Add(new ActorConfig.IncubatorConfig(new[] { coin, car }, new Vector3(0, 0, 10), Quaternion.identity, 2));
         cfg.incubators.Add(new ActorConfig.IncubatorConfig(new[] { coin }, new Vector3(-2, 0, 20), Quaternion.Euler(0, 180, 0), 3));
+        // An incubator without data entries is not written, nor counted.
+        cfg.incubators.Add(new ActorConfig.IncubatorConfig(new ActorConfig.IncubatorData[0], new Vector3(0, 0, 30), Quaternion.identity, 4));
         ActorConfig back;
         try { Directory.SetCurrentDirectory(root); ActorConfigUtil.Encode(cfg); back = ActorConfigUtil.DecodeForRuntime("LevelConfig_1"); }
         finally
