@@ -66,6 +66,7 @@ public class TdrTests
     [InlineData(4u, 'b', 'd', TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT)]    // last counted byte not 0
     [InlineData(4u, '\0', '\0', TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT)] // a 0 inside the text
     [InlineData(400u, 'b', '\0', TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ)] // more than is left
+    [InlineData(0x80000000u, 'b', '\0', TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ)] // top bit set
     public void Unpack_ChecksTheStringLength(uint length, char second, char last, TdrError.ErrorType expected)
     {
         byte[] packed = PackBoss("abc");
@@ -77,6 +78,14 @@ public class TdrTests
         ResGameBoss boss = new ResGameBoss();
         int used = 0;
         Assert.Equal(expected, boss.unpack(ref buf, buf.Length, ref used, 0));
+    }
+
+    [Fact]
+    public void ErrorCodeUnpack_RefusesALengthWithItsTopBitSet()
+    {
+        byte[] buf = { 0, 0, 0, 1, 0x80, 0, 0, 0, (byte)'0', 0 };
+        int used = 0;
+        Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ, new ResErrorCodeInfo().unpack(ref buf, buf.Length, ref used, 0));
     }
 
     [Fact]

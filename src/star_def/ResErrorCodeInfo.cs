@@ -174,11 +174,11 @@ namespace star_def
         }
         // The prefix must fit in the bytes left, must fit the 256-byte buffer, and must be at
         // least 1 so that it can hold the terminator.
-        if ((Int32)ustrSizeIndicatorOfSzErrorString > srcBuf.getLeftSize())
+        if (ustrSizeIndicatorOfSzErrorString > srcBuf.getLeftSize())
         {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }
-        if ((Int32)ustrSizeIndicatorOfSzErrorString > m_szErrorString.GetLength(0))
+        if (ustrSizeIndicatorOfSzErrorString > m_szErrorString.GetLength(0))
         {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
         }

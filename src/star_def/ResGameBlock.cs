@@ -216,11 +216,11 @@ public class ResGameBlock : tsf4g_csharp_interface
         }
 
         // Rejects a length prefix larger than the bytes remaining before reading any string data.
-        if((int)unStringLen_szBlockPrefab > srcBuf.getLeftSize())
+        if(unStringLen_szBlockPrefab > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }
-        if((int)unStringLen_szBlockPrefab > szBlockPrefab.GetLength(0))
+        if(unStringLen_szBlockPrefab > szBlockPrefab.GetLength(0))
         {
             return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
         }

@@ -203,13 +203,13 @@ namespace star_def
             }
             // The declared length is checked against the remaining input before anything is
             // copied, so a corrupt length fails here instead of reading past the end.
-            if ((int)nLenUsed > srcBuf.getLeftSize())
+            if (nLenUsed > srcBuf.getLeftSize())
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
             // A length of exactly 256 is accepted here: 255 text bytes plus the terminator fill
             // the whole buffer.
-            if ((int)nLenUsed > szBossPrefab.GetLength(0))
+            if (nLenUsed > szBossPrefab.GetLength(0))
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }

@@ -551,12 +551,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
     // The prefix is checked against both the remaining input and the 256-byte field before any
     // byte is copied. A prefix of 0 is rejected below, because at least the terminator must be
     // present.
-    if((int)strLen_0009>srcBuf.getLeftSize())
+    if(strLen_0009>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0009>szKillBossAnimName.GetLength(0))
+    if(strLen_0009>szKillBossAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }
@@ -592,12 +592,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         return ret;
     }
 
-    if((int)strLen_0010>srcBuf.getLeftSize())
+    if(strLen_0010>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0010>szBossEscapeAnimName.GetLength(0))
+    if(strLen_0010>szBossEscapeAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }
@@ -649,12 +649,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         return ret;
     }
 
-    if((int)strLen_0011>srcBuf.getLeftSize())
+    if(strLen_0011>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0011>szDeadAnimName.GetLength(0))
+    if(strLen_0011>szDeadAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }

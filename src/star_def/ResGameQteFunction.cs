@@ -415,15 +415,15 @@ namespace star_def
 				return ret;
 			}
 			// Checks the declared size against the bytes still left before anything is read. A
-			// negative value from the uint-to-int cast passes this test and the next one, so the 1
-			// > sizeInfo check is the only lower bound.
-			if ((int)szUIPrefabName_sizeInfo > ir_buf.getLeftSize())
+			// size of 0 passes this test and the next one, so the 1 > sizeInfo check is the lower
+			// bound.
+			if (szUIPrefabName_sizeInfo > ir_buf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
 			// A size equal to the array length (256) is allowed here, because the stored size
 			// already includes the terminator.
-			if ((int)szUIPrefabName_sizeInfo > this.szUIPrefabName.GetLength(0))
+			if (szUIPrefabName_sizeInfo > this.szUIPrefabName.GetLength(0))
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
@@ -465,11 +465,11 @@ namespace star_def
 			{
 				return ret;
 			}
-			if ((int)szTraceShapeName_sizeInfo > ir_buf.getLeftSize())
+			if (szTraceShapeName_sizeInfo > ir_buf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if ((int)szTraceShapeName_sizeInfo > this.szTraceShapeName.GetLength(0))
+			if (szTraceShapeName_sizeInfo > this.szTraceShapeName.GetLength(0))
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
