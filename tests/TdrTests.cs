@@ -89,6 +89,15 @@ public class TdrTests
     }
 
     [Fact]
+    public void Construct_SetsTheDefaultNameOverALongerOne()
+    {
+        ResGameBossQte qte = new ResGameBossQte();
+        Encoding.ASCII.GetBytes("boss_die").CopyTo(qte.szKillBossAnimName, 0);
+        Assert.Equal(TdrError.ErrorType.TDR_NO_ERROR, qte.construct());
+        Assert.Equal("0", Encoding.ASCII.GetString(qte.szKillBossAnimName, 0, TdrTypeUtil.cstrlen(qte.szKillBossAnimName)));
+    }
+
+    [Fact]
     public void Pack_RefusesAStringThatFillsItsField()
     {
         ResGameBoss boss = new ResGameBoss();

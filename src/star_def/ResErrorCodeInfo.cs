@@ -40,6 +40,7 @@ namespace star_def
         {
         m_szErrorString[i] = szErrorString[i];
         }
+        m_szErrorString[szErrorString.GetLength(0)] = 0;
 
         return iRet;
         }

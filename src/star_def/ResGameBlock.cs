@@ -33,8 +33,8 @@ public class ResGameBlock : tsf4g_csharp_interface
     public uint[] DiffList;	/* new field */
     public short[] RateList;	/* new field */
     /// <summary>
-    /// Resets the id and length to zero and writes "0" into the prefab buffer; the other bytes of
-    /// the buffer and the three lists keep their current contents.
+    /// Resets the id and length to zero and writes "0" and its terminator into the prefab buffer;
+    /// the other bytes of the buffer and the three lists keep their current contents.
     /// </summary>
     public TdrError.ErrorType construct()
     {
@@ -51,6 +51,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         {
             szBlockPrefab[i] = btmp_szBlockPrefab[i];
         }	/* prefab name */
+        szBlockPrefab[btmp_szBlockPrefab.GetLength(0)] = 0;
         dwLength = 0;	/* 长度 */
         return terr;
     }

@@ -32,11 +32,10 @@ namespace star_def
             }
             for(int i = 0; i < b1bs.GetLength(0); i++)
 	        {
-                // Only the leading bytes are overwritten; any bytes after the default text stay as
-                // they were, but the zero already at index 1 of a fresh buffer ends the string
-                // there.
                 szBossPrefab[i] = b1bs[i];
 	        };
+            // The terminator ends the default text, whatever a longer earlier name left behind.
+            szBossPrefab[b1bs.GetLength(0)] = 0;
             dwBeginQteTeamID = 0;
             dwBossHealth = 0;
             dwBossAttack = 0;

@@ -81,6 +81,7 @@ public TdrError.ErrorType construct()
     {
         szKillBossAnimName[temp_0015] = temp_0014[temp_0015];
     }
+    szKillBossAnimName[temp_0014.GetLength(0)] = 0;
 }
 {
     string temp_0016 = "0";
@@ -94,6 +95,7 @@ public TdrError.ErrorType construct()
     {
         szBossEscapeAnimName[temp_0018] = temp_0017[temp_0018];
     }
+    szBossEscapeAnimName[temp_0017.GetLength(0)] = 0;
 }
     bIsHurtKO = (byte)0;
     bHeroHurtIfFail = (byte)0;
@@ -110,6 +112,7 @@ public TdrError.ErrorType construct()
     {
         szDeadAnimName[temp_0021] = temp_0020[temp_0021];
     }
+    szDeadAnimName[temp_0020.GetLength(0)] = 0;
 }
 
 

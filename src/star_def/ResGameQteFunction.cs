@@ -55,9 +55,8 @@ namespace star_def
 
 			string szUIPrefabName_tmp="0";
 			Byte[] szUIPrefabName_bytes=System.Text.Encoding.ASCII.GetBytes(szUIPrefabName_tmp);
-			// Keeps one byte free for the terminator. Only the leading bytes are overwritten, so
-			// the rest of the array relies on the zeros left by the constructor; reusing the
-			// object after a longer name was stored leaves that name's tail behind the new one.
+			// Keeps one byte free for the terminator, which is written after the default text, so
+			// a longer name stored before leaves no tail behind it.
 			if (szUIPrefabName_bytes.GetLength(0) > this.szUIPrefabName.GetLength(0)-1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
@@ -66,6 +65,7 @@ namespace star_def
 			{
 				this.szUIPrefabName [i] = szUIPrefabName_bytes [i];
 			}
+			this.szUIPrefabName [szUIPrefabName_bytes.GetLength (0)] = 0;
 
 			this.dwTotalTime = 0;
 

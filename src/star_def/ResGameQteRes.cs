@@ -35,9 +35,7 @@ namespace star_def
 		public static readonly uint CURRVERSION = 1;
 		public static readonly uint TDR_METALIB_RESGAMEQTERES_VERSION = 1;
 		/// <summary>
-		/// Sets both names to the one-character ASCII string "0". Only the leading bytes are
-		/// overwritten, so the byte after them is NUL only if the array was still zero from the
-		/// constructor.
+		/// Sets both names to the one-character ASCII string "0" and its terminator.
 		/// </summary>
 		public TdrError.ErrorType construct()
 		{
@@ -56,6 +54,7 @@ namespace star_def
 			{
 				szPreAnimName[i] = hostByteArray[i];
 			}
+			szPreAnimName[hostByteArray.GetLength(0)] = 0;
 			String hostStr1 = "0";
 			byte[] hostByteArray1 = System.Text.Encoding.ASCII.GetBytes(hostStr1);
 			if (hostByteArray1.GetLength(0)  > szQteAnimName.GetLength(0) - 1)
@@ -66,6 +65,7 @@ namespace star_def
 			{
 				szQteAnimName[i] = hostByteArray1[i];
 			}
+			szQteAnimName[hostByteArray1.GetLength(0)] = 0;
 			bAllowFailNum = 0;
 			iSafeScore = 0;
 			iFireScore = 0;
