@@ -363,18 +363,20 @@ public class AppMgr : EventDispatcher,IEventListener {
 		FileStream fs = new FileStream( s_ProgramRoot + "/" + path, fmode );
 		StreamReader sr = new StreamReader( fs );
 		
-		while( sr.Peek() >= 0 ) {
-			string key = null;
-			string val = null;
-			if( ParseUserFileLine( sr.ReadLine(), out key, out val ) ) {
-				// Add throws on a repeated key, so a file with the same key on two lines makes the
-				// read fail.
-				ret.Add( key, val );
+		try {
+			while( sr.Peek() >= 0 ) {
+				string key = null;
+				string val = null;
+				if( ParseUserFileLine( sr.ReadLine(), out key, out val ) ) {
+					// Add throws on a repeated key, so a file with the same key on two lines makes the
+					// read fail.
+					ret.Add( key, val );
+				}
 			}
+		} finally {
+			sr.Close();
+			fs.Close();
 		}
-		
-		sr.Close();
-		fs.Close();
 		
 		return ret;
 	}

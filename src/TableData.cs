@@ -148,8 +148,8 @@ public class TableData : EventDispatcher
     public string GetErrorCode(int iErrorCode)
     {
         string Errorvalue = "ErrorCode:" + iErrorCode.ToString();
-        // No null check here, so calling this after the error table failed to load throws.
-        for (int i = 0; i < ResErrorCodeInfoTable.RecordNum; i++)
+        // An error table that failed to load gives the fallback too.
+        for (int i = 0; ResErrorCodeInfoTable != null && i < ResErrorCodeInfoTable.RecordNum; i++)
         {
             if (ResErrorCodeInfoTable.GetRecord(i).m_dwErrorCode == iErrorCode)
             {

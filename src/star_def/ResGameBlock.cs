@@ -393,7 +393,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 5; i++)
         {
-            terr = destBuf.sprintf("{0:d}", BossList[i]);
+            terr = destBuf.sprintf("{0:d} ", BossList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;
@@ -416,7 +416,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 10; i++)
         {
-            terr = destBuf.sprintf("{0:d}", DiffList[i]);
+            terr = destBuf.sprintf("{0:d} ", DiffList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;
@@ -434,7 +434,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 10; i++)
         {
-            terr = destBuf.sprintf("{0:d}", RateList[i]);
+            terr = destBuf.sprintf("{0:d} ", RateList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;

@@ -925,7 +925,7 @@ public TdrError.ErrorType visualize(ref TdrVisualBuf fp, int indent, char splitc
         
     for (int i = 0; i < ((int)5); ++i)
     {
-    iRet = fp.sprintf("{0:d}",ListQteRes[i]);
+    iRet = fp.sprintf("{0:d} ",ListQteRes[i]);
     if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
     {
         return iRet;

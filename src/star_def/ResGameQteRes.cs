@@ -570,7 +570,7 @@ namespace star_def
 			}
 			for (int i=0; i<6; i++)
 			{
-				ret = destBuf.sprintf("{0:d}", ListQteID[i]);
+				ret = destBuf.sprintf("{0:d} ", ListQteID[i]);
 				if(ret != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return ret;
@@ -589,7 +589,7 @@ namespace star_def
 			}
 			for (int i=0; i<6; i++)
 			{
-				ret = destBuf.sprintf("{0:d}", ListCoolScore[i]);
+				ret = destBuf.sprintf("{0:d} ", ListCoolScore[i]);
 				if(ret != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return ret;
@@ -608,7 +608,7 @@ namespace star_def
 			}
 			for (int i=0; i<6; i++)
 			{
-				ret = destBuf.sprintf("{0:d}", ListFireScore[i]);
+				ret = destBuf.sprintf("{0:d} ", ListFireScore[i]);
 				if(ret != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return ret;
@@ -627,7 +627,7 @@ namespace star_def
 			}
 			for (int i=0; i<6; i++)
 			{
-				ret = destBuf.sprintf("{0:d}", ListSafeScore[i]);
+				ret = destBuf.sprintf("{0:d} ", ListSafeScore[i]);
 				if(ret != TdrError.ErrorType.TDR_NO_ERROR)
 				{
 					return ret;

@@ -662,9 +662,9 @@ public class ResGamePloy : tsf4g_csharp_interface
 
 		for(int i = 0 ; i < 5 ; i++)
 		{
-		    // Values are appended with no separator between them; the split character follows only
-		    // after the fifth value.
-		    iRet = visualBuf.sprintf("{0:d}", BlockGroupList[i]);
+		    // Each value is followed by a space; the split character follows only after the fifth
+		    // value.
+		    iRet = visualBuf.sprintf("{0:d} ", BlockGroupList[i]);
 		    if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 		    	return iRet;
 		}
@@ -679,7 +679,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 
 		for(int i = 0 ; i < 5 ; i++)
 		{
-		    iRet = visualBuf.sprintf("{0:d}", BlockGroupRateList[i]);
+		    iRet = visualBuf.sprintf("{0:d} ", BlockGroupRateList[i]);
 		    if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 		    	return iRet;
 		}

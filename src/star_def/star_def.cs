@@ -480,7 +480,7 @@ namespace star_def {
 
             for (int i = 0; i < 5; i++)
             {
-                iRet = destBuf.sprintf("{0:d}", this.BlockList[i]);
+                iRet = destBuf.sprintf("{0:d} ", this.BlockList[i]);
                 if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
                     return iRet;
             }
@@ -497,7 +497,7 @@ namespace star_def {
 
             for (int i = 0; i < 5; i++)
             {
-                iRet = destBuf.sprintf("{0:d}", this.BlockRateList[i]);
+                iRet = destBuf.sprintf("{0:d} ", this.BlockRateList[i]);
                 if (iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
                     return iRet;
             }
