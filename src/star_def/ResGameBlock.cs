@@ -33,8 +33,8 @@ public class ResGameBlock : tsf4g_csharp_interface
     public uint[] DiffList;	/* new field */
     public short[] RateList;	/* new field */
     /// <summary>
-    /// Resets the id and length to zero and writes "0" into the prefab buffer; the other bytes of
-    /// the buffer and the three lists keep their current contents.
+    /// Resets the id and length to zero and writes "0" and its terminator into the prefab buffer;
+    /// the other bytes of the buffer and the three lists keep their current contents.
     /// </summary>
     public TdrError.ErrorType construct()
     {
@@ -51,6 +51,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         {
             szBlockPrefab[i] = btmp_szBlockPrefab[i];
         }	/* prefab name */
+        szBlockPrefab[btmp_szBlockPrefab.GetLength(0)] = 0;
         dwLength = 0;	/* 长度 */
         return terr;
     }
@@ -216,11 +217,11 @@ public class ResGameBlock : tsf4g_csharp_interface
         }
 
         // Rejects a length prefix larger than the bytes remaining before reading any string data.
-        if((int)unStringLen_szBlockPrefab > srcBuf.getLeftSize())
+        if(unStringLen_szBlockPrefab > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }
-        if((int)unStringLen_szBlockPrefab > szBlockPrefab.GetLength(0))
+        if(unStringLen_szBlockPrefab > szBlockPrefab.GetLength(0))
         {
             return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
         }
@@ -392,7 +393,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 5; i++)
         {
-            terr = destBuf.sprintf("{0:d}", BossList[i]);
+            terr = destBuf.sprintf("{0:d} ", BossList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;
@@ -415,7 +416,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 10; i++)
         {
-            terr = destBuf.sprintf("{0:d}", DiffList[i]);
+            terr = destBuf.sprintf("{0:d} ", DiffList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;
@@ -433,7 +434,7 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         for (int i = 0; i < 10; i++)
         {
-            terr = destBuf.sprintf("{0:d}", RateList[i]);
+            terr = destBuf.sprintf("{0:d} ", RateList[i]);
             if(terr!=TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return terr;

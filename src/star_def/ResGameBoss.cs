@@ -32,11 +32,10 @@ namespace star_def
             }
             for(int i = 0; i < b1bs.GetLength(0); i++)
 	        {
-                // Only the leading bytes are overwritten; any bytes after the default text stay as
-                // they were, but the zero already at index 1 of a fresh buffer ends the string
-                // there.
                 szBossPrefab[i] = b1bs[i];
 	        };
+            // The terminator ends the default text, whatever a longer earlier name left behind.
+            szBossPrefab[b1bs.GetLength(0)] = 0;
             dwBeginQteTeamID = 0;
             dwBossHealth = 0;
             dwBossAttack = 0;
@@ -203,13 +202,13 @@ namespace star_def
             }
             // The declared length is checked against the remaining input before anything is
             // copied, so a corrupt length fails here instead of reading past the end.
-            if ((int)nLenUsed > srcBuf.getLeftSize())
+            if (nLenUsed > srcBuf.getLeftSize())
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
             // A length of exactly 256 is accepted here: 255 text bytes plus the terminator fill
             // the whole buffer.
-            if ((int)nLenUsed > szBossPrefab.GetLength(0))
+            if (nLenUsed > szBossPrefab.GetLength(0))
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }

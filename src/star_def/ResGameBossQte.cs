@@ -81,6 +81,7 @@ public TdrError.ErrorType construct()
     {
         szKillBossAnimName[temp_0015] = temp_0014[temp_0015];
     }
+    szKillBossAnimName[temp_0014.GetLength(0)] = 0;
 }
 {
     string temp_0016 = "0";
@@ -94,6 +95,7 @@ public TdrError.ErrorType construct()
     {
         szBossEscapeAnimName[temp_0018] = temp_0017[temp_0018];
     }
+    szBossEscapeAnimName[temp_0017.GetLength(0)] = 0;
 }
     bIsHurtKO = (byte)0;
     bHeroHurtIfFail = (byte)0;
@@ -110,6 +112,7 @@ public TdrError.ErrorType construct()
     {
         szDeadAnimName[temp_0021] = temp_0020[temp_0021];
     }
+    szDeadAnimName[temp_0020.GetLength(0)] = 0;
 }
 
 
@@ -551,12 +554,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
     // The prefix is checked against both the remaining input and the 256-byte field before any
     // byte is copied. A prefix of 0 is rejected below, because at least the terminator must be
     // present.
-    if((int)strLen_0009>srcBuf.getLeftSize())
+    if(strLen_0009>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0009>szKillBossAnimName.GetLength(0))
+    if(strLen_0009>szKillBossAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }
@@ -592,12 +595,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         return ret;
     }
 
-    if((int)strLen_0010>srcBuf.getLeftSize())
+    if(strLen_0010>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0010>szBossEscapeAnimName.GetLength(0))
+    if(strLen_0010>szBossEscapeAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }
@@ -649,12 +652,12 @@ public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         return ret;
     }
 
-    if((int)strLen_0011>srcBuf.getLeftSize())
+    if(strLen_0011>srcBuf.getLeftSize())
     {
         return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }
 
-    if((int)strLen_0011>szDeadAnimName.GetLength(0))
+    if(strLen_0011>szDeadAnimName.GetLength(0))
     {
         return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
     }
@@ -922,7 +925,7 @@ public TdrError.ErrorType visualize(ref TdrVisualBuf fp, int indent, char splitc
         
     for (int i = 0; i < ((int)5); ++i)
     {
-    iRet = fp.sprintf("{0:d}",ListQteRes[i]);
+    iRet = fp.sprintf("{0:d} ",ListQteRes[i]);
     if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
     {
         return iRet;

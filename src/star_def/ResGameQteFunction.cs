@@ -55,9 +55,8 @@ namespace star_def
 
 			string szUIPrefabName_tmp="0";
 			Byte[] szUIPrefabName_bytes=System.Text.Encoding.ASCII.GetBytes(szUIPrefabName_tmp);
-			// Keeps one byte free for the terminator. Only the leading bytes are overwritten, so
-			// the rest of the array relies on the zeros left by the constructor; reusing the
-			// object after a longer name was stored leaves that name's tail behind the new one.
+			// Keeps one byte free for the terminator, which is written after the default text, so
+			// a longer name stored before leaves no tail behind it.
 			if (szUIPrefabName_bytes.GetLength(0) > this.szUIPrefabName.GetLength(0)-1)
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
@@ -66,6 +65,7 @@ namespace star_def
 			{
 				this.szUIPrefabName [i] = szUIPrefabName_bytes [i];
 			}
+			this.szUIPrefabName [szUIPrefabName_bytes.GetLength (0)] = 0;
 
 			this.dwTotalTime = 0;
 
@@ -415,15 +415,15 @@ namespace star_def
 				return ret;
 			}
 			// Checks the declared size against the bytes still left before anything is read. A
-			// negative value from the uint-to-int cast passes this test and the next one, so the 1
-			// > sizeInfo check is the only lower bound.
-			if ((int)szUIPrefabName_sizeInfo > ir_buf.getLeftSize())
+			// size of 0 passes this test and the next one, so the 1 > sizeInfo check is the lower
+			// bound.
+			if (szUIPrefabName_sizeInfo > ir_buf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
 			// A size equal to the array length (256) is allowed here, because the stored size
 			// already includes the terminator.
-			if ((int)szUIPrefabName_sizeInfo > this.szUIPrefabName.GetLength(0))
+			if (szUIPrefabName_sizeInfo > this.szUIPrefabName.GetLength(0))
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
@@ -465,11 +465,11 @@ namespace star_def
 			{
 				return ret;
 			}
-			if ((int)szTraceShapeName_sizeInfo > ir_buf.getLeftSize())
+			if (szTraceShapeName_sizeInfo > ir_buf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
-			if ((int)szTraceShapeName_sizeInfo > this.szTraceShapeName.GetLength(0))
+			if (szTraceShapeName_sizeInfo > this.szTraceShapeName.GetLength(0))
 			{
 				return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
 			}
