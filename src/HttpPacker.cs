@@ -107,12 +107,12 @@ public class HttpPacker {
 
         string strRng = string.Empty;
 
-        // The output contains spaces: (100,0) gives "bytes=100 -" and (100,200) gives "bytes=100 -
-        // 200". End 0 means open-ended, so a range ending at byte 0 cannot be expressed.
-        strRng = HttpDefs.HTTP_REQ_HDR_BYTES + this.rngBgn.ToString() + HttpDefs.HTTP_SP1 + HttpDefs.HTTP_MIN;
+        // (100,0) gives "bytes=100-" and (100,200) gives "bytes=100-200". End 0 means open-ended,
+        // so a range ending at byte 0 cannot be expressed.
+        strRng = HttpDefs.HTTP_REQ_HDR_BYTES + this.rngBgn.ToString() + HttpDefs.HTTP_MIN;
 
         if (this.rngEnd != 0) {
-            strRng += (" " + rngEnd.ToString());
+            strRng += rngEnd.ToString();
         }
 
         SetField(HttpDefs.HTTP_REQ_HDR_RANGE, strRng);

@@ -52,7 +52,11 @@ public class HttpRoutine : BasicThread
 		int nHostPort = 80;
 		m_threadPriority = priority;
 		this.samplethread.Priority = m_threadPriority;
-		SetHostAndResUrlByHttpUrl(sHttpUrl, ref sHostUrl, ref sResUrl, ref nHostPort);
+		if (!SetHostAndResUrlByHttpUrl(sHttpUrl, ref sHostUrl, ref sResUrl, ref nHostPort))
+		{
+			HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//invalid url
+			return;
+		}
 		InitNet(sHostUrl, sResUrl, nHostPort, rangeBegin, rangeEnd);
 	}
 	public int m_nHttpTimeout
@@ -222,6 +226,7 @@ public class HttpRoutine : BasicThread
 		catch (System.IO.IOException e)
 		{
 			Log.LogError("HttpMgr.HttpThread.OnePass: name: " + m_sMsgArg + ", Send: " + e.Message);
+			throw;
 		}
 	}
 	public byte[] GetLastReceivedBuffer()
@@ -309,8 +314,8 @@ public class HttpRoutine : BasicThread
 		if (m_TCPClient.Connected)
 		{
 			m_TCPClient.GetStream().Close();
-			m_TCPClient.Close();
 		}
+		m_TCPClient.Close();
 		SetTerminateFlag();//terminate
 	}
 
@@ -462,6 +467,7 @@ public class HttpRoutine : BasicThread
 				{
 					Log.LogPrint("HttpMgr.HttpThread.OnePass: NET_SIGNAL_EXCEPT " + m_sMsgArg);
 					HttpMgr.Instance.QueueEvent(HttpMgr.EV_NET_SIGNAL_EXCEPT, this);
+					return false;
 				}
 				if (ns.DataAvailable)
 				{
@@ -499,7 +505,10 @@ public class HttpRoutine : BasicThread
 								{
 									m_IEventNetIO.OnProgress(m_sMsgArg, mP);
 								}
-								HttpMgr.Instance.QueueEvent(HttpMgr.EV_PROGRESS, m_sMsgArg, mP);
+								// the queued event is handled after the next read reuses the buffer: it gets a copy
+								byte[] data = new byte[mP.m_nDoneBytes];
+								Array.Copy(mP.m_DataReceived, mP.m_nLastRcvByteSize, data, 0, mP.m_nDoneBytes);
+								HttpMgr.Instance.QueueEvent(HttpMgr.EV_PROGRESS, m_sMsgArg, new Progress(mP.m_nDoneBytes, mP.m_nTotalBytes, data, 0));
 								ResetBuffer();
 
 							}

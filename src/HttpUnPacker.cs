@@ -7,7 +7,7 @@ public class HttpUnPacker
 	uint m_uStatusCode;
     bool m_bUnPacked = false;
 	int m_uUnpackOffset = 0;
-	System.Collections.Generic.Dictionary<string, string> m_mapHeader = new Dictionary<string, string>();
+	System.Collections.Generic.Dictionary<string, string> m_mapHeader = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 	public HttpUnPacker()
 	{
 
@@ -134,7 +134,7 @@ public class HttpUnPacker
 				return;
 			}
 			string key = s.Substring(0, p);
-			s = s.Substring(p + nHTTP_VER_TAG_LEN);//":"
+			s = s.Substring(p + ": ".Length);//": "
 
 			p = s.IndexOf("\r\n");
 			if (p == -1)

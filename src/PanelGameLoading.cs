@@ -52,6 +52,7 @@ public class PanelGameLoading : BaseUI, IEventListener
 		}
 		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_COMPLETE);
 		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_REDOWNLOAD);
+		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_NET_SIGNAL_EXCEPT);
 		HttpMgr.Instance.AttachListenerNow (this, HttpMgr.EV_CONNECT_FAIL);
 		NextRes ();
 	}
@@ -100,8 +101,10 @@ public class PanelGameLoading : BaseUI, IEventListener
 				break;
 			}
 		case HttpMgr.EV_REDOWNLOAD:
+		case HttpMgr.EV_NET_SIGNAL_EXCEPT:
 			{
-				// A 404 or a timeout: the entry is asked for again, up to four times, then skipped.
+				// A 404, a timeout or a lost connection: the entry is asked for again, up to four
+				// times, then skipped.
 				if (!ResCheckProfile.Instance.GetEntry ((param01 as HttpRoutine).m_sMsgArg).OnReDownLoad (ResCheckProfile.Instance)) {
 					NextRes ();
 				}

@@ -78,6 +78,7 @@ public class ResCheckEntry
         // A recheck with a matching cached checksum marks the entry valid without hashing the
         // file.
         CheckStatus(false, true);
+        m_port.OnDownload(this);
 
         int from = (status == EntryStatus.downloading) ? m_already_download_size : 0;
         HttpMgr.Instance.DownLoad(res_name, AppMgr.GetResDownloadUrl(res_name),
@@ -235,7 +236,7 @@ public class ResEntryIO
             return 0;
         }
         DateTime before = DateTime.Now;
-        // Returns the number of bytes handed to the file even if the write throws.
+        // A failed write keeps the bytes buffered for the next write and returns 0.
         int pass = res_mem_size;
         if (res_mem_size != 0)
         {
@@ -262,6 +263,7 @@ public class ResEntryIO
             {
                 Log.LogError("ResIO.WriteOut: path: " + tmpFileFullName + "error!");
                 Log.LogError(e.Message);
+                return 0;
             }
         }
         res_mem_size = 0;
@@ -323,9 +325,10 @@ public class ResEntryIO
         string tmpResFileName = res_path + "/" + _entry.ttl_name;
         try
         {
-            if (File.Exists(tmpResFileName))
+            if (res_mem_size == 0 && File.Exists(tmpResFileName))
             {
-                // File.Move throws if the target exists; the exception is only logged.
+                // Only a temp file that holds every byte received is renamed. File.Move throws
+                // if the target exists; the exception is only logged.
                 File.Move(tmpResFileName, resFileName);
             }
         }

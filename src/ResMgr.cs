@@ -182,7 +182,7 @@ public class ResMgr : EventDispatcher, IEventListener
         {
             foreach (IEvent iter in pendingEventQ)
             {
-                if (iter.GetKey() == EVT_RES_LOADED && (iter.GetParam1() as string) == resName)
+                if (iter.GetKey() == EVT_RES_LOADED && iter.GetParam1() is PublishPack && (iter.GetParam1() as PublishPack).resname == resName)
                 {
                     ret = false;
                     break;
@@ -190,7 +190,7 @@ public class ResMgr : EventDispatcher, IEventListener
             }
             foreach (IEvent iter in processingEventQ)
             {
-                if (iter.GetKey() == EVT_RES_LOADED && (iter.GetParam1() as string) == resName)
+                if (iter.GetKey() == EVT_RES_LOADED && iter.GetParam1() is PublishPack && (iter.GetParam1() as PublishPack).resname == resName)
                 {
                     ret = false;
                     break;

@@ -16,9 +16,9 @@ public class HttpTests
         Assert.Contains("\r\nConnection: Keep-Alive\r\n", text);
         Assert.Contains("\r\nHost: 127.0.0.1\r\n", text);
         Assert.Contains("\r\nAccept: */*\r\n", text);
-        Assert.Contains("\r\nRange: bytes=100 -\r\n", text);
+        Assert.Contains("\r\nRange: bytes=100-\r\n", text);
         Assert.EndsWith("\r\n\r\n", text);
-        Assert.Contains("\r\nRange: bytes=0 - 9\r\n", new HttpPacker(host, res, true, 0, 9).Pack(string.Empty));
+        Assert.Contains("\r\nRange: bytes=0-9\r\n", new HttpPacker(host, res, true, 0, 9).Pack(string.Empty));
     }
 
     [Fact]

@@ -59,15 +59,16 @@ public class ResDownloadTests
     static string Row(string name, string text) { return "\"" + name + "\" \"" + Md5(text) + "\" " + text.Length + " 1\r\n"; }
 
     /// <summary>Boots with env.ini's resRootUrl (when given) and steps frames until the menu shows, a few seconds at most.</summary>
-    static string BootToMenu(string url, Action<string> prepare)
+    static string BootToMenu(string url, Action<string> prepare, Action booted = null, double seconds = 5)
     {
         string data = Dir0("game-test-");
         Directory.CreateDirectory(data + "/pc_");
         if (url != null) File.WriteAllText(data + "/env.ini", "resRootUrl=" + url + "\r\n");
         prepare(data + "/pc_/");
         Boot.Start(data, "");
+        if (booted != null) booted();
         Stopwatch sw = Stopwatch.StartNew();
-        while (!Boot.Shown("PanelGameMenu") && sw.Elapsed.TotalSeconds < 5)
+        while (!Boot.Shown("PanelGameMenu") && sw.Elapsed.TotalSeconds < seconds)
         {
             EngineLoop.Frame();
             Thread.Sleep(1);
@@ -110,6 +111,95 @@ public class ResDownloadTests
             Assert.DoesNotContain("c.bytes", File.ReadAllText(res + "resMd5.ini"));
             Directory.Delete(data, true);
         }
+    }
+
+    /// <summary>The bytes that HttpMgr's queued progress events carry, in order.</summary>
+    class Chunks : IEventListener
+    {
+        public MemoryStream got = new MemoryStream();
+        public int GetListenerPriority(uint key) { return 0; }
+        public bool HandleEvent(uint key, object name, object progress)
+        {
+            HttpRoutine.Progress p = (HttpRoutine.Progress)progress;
+            got.Write(p.m_DataReceived, p.m_nLastRcvByteSize, p.m_nDoneBytes);
+            return false;
+        }
+    }
+
+    [Fact]
+    public void TheQueuedProgressEventsCarryTheFileAsReceived()
+    {
+        StringBuilder text = new StringBuilder();
+        for (int i = 0; i < 300000; i++) text.Append(i).Append(',');
+        string big = text.ToString();
+        using (ResServer server = new ResServer(Row("big.bytes", big), "big.bytes", big))
+        {
+            Chunks chunks = new Chunks();
+            string data = BootToMenu(server.Url, res => { }, () => HttpMgr.Instance.AttachListenerNow(chunks, HttpMgr.EV_PROGRESS));
+            Assert.Equal(big, File.ReadAllText(data + "/pc_/big.bytes"));
+            Assert.True(big == Encoding.UTF8.GetString(chunks.got.ToArray()));
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
+    public void ADownloadThatStallsIsAskedForAgainWithoutTheBytesItHadBuffered()
+    {
+        // a server that sends the first half of a.bytes and then nothing; after the routine's 60 s
+        // the file is asked for again and sent whole
+        string text = new string('1', 5000) + new string('2', 5000), rif = Row("a.bytes", text);
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        int asks = 0;
+        List<TcpClient> open = new List<TcpClient>();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient c = server.AcceptTcpClient();
+                    open.Add(c);
+                    byte[] head = new byte[4096];
+                    bool isRif = Encoding.ASCII.GetString(head, 0, c.GetStream().Read(head, 0, head.Length)).Contains("pc.rif");
+                    string body = isRif ? rif : asks++ == 0 ? text.Substring(0, 5000) : text;
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + (isRif ? rif : text).Length + "\r\n\r\n" + body);
+                    c.GetStream().Write(reply, 0, reply.Length);
+                }
+            }
+            catch (SocketException) { }
+        }) { IsBackground = true }.Start();
+        string data = BootToMenu("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/", res => { }, null, 70);
+        server.Stop();
+        open.ForEach(c => c.Close());
+        Assert.True(Boot.Shown("PanelGameMenu"));
+        Assert.Equal(2, asks);
+        Assert.Equal(text, File.ReadAllText(data + "/pc_/a.bytes"));
+        Directory.Delete(data, true);
+    }
+
+    [Fact]
+    public void ARootUrlThatIsNotHttpTriesNoConnectionAndTheMenuStillShows()
+    {
+        string root = Dir0("res-root-");
+        Directory.CreateDirectory(root);
+        File.WriteAllText(root + "/pc.rif", Row("a.bytes", "aa"));
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        string data;
+        try
+        {
+            Console.SetOut(TextWriter.Synchronized(log));
+            data = BootToMenu("file://" + root + "/", res => { });
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.True(Boot.Shown("PanelGameMenu"));
+        Assert.DoesNotContain("HttpRoutine.TryToConnect", log.ToString());
+        Directory.Delete(data, true);
+        Directory.Delete(root, true);
     }
 
     class Listener : ResMgr.IAsBundleLoadListener
