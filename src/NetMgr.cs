@@ -181,9 +181,10 @@ public class NetMgr : EventDispatcher, IEventListener
 
     private void OnDestroy()
     {
-        // Closes the connection before the listeners are detached and before TGCP is finalised and
-        // destroyed at the end.
+        // Closes the connection and waits for the sender and receiver threads before the listeners
+        // are detached and before TGCP is finalised and destroyed at the end.
         Disconnect(new DoAfter(DoAfterDisconnect.Nothing, null));
+        WaitTermination();
 
         if (LogicCore.IsExist)
         {
@@ -302,8 +303,17 @@ public class NetMgr : EventDispatcher, IEventListener
         // Domain Check
         mCurrentTry = new ConnectTry();
         // This is a blocking DNS lookup on the calling thread. All addresses are stored, but
-        // _ConnectAsyncWithUrl only uses m_hosts[0].
-        IPAddress[] hosts = Dns.GetHostAddresses(AppMgr.s_GameServerIP);
+        // _ConnectAsyncWithUrl only uses m_hosts[0]. A failed lookup stores none, so the attempt
+        // fails there.
+        IPAddress[] hosts = new IPAddress[0];
+        try
+        {
+            hosts = Dns.GetHostAddresses(AppMgr.s_GameServerIP);
+        }
+        catch (System.Net.Sockets.SocketException e)
+        {
+            TLogHelper.Log(TLogCategories.NET, "NetMgr.ConnectAsyncWithUrl: " + e.Message);
+        }
         for (int i = 0; i < hosts.Length; i++)
         {
             mCurrentTry.m_hosts.Add(hosts[i]);
@@ -757,6 +767,7 @@ public class NetMgr : EventDispatcher, IEventListener
                     {
                         //序列化错误
                         TLogHelper.LogError(TLogCategories.NET, "NetMgr.SenderThread.Main: pack error : " + TdrError.getErrorString(isOk));
+                        continue;
                     }
                     int nSendLen = outWriter.getUsedSize();
 
@@ -938,6 +949,7 @@ public class NetMgr : EventDispatcher, IEventListener
                 catch (Exception ex)
                 {
                     TLogHelper.LogError(TLogCategories.NET, ex.ToString());
+                    pkg = null;
                 }
                 //是否收到包
                 if (pkg != null)
@@ -990,6 +1002,8 @@ public class NetMgr : EventDispatcher, IEventListener
         {
             this.handler = cSMsg;
             this.forceSend = forceSend;
+            this.rid = rid;
+            this.npcId = npcId;
         }
     }
 }

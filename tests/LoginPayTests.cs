@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using star_def;
+using tsf4g_tdr_csharp;
 using UnityEngine;
 using Xunit;
 
@@ -42,21 +45,21 @@ public class LoginPayTests : IEventListener
 
     // The game as the start boots it, with env.ini naming the server; the script shows the pay
     // test panel and clicks its button.
-    void Start(int port, string script)
+    void Start(int port, string script, string ip = "127.0.0.1")
     {
         data = Path.Combine(Path.GetTempPath(), "loginpay-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "env.ini"), "gameServerIP=127.0.0.1\r\ngameServerPorts=" + port + "\r\n");
+        File.WriteAllText(Path.Combine(data, "env.ini"), "gameServerIP=" + ip + "\r\ngameServerPorts=" + port + "\r\n");
         Boot.Start(data, "0.1 show paytest\n0.2 click paytest(Clone)/btnRestart\n" + script);
         NetMgr.instance.AttachListenerNow(this, (uint)CSCmd.CMD_BEAT_C);
         NetMgr.instance.AttachListenerNow(this, (uint)SysEventType.NET_CON_LOST);
         NetMgr.instance.AttachListenerNow(this, (uint)SysEventType.NET_CON_ESTABLISH_FAILED);
     }
 
-    static void RunUntil(Func<bool> done)
+    static void RunUntil(Func<bool> done, int ms = 10000)
     {
         Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < 10000)
+        while (!done() && watch.ElapsedMilliseconds < ms)
         {
             EngineLoop.Frame();
             Thread.Sleep(2);
@@ -96,6 +99,64 @@ public class LoginPayTests : IEventListener
         finally
         {
             if (!server.HasExited) server.Kill();
+            EngineLoop.Reset();
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
+    public void PayTestButton_AServerNameThatDoesNotResolveFailsTheAttemptAndTheNextLoginTriesAgain()
+    {
+        try
+        {
+            Start(1, "0.4 click paytest(Clone)/btnRestart\n", "127.0.0..1");
+            EngineLoop.RunSeconds(0.8f);
+            Assert.Equal(2, events.FindAll(e => e == (uint)SysEventType.NET_CON_ESTABLISH_FAILED).Count);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
+    public void PayTestButton_AReplyThatFailsToUnpackIsNotDispatched()
+    {
+        // a server whose heartbeat reply arrives two bytes short
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    CSMsgS rsp = new CSMsgS();
+                    rsp.nCmd = (short)CSCmd.CMD_BEAT_C;
+                    rsp.stSData.iSvrTime = 1;
+                    byte[] buf = new byte[1024];
+                    TdrWriteBuf writer = new TdrWriteBuf(ref buf, buf.Length);
+                    writer.reserve(4);
+                    rsp.pack(ref writer, 0);
+                    int n = writer.getUsedSize() - 4 - 2;
+                    buf[3] = (byte)n;
+                    client.GetStream().Write(buf, 0, n + 4);
+                    Thread.Sleep(2000);
+                }
+            }
+            catch (SocketException) { }
+        }) { IsBackground = true }.Start();
+        try
+        {
+            Start(((IPEndPoint)listener.LocalEndpoint).Port, "");
+            EngineLoop.RunSeconds(0.5f);
+            RunUntil(() => beat != null, 1500);
+            Assert.Null(beat);
+        }
+        finally
+        {
+            listener.Stop();
             EngineLoop.Reset();
             Directory.Delete(data, true);
         }
