@@ -11,7 +11,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	/// counting across runs while this object lives. Only allCount and allUsedCount in gameData are
 	/// saved.
 	/// </summary>
-	private uint itemFly, car, itemMagnet, bigJumpFly, doubleScoreFly, usedCoin, jump, down;
+	private uint itemFly, car, itemMagnet, bigJumpFly, doubleScoreFly, huDunFly, jump, down;
 
 	void Awake ()
 	{
@@ -519,7 +519,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_3 ()
 	{
-		// mCoinCount is the coin count of the current run, unlike the saved allCount.
+		// CoinNum is the coin count of the current run, unlike the saved allCount.
 		if (GameInfoData.instance.CoinNum >= 300) {
 			//任务判断
 			ShowRenWuFinsh ();
@@ -633,7 +633,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_14 ()
 	{
-		if (usedCoin >= 3) {
+		if (huDunFly >= 3) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 15;
@@ -757,7 +757,7 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 
 	void checkRenWuLevel_26 ()
 	{
-		if (usedCoin >= 6) {
+		if (huDunFly >= 6) {
 			//任务判断
 			ShowRenWuFinsh ();
 			gdm.gameData.nowTaskNum = 27;
@@ -823,12 +823,12 @@ public class PanelRenWuCtrl : BaseUI, IEventListener
 	}
 
 	/// <summary>
-	/// The HUDUN event increments usedCoin, the counter read by checkRenWuLevel_14 and
+	/// The HUDUN event increments huDunFly, the counter read by checkRenWuLevel_14 and
 	/// checkRenWuLevel_26.
 	/// </summary>
 	void GetHuDunFly ()
 	{
-		usedCoin++;
+		huDunFly++;
 	}
 
 	/// <summary>
