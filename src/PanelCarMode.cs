@@ -1,7 +1,7 @@
 using UnityEngine;
 public class PanelCarMode : BaseUI {
     
-    private float tempTime;
+    private float remainTime;
     public float reliveTimer;
     private bool bStartTimer;
 
@@ -11,23 +11,23 @@ public class PanelCarMode : BaseUI {
     }
     void Awake()
     {
-        // reliveTimer must be set in the inspector; when it is 0, tempTime stays 0 and the window
+        // reliveTimer must be set in the inspector; when it is 0, remainTime stays 0 and the window
         // hides on the first tick after Refresh.
         if (reliveTimer == 0)
             Log.LogError("PanelGameDieMenuCtrl::Awake->reliveTimer is 0");
         else
-            tempTime = reliveTimer;
+            remainTime = reliveTimer;
     }
 
 	public void Update () {
         if (bStartTimer)
         {
-            tempTime -= Time.deltaTime;
-            if (tempTime <= 0)
+            remainTime -= Time.deltaTime;
+            if (remainTime <= 0)
             {
                 WindowMgr.instance.Hide(this);
                 // The timer is reloaded on expiry so the next Refresh starts a full countdown.
-                tempTime = reliveTimer;
+                remainTime = reliveTimer;
                 bStartTimer = false;
             }
         }

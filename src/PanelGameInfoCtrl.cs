@@ -119,11 +119,11 @@ public class PanelGameInfoCtrl : BaseUI, IEventListener
 	}
 
 	/// <summary>
-	/// showRet true means the game is paused, so the button offers "Play".
+	/// paused true means the game is paused, so the button offers "Play".
 	/// </summary>
-	void GamePause (bool showRet)
+	void GamePause (bool paused)
 	{
-		if (showRet) {
+		if (paused) {
 			SetPauseText ("Play");
 		} else {
 			SetPauseText ("Pause");

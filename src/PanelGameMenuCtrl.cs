@@ -81,9 +81,9 @@ public class PanelGameMenuCtrl : BaseUI
 		return "PanelGameMenu";
 	}
 
-	void SetCoinCount (int score)
+	void SetCoinCount (int count)
 	{
-		lblCoinCount.text = score.ToString ();
+		lblCoinCount.text = count.ToString ();
 
 		Debug.Log (lblCoinCount.text);
 
