@@ -162,8 +162,8 @@ public class ABlock : JRActor, IEventListener {
         if (!bFirstReset)
             fillFlyCoin();
 
-        // Coins are filled every time but shown only while bit 1 of the gold event flag is set.
-        if (!PlayerFlag.instance.hasFlag(1u))
+        // Coins are filled every time but shown only while the hero is flying.
+        if (!PlayerFlag.instance.hasFlag((uint)PlayerFlag.PFlag.Flying))
 			HideFlyItems();
 	}
 

@@ -121,15 +121,15 @@ public class BlockCtrl : StateMachine, IEventListener
 
 	void Start(){
 		if(GameLogic.HasInstance){
-			// Listens only for message 2603, which BlockEnterDoor queues when the hero passes its
+			// Listens only for blockEnterDoor, which BlockEnterDoor queues when the hero passes its
 			// trigger.
-			GameLogic.Instance.AttachListenerNow (this, 2603u);
+			GameLogic.Instance.AttachListenerNow (this, GameEvent.blockEnterDoor);
 		}
 	}
 
 	void OnDestroy(){
 		if(GameLogic.HasInstance){
-			GameLogic.Instance.DetachListenerNow(this, 2603u);
+			GameLogic.Instance.DetachListenerNow(this, GameEvent.blockEnterDoor);
 		}
 	}
 	
@@ -137,7 +137,7 @@ public class BlockCtrl : StateMachine, IEventListener
 	public bool HandleEvent(uint ntype,object Object1,object Object2)
 	{	
 		switch(ntype){
-		case 2603u:
+		case GameEvent.blockEnterDoor:
 			HeroEnterBlock(Object1 as BlockEnterDoor);
 			break;
 		default:
@@ -531,8 +531,8 @@ public class BlockCtrl : StateMachine, IEventListener
 				Log.LogError("BlockCtrl::PrepareNextBlock->actor config is null.config name=LevelConfig_" + block.levelConfigArr[levelIndex]);
 			}
 
-			// With player flag 1 set the block is only repositioned and left without enemies.
-			if(PlayerFlag.instance.hasFlag(1u)){
+			// While flying the block is only repositioned and left without enemies.
+			if(PlayerFlag.instance.hasFlag((uint)PlayerFlag.PFlag.Flying)){
 				m_blockNext.RestPosition();
 			}
 			else{

@@ -38,7 +38,7 @@ public class BlockEnterDoor : JRActor {
 		if(trigger == m_enterTrigger){
 			// Queued, not sent directly, so BlockCtrl switches blocks outside this trigger
 			// callback.
-			GameLogic.Instance.QueueEventNow(2603u, this, null);
+			GameLogic.Instance.QueueEventNow(GameEvent.blockEnterDoor, this, null);
 		}
 	}
 }
