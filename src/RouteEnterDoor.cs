@@ -43,8 +43,8 @@ public class RouteEnterDoor : JRActor {
 			
 			Hero hero = GameCtrl.Instance.hero;
 			
-			// A hero already in state 3 does not restart a route.
-			if(hero.GetCurState().GetStateID() != 3){
+			// A hero already routing does not restart a route.
+			if(hero.GetCurState().GetStateID() != HeroState.Routing){
 				bool isActivateRoute = true;	//是否可激活
 				
 				if(isActivateRoute){
@@ -59,19 +59,19 @@ public class RouteEnterDoor : JRActor {
 						flyItemType = (int)hero.mArmorType;
 					}
 					
-					isActivateRoute &= ((flyItemType & (int)Pivot) != 0);
+					isActivateRoute &= ((flyItemType & Pivot) != 0);
 				}
 				
 				if(isActivateRoute){
-					// State 5 goes to 4; otherwise no-gravity routes use 6 and the rest use 3.
-					if (hero.GetCurState().GetStateID() == 5){
-						hero.SwitchState(4, this, null);
+					// Fly goes to RoutingFly; no-gravity routes use NoGravityRouting, the rest Routing.
+					if (hero.GetCurState().GetStateID() == HeroState.Fly){
+						hero.SwitchState(HeroState.RoutingFly, this, null);
 					}
 					else if(routeType == RouteType.noGravityRoute){
-						hero.SwitchState(6, this, null);
+						hero.SwitchState(HeroState.NoGravityRouting, this, null);
 					}
 					else{
-						hero.SwitchState(3, this, null);
+						hero.SwitchState(HeroState.Routing, this, null);
 					}
 				}	
 			}
