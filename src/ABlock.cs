@@ -14,7 +14,7 @@ public class ABlock : JRActor, IEventListener {
 	// block triggle
 	public uint mAreaEvent;
 	/// <summary>Table id of the block (SuitGameBlock.id) this instance was taken for.</summary>
-	public uint config;
+	public uint blockID;
 
 	// component
 	public Transform objComPIn = null;
@@ -115,10 +115,10 @@ public class ABlock : JRActor, IEventListener {
 		mRoutes = new List<RouteEnterDoor>();
 		GameObject[] go_list = GameObject.FindGameObjectsWithTag("routeDoor");
 		for(int i=0; i<go_list.Length; i++ ) {
-			RouteEnterDoor go1 = go_list[i].GetComponent<RouteEnterDoor>();
-			if (go1) {
-				go1.GenerateRoute();
-				mRoutes.Add(go1);
+			RouteEnterDoor routeDoor = go_list[i].GetComponent<RouteEnterDoor>();
+			if (routeDoor) {
+				routeDoor.GenerateRoute();
+				mRoutes.Add(routeDoor);
 			}
 		}
 	}

@@ -160,7 +160,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		m_blockCur  = m_blockNext;
 		m_blockNext = null;
 		
-		Log.LogWarning("Block changed, from: " + m_blockPre.config + " to: " + m_blockCur.config);
+		Log.LogWarning("Block changed, from: " + m_blockPre.blockID + " to: " + m_blockCur.blockID);
 		StartCoroutine(PrepareNextBlock(enterDoor));
 	}
 
@@ -593,21 +593,21 @@ public class BlockCtrl : StateMachine, IEventListener
 	private ABlock GetGameABlock(uint blockID, string prefabResPath){	
 		ABlock ablock = GetJRActor(prefabResPath) as ABlock;
 		// Throws if the pool returns no ABlock, so the prefab path must hold an ABlock.
-		ablock.config = blockID;
+		ablock.blockID = blockID;
 		
 		return ablock;
 	}	
 
-	private void PutGameABlock(ABlock cturn){
-		if(null == cturn){
+	private void PutGameABlock(ABlock block){
+		if(null == block){
 			return;
 		}
 		//-----
-		cturn.UnFill();
+		block.UnFill();
 		
 		// Actors whose name has no pool are destroyed instead of kept.
-		if(!PutJRActor(cturn)){
-			Destroy(cturn.gameObject);
+		if(!PutJRActor(block)){
+			Destroy(block.gameObject);
 		}
 	}
 

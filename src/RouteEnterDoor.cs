@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class RouteEnterDoor : JRActor {	
 	/// <summary>进入时触发判定</summary>
-	public ActorTrigger m_TriggerC;
+	public ActorTrigger m_enterTrigger;
 	//动作类型，用于切换狗仔状态
 	public RouteType routeType;
 	/// <summary>
@@ -38,7 +38,7 @@ public class RouteEnterDoor : JRActor {
 	}
 	
 	public override void OnTrigger(ActorTrigger trigger){			
-		if(trigger == m_TriggerC){
+		if(trigger == m_enterTrigger){
 			Debug.Log("routeType == RouteType.noGravityRoute ");
 			
 			Hero hero = GameCtrl.Instance.hero;

@@ -44,8 +44,8 @@ public class RunTests
         Assert.True(Boot.Shown("PanelGameInfo"));
         Assert.Equal(HeroState.Run, State);
         ABlock first = BlockCtrl.instance.blockCur;
-        Assert.Equal(12101033u, first.config);
-        Assert.Equal(12101034u, BlockCtrl.instance.blockNext.config);
+        Assert.Equal(12101033u, first.blockID);
+        Assert.Equal(12101034u, BlockCtrl.instance.blockNext.blockID);
         Assert.Equal(new Vector3(0, 0, 30), BlockCtrl.instance.blockNext.transform.position);
 
         // block_a's door is at z 31: crossing it makes block_a current and prepares the next one
@@ -68,7 +68,7 @@ public class RunTests
         // is block_b, the boss's block.
         RunTo(14.2f);
         Assert.True(Pooled(first));
-        Assert.Equal(12101035u, BlockCtrl.instance.blockNext.config);
+        Assert.Equal(12101035u, BlockCtrl.instance.blockNext.blockID);
     }
 
     [Theory]
