@@ -186,7 +186,7 @@ public class BossQteCtrl : JRActor, IEventListener
         }
     }
 
-    public bool HandleEvent(uint eventID, object b, object c) {
+    public bool HandleEvent(uint eventID, object param1, object param2) {
 
         switch (eventID)
         {

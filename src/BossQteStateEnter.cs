@@ -13,7 +13,7 @@ public class BossQteStateEnter : IState
 		return BossQteState.Enter;
 	}
 
-	public void OnEnter(StateMachine stateMachine, IState prevState, object b, object c) {
+	public void OnEnter(StateMachine stateMachine, IState prevState, object param1, object param2) {
 		if(GameCtrl.Instance.mainCamera != null) {
 			cameraTransform = GameCtrl.Instance.mainCamera.transform;
 		}
@@ -30,7 +30,7 @@ public class BossQteStateEnter : IState
 		}
 	}
 
-	public void OnLeave(IState nextState, object a, object b) {
+	public void OnLeave(IState nextState, object param1, object param2) {
         cameraTransform = null;
         targetTransform = null;
 	}

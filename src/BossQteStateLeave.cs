@@ -12,23 +12,23 @@ public class BossQteStateLeave : IState
 		return BossQteState.Leave;
 	}
 
-	public void OnEnter(StateMachine a, IState prevState, object b, object c) {
+	public void OnEnter(StateMachine machine, IState prevState, object param1, object param2) {
         cameraTransform = GameCtrl.Instance.mainCamera.transform;
         heroTransform = GameCtrl.Instance.hero.transform;
 	}
 
-	public void OnLeave(IState a, object b, object c) {
+	public void OnLeave(IState nextState, object param1, object param2) {
         cameraTransform = null;
         heroTransform = null;
 	}
 
 	public void OnUpdate() {
         // 计算 相机位置与目标的向量
-        Vector3 dir = cameraTransform.rotation * MathUtilLite.Forward;
-        Vector3 dir2 = heroTransform.position - cameraTransform.position;
-        bool isAhead = Vector3.Dot(dir, dir2) > 0;
+        Vector3 cameraForward = cameraTransform.rotation * MathUtilLite.Forward;
+        Vector3 toHero = heroTransform.position - cameraTransform.position;
+        bool isAhead = Vector3.Dot(cameraForward, toHero) > 0;
         // Compares squared distance: 9 is a 3-unit range.
-        bool isFar = dir2.sqrMagnitude > 9;
+        bool isFar = toHero.sqrMagnitude > 9;
 
         // 误差超过规定值
         if (isAhead && isFar) {

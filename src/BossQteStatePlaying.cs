@@ -20,9 +20,9 @@ public class BossQteStatePlaying : IState
         return BossQteState.Playing;
     }
 
-	public void OnEnter(StateMachine a, IState prevState, object b, object c) {
+	public void OnEnter(StateMachine machine, IState prevState, object param1, object param2) {
 
-        bossQte = a as BossQteCtrl;
+        bossQte = machine as BossQteCtrl;
 		qteCamera = bossQte.qteCamera.camera;
 		qteCamera.nearClipPlane = 0.01f;
 
@@ -31,7 +31,7 @@ public class BossQteStatePlaying : IState
         bossQte.animation.Play();
 	}
 
-	public void OnLeave(IState nextState, object a, object c) {
+	public void OnLeave(IState nextState, object param1, object param2) {
 
         bossQte.animation.Stop();
         // Resets the rig to frame 0 of the default clip so that the next encounter starts clean.
