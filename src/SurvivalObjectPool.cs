@@ -28,26 +28,26 @@ public class SurvivalObjectPool<T> : ObjectPool<T> where T : ISurvialObject
                 m_idleObjects[i].ResetSurvival();
             }
         }
-        // The timer fires once; OnOneSecondCheck re-arms it, so it runs every
-        // checkSurvivalTimeInSec, not every second.
-        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
+        // The timer fires once; OnSurvivalCheck re-arms it, so it runs every
+        // checkSurvivalTimeInSec.
+        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnSurvivalCheck);
     }
 
     public void StopCheckSurvival()
     {
-        TimeMgr.instance.RemoveIntervalLate(OnOneSecondCheck);
+        TimeMgr.instance.RemoveIntervalLate(OnSurvivalCheck);
     }
 
     /// <summary>
     /// Expired objects are collected first and removed afterwards, so the idle list is not changed
     /// while it is being walked.
     /// </summary>
-    private void OnOneSecondCheck()
+    private void OnSurvivalCheck()
     {
         List<ISurvialObject> needRemove = new List<ISurvialObject>();
         for (int i = 0; i < this.m_idleObjects.Count; ++i)
         {
-            ISurvialObject survialObj = this.m_idleObjects[i] as ISurvialObject;
+            ISurvialObject survialObj = this.m_idleObjects[i];
             if (null == survialObj)
             {
                 continue;
@@ -68,16 +68,15 @@ public class SurvivalObjectPool<T> : ObjectPool<T> where T : ISurvialObject
         }
 
         // Re-arming here keeps the check going until StopCheckSurvival removes it.
-        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnOneSecondCheck);
+        TimeMgr.instance.SetIntervalLate(checkSurvivalTimeInSec, OnSurvivalCheck);
     }
 
     public override void PutObject(T t)
     {
-        ISurvialObject survialObj = t as ISurvialObject;
+        ISurvialObject survialObj = t;
         if (null == survialObj)
         {
-            // Null, or anything that is not an ISurvialObject, is ignored and stays in the in-use
-            // list.
+            // Null is ignored and stays in the in-use list.
             return;
         }
         // The timer restarts when an object is returned, so its idle age counts from then.
