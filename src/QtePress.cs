@@ -57,13 +57,13 @@ class QtePress : BaseUI
         m_duration = (qte.eqqResponseTime - qte.eqqPressDuraTime) / 1000f;
 
         m_addVec = m_circleDefaultSize / m_duration;
-        float ttt = qte.eqqResponseTime - qte.eqqPressDuraTime;
+        float pressPhaseTime = qte.eqqResponseTime - qte.eqqPressDuraTime;
         float qte_0 = 1.0f;
-        float qte_1 = 1.0f - m_qte.eqqPerfectStart / ttt;
-        float qte_2 = 1.0f - m_qte.eqqSafeStart / ttt;
-        float qte_3 = 1.0f - m_qte.eqqFireStart / ttt;
-        float qte_4 = 1.0f - m_qte.eqqCoolStart / ttt;
-        float qte_5 = 1.0f - m_qte.eqqFireEnd / ttt;
+        float qte_1 = 1.0f - m_qte.eqqPerfectStart / pressPhaseTime;
+        float qte_2 = 1.0f - m_qte.eqqSafeStart / pressPhaseTime;
+        float qte_3 = 1.0f - m_qte.eqqFireStart / pressPhaseTime;
+        float qte_4 = 1.0f - m_qte.eqqCoolStart / pressPhaseTime;
+        float qte_5 = 1.0f - m_qte.eqqFireEnd / pressPhaseTime;
 
         qte0.localScale = new Vector3(qte_0, qte_0, 1);
         qte1.localScale = new Vector3(qte_1, qte_1, 1);

@@ -4,7 +4,7 @@ class QteSlide : BaseUI
 {
 	public Transform	objDirLine;				//代表方向的线条（指示线）
 	public GameObject	objStartPos;			//滑动开始点
-	public Camera		mUICarece;
+	public Camera		mUICamera;
 
 	InputCtrl.InputType mCurInputDir;			//当前qte输入的方向
 	bool				mbQteIsStart = false;   //qte是否开始执行
@@ -22,7 +22,7 @@ class QteSlide : BaseUI
 
 	void Start()
 	{
-		mUICarece = GameObject.FindGameObjectWithTag("uiCamera").GetComponent<Camera>();
+		mUICamera = GameObject.FindGameObjectWithTag("uiCamera").GetComponent<Camera>();
 	}
 	//开始接收qte滑动输入
 	public void StartQte(SuitGameQteFunction cfg, DAction<SuitGameQteFunction, EQTEResultType> handle)
@@ -68,14 +68,14 @@ class QteSlide : BaseUI
 	}
 
 	//发送qte的合法执行方向
-	void SendreEvent(InputCtrl.InputType inputTpytpe)
+	void SendreEvent(InputCtrl.InputType inputType)
 	{
 		// An expired countdown fails even when the direction matches.
 		if (mNeedResTime <= 0.0f)
 		{
 			QteMgr.SendResult(mResultHandle, mQteCfg, EQTEResultType.FAIL);
 		}
-		else if (inputTpytpe == mCurInputDir)
+		else if (inputType == mCurInputDir)
 		{
 			// Milliseconds since the prompt started. With eqqResponseTime 1500 and 0.9 s left, this
 			// gives 600.
@@ -137,7 +137,7 @@ class QteSlide : BaseUI
 			if (Input.GetMouseButton(0))
 			{
                 Vector3 vec = Input.mousePosition;
-                vec = mUICarece.ScreenToWorldPoint(vec);
+                vec = mUICamera.ScreenToWorldPoint(vec);
 
 				vec.z = 10.0f;
 
