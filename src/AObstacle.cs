@@ -68,10 +68,10 @@ public abstract class AObstacle : JRActor
     /// HP is reduced even when invincible; while invincible the obstacle also shows smoke on the
     /// hero and is returned to the pool.
     /// </summary>
-    public void TakeDamage(EReduceHPReason reson)
+    public void TakeDamage(EReduceHPReason reason)
     {
 
-        GameInfoData.instance.ReduceHP((uint)m_hpReduceVal, reson);
+        GameInfoData.instance.ReduceHP((uint)m_hpReduceVal, reason);
         if (PlayerFlag.instance.isInvincible())
         {
             Debug.Log("effect");

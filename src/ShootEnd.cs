@@ -7,9 +7,9 @@ public class ShootEnd : AGoods
 		return EActorType.shootEnd;
 	}
 	
-	public override void OnTrigger (ActorTrigger bSelf)
+	public override void OnTrigger (ActorTrigger trigger)
 	{
-		if (enterTrigger == bSelf) 
+		if (enterTrigger == trigger) 
 		{
 
 			// Only its enter trigger counts; the pickup is handed back to BlockCtrl and the

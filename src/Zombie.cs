@@ -24,12 +24,12 @@ public abstract class Zombie : AObstacle
 
     public void Start()
     {
-        List<string> m_animation = new List<string>();
-        m_animation.Add("walk01");
-        m_animation.Add("walk02");
-        m_animation.Add("stand");
+        List<string> animNames = new List<string>();
+        animNames.Add("walk01");
+        animNames.Add("walk02");
+        animNames.Add("stand");
         // Each zombie starts with a random one of three animations.
-        OBJCOMPIN.Play(RandomUtil.Instance.GetListItemRandom(m_animation));
+        OBJCOMPIN.Play(RandomUtil.Instance.GetListItemRandom(animNames));
     }
 
     public override EObstacleType GetObstacleType()
