@@ -40,12 +40,12 @@ public class ActorUtil
             Log.LogWarning("ActorUtil.CreateHero: path: " + strHeroPath + ", finds no hero");
 			return null;
 		}
-        GameObject monsterItem = Object.Instantiate(prefab) as GameObject;
-        Hero rv = monsterItem.GetComponent<Hero>();
+        GameObject heroObject = Object.Instantiate(prefab) as GameObject;
+        Hero rv = heroObject.GetComponent<Hero>();
 		if(rv == null) 
 		{
             Log.LogWarning("ActorUtil.CreateHero: path: " + strHeroPath + ", prefab is no hero");
-            Object.Destroy(monsterItem);
+            Object.Destroy(heroObject);
 		}
         return rv;
     }
@@ -72,7 +72,7 @@ public class ActorUtil
 	public static string GetActorConfigPrefabName(short level) 
 	{
 		// Level 5 gives "ActorConfig_5".
-		return ACTOR_CONFIG_NAME_PREFIX + ((int)level).ToString ();
+		return ACTOR_CONFIG_NAME_PREFIX + level.ToString ();
 	}
 
 	public static string GetActorConfigPrefabNamePrefix()

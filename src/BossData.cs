@@ -7,9 +7,9 @@ public class BossData  {
 
     private uint mCurHP = 0;
 
-    public BossData(uint res)
+    public BossData(uint bossID)
     {
-        Init(TableData.Single.GetGameBoss(res));
+        Init(TableData.Single.GetGameBoss(bossID));
     }
 
     public BossData(ResGameBoss boss)
@@ -50,11 +50,11 @@ public class BossData  {
 
     public uint GetAttack()
     {
-       return (uint)( null == mBoss ? 0 : mBoss.dwBossAttack);
+       return null == mBoss ? 0 : mBoss.dwBossAttack;
     }
 
     public uint GetDefense()
     {
-        return (uint)( null == mBoss ? 0 : mBoss.dwBossDefense);
+        return null == mBoss ? 0 : mBoss.dwBossDefense;
     }
 }
