@@ -6,18 +6,18 @@ using System.Threading;
 /// </summary>
 public class BasicThread
 {
-    protected Thread samplethread;
+    protected Thread m_thread;
     private volatile bool m_terminateFlag = false;
 
     public BasicThread()
     {
-        samplethread = new Thread(Main);
-        samplethread.IsBackground = true;
+        m_thread = new Thread(Main);
+        m_thread.IsBackground = true;
     }
 
     public void Run()
     {
-        samplethread.Start();
+        m_thread.Start();
     }
 
     public void SetTerminateFlag()
@@ -35,9 +35,9 @@ public class BasicThread
     /// </summary>
     public void WaitTermination()
     {
-        if (samplethread.IsAlive)
+        if (m_thread.IsAlive)
         {
-            samplethread.Join();
+            m_thread.Join();
         }
     }
 

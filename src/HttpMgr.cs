@@ -214,20 +214,20 @@ public class HttpMgr : EventDispatcher,
     /// Only registers the routine; it starts when an HTTP_STARTROUTINE event carrying it is
     /// handled.
     /// </summary>
-    public void DownLoad(string svrAddr, string fn, string szt, int szt_1,
-        uint rs_SIG, uint res_idt, IEventNetIO eventNetIO,
+    public void DownLoad(string sMsgArg, string hostUrl, string resUrl, int hostPort,
+        uint rangeBegin, uint rangeEnd, IEventNetIO eventNetIO,
         System.Threading.ThreadPriority thdPrior = System.Threading.ThreadPriority.Normal) {
 
-        HttpRoutine newRtn = new HttpRoutine(svrAddr, fn, szt, szt_1,
-            rs_SIG, res_idt, eventNetIO, thdPrior);
+        HttpRoutine newRtn = new HttpRoutine(sMsgArg, hostUrl, resUrl, hostPort,
+            rangeBegin, rangeEnd, eventNetIO, thdPrior);
 
         RegisterRoutine(newRtn);
     }
 
-    public void DownLoad(string svrAddr, string fn, uint rs_SIG, uint res_idt, IEventNetIO eventNetIO,
+    public void DownLoad(string sMsgArg, string sHttpUrl, uint rangeBegin, uint rangeEnd, IEventNetIO eventNetIO,
         System.Threading.ThreadPriority thdPrior = System.Threading.ThreadPriority.Normal) {
 
-        HttpRoutine newRtn = new HttpRoutine(svrAddr, fn, rs_SIG, res_idt, eventNetIO, thdPrior);
+        HttpRoutine newRtn = new HttpRoutine(sMsgArg, sHttpUrl, rangeBegin, rangeEnd, eventNetIO, thdPrior);
 
         RegisterRoutine(newRtn);
     }

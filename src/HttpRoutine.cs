@@ -39,7 +39,7 @@ public class HttpRoutine : BasicThread
 		m_sMsgArg = sMsgArg;
 		m_IEventNetIO = eventNetIO;
 		m_threadPriority = priority;
-		this.samplethread.Priority = m_threadPriority;
+		this.m_thread.Priority = m_threadPriority;
 		InitNet(hostUrl, resUrl, hostPort, rangeBegin, rangeEnd);
 	}
 	public HttpRoutine(string sMsgArg, string sHttpUrl, uint rangeBegin, uint rangeEnd, IEventNetIO eventNetIO, ThreadPriority priority = ThreadPriority.Normal)
@@ -51,7 +51,7 @@ public class HttpRoutine : BasicThread
 		string sResUrl = string.Empty;
 		int nHostPort = 80;
 		m_threadPriority = priority;
-		this.samplethread.Priority = m_threadPriority;
+		this.m_thread.Priority = m_threadPriority;
 		if (!SetHostAndResUrlByHttpUrl(sHttpUrl, ref sHostUrl, ref sResUrl, ref nHostPort))
 		{
 			HttpMgr.Instance.QueueEvent(HttpMgr.EV_CONNECT_FAIL, m_sMsgArg);//invalid url
@@ -256,7 +256,7 @@ public class HttpRoutine : BasicThread
 	{
 		HttpMgr.Instance.QueueEvent(HttpMgr.EV_302_305, this);
 	}
-	public static bool SetHostAndResUrlByHttpUrl(string sLocation, ref string sHostUrl, ref string sResUrl, ref int nPost)
+	public static bool SetHostAndResUrlByHttpUrl(string sLocation, ref string sHostUrl, ref string sResUrl, ref int nPort)
 	{
 		if (sLocation != null)
 		{
@@ -295,7 +295,7 @@ public class HttpRoutine : BasicThread
 			else
 			{
 				sHostUrl = sLocation.Substring(0, nIndex);
-				nPost = int.Parse(sLocation.Substring(nIndex).TrimStart(':'));
+				nPort = int.Parse(sLocation.Substring(nIndex).TrimStart(':'));
 				return true;
 
 			}

@@ -101,8 +101,8 @@ public class HttpUnPacker
 			return;
 		}
 
-		int nHTTP_VER_TAG_LEN = " ".Length;
-		int nCOLON_SPACE_LEN = "\r\n".Length;
+		int nSP_LEN = " ".Length;
+		int nCRLF_LEN = "\r\n".Length;
 		int nENTER_HTTP_ALL_LEN = "\r\n\r\n".Length;
 		m_uUnpackOffset = nEndId + nENTER_HTTP_ALL_LEN;
 		
@@ -113,7 +113,7 @@ public class HttpUnPacker
 			Log.LogError("HttpUnPacker.Unpack: unable to find http version");
 			return;//fail to parse
 		}
-		s = s.Substring(p + nHTTP_VER_TAG_LEN);//exclude "HTTP/1.1"
+		s = s.Substring(p + nSP_LEN);//exclude "HTTP/1.1"
 
 		p =s.IndexOf("\r\n");
 		if (p == -1)
@@ -126,7 +126,7 @@ public class HttpUnPacker
 		int nIndex = 0;
 		do
 		{
-			s = s.Substring(p + nCOLON_SPACE_LEN);
+			s = s.Substring(p + nCRLF_LEN);
 			p = s.IndexOf(": ");
 			if (p == -1)
 			{
