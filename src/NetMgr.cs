@@ -32,17 +32,17 @@ public class NetMgr : EventDispatcher, IEventListener
     /// <summary>
     /// 一次tcp connect 最长时间
     /// </summary>
-    public const int TCP_CONNECT_TIMEOUT_SECONDS = 10000;
+    public const int TCP_CONNECT_TIMEOUT_MS = 10000;
 
     /// <summary>
     /// The flags PlatformMgr passes to TGCPInterface.CreateAndInit.
     /// </summary>
-    public const int defaultGameIndex = 0;
+    public const int TGCP_INIT_FLAGS = 0;
     /// <summary>
     /// Holds a tagTFRAMEHEAD_STOP_REASON value that the send and receive threads write when they
     /// detect a lost session.
     /// </summary>
-    private int TGCP_DOMAIN_SOCKET_ADDR_FAMILY;
+    private int mStopReason;
     
     /// <summary>
     /// 用于心跳包发送
@@ -104,15 +104,15 @@ public class NetMgr : EventDispatcher, IEventListener
     /// <summary>
     /// 记录断线原因
     /// </summary>
-    public int tGCP_DOMAIN_SOCKET_ADDR_FAMILY
+    public int StopReason
     {
         get
         {
-            return TGCP_DOMAIN_SOCKET_ADDR_FAMILY;
+            return mStopReason;
         }
         set
         {
-            TGCP_DOMAIN_SOCKET_ADDR_FAMILY = value;
+            mStopReason = value;
         }
     }
 
@@ -352,7 +352,7 @@ public class NetMgr : EventDispatcher, IEventListener
 
         // On a zero return nothing more happens here. FixedUpdate picks up the connection through
         // IsConnected().
-        int ret = TGCPInterface.StartConnection(serverUrl, TCP_CONNECT_TIMEOUT_SECONDS);
+        int ret = TGCPInterface.StartConnection(serverUrl, TCP_CONNECT_TIMEOUT_MS);
         if (ret != 0)
         {
             TLogHelper.Log(TLogCategories.NET, "tryCount=" + mCurrentTry.tryCount);
@@ -746,7 +746,7 @@ public class NetMgr : EventDispatcher, IEventListener
                     {
                         NetPkgSuitcase msgInQueue = msgQueue[0];
                         msgQueue.RemoveAt(0);
-                        pkgToSend = msgInQueue.handler;
+                        pkgToSend = msgInQueue.msg;
                     }
                     else
                     {
@@ -754,7 +754,7 @@ public class NetMgr : EventDispatcher, IEventListener
                     }
                 }
 
-                // A suitcase whose handler is null is removed and skipped.
+                // A suitcase whose msg is null is removed and skipped.
                 if (pkgToSend != null)
                 {
                     //发送数据
@@ -782,7 +782,7 @@ public class NetMgr : EventDispatcher, IEventListener
                             {
                                 // Recorded as NETWORK_FAIL. The disconnect itself happens when
                                 // HandleEvent processes NET_CON_LOST_FORCE.
-                                NetMgr.instance.tGCP_DOMAIN_SOCKET_ADDR_FAMILY = (int)tagTFRAMEHEAD_STOP_REASON.TFRAMEHEAD_REASON_NETWORK_FAIL;
+                                NetMgr.instance.StopReason = (int)tagTFRAMEHEAD_STOP_REASON.TFRAMEHEAD_REASON_NETWORK_FAIL;
                                 NetMgr.instance.QueueEvent((uint) SysEventType.NET_CON_LOST_FORCE,new DoAfter(DoAfterDisconnect.ServerDisconnectGoToEntrance,"TGCP " + isOk));
                                 break;
                             }
@@ -849,20 +849,20 @@ public class NetMgr : EventDispatcher, IEventListener
         /// <summary>
         /// net mgr
         /// </summary>
-        private NetMgr playerGameBehaviour;
+        private NetMgr netMgr;
 
         /// <summary>
         /// Main data structure
         /// </summary>
-        /// <param name="sh">sh.</param>
-        public ReceiverThread(NetMgr sh)
+        /// <param name="netMgr">netMgr.</param>
+        public ReceiverThread(NetMgr netMgr)
         {
             // Both buffers are 1 MiB (1048576 bytes), and one read can fill recvBuffer up to that.
             TmpRecvBuf = new byte[1024 * 1024];
             recvBuffer = new byte[1024 * 1024];
             nRecvLen = 0;
             packageQueue = new Queue<CSMsgS>();
-            playerGameBehaviour = sh;
+            this.netMgr = netMgr;
         }
 
         /// <summary>
@@ -911,7 +911,7 @@ public class NetMgr : EventDispatcher, IEventListener
                     // A peer-stopped session is recorded as SELF_CLOSE and turned into a forced
                     // disconnect. Other errors just sleep and retry.
                     case TGCP_ERROR.TGCP_ERR_PEER_STOPPED_SESSION:
-						NetMgr.instance.tGCP_DOMAIN_SOCKET_ADDR_FAMILY = (int) tagTFRAMEHEAD_STOP_REASON.TFRAMEHEAD_REASON_SELF_CLOSE;
+						NetMgr.instance.StopReason = (int) tagTFRAMEHEAD_STOP_REASON.TFRAMEHEAD_REASON_SELF_CLOSE;
 						NetMgr.instance.QueueEvent((uint) SysEventType.NET_CON_LOST_FORCE,
 						new DoAfter(DoAfterDisconnect.ServerDisconnectGoToEntrance, "Server Disconnected."));
                         break;
@@ -983,24 +983,24 @@ public class NetMgr : EventDispatcher, IEventListener
                 //请求命令数据类型，主要通过这里 分发服务接受协议
                 TLogHelper.Log(TLogCategories.NET, "NetMgr.ReceiverThread.Main: receiving cmd id: " +
                                                  package.nCmd.ToString());
-                playerGameBehaviour.QueueEvent((uint) package.nCmd, package, null);
+                netMgr.QueueEvent((uint) package.nCmd, package, null);
             }
         }
     }
 
     /// <summary>
-    /// The sender thread only reads handler.
+    /// The sender thread only reads msg.
     /// </summary>
     public class NetPkgSuitcase
     {
-        public CSMsgC handler;
+        public CSMsgC msg;
         public int rid;
         public int npcId;
         public bool forceSend;
 
         public NetPkgSuitcase(CSMsgC cSMsg, bool forceSend, int rid = -1, int npcId = -1)
         {
-            this.handler = cSMsg;
+            this.msg = cSMsg;
             this.forceSend = forceSend;
             this.rid = rid;
             this.npcId = npcId;

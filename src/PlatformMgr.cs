@@ -97,7 +97,7 @@ public class PlatformMgr : EventDispatcher, IEventListener
             return;
         }
         // Each TGCP step is attempted even when the one before failed; failures are only logged.
-        int result = TGCPInterface.CreateAndInit(msdk.GetPlatformID(), msdk.GetAuthType(), NetMgr.defaultGameIndex);
+        int result = TGCPInterface.CreateAndInit(msdk.GetPlatformID(), msdk.GetAuthType(), NetMgr.TGCP_INIT_FLAGS);
         if (0 != result)
         {
             Log.LogError("PlatformMgr:OnMsdkLoginOK->CreateAndInit fail! ret=" + result);

@@ -14,7 +14,7 @@ public class TGCPInterface
     public static extern int TGCP_Destory();
 
     [DllImport(DLL_NAME)]
-    public static extern int TGCP_Init(int driverNumber, int adapterNumber, int adapterProcessorNumber, int logLevel, int logForceFlushType, int flags);
+    public static extern int TGCP_Init(int driverNumber, int platformId, int authType, int logLevel, int logForceFlushType, int flags);
 
     [DllImport(DLL_NAME)]
     public static extern int TGCP_Fini();
@@ -41,7 +41,7 @@ public class TGCPInterface
     /// Private so that the connected flag is changed only through StartConnection.
     /// </summary>
     [DllImport(DLL_NAME)]
-    private static extern int TGCP_StartConnection(string gameip, int gameport);
+    private static extern int TGCP_StartConnection(string url, int timeout);
 
     [DllImport(DLL_NAME)]
     private static extern int TGCP_CloseConnection();
@@ -108,9 +108,9 @@ public class TGCPInterface
         return m_isConnected;
     }
     
-    public static int StartConnection(string gameip, int gameport)
+    public static int StartConnection(string url, int timeout)
     {
-        int ret =  TGCP_StartConnection(gameip, gameport);
+        int ret =  TGCP_StartConnection(url, timeout);
         // A failed start leaves the flag as it was.
         if (ret == 0)
         {
@@ -140,7 +140,7 @@ public class TGCPInterface
     /// Runs Create and then Init, returning the first nonzero code. m_isInit becomes true only when
     /// both succeed.
     /// </summary>
-    public static int CreateAndInit(int driverNumber, int adapterNumber, int flags)
+    public static int CreateAndInit(int platformId, int authType, int flags)
     {
         int iRet = TGCP_Create();
         if (iRet != 0)
@@ -148,9 +148,8 @@ public class TGCPInterface
             return iRet;
         }
 
-        // Native driverNumber gets 0. The caller's driverNumber goes to adapterNumber and
-        // adapterNumber to adapterProcessorNumber, with log level 3 and flush type 2.
-        iRet = TGCP_Init(0, driverNumber, adapterNumber, 3, 2, flags);
+        // Native driverNumber gets 0, with log level 3 and flush type 2.
+        iRet = TGCP_Init(0, platformId, authType, 3, 2, flags);
         if (iRet != 0)
         {
             return iRet;
