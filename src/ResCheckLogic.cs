@@ -26,18 +26,18 @@ public class ResCheckEntry
     public int res_size;
     public byte res_isCore;
     public int m_already_download_size = 0;
-    int m_switRountCnt = 0;
-    ResEntryIO m_port = new ResEntryIO();
+    int m_reDownloadCount = 0;
+    ResEntryIO m_io = new ResEntryIO();
 
     public void CheckStatus(bool _isRif, bool _is_recheck = false)
     {
-        m_port.CheckStatus(this, _isRif, _is_recheck);
+        m_io.CheckStatus(this, _isRif, _is_recheck);
     }
 
     //对恢复下载提供了处理
     public void OnDownload(IEventNetIO _resCheckTask, ThreadPriority _priority = ThreadPriority.Normal)
     {
-        m_port.OnDownload(this);
+        m_io.OnDownload(this);
         // Resumes from the partial temp file size only when CheckStatus found a download in
         // progress; otherwise starts from byte 0.
         int from = (status == EntryStatus.downloading) ? m_already_download_size : 0;
@@ -52,13 +52,13 @@ public class ResCheckEntry
     }
     public int OnProgress(HttpRoutine.Progress _progress)
     {
-        return m_port.OnProgress(_progress, this);
+        return m_io.OnProgress(_progress, this);
     }
     public void OnRedirect(string _url, IEventNetIO _resCheckTask)
     {
         // revalidate active first.
         CheckStatus(true);
-        m_port.OnDownload(this);
+        m_io.OnDownload(this);
 
         int from = (status == EntryStatus.downloading) ? m_already_download_size : 0;
         HttpMgr.Instance.DownLoad(res_name, _url, (uint)from, 0, _resCheckTask, ThreadPriority.Normal);
@@ -69,16 +69,16 @@ public class ResCheckEntry
     {
         // Allows at most five attempts: the counter is checked before it is incremented, so values
         // 0 to 4 all pass.
-        if (m_switRountCnt > 3)
+        if (m_reDownloadCount > 3)
         {
             return false;
         }
-        ++m_switRountCnt;
+        ++m_reDownloadCount;
 
         // A recheck with a matching cached checksum marks the entry valid without hashing the
         // file.
         CheckStatus(false, true);
-        m_port.OnDownload(this);
+        m_io.OnDownload(this);
 
         int from = (status == EntryStatus.downloading) ? m_already_download_size : 0;
         HttpMgr.Instance.DownLoad(res_name, AppMgr.GetResDownloadUrl(res_name),
@@ -89,7 +89,7 @@ public class ResCheckEntry
     public int OnFinished()
     {
         // write the last
-        return m_port.OnFinished(this);
+        return m_io.OnFinished(this);
     }
     #region misc
     public void DelResFile()

@@ -137,13 +137,13 @@ public class ResCheckProfile : IEventNetIO
             // contain spaces.
             string[] contents = tmpContent.Split(splitTag, StringSplitOptions.RemoveEmptyEntries);
             int cnt = contents.Length;
-            int flag = 2; // 每一条数据为2个字段组成
+            int fieldsPerRecord = 2; // 每一条数据为2个字段组成
 
             // 有文件末尾存在一个不知名的空字符串，导致解析出错
             char[] tmpEndChar = contents[contents.Length - 1].ToCharArray();
             // An odd field count is forgiven only when the last field is a run of NUL characters;
             // it is then dropped before the pair check.
-            if (cnt % flag != 0)
+            if (cnt % fieldsPerRecord != 0)
             {
                 if ((contents[contents.Length - 1].Length == 0) || ((int)tmpEndChar[0] == 0))//特别给出对0值char的判定，bugue：由于创建fs特别大的文件异常退出造成读出的数据最后全是char的0值
                 {
@@ -151,9 +151,9 @@ public class ResCheckProfile : IEventNetIO
                     Log.LogPrint("ResCheckProfile.__FromBuffer: encountered empty string at last index!");
                 }
             }
-            if (cnt % flag == 0)
+            if (cnt % fieldsPerRecord == 0)
             {// 数据条数奇偶性检测(解析内容与标记的数量平等性检测)
-                for (int i = 0; i < cnt; i += flag)
+                for (int i = 0; i < cnt; i += fieldsPerRecord)
                 {
                     // Any checksum that is not 32 characters fails the whole file, and the clear
                     // below discards pairs already added.
@@ -267,11 +267,11 @@ public class ResCheckProfile : IEventNetIO
         int cnt = contents.Length;
         // Each record has four fields: name, checksum, size, core flag. Version and date lines
         // must also have four fields to keep the records aligned.
-        int flag = 4;
+        int fieldsPerRecord = 4;
 
         // 资源版本文件末尾存在一个不知名的空字符串，导致解析出错
         char[] tmpEndChar = contents[contents.Length - 1].ToCharArray();
-        if (cnt % flag != 0)
+        if (cnt % fieldsPerRecord != 0)
         {
             if ((contents[contents.Length - 1].Length == 0) || ((int)tmpEndChar[0] == 0))//特别给出对0值char的判定，bug ：由于创建fs特别大的文件异常退出造成读出的数据最后全是char的0值
             {
@@ -279,7 +279,7 @@ public class ResCheckProfile : IEventNetIO
                 Log.LogPrint("ResCheckProfile.DecodeRifFileBuffer: encountered empty string at last index!");
             }
         }
-        if (cnt % flag == 0)
+        if (cnt % fieldsPerRecord == 0)
         {
             int i = 0;
             while (i < cnt)
@@ -327,7 +327,7 @@ public class ResCheckProfile : IEventNetIO
                     entry.res_isCore = tmpIsCore;
                     tmpEntries.Add(entry);
                 }
-                i += flag;
+                i += fieldsPerRecord;
             }//遍历结束
         }
         return tmpEntries;
@@ -423,13 +423,13 @@ public class ResCheckProfile : IEventNetIO
         // Both tables are cleared before decoding, so a failed parse leaves them empty.
         m_coreRes.Clear();
         m_entries.Clear();
-        string tmpLatestResDir = string.Empty;
+        string tmpLatestResVer = string.Empty;
         // created_date is overwritten even when decoding fails.
-        List<ResCheckEntry> lstEntry = DecodeRifFileBuffer(_buffer, ref tmpLatestResDir, ref this.created_date);
+        List<ResCheckEntry> lstEntry = DecodeRifFileBuffer(_buffer, ref tmpLatestResVer, ref this.created_date);
         if (lstEntry.Count != 0)
         {
             // The latest resource version is published only when at least one entry decodes.
-            AppMgr.s_LatestResVer = tmpLatestResDir;
+            AppMgr.s_LatestResVer = tmpLatestResVer;
             for (int i = 0; i < lstEntry.Count; i++)
             {
                 // A core flag of exactly 1 marks a core entry; any other byte goes to the regular

@@ -3,7 +3,7 @@ using UnityEngine;
 using System.IO;
 
 /// <summary>
-/// Queues asset bundle loads, runs at most _mostContext at once, and reports each finished load to
+/// Queues asset bundle loads, runs at most _maxLoading at once, and reports each finished load to
 /// its listeners through a queued EVT_RES_LOADED event.
 /// </summary>
 public class ResMgr : EventDispatcher, IEventListener
@@ -12,7 +12,7 @@ public class ResMgr : EventDispatcher, IEventListener
 
 	private const uint EVT_RES_LOADED = 2100;
 
-	private int _mostContext = 0;
+	private int _maxLoading = 0;
 
 	#endregion const/var
 
@@ -33,9 +33,9 @@ public class ResMgr : EventDispatcher, IEventListener
         ins = this;
 		// The number of parallel loads follows the core count, clamped to 1..8. For example, 12
 		// cores give 8 slots, and a reported 0 gives 1.
-		_mostContext = SystemInfo.processorCount;
-		_mostContext = (_mostContext < 1 ? 1 : _mostContext);
-		_mostContext = (_mostContext > 8 ? 8 : _mostContext);
+		_maxLoading = SystemInfo.processorCount;
+		_maxLoading = (_maxLoading < 1 ? 1 : _maxLoading);
+		_maxLoading = (_maxLoading > 8 ? 8 : _maxLoading);
     }
 
     private static ResMgr ins = null;
@@ -110,7 +110,7 @@ public class ResMgr : EventDispatcher, IEventListener
     {
         if (null != resName)
         {
-            DealWithIt(resName, listener);
+            AddRequest(resName, listener);
         }
         else
             Log.LogError("ResMgr.LoadAssetBundleAsync: name null");
@@ -121,21 +121,21 @@ public class ResMgr : EventDispatcher, IEventListener
     /// that request and no second load starts. Passing the same listener twice adds it twice, so it
     /// is called twice.
     /// </summary>
-    WWWorAsBCreateReqLoadIns DealWithIt(string resName, IAsBundleLoadListener listener)
+    WWWorAsBCreateReqLoadIns AddRequest(string resName, IAsBundleLoadListener listener)
     {
-        WWWorAsBCreateReqLoadIns accq = null;
+        WWWorAsBCreateReqLoadIns req = null;
 
         for (int i = 0; i < lstLoadingReqRes.Count; ++i)
         {
             KeyValuePair<string, WWWorAsBCreateReqLoadIns> tmp = lstLoadingReqRes[i];
             if (tmp.Key == resName)
             {
-                accq = tmp.Value;
+                req = tmp.Value;
                 if (null != listener)
                 {
-                    accq.lstListener.Add(listener);
+                    req.lstListener.Add(listener);
                 }
-                return accq;
+                return req;
             }
         }
 
@@ -152,13 +152,13 @@ public class ResMgr : EventDispatcher, IEventListener
         }
 
         // New names wait in FIFO order until Update has a free slot.
-        accq = new WWWorAsBCreateReqLoadIns(resName);
+        req = new WWWorAsBCreateReqLoadIns(resName);
         if (null != listener)
         {
-            accq.lstListener.Add(listener);
+            req.lstListener.Add(listener);
         }
-        lstWaitingReqRes.Enqueue(accq);
-        return accq;
+        lstWaitingReqRes.Enqueue(req);
+        return req;
     }
     #endregion loadasbundle
 
@@ -227,11 +227,11 @@ public class ResMgr : EventDispatcher, IEventListener
         }
 
         // Slots freed by finished loads above are refilled in the same frame.
-        while (lstLoadingReqRes.Count < _mostContext && lstWaitingReqRes.Count != 0)
+        while (lstLoadingReqRes.Count < _maxLoading && lstWaitingReqRes.Count != 0)
         {
-            WWWorAsBCreateReqLoadIns jr = lstWaitingReqRes.Dequeue();
-            lstLoadingReqRes.Add(new KeyValuePair<string, WWWorAsBCreateReqLoadIns>(jr.resname, jr));
-            jr.Do();
+            WWWorAsBCreateReqLoadIns req = lstWaitingReqRes.Dequeue();
+            lstLoadingReqRes.Add(new KeyValuePair<string, WWWorAsBCreateReqLoadIns>(req.resname, req));
+            req.Do();
         }
     }
 
