@@ -126,7 +126,7 @@
 	{
 		// Returns int.MaxValue on Win32.
 		if( AppMgr.isWin32 )
-			return 2147483647;	
+			return int.MaxValue;	
 		int av =jo.Call<int>("GeExtStorageAvailBlockCount");	
 		int sz =jo.Call<int>("GetExtStorageBlockSize");	
 		// Multiplied as ulong so large storage cannot overflow int. For example, 1,000,000 blocks
@@ -137,7 +137,7 @@
 	public ulong GetStorageTotal()
 	{
 		if( AppMgr.isWin32 )
-			return 2147483647;	
+			return int.MaxValue;	
 		int av =jo.Call<int>("GetExtStorageTotalBlockCount");	
 		int sz =jo.Call<int>("GetExtStorageBlockSize");	
 		return ((ulong)av)*((ulong)sz);

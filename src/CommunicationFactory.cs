@@ -26,7 +26,7 @@ public class CommunicationFactory
 
 	private static AMsdkInterface CreateMSDKInterface()
 	{
-		if ((msdkAndriod == null))
+		if (msdkAndriod == null)
 		{
 			GameObject logicRoot = GameObject.Find("Root");
 			if (null == logicRoot)

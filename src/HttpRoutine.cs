@@ -207,14 +207,14 @@ public class HttpRoutine : BasicThread
 	}
 	public void Send()
 	{
-		(ns).Write(m_BufferSend, 0, m_BufferSend.Length);
-		(ns).Flush();
+		ns.Write(m_BufferSend, 0, m_BufferSend.Length);
+		ns.Flush();
 	}
 	public void Receive()
 	{
 		try
 		{
-			m_totalDoneBytes += (ns).Read(m_BufferRcv, m_totalDoneBytes, m_BufferRcv.Length - m_totalDoneBytes);
+			m_totalDoneBytes += ns.Read(m_BufferRcv, m_totalDoneBytes, m_BufferRcv.Length - m_totalDoneBytes);
 			if (m_totalDoneBytes >= (m_BufferRcv.Length - 1024 * 1024))//if almost filled then inc the buffer
 			{ 
 				byte[] tmp = new byte[m_BufferRcv.Length + 1024 * 1024];
@@ -410,7 +410,7 @@ public class HttpRoutine : BasicThread
 				hr.ns = tc.GetStream();
 				tc.NoDelay = true;
 				tc.ReceiveBufferSize = 1024 * 1024;//in anothr thread
-				tc.ReceiveTimeout = 1000 * 20;
+				tc.ReceiveTimeout = HttpDefs.HTTP_SOCK_TIMEOUT;
 				tc.SendBufferSize = 1024*10;
 				tc.SendTimeout = 1000 * 10;
 			

@@ -213,7 +213,7 @@ public class NetMgr : EventDispatcher, IEventListener
         bool isConnected = IsConnected();
         // The block below runs only when IsConnected() disagrees with flag 0x01 in
         // GameRunningFlag.
-        if (isConnected != GameRunningFlag.instance.hasFlag(0x01))
+        if (isConnected != GameRunningFlag.instance.hasFlag(GameRunningFlagType.NET_CONNETCTED))
         {
             // we must terminate & wait for previous threads
             // before the threads of a new session are started
@@ -858,8 +858,8 @@ public class NetMgr : EventDispatcher, IEventListener
         public ReceiverThread(NetMgr netMgr)
         {
             // Both buffers are 1 MiB (1048576 bytes), and one read can fill recvBuffer up to that.
-            TmpRecvBuf = new byte[1024 * 1024];
-            recvBuffer = new byte[1024 * 1024];
+            TmpRecvBuf = new byte[RECV_BUF_LEN];
+            recvBuffer = new byte[RECV_BUF_LEN];
             nRecvLen = 0;
             packageQueue = new Queue<CSMsgS>();
             this.netMgr = netMgr;

@@ -324,20 +324,14 @@ public class PlatformMgr : EventDispatcher, IEventListener
 	 */
     public ulong GetStorageRemainning()
     {
-        // The MaxValue start is overwritten right away, so the result is always what AndroidUtil
-        // returns.
-        ulong remainning = ulong.MaxValue;
-        remainning = Android.instance.GetStorageRemainning();
-        return remainning;
+        return Android.instance.GetStorageRemainning();
     }
     /**
      * 获取当前存储空间总量
      */
     public ulong GetStorageTotal()
     {
-        ulong total = ulong.MaxValue;
-        total = Android.instance.GetStorageTotal();
-        return total;
+        return Android.instance.GetStorageTotal();
     }
     public void Gc()
     {

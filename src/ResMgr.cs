@@ -10,7 +10,7 @@ public class ResMgr : EventDispatcher, IEventListener
 {
 	#region const/var
 
-	private const uint EVT_RES_LOADED = 2100;
+	private const uint EVT_RES_LOADED = ResMgrEventDefs.LoadResourcEvent;
 
 	private int _maxLoading = 0;
 
@@ -50,8 +50,7 @@ public class ResMgr : EventDispatcher, IEventListener
 
     void Start()
     {
-        LogicCore l = LogicCore.Instance;
-        l.AttachDispatcherNow(this);
+        LogicCore.Instance.AttachDispatcherNow(this);
         AttachListenerNow(this, EVT_RES_LOADED);
     }
 
@@ -61,8 +60,7 @@ public class ResMgr : EventDispatcher, IEventListener
         // exists.
         if (LogicCore.IsExist)
         {
-            LogicCore l = LogicCore.Instance;
-            l.DetachDispatcherNow(this);
+            LogicCore.Instance.DetachDispatcherNow(this);
         }
         DetachListenerNow(this, EVT_RES_LOADED);
     }
