@@ -362,7 +362,7 @@ public class BossQteCtrl : JRActor, IEventListener
         for(int i = 0; i < qteRes.functionIDs.Count; i++) {
             SuitGameQteFunction gameQteFunction = TableData.Single.GetGameQteFunction(qteRes.functionIDs[i]);
             if(null != gameQteFunction) {
-                totalTime += gameQteFunction.eqqResponseTime;
+                totalTime += gameQteFunction.responseTime;
             }
         }
 

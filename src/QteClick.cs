@@ -30,20 +30,20 @@ class QteClick : BaseUI
         m_callback = endCallback;
         Reset();
 
-        m_duration =  qte.eqqResponseTime / 1000f;
+        m_duration =  qte.responseTime / 1000f;
         // The hand circle shrinks from scale 1 to 0 over the response time.
         m_addVec = m_circleDefaultSize / m_duration;
         m_start = true;
 
         // Each ring's scale is the fraction of response time left when its window opens, so the
         // shrinking hand circle meets that ring at the matching moment. Example: 2000 ms response
-        // with PerfectStart at 500 gives 0.75.
+        // with fastDownFailTime at 500 gives 0.75.
         float qte_0 = 1.0f;
-        float qte_1 = 1.0f - m_qte.eqqPerfectStart / (float)m_qte.eqqResponseTime;
-        float qte_2 = 1.0f - m_qte.eqqSafeStart / (float)m_qte.eqqResponseTime;
-        float qte_3 = 1.0f - m_qte.eqqFireStart / (float)m_qte.eqqResponseTime;
-        float qte_4 = 1.0f - m_qte.eqqCoolStart / (float)m_qte.eqqResponseTime;
-        float qte_5 = 1.0f - m_qte.eqqFireEnd / (float)m_qte.eqqResponseTime;
+        float qte_1 = 1.0f - m_qte.fastDownFailTime / (float)m_qte.responseTime;
+        float qte_2 = 1.0f - m_qte.fastDownTime / (float)m_qte.responseTime;
+        float qte_3 = 1.0f - m_qte.normalDownTime / (float)m_qte.responseTime;
+        float qte_4 = 1.0f - m_qte.perfectDownTime / (float)m_qte.responseTime;
+        float qte_5 = 1.0f - m_qte.slowDownTime / (float)m_qte.responseTime;
 
         qte0.localScale = new Vector3(qte_0, qte_0, 1);
         qte1.localScale = new Vector3(qte_1, qte_1, 1);
@@ -68,28 +68,28 @@ class QteClick : BaseUI
         }
         else
         {
-            // Elapsed milliseconds since the start. Windows must be ascending (PerfectStart <
-            // SafeStart < FireStart < CoolStart < FireEnd) for this grading to hold.
-            uint mTime = m_qte.eqqResponseTime - (uint)(m_duration * 1000);
+            // Elapsed milliseconds since the start. Windows must be ascending (fastDownFailTime <
+            // fastDownTime < normalDownTime < perfectDownTime < slowDownTime) for this grading to hold.
+            uint mTime = m_qte.responseTime - (uint)(m_duration * 1000);
             // Both too early and too late fail. As the press in QtePress, the grade rises through
-            // SAFE and FIRE to COOL between FireStart and CoolStart, and is FIRE again until FireEnd.
-            if (mTime < m_qte.eqqPerfectStart)
+            // SAFE and FIRE to COOL between normalDownTime and perfectDownTime, and is FIRE again until slowDownTime.
+            if (mTime < m_qte.fastDownFailTime)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FAIL);
             }
-            else if (mTime < m_qte.eqqSafeStart)
+            else if (mTime < m_qte.fastDownTime)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.SAFE);
             }
-            else if (mTime < m_qte.eqqFireStart)
+            else if (mTime < m_qte.normalDownTime)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FIRE);
             }
-            else if (mTime < m_qte.eqqCoolStart)
+            else if (mTime < m_qte.perfectDownTime)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.COOL);
             }
-            else if (mTime < m_qte.eqqFireEnd)
+            else if (mTime < m_qte.slowDownTime)
             {
                 QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FIRE);
             }

@@ -29,11 +29,11 @@ class QteComplex : BaseUI
         m_callback = endCallback;
         Reset();
 
-        m_duration = qte.eqqResponseTime / 1000f;
+        m_duration = qte.responseTime / 1000f;
         m_start = true;
-        // The fifth character of eqqText is the gesture key, so eqqText needs at least five
+        // The fifth character of traceShapeName is the gesture key, so traceShapeName needs at least five
         // characters.
-        char_text.text = m_qte.eqqText.Substring(4, 1);
+        char_text.text = m_qte.traceShapeName.Substring(4, 1);
     }
 
     public void EndQte()
@@ -88,7 +88,7 @@ class QteComplex : BaseUI
         {
             // Gesture template names carry the same key at index 4. Any mismatch fails at once,
             // with no retry.
-            if (m_qte.eqqText.Substring(4, 1) == gesture.MatchingGesture.name.Substring(4, 1))
+            if (m_qte.traceShapeName.Substring(4, 1) == gesture.MatchingGesture.name.Substring(4, 1))
             {
                 SendreEvent(true);
             }

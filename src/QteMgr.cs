@@ -13,7 +13,7 @@ public class QteMgr
         GameProfiller.Instance.QteToRecordList(qte);
         QTEOver();
         // Types with no case show nothing, but they are still stored as the current type.
-        switch((star_def.QTE_TYPE)qte.eqqType)
+        switch((star_def.QTE_TYPE)qte.qteType)
         {
             case star_def.QTE_TYPE.QTE_SLIDE:
             {
@@ -72,7 +72,7 @@ public class QteMgr
         }
         // The type is stored only after the panel starts, so QTEOver can later find the panel to
         // close.
-        s_eQteType = qte.eqqType;
+        s_eQteType = qte.qteType;
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ class QteMultiClick : BaseUI
         m_callback = endCallback;
         Reset();
 
-        m_duration = qte.eqqResponseTime / 1000f;
+        m_duration = qte.responseTime / 1000f;
         m_addScale = 1 / m_duration;
         m_start = true;
     }
@@ -37,13 +37,13 @@ class QteMultiClick : BaseUI
 
     private void SendreEvent()
     {
-        // eqqFail and eqqSafe are tap-count thresholds: fewer than eqqFail fails, fewer than
-        // eqqSafe gives FIRE, and anything above gives COOL.
-        if (m_count < m_qte.eqqFail)
+        // clickNumPerSec and clickPerfectNumPerSec are tap-count thresholds: fewer than clickNumPerSec fails, fewer than
+        // clickPerfectNumPerSec gives FIRE, and anything above gives COOL.
+        if (m_count < m_qte.clickNumPerSec)
         {
             QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FAIL);
         }
-        else if (m_count < m_qte.eqqSafe)
+        else if (m_count < m_qte.clickPerfectNumPerSec)
         {
             QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FIRE);
         }

@@ -26,7 +26,7 @@ class QteMultiSlide : BaseUI
         m_callback = endCallback;
         Reset(); 
 
-        m_duration = qte.eqqResponseTime / 1000f;
+        m_duration = qte.responseTime / 1000f;
         m_start = true;
     }
 
@@ -39,11 +39,11 @@ class QteMultiSlide : BaseUI
 
     private void SendreEvent()
     {
-        if (m_count < m_qte.eqqSlideFail)
+        if (m_count < m_qte.slideNumPerSec)
         {
             QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FAIL);
         }
-        else if (m_count < m_qte.eqqSlideSafe)
+        else if (m_count < m_qte.slidePerfectNumPerSec)
         {
             QteMgr.SendResult(m_callback, m_qte, EQTEResultType.FIRE);
         }

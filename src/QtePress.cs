@@ -44,26 +44,26 @@ class QtePress : BaseUI
         Reset();
 
         // The bar moves 260 units, from x=-130 to +130, over the hold time.
-        m_rectAddVec = 260 / (qte.eqqPressDuraTime / 1000f);
-        pressPerfectStart.fillAmount = (float)m_qte.eqqPressPerfectStart / (float)qte.eqqPressDuraTime;
-        pressSafeStart.fillAmount = (float)m_qte.eqqPressSafeStart / (float)qte.eqqPressDuraTime;
-        pressFireStart.fillAmount = (float)m_qte.eqqPressFireStart / (float)qte.eqqPressDuraTime;
-        pressCoolStart.fillAmount = (float)m_qte.eqqPressCoolStart / (float)qte.eqqPressDuraTime;
-        pressFireEnd.fillAmount = (float)m_qte.eqqPressFireEnd / (float)qte.eqqPressDuraTime;
+        m_rectAddVec = 260 / (qte.pressDuraTime / 1000f);
+        pressPerfectStart.fillAmount = (float)m_qte.fastUpFailTime / (float)qte.pressDuraTime;
+        pressSafeStart.fillAmount = (float)m_qte.fastUpTime / (float)qte.pressDuraTime;
+        pressFireStart.fillAmount = (float)m_qte.normalUpTime / (float)qte.pressDuraTime;
+        pressCoolStart.fillAmount = (float)m_qte.perfectUpTime / (float)qte.pressDuraTime;
+        pressFireEnd.fillAmount = (float)m_qte.slowUpTime / (float)qte.pressDuraTime;
         pressSafeEnd.fillAmount = 1;
 
         // The first phase is the time to press, which is the response time minus the hold time.
         // Ring scales and PressDownResult both use this span.
-        m_duration = (qte.eqqResponseTime - qte.eqqPressDuraTime) / 1000f;
+        m_duration = (qte.responseTime - qte.pressDuraTime) / 1000f;
 
         m_addVec = m_circleDefaultSize / m_duration;
-        float ttt = qte.eqqResponseTime - qte.eqqPressDuraTime;
+        float ttt = qte.responseTime - qte.pressDuraTime;
         float qte_0 = 1.0f;
-        float qte_1 = 1.0f - m_qte.eqqPerfectStart / ttt;
-        float qte_2 = 1.0f - m_qte.eqqSafeStart / ttt;
-        float qte_3 = 1.0f - m_qte.eqqFireStart / ttt;
-        float qte_4 = 1.0f - m_qte.eqqCoolStart / ttt;
-        float qte_5 = 1.0f - m_qte.eqqFireEnd / ttt;
+        float qte_1 = 1.0f - m_qte.fastDownFailTime / ttt;
+        float qte_2 = 1.0f - m_qte.fastDownTime / ttt;
+        float qte_3 = 1.0f - m_qte.normalDownTime / ttt;
+        float qte_4 = 1.0f - m_qte.perfectDownTime / ttt;
+        float qte_5 = 1.0f - m_qte.slowDownTime / ttt;
 
         qte0.localScale = new Vector3(qte_0, qte_0, 1);
         qte1.localScale = new Vector3(qte_1, qte_1, 1);
@@ -84,35 +84,35 @@ class QtePress : BaseUI
     {
         EQTEResultType result;
         // Milliseconds the button was held. Example: 1500 ms hold with 400 ms left gives 1100.
-        float count = m_qte.eqqPressDuraTime - m_duration * 1000;
+        float count = m_qte.pressDuraTime - m_duration * 1000;
         // Running out of hold time fails, so the release must come inside the hold windows.
         if (m_duration <= 0)
         {
             result = EQTEResultType.FAIL;
         }
-        else if (count < m_qte.eqqPressPerfectStart)
+        else if (count < m_qte.fastUpFailTime)
         {
             result = EQTEResultType.FAIL;
         }
-        else if (count < m_qte.eqqPressSafeStart)
+        else if (count < m_qte.fastUpTime)
         {
             result = EQTEResultType.SAFE;
         }
-        else if (count < m_qte.eqqPressFireStart)
+        else if (count < m_qte.normalUpTime)
         {
             result = EQTEResultType.FIRE;
         }
-        else if (count < m_qte.eqqPressCoolStart)
+        else if (count < m_qte.perfectUpTime)
         {
             result = EQTEResultType.COOL;
         }
-        else if (count < m_qte.eqqPressFireEnd)
+        else if (count < m_qte.slowUpTime)
         {
             result = EQTEResultType.FIRE;
         }
         else
         {
-            // The safe-end stretch, from FireEnd to the end of the hold.
+            // The safe-end stretch, from slowUpTime to the end of the hold.
             result = EQTEResultType.SAFE;
         }
         // Assuming the enum order runs from FAIL to COOL, the final grade is the worse of the
@@ -123,24 +123,24 @@ class QtePress : BaseUI
 
     private void PressDownResult()
     {
-        float count = m_qte.eqqResponseTime - m_qte.eqqPressDuraTime - m_duration * 1000;
-        if (count < m_qte.eqqPerfectStart)
+        float count = m_qte.responseTime - m_qte.pressDuraTime - m_duration * 1000;
+        if (count < m_qte.fastDownFailTime)
         {
             m_PressResult = EQTEResultType.FAIL;
         }
-        else if (count < m_qte.eqqSafeStart)
+        else if (count < m_qte.fastDownTime)
         {
             m_PressResult = EQTEResultType.SAFE;
         }
-        else if (count < m_qte.eqqFireStart)
+        else if (count < m_qte.normalDownTime)
         {
             m_PressResult = EQTEResultType.FIRE;
         }
-        else if (count < m_qte.eqqCoolStart)
+        else if (count < m_qte.perfectDownTime)
         {
             m_PressResult = EQTEResultType.COOL;
         }
-        else if (count < m_qte.eqqFireEnd)
+        else if (count < m_qte.slowDownTime)
         {
             m_PressResult = EQTEResultType.FIRE;
         }
@@ -181,7 +181,7 @@ class QtePress : BaseUI
             {
                 PressDownResult();
                 // The same timer is reused for the hold phase.
-                m_duration = m_qte.eqqPressDuraTime / 1000f;
+                m_duration = m_qte.pressDuraTime / 1000f;
                 m_start = false;
                 m_rectStart = true;
             }

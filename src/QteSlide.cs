@@ -34,10 +34,10 @@ class QteSlide : BaseUI
 		// assigned below.
 		Reset();
 
-		// eqqResponseTime is in milliseconds and the countdown runs in seconds against Time.deltaTime.
+		// responseTime is in milliseconds and the countdown runs in seconds against Time.deltaTime.
 		// For example, 1500 becomes 1.5.
-		mNeedResTime 	= cfg.eqqResponseTime / 1000.0f;
-		mCurInputDir	= (InputCtrl.InputType)cfg.SwipeType;				//刚开始点击的方向
+		mNeedResTime 	= cfg.responseTime / 1000.0f;
+		mCurInputDir	= (InputCtrl.InputType)cfg.slideDirection;				//刚开始点击的方向
 
 		int angle = 0;
 
@@ -77,21 +77,21 @@ class QteSlide : BaseUI
 		}
 		else if (inputTpytpe == mCurInputDir)
 		{
-			// Milliseconds since the prompt started. With eqqResponseTime 1500 and 0.9 s left, this
+			// Milliseconds since the prompt started. With responseTime 1500 and 0.9 s left, this
 			// gives 600.
-			float actionTime = mQteCfg.eqqResponseTime - mNeedResTime * 1000.0f;		//实际输入时间
+			float actionTime = mQteCfg.responseTime - mNeedResTime * 1000.0f;		//实际输入时间
 
 			// Bands are tested in ascending order and the first bound not exceeded wins. Each band
-			// is reachable only if HitNormalStart <= EQTEEnd <= HitPerfectEnd.
-			if (actionTime <= mQteCfg.HitNormalStart)	//normal
+			// is reachable only if slideCoolTime <= slideFireTime <= slideSafeTime.
+			if (actionTime <= mQteCfg.slideCoolTime)	//normal
 			{
 				QteMgr.SendResult(mResultHandle, mQteCfg, EQTEResultType.COOL);
 			}
-			else if (actionTime <= mQteCfg.EQTEEnd)										//good
+			else if (actionTime <= mQteCfg.slideFireTime)										//good
 			{
 				QteMgr.SendResult(mResultHandle, mQteCfg, EQTEResultType.FIRE);
 			}
-			else if (actionTime <= mQteCfg.HitPerfectEnd)								//perfect
+			else if (actionTime <= mQteCfg.slideSafeTime)								//perfect
 			{
 				QteMgr.SendResult(mResultHandle, mQteCfg, EQTEResultType.SAFE);
 			}

@@ -4,29 +4,29 @@
 public class SuitGameQteFunction
 {
 	public uint id;
-	public byte eqqType;
+	public byte qteType;
 	public string functionname;
-	public uint eqqResponseTime;
-	public byte SwipeType;
-	public uint HitNormalStart;
-	public uint EQTEEnd;
-	public uint HitPerfectEnd;
-	public byte eqqSlideFail;
-	public byte eqqSlideSafe;
-	public byte eqqFail;
-	public byte eqqSafe;
-	public short eqqPerfectStart;
-	public short eqqSafeStart;
-	public short eqqFireStart;
-	public short eqqCoolStart;
-	public short eqqFireEnd;
-	public short eqqPressDuraTime;
-	public short eqqPressPerfectStart;
-	public short eqqPressSafeStart;
-	public short eqqPressFireStart;
-	public short eqqPressCoolStart;
-	public short eqqPressFireEnd;
-	public string eqqText;
+	public uint responseTime;
+	public byte slideDirection;
+	public uint slideCoolTime;
+	public uint slideFireTime;
+	public uint slideSafeTime;
+	public byte slideNumPerSec;
+	public byte slidePerfectNumPerSec;
+	public byte clickNumPerSec;
+	public byte clickPerfectNumPerSec;
+	public short fastDownFailTime;
+	public short fastDownTime;
+	public short normalDownTime;
+	public short perfectDownTime;
+	public short slowDownTime;
+	public short pressDuraTime;
+	public short fastUpFailTime;
+	public short fastUpTime;
+	public short normalUpTime;
+	public short perfectUpTime;
+	public short slowUpTime;
+	public string traceShapeName;
 	public SuitGameQteFunction()
 	{
 	}

@@ -32,7 +32,7 @@ public class TableDataTests
         while (true)
         {
             SuitGameQteRes res = tables.GetGameQteRes(team.qteResIDs[0]);
-            kinds.Add(tables.GetGameQteFunction(res.functionIDs[0]).eqqType);
+            kinds.Add(tables.GetGameQteFunction(res.functionIDs[0]).qteType);
             if (team.sectionType == QTESECTION_TYPE.QTESECTION_END) break;
             team = tables.GetGameBossQte(team.nextTeamHigh);
         }
