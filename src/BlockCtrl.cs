@@ -497,7 +497,7 @@ public class BlockCtrl : StateMachine, IEventListener
 		yield return 0;
 
 		//---添加难度怪	
-		if(ploy.side_continue && block.listBoss.Count > 0)
+		if(ploy.bossAppear && block.listBoss.Count > 0)
 		{
 			m_blockNext.AddBoss(RandomUtil.Instance.GetListItemRandom(block.listBoss));
 		}

@@ -6,7 +6,7 @@ using System.Collections.Generic;								// List<>
 /// </summary>
 public class SuitGameBossQte
 {
-	public uint record;
+	public uint id;
 	public star_def.QTESECTION_TYPE sectionType;
 	public uint nextTeamMid;
 	public uint nextTeamHigh;

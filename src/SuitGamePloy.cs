@@ -14,8 +14,8 @@ public class SuitGamePloy
 	/// callers fill them in place.
 	/// </summary>
 	private uint			record;
-	private	List<short>		recordIdList	= new List<short>();
-	private List<short>		bonusIdList		= new List<short>();
+	private	List<short>		blockGroupList	= new List<short>();
+	private List<short>		weightList		= new List<short>();
 	
 	public SuitGamePloy()
 	{
@@ -28,11 +28,11 @@ public class SuitGamePloy
 	}
 	public	List<short> lstBlockGroup
 	{
-		get {return recordIdList;}
+		get {return blockGroupList;}
 	}
 	public List<short> lstWeight
 	{
-		get {return bonusIdList;}
+		get {return weightList;}
 	}
 }
 
@@ -42,7 +42,7 @@ public class SuitGamePloy
 public class SuitBlockPloy
 {
 	public uint							tag;
-	public bool							side_continue;
+	public bool							bossAppear;
 	public List<uint>					listBlockID		= new List<uint>();
 	public List<short>					listBlockWeight	= new List<short>();
 	

@@ -381,7 +381,7 @@ public class TableData : EventDispatcher
             SuitBlockPloy pkPloy = new SuitBlockPloy();
             pkPloy.tag = (uint)pkRes.nBlockGroupTag;
             // Only bBossAppear equal to 1 lets the block's bosses appear.
-            pkPloy.side_continue = (1 == pkRes.bBossAppear);
+            pkPloy.bossAppear = (1 == pkRes.bBossAppear);
             ArrayToList(pkPloy.listBlockID, pkRes.BlockList);
             ArrayToList(pkPloy.listBlockWeight, pkRes.BlockRateList);
             pkList.Add(pkPloy);
@@ -500,7 +500,7 @@ public class TableData : EventDispatcher
             }
             SuitGameBossQte pkBlock = new SuitGameBossQte();
             pkBlock.sectionType = (QTESECTION_TYPE)pkRes.nQteSectionType;
-            pkBlock.record = pkRes.dwQteTeamID;
+            pkBlock.id = pkRes.dwQteTeamID;
             pkBlock.nextTeamMid = pkRes.dwFireSuccTeamID;
             pkBlock.nextTeamHigh = pkRes.dwCoolSuccTeamID;
             pkBlock.nextTeamLow = pkRes.dwSafeSuccTeamID;
@@ -518,10 +518,10 @@ public class TableData : EventDispatcher
             pkBlock.failTeamID = pkRes.dwFailureTeamID;
             pkBlock.deadAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szDeadAnimName);
             ArrayToList(pkBlock.qteResIDs, pkRes.ListQteRes);
-            GameBossQteDic.Add(pkBlock.record, pkBlock);
+            GameBossQteDic.Add(pkBlock.id, pkBlock);
             if (pkBlock.qteResIDs.Count <= 0)
             {
-                Log.LogError("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.record);
+                Log.LogError("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.id);
             }
         }
         return true;

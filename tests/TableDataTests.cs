@@ -18,7 +18,7 @@ public class TableDataTests
         List<SuitGamePloy> ploys = tables.GetGamePloyList(1);
         Assert.Equal(3, ploys.Count);
         SuitBlockPloy bossPloy = tables.GetBlockPloyList(ploys[2].lstBlockGroup[0])[0];
-        Assert.True(bossPloy.side_continue);
+        Assert.True(bossPloy.bossAppear);
         SuitGameBlock block = tables.GetGameBlock(bossPloy.listBlockID[0]);
         Assert.Equal("block_b", block.prefabName);
         Assert.Equal(new uint[] { 12101035 }, block.levelConfigArr);
