@@ -17,7 +17,7 @@ public class TableData : EventDispatcher
     private RecordTable<ResHeroData> ResHeroDataTable;
 
     //主游戏场景变量
-    private Dictionary<short, int> TempGlobalInfo;
+    private Dictionary<short, int> GlobalInfoDic;
     //ployid->SuitGamePloy(对应一个关卡随机地图)
     private Dictionary<short, List<SuitGamePloy>> GamePloyDic;
     //主blockid->SuitBlockPloy(对应一个区块随机)
@@ -32,7 +32,7 @@ public class TableData : EventDispatcher
     private Dictionary<uint, SuitGameQteFunction> GameQteFunctionDic;//qte方法表
 
     //主角动画配置
-    private Dictionary<byte, List<ResGameLoad>> dicActorAnimation;
+    private Dictionary<byte, List<ResGameLoad>> GameLoadDic;
     //角色类型对应的预制体
     private Dictionary<byte, string> ActorType2Prefab = new Dictionary<byte, string>();
 
@@ -196,7 +196,7 @@ public class TableData : EventDispatcher
         }
 
         // Duplicate global ids keep the first value and log an error.
-        TempGlobalInfo = new Dictionary<short, int>();
+        GlobalInfoDic = new Dictionary<short, int>();
         for (int i = 0; i < pkData.RecordNum; i++)
         {
             ResGlobalInfo pkInfo = pkData.GetRecord(i);
@@ -204,14 +204,14 @@ public class TableData : EventDispatcher
             {
                 continue;
             }
-            if (TempGlobalInfo.ContainsKey(pkInfo.nId))
+            if (GlobalInfoDic.ContainsKey(pkInfo.nId))
             {
                 Log.LogError("TableData::InitGlobalInfo->same id. id=" + pkInfo.nId);
                 continue;
             }
             else
             {
-                TempGlobalInfo.Add(pkInfo.nId, pkInfo.iValue);
+                GlobalInfoDic.Add(pkInfo.nId, pkInfo.iValue);
             }
         }
         return true;
@@ -392,14 +392,14 @@ public class TableData : EventDispatcher
         }
         return true;
     }
-    public List<SuitBlockPloy> GetBlockPloyList(short blockID)
+    public List<SuitBlockPloy> GetBlockPloyList(short blockGroupTag)
     {
         if (BlockPloyDic == null)
         {
             return null;
         }
         List<SuitBlockPloy> pkList = null;
-        BlockPloyDic.TryGetValue(blockID, out pkList);
+        BlockPloyDic.TryGetValue(blockGroupTag, out pkList);
         return pkList;
     }
 
@@ -453,9 +453,9 @@ public class TableData : EventDispatcher
     /// <summary>
     /// 获取Boss数据
     /// </summary>
-    /// <param name="teamID">Boss ID</param>
+    /// <param name="bossID">Boss ID</param>
     /// <returns>Boss数据</returns>
-    public ResGameBoss GetGameBoss(uint teamID)
+    public ResGameBoss GetGameBoss(uint bossID)
     {
         if (ResGameBossTable == null)
         {
@@ -466,7 +466,7 @@ public class TableData : EventDispatcher
         {
             ResGameBoss boss = ResGameBossTable.GetRecord(i);
             if (boss != null &&
-                boss.dwBossID == teamID)
+                boss.dwBossID == bossID)
             {
                 return boss;
             }
@@ -498,44 +498,44 @@ public class TableData : EventDispatcher
                 Log.LogError("TableData::IniGameBossQte->contain key. dwQteTeamID=" + pkRes.dwQteTeamID);
                 continue;
             }
-            SuitGameBossQte pkBlock = new SuitGameBossQte();
-            pkBlock.sectionType = (QTESECTION_TYPE)pkRes.nQteSectionType;
-            pkBlock.id = pkRes.dwQteTeamID;
-            pkBlock.nextTeamMid = pkRes.dwFireSuccTeamID;
-            pkBlock.nextTeamHigh = pkRes.dwCoolSuccTeamID;
-            pkBlock.nextTeamLow = pkRes.dwSafeSuccTeamID;
-            pkBlock.damageMid = pkRes.dwFireSuccAttackAddition;
-            pkBlock.damageHigh = pkRes.dwCoolSuccAttackAddition;
-            pkBlock.damageLow = pkRes.dwSafeSuccAttackAddition;
+            SuitGameBossQte pkTeam = new SuitGameBossQte();
+            pkTeam.sectionType = (QTESECTION_TYPE)pkRes.nQteSectionType;
+            pkTeam.id = pkRes.dwQteTeamID;
+            pkTeam.nextTeamMid = pkRes.dwFireSuccTeamID;
+            pkTeam.nextTeamHigh = pkRes.dwCoolSuccTeamID;
+            pkTeam.nextTeamLow = pkRes.dwSafeSuccTeamID;
+            pkTeam.damageMid = pkRes.dwFireSuccAttackAddition;
+            pkTeam.damageHigh = pkRes.dwCoolSuccAttackAddition;
+            pkTeam.damageLow = pkRes.dwSafeSuccAttackAddition;
             // The table's byte flags become bools: any nonzero value is true.
-            pkBlock.attackBoss = (0 != pkRes.bHurtBossIfSucc);
-            pkBlock.checkinHP = pkRes.dwCheckinBossHP;
-            pkBlock.checkinTeamID = pkRes.dwCheckinBossHPTeamID;
-            pkBlock.killAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szKillBossAnimName);
-            pkBlock.escapeAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szBossEscapeAnimName);
-            pkBlock.isKO = (0 != pkRes.bIsHurtKO);
-            pkBlock.reduceHeroHP = (0 != pkRes.bHeroHurtIfFail);
-            pkBlock.failTeamID = pkRes.dwFailureTeamID;
-            pkBlock.deadAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szDeadAnimName);
-            ArrayToList(pkBlock.qteResIDs, pkRes.ListQteRes);
-            GameBossQteDic.Add(pkBlock.id, pkBlock);
-            if (pkBlock.qteResIDs.Count <= 0)
+            pkTeam.attackBoss = (0 != pkRes.bHurtBossIfSucc);
+            pkTeam.checkinHP = pkRes.dwCheckinBossHP;
+            pkTeam.checkinTeamID = pkRes.dwCheckinBossHPTeamID;
+            pkTeam.killAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szKillBossAnimName);
+            pkTeam.escapeAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szBossEscapeAnimName);
+            pkTeam.isKO = (0 != pkRes.bIsHurtKO);
+            pkTeam.reduceHeroHP = (0 != pkRes.bHeroHurtIfFail);
+            pkTeam.failTeamID = pkRes.dwFailureTeamID;
+            pkTeam.deadAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szDeadAnimName);
+            ArrayToList(pkTeam.qteResIDs, pkRes.ListQteRes);
+            GameBossQteDic.Add(pkTeam.id, pkTeam);
+            if (pkTeam.qteResIDs.Count <= 0)
             {
-                Log.LogError("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkBlock.id);
+                Log.LogError("TableData::IniGameBossQte->ListQteRes count is 0. id=" + pkTeam.id);
             }
         }
         return true;
     }
-    public SuitGameBossQte GetGameBossQte(uint dwBlockID)
+    public SuitGameBossQte GetGameBossQte(uint dwQteTeamID)
     {
         if (GameBossQteDic == null)
         {
             return null;
         }
-        SuitGameBossQte pkBlock = null;
-        if (GameBossQteDic.TryGetValue(dwBlockID, out pkBlock))
+        SuitGameBossQte pkTeam = null;
+        if (GameBossQteDic.TryGetValue(dwQteTeamID, out pkTeam))
         {
-            return pkBlock;
+            return pkTeam;
         }
         return null;
     }
@@ -562,36 +562,36 @@ public class TableData : EventDispatcher
                 Log.LogError("TableData::IniGameQteRes->contain key. dwQteResID=" + pkRes.dwQteResID);
                 continue;
             }
-            SuitGameQteRes pkBlock = new SuitGameQteRes();
-            pkBlock.id = pkRes.dwQteResID;
-            pkBlock.preAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szPreAnimName);
-            pkBlock.qteAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szQteAnimName);
-            pkBlock.maxFailCount = pkRes.bAllowFailNum;
-            pkBlock.passScore = pkRes.iSafeScore;
-            pkBlock.goodScore = pkRes.iFireScore;
-            pkBlock.perfectScore = pkRes.iCoolScore;
-            ArrayToList(pkBlock.functionIDs, pkRes.ListQteID);
-            ArrayToList(pkBlock.coolScores, pkRes.ListCoolScore);
-            ArrayToList(pkBlock.fireScores, pkRes.ListFireScore);
-            ArrayToList(pkBlock.safeScores, pkRes.ListSafeScore);
-            GameQteResDic.Add(pkBlock.id, pkBlock);
-            if (pkBlock.functionIDs.Count <= 0)
+            SuitGameQteRes pkQteRes = new SuitGameQteRes();
+            pkQteRes.id = pkRes.dwQteResID;
+            pkQteRes.preAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szPreAnimName);
+            pkQteRes.qteAnim = ComUtil.GetUTF8StringFromTableData(pkRes.szQteAnimName);
+            pkQteRes.maxFailCount = pkRes.bAllowFailNum;
+            pkQteRes.passScore = pkRes.iSafeScore;
+            pkQteRes.goodScore = pkRes.iFireScore;
+            pkQteRes.perfectScore = pkRes.iCoolScore;
+            ArrayToList(pkQteRes.functionIDs, pkRes.ListQteID);
+            ArrayToList(pkQteRes.coolScores, pkRes.ListCoolScore);
+            ArrayToList(pkQteRes.fireScores, pkRes.ListFireScore);
+            ArrayToList(pkQteRes.safeScores, pkRes.ListSafeScore);
+            GameQteResDic.Add(pkQteRes.id, pkQteRes);
+            if (pkQteRes.functionIDs.Count <= 0)
             {
-                Log.LogError("TableData::IniGameQteRes->ListQteID count is 0. id=" + pkBlock.id);
+                Log.LogError("TableData::IniGameQteRes->ListQteID count is 0. id=" + pkQteRes.id);
             }
         }
         return true;
     }
-    public SuitGameQteRes GetGameQteRes(uint dwBlockID)
+    public SuitGameQteRes GetGameQteRes(uint dwQteResID)
     {
         if (GameQteResDic == null)
         {
             return null;
         }
-        SuitGameQteRes pkBlock = null;
-        if (GameQteResDic.TryGetValue(dwBlockID, out pkBlock))
+        SuitGameQteRes pkQteRes = null;
+        if (GameQteResDic.TryGetValue(dwQteResID, out pkQteRes))
         {
-            return pkBlock;
+            return pkQteRes;
         }
         return null;
     }
@@ -618,44 +618,44 @@ public class TableData : EventDispatcher
                 Log.LogError("TableData::IniGameQteFunc->contain key. dwQteID=" + pkRes.dwQteID);
                 continue;
             }
-            SuitGameQteFunction pkBlock = new SuitGameQteFunction();
-            pkBlock.id = pkRes.dwQteID;
-            pkBlock.qteType = pkRes.bQteType;
-            pkBlock.responseTime = pkRes.dwTotalTime;
-            pkBlock.slideDirection = pkRes.bSlideDirection;
-            pkBlock.slideCoolTime = pkRes.dwSlideCoolTime;
-            pkBlock.slideFireTime = pkRes.dwSlideFireTime;
-            pkBlock.slideSafeTime = pkRes.dwSlideSafeTime;
-            pkBlock.slideNumPerSec = pkRes.bSlideNumPerSec;
-            pkBlock.slidePerfectNumPerSec = pkRes.bSlidePerfectNumPerSec;
-            pkBlock.clickNumPerSec = pkRes.bClickNumPerSec;
-            pkBlock.clickPerfectNumPerSec = pkRes.bClickPerfectNumPerSec;
-            pkBlock.fastDownFailTime = pkRes.nFastDownFailTime;
-            pkBlock.fastDownTime = pkRes.nFastDownTime;
-            pkBlock.normalDownTime = pkRes.nNormalDownTime;
-            pkBlock.perfectDownTime = pkRes.nPerfectDownTime;
-            pkBlock.slowDownTime = pkRes.nSlowDownTime;
-            pkBlock.pressDuraTime = pkRes.nPressTotalTime;
-            pkBlock.fastUpFailTime = pkRes.nFastUpFailTime;
-            pkBlock.fastUpTime = pkRes.nFastUpTime;
-            pkBlock.normalUpTime = pkRes.nNormalUpTime;
-            pkBlock.perfectUpTime = pkRes.nPerfectUpTime;
-            pkBlock.slowUpTime = pkRes.nSlowUpTime;
-            pkBlock.traceShapeName = ComUtil.GetUTF8StringFromTableData(pkRes.szTraceShapeName);
-            GameQteFunctionDic.Add(pkBlock.id, pkBlock);
+            SuitGameQteFunction pkQte = new SuitGameQteFunction();
+            pkQte.id = pkRes.dwQteID;
+            pkQte.qteType = pkRes.bQteType;
+            pkQte.responseTime = pkRes.dwTotalTime;
+            pkQte.slideDirection = pkRes.bSlideDirection;
+            pkQte.slideCoolTime = pkRes.dwSlideCoolTime;
+            pkQte.slideFireTime = pkRes.dwSlideFireTime;
+            pkQte.slideSafeTime = pkRes.dwSlideSafeTime;
+            pkQte.slideNumPerSec = pkRes.bSlideNumPerSec;
+            pkQte.slidePerfectNumPerSec = pkRes.bSlidePerfectNumPerSec;
+            pkQte.clickNumPerSec = pkRes.bClickNumPerSec;
+            pkQte.clickPerfectNumPerSec = pkRes.bClickPerfectNumPerSec;
+            pkQte.fastDownFailTime = pkRes.nFastDownFailTime;
+            pkQte.fastDownTime = pkRes.nFastDownTime;
+            pkQte.normalDownTime = pkRes.nNormalDownTime;
+            pkQte.perfectDownTime = pkRes.nPerfectDownTime;
+            pkQte.slowDownTime = pkRes.nSlowDownTime;
+            pkQte.pressDuraTime = pkRes.nPressTotalTime;
+            pkQte.fastUpFailTime = pkRes.nFastUpFailTime;
+            pkQte.fastUpTime = pkRes.nFastUpTime;
+            pkQte.normalUpTime = pkRes.nNormalUpTime;
+            pkQte.perfectUpTime = pkRes.nPerfectUpTime;
+            pkQte.slowUpTime = pkRes.nSlowUpTime;
+            pkQte.traceShapeName = ComUtil.GetUTF8StringFromTableData(pkRes.szTraceShapeName);
+            GameQteFunctionDic.Add(pkQte.id, pkQte);
         }
         return true;
     }
-    public SuitGameQteFunction GetGameQteFunction(uint dwBlockID)
+    public SuitGameQteFunction GetGameQteFunction(uint dwQteID)
     {
         if (GameQteFunctionDic == null)
         {
             return null;
         }
-        SuitGameQteFunction pkBlock = null;
-        if (GameQteFunctionDic.TryGetValue(dwBlockID, out pkBlock))
+        SuitGameQteFunction pkQte = null;
+        if (GameQteFunctionDic.TryGetValue(dwQteID, out pkQte))
         {
-            return pkBlock;
+            return pkQte;
         }
         return null;
     }
@@ -670,7 +670,7 @@ public class TableData : EventDispatcher
             return false;
         }
 
-        dicActorAnimation = new Dictionary<byte, List<ResGameLoad>>();
+        GameLoadDic = new Dictionary<byte, List<ResGameLoad>>();
         for (int i = 0; i < pkData.RecordNum; ++i)
         {
             ResGameLoad pkRes = pkData.GetRecord(i);
@@ -680,24 +680,24 @@ public class TableData : EventDispatcher
             }
 
             List<ResGameLoad> pkList = null;
-            if (!dicActorAnimation.TryGetValue(pkRes.bThemeID, out pkList))
+            if (!GameLoadDic.TryGetValue(pkRes.bThemeID, out pkList))
             {
                 pkList = new List<ResGameLoad>();
-                dicActorAnimation.Add(pkRes.bThemeID, pkList);
+                GameLoadDic.Add(pkRes.bThemeID, pkList);
             }
             if (null != pkList)
                 pkList.Add(pkRes);
         }
         return true;
     }
-    public List<ResGameLoad> GetGameLoadList(byte byType)
+    public List<ResGameLoad> GetGameLoadList(byte byThemeID)
     {
-        if (dicActorAnimation == null)
+        if (GameLoadDic == null)
         {
             return null;
         }
         List<ResGameLoad> pkList = null;
-        if (dicActorAnimation.TryGetValue(byType, out pkList))
+        if (GameLoadDic.TryGetValue(byThemeID, out pkList))
         {
             return pkList;
         }
