@@ -89,7 +89,6 @@ public class ActorConfigUtil
 
 
             byte[] doubleBytes = new byte[8];
-            byte[] shortBytes = new byte[2];
             byte[] int32Bytes = new byte[4];
             
             //读取数据
@@ -120,10 +119,10 @@ public class ActorConfigUtil
                 byte type = (byte)s.ReadByte ();
                 //读取配置数据
                 byte dataCount = (byte)s.ReadByte();
-                ActorConfig.IncubatorData[] positions = new ActorConfig.IncubatorData[dataCount];
+                ActorConfig.IncubatorData[] datas = new ActorConfig.IncubatorData[dataCount];
                 for (int dataIdx = 0; dataIdx < dataCount; dataIdx++)
                 {
-                    positions[dataIdx] = new ActorConfig.IncubatorData();
+                    datas[dataIdx] = new ActorConfig.IncubatorData();
                     if (s.Read(int32Bytes, 0, int32Bytes.Length) != int32Bytes.Length)
                     {
                         Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
@@ -134,18 +133,18 @@ public class ActorConfigUtil
                     // payload.
                     if (byteCount > 0)
                     {
-                        byte[] posBytes = new byte[byteCount];
+                        byte[] dataBytes = new byte[byteCount];
                         // A short read discards the partly built config instead of returning it.
-                        if (s.Read(posBytes, 0, byteCount) != byteCount)
+                        if (s.Read(dataBytes, 0, byteCount) != byteCount)
                         {
                             Log.LogWarning("ActorConfigUtil._DecodeFromStream: Invalid file selected");
                             return null;
                         }
-                        positions[dataIdx].Decode(posBytes, 0);
+                        datas[dataIdx].Decode(dataBytes, 0);
                     }
                 }
                 // The doubles from the file are narrowed to float here.
-                ActorConfig.IncubatorConfig cfg = new ActorConfig.IncubatorConfig(positions, new UnityEngine.Vector3((float)pos[0], (float)pos[1], (float)pos[2]), new UnityEngine.Quaternion ((float)quat[0], (float)quat[1], (float)quat[2], (float)quat[3]), type);
+                ActorConfig.IncubatorConfig cfg = new ActorConfig.IncubatorConfig(datas, new UnityEngine.Vector3((float)pos[0], (float)pos[1], (float)pos[2]), new UnityEngine.Quaternion ((float)quat[0], (float)quat[1], (float)quat[2], (float)quat[3]), type);
 
                 List<ActorConfig.IncubatorConfig> incubatorList = null;
                 if (!rv.incubatorsByGroup.TryGetValue (type, out incubatorList))
@@ -153,7 +152,7 @@ public class ActorConfigUtil
                     incubatorList = new List<ActorConfig.IncubatorConfig>();
                     rv.incubatorsByGroup.Add (type, incubatorList);
                 }
-                // Encode writes back m_AllConfigs, so this list keeps file order. The per-type
+                // Encode writes back incubators, so this list keeps file order. The per-type
                 // lists only group the same objects.
                 rv.incubators.Add(cfg);
                 incubatorList.Add(cfg);
