@@ -23,16 +23,16 @@ public class LodCtrl : EventDispatcher, IEventListener
     /// <summary>
     /// Average seconds per frame, not frames per second.
     /// </summary>
-    private float m_frameRate = 1.0f/60.0f;
+    private float m_frameTime = 1.0f/60.0f;
     /// <summary>
     /// Frames slower than 1/30 s (under 30 fps) step detail down one level.
     /// </summary>
-    private const float m_raiseLodThreshold = 1.0f/30.0f;
+    private const float m_decreaseLodThreshold = 1.0f/30.0f;
     /// <summary>
     /// Frames faster than 1/50 s (over 50 fps) step detail back up; between the two thresholds
     /// nothing changes.
     /// </summary>
-    private const float m_decreaseLodThreshold = 1.0f/50.0f;
+    private const float m_raiseLodThreshold = 1.0f/50.0f;
     private const float m_frameRateTolerance = 0.001f;
     private int m_curLodLevel = 600;
     public int CurLodLevel
@@ -126,7 +126,7 @@ public class LodCtrl : EventDispatcher, IEventListener
             {
                 // Example: 180 frames over 3.0 s gives 0.0167 s per frame, about 60 fps, so detail
                 // is raised if possible.
-                m_frameRate = m_accumTime / m_accumCount;
+                m_frameTime = m_accumTime / m_accumCount;
                 m_accumCount = 0;
                 m_accumTime = 0f;
                 AdjustLodLevelIfNeeded();
@@ -155,8 +155,8 @@ public class LodCtrl : EventDispatcher, IEventListener
 
     private void AdjustLodLevelIfNeeded()
     {
-        bool bRaise = m_frameRate < m_decreaseLodThreshold;
-        bool bDecrease = m_frameRate > m_raiseLodThreshold;
+        bool bRaise = m_frameTime < m_raiseLodThreshold;
+        bool bDecrease = m_frameTime > m_decreaseLodThreshold;
         if (m_lodLevels.Count == 0)
         {
             return;
@@ -185,6 +185,6 @@ public class LodCtrl : EventDispatcher, IEventListener
         AppMgr.SetEnvParam("lodLevel", m_curLodLevel.ToString());
         // Listeners get the new shader LOD value as objID.
         QueueEvent((uint)LOGIC_EVENT.LOGIC_EVENT_GAME_LODLEVEL_CHANGE, m_curLodLevel, null);
-        Log.LogPrint.Invoke("LodCtrl._OnLodLevelChange: curLodLevel changes to " + m_curLodLevel);
+        Log.LogPrint("LodCtrl._OnLodLevelChange: curLodLevel changes to " + m_curLodLevel);
     }
 }
