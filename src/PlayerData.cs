@@ -49,10 +49,10 @@ public class PlayerData : UnityEngine.MonoBehaviour
 	public	uint GetAttack()
 	{
 		// Gives 0 when no hero is set.
-		return (uint)((m_Hero == null) ? 0 : (int)m_Hero.GetAttack() );
+		return (m_Hero == null) ? 0 : m_Hero.GetAttack();
 	}
 	public	uint GetDefense()
 	{
-		return (uint)((m_Hero == null) ? 0 : (int)m_Hero.GetDefense() );
+		return (m_Hero == null) ? 0 : m_Hero.GetDefense();
 	}
 }
