@@ -21,8 +21,8 @@ public class ResGameQteFunctionTab : tsf4g_csharp_interface
        	}
     }
     // constants
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
-    public static readonly uint CLASSCUTVERSION = 1;
 
     // members
     public int iTotal; 
@@ -69,15 +69,15 @@ public class ResGameQteFunctionTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret=TdrError.ErrorType.TDR_NO_ERROR;
 
-        // A cut version of 0, or one newer than this class knows, falls back to CLASSCUTVERSION.
+        // A cut version of 0, or one newer than this class knows, falls back to CURRVERSION.
         // With both constants at 1, the too-small check below cannot trigger yet, but it must stay
         // after the clamp.
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -132,12 +132,12 @@ public class ResGameQteFunctionTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -197,12 +197,12 @@ public class ResGameQteFunctionTab : tsf4g_csharp_interface
 
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -322,8 +322,8 @@ public class ResHeroData : tsf4g_csharp_interface
     {
     }
     // constants
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
-    public static readonly uint CLASSCUTVERSION = 1;
 
     // members
     public uint dwID; 
@@ -362,12 +362,12 @@ public class ResHeroData : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret=TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -421,12 +421,12 @@ public class ResHeroData : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -481,12 +481,12 @@ public class ResHeroData : tsf4g_csharp_interface
 
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -603,8 +603,8 @@ public class ResHeroDataTab : tsf4g_csharp_interface
        	}
     }
     // constants
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
-    public static readonly uint CLASSCUTVERSION = 1;
 
     // members
     public int iTotal; 
@@ -641,12 +641,12 @@ public class ResHeroDataTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret=TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -697,12 +697,12 @@ public class ResHeroDataTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -757,12 +757,12 @@ public class ResHeroDataTab : tsf4g_csharp_interface
 
         TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -870,8 +870,8 @@ public class ResHeroDataTab : tsf4g_csharp_interface
 public class CSDataC
 {
     // constants
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
-    public static readonly uint CLASSCUTVERSION = 1;
 
     // members
     public sbyte chHeartBeat; 
@@ -916,12 +916,12 @@ public class CSDataC
 
     public TdrError.ErrorType pack(Int64 selector, ref TdrWriteBuf outWBuf, uint cutVer)
     {
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -964,12 +964,12 @@ public class CSDataC
 
     public TdrError.ErrorType unpack(Int64 selector, ref TdrReadBuf inRBuf, uint cutVer)
     {
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -1014,12 +1014,12 @@ public class CSDataC
     {
         inRBuf.disableEndian();
 
-        if (0 == cutVer || cutVer > CLASSCUTVERSION)
+        if (0 == cutVer || cutVer > CURRVERSION)
         {
-            cutVer = CLASSCUTVERSION;
+            cutVer = CURRVERSION;
         }
 
-        if (cutVer < CURRVERSION)
+        if (cutVer < BASEVERSION)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }

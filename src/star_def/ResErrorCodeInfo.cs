@@ -14,8 +14,8 @@ namespace star_def
         public UInt32 m_dwErrorCode;
         public byte[] m_szErrorString ;
 
-        public static readonly UInt32 tdr_ver_indicator = 1;
-        public static readonly UInt32 tdr_current_version = 1;
+        public static readonly UInt32 BASEVERSION = 1;
+        public static readonly UInt32 CURRVERSION = 1;
 
         public ResErrorCodeInfo ()
         {
@@ -72,12 +72,12 @@ namespace star_def
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
         // A cutVer of 0 or above the current version means "current". With both constants at 1
         // every cutVer ends up as 1, so the check below only fires if the constants change.
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }
@@ -151,12 +151,12 @@ namespace star_def
         public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         { 
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }
@@ -230,12 +230,12 @@ namespace star_def
         {
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
         srcBuf.disableEndian();
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }

@@ -14,8 +14,8 @@ namespace star_def
         public ResErrorCodeInfo[] m_astErrorCodeInfo;
 
 
-        public static readonly UInt32 tdr_ver_indicator = 1;
-        public static readonly UInt32 tdr_current_version = 1;
+        public static readonly UInt32 BASEVERSION = 1;
+        public static readonly UInt32 CURRVERSION = 1;
 
 
         public ResErrorCodeInfoTab()
@@ -70,12 +70,12 @@ namespace star_def
         public TdrError.ErrorType pack(ref TdrWriteBuf destBuf,UInt32 cutVer)
         {
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }
@@ -124,12 +124,12 @@ namespace star_def
         public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, UInt32 cutVer)
         { 
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }
@@ -178,12 +178,12 @@ namespace star_def
         {
         TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
         srcBuf.disableEndian();
-        if( cutVer == 0 || cutVer > tdr_current_version )
+        if( cutVer == 0 || cutVer > CURRVERSION )
         {
-        cutVer = tdr_current_version;
+        cutVer = CURRVERSION;
         }
 
-        if( tdr_ver_indicator > cutVer )
+        if( BASEVERSION > cutVer )
         {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL; 
         }

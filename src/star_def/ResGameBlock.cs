@@ -24,8 +24,8 @@ public class ResGameBlock : tsf4g_csharp_interface
     }
 
     public UInt32 dwBlockID;	/* id */
-    public static readonly UInt32 PACKAGE_UPDATE_VERISON = 1;	/* 标签字段 */
-    public static readonly UInt32 PACKAGE_DEFAULT_VERISON = 1;	/* 标签字段 */
+    public static readonly UInt32 BASEVERSION = 1;	/* 标签字段 */
+    public static readonly UInt32 CURRVERSION = 1;	/* 标签字段 */
 
     public byte[] szBlockPrefab;	/* prefab name */
     public uint[] BossList;	/* new field */
@@ -81,12 +81,12 @@ public class ResGameBlock : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -192,12 +192,12 @@ public class ResGameBlock : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -304,12 +304,12 @@ public class ResGameBlock : tsf4g_csharp_interface
         srcBuf.disableEndian();
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }

@@ -21,8 +21,8 @@ public class ResGameBlockTab : tsf4g_csharp_interface
     }
 
     public Int32 iTotal;	/* 总数 */
-    public static readonly UInt32 PACKAGE_UPDATE_VERISON = 1;	/* 标签字段 */
-    public static readonly UInt32 PACKAGE_DEFAULT_VERISON = 1;	/* 标签字段 */
+    public static readonly UInt32 BASEVERSION = 1;	/* 标签字段 */
+    public static readonly UInt32 CURRVERSION = 1;	/* 标签字段 */
 
     public ResGameBlock[] GameBlockList;	/* 数据数组 */
     /// <summary>
@@ -61,12 +61,12 @@ public class ResGameBlockTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -111,12 +111,12 @@ public class ResGameBlockTab : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -168,12 +168,12 @@ public class ResGameBlockTab : tsf4g_csharp_interface
         srcBuf.disableEndian();
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }

@@ -12,8 +12,8 @@ namespace star_def
         }
 
         //The definition of macros
-        public static readonly uint DR_VERSION_MIN = (uint)(1);
-        public static readonly uint DR_VERSION = (uint)(1);
+        public static readonly uint BASEVERSION = (uint)(1);
+        public static readonly uint CURRVERSION = (uint)(1);
 
 
         //construct a message
@@ -71,13 +71,13 @@ namespace star_def
 
             // A cutVer of 0 or above the current version means "write the newest layout"; this
             // makes 0 the usual argument.
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
             // Both versions are 1 here, so after clamping any cutVer passes; the check only
-            // matters once a newer version raises DR_VERSION_MIN.
-            if (DR_VERSION_MIN > cutVer)
+            // matters once a newer version raises BASEVERSION.
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -178,11 +178,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -288,11 +288,11 @@ namespace star_def
             destBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }

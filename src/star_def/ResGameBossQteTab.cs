@@ -27,7 +27,7 @@ namespace star_def
 		public int iTotal;
 		public ResGameBossQte[] astGameBossQte;
 		public static readonly uint CURRVERSION = 1;
-		public static readonly uint TDR_METALIB_RESGAMEBOSSQTETAB_VERSION = 1;
+		public static readonly uint BASEVERSION = 1;
 		/// <summary>
 		/// Resets iTotal to zero and every one of the 1000 entries, stopping at the first entry
 		/// that reports an error.
@@ -75,7 +75,7 @@ namespace star_def
 			{
 				cutver = CURRVERSION;
 			}
-			if (cutver < TDR_METALIB_RESGAMEBOSSQTETAB_VERSION)
+			if (cutver < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -129,7 +129,7 @@ namespace star_def
 			{
 				srcVersion = CURRVERSION;
 			}
-			if (srcVersion < TDR_METALIB_RESGAMEBOSSQTETAB_VERSION)
+			if (srcVersion < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -190,7 +190,7 @@ namespace star_def
 			{
 				loadVersion = CURRVERSION;
 			}
-			if (loadVersion < TDR_METALIB_RESGAMEBOSSQTETAB_VERSION)
+			if (loadVersion < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}

@@ -16,8 +16,8 @@ namespace star_def
         }
 
         //The definition of macros
-        public static readonly uint DR_VERSION_MIN = (uint)(1);
-        public static readonly uint DR_VERSION = (uint)(1);
+        public static readonly uint BASEVERSION = (uint)(1);
+        public static readonly uint CURRVERSION = (uint)(1);
 
 
         //construct a message
@@ -60,11 +60,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -117,11 +117,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -173,11 +173,11 @@ namespace star_def
             destBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }

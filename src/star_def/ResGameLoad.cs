@@ -9,12 +9,12 @@ namespace star_def
         }
 
         //The definition of macros
-        public static readonly uint DR_VERSION_MIN = (uint)(1);
+        public static readonly uint BASEVERSION = (uint)(1);
         /// <summary>
         /// With only version 1 defined, the cutVer clamping below has no effect on which fields are
         /// written or read.
         /// </summary>
-        public static readonly uint DR_VERSION = (uint)(1);
+        public static readonly uint CURRVERSION = (uint)(1);
 
 
         //construct a message
@@ -52,11 +52,11 @@ namespace star_def
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // A cutVer of 0 or above the current version selects the newest layout.
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -119,11 +119,11 @@ namespace star_def
             // fields updated and later ones untouched.
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -185,11 +185,11 @@ namespace star_def
             destBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }

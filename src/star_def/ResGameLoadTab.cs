@@ -2,8 +2,8 @@ namespace star_def
 {
 	public class ResGameLoadTab : tsf4g_tdr_csharp.tsf4g_csharp_interface
 	{
-		public static readonly uint GLOBALINFO_VERSION = 1;
-		public static readonly uint CURRENT_VERSION = 1;
+		public static readonly uint BASEVERSION = 1;
+		public static readonly uint CURRVERSION = 1;
 
 		/// <summary>
 		/// All 1000 slots are filled up front so pack, unpack and load can index any entry below
@@ -51,13 +51,13 @@ namespace star_def
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
 			// A cut version of 0, or one newer than this class knows, is treated as the current
-			// version; only versions below GLOBALINFO_VERSION are refused.
-			if (0 == cutVer || CURRENT_VERSION < cutVer)
+			// version; only versions below BASEVERSION are refused.
+			if (0 == cutVer || CURRVERSION < cutVer)
 			{
-				cutVer = CURRENT_VERSION;
+				cutVer = CURRVERSION;
 			}
 
-			if (GLOBALINFO_VERSION > cutVer)
+			if (BASEVERSION > cutVer)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -110,12 +110,12 @@ namespace star_def
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-			if (0 == cutVer || CURRENT_VERSION < cutVer)
+			if (0 == cutVer || CURRVERSION < cutVer)
 			{
-				cutVer = CURRENT_VERSION;
+				cutVer = CURRVERSION;
 			}
 
-			if (GLOBALINFO_VERSION > cutVer)
+			if (BASEVERSION > cutVer)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -175,12 +175,12 @@ namespace star_def
 			srcBuf.disableEndian();
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-			if (0 == cutVer || CURRENT_VERSION < cutVer)
+			if (0 == cutVer || CURRVERSION < cutVer)
 			{
-				cutVer = CURRENT_VERSION;
+				cutVer = CURRVERSION;
 			}
 
-			if (GLOBALINFO_VERSION > cutVer)
+			if (BASEVERSION > cutVer)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}

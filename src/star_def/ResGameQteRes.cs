@@ -33,7 +33,7 @@ namespace star_def
 		public int iFireScore;
 		public int iCoolScore;
 		public static readonly uint CURRVERSION = 1;
-		public static readonly uint TDR_METALIB_RESGAMEQTERES_VERSION = 1;
+		public static readonly uint BASEVERSION = 1;
 		/// <summary>
 		/// Sets both names to the one-character ASCII string "0" and its terminator.
 		/// </summary>
@@ -97,7 +97,7 @@ namespace star_def
 			{
 				cutver = CURRVERSION;
 			}
-			if (cutver < TDR_METALIB_RESGAMEQTERES_VERSION)
+			if (cutver < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -251,7 +251,7 @@ namespace star_def
 			{
 				srcVersion = CURRVERSION;
 			}
-			if (srcVersion < TDR_METALIB_RESGAMEQTERES_VERSION)
+			if (srcVersion < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -435,7 +435,7 @@ namespace star_def
 			{
 				loadVersion = CURRVERSION;
 			}
-			if (loadVersion < TDR_METALIB_RESGAMEQTERES_VERSION)
+			if (loadVersion < BASEVERSION)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}

@@ -20,8 +20,8 @@ namespace star_def
  		public int     iTotal;
  		public ResGameQteRes[] astGameQteRes;
 
-		public static readonly uint Tdr_ResGameQteResTab_LATEST_VERSION = 0x00000001;
-		public static readonly uint TdrMetaCurVersion = 0x00000001;
+		public static readonly uint CURRVERSION = 0x00000001;
+		public static readonly uint BASEVERSION = 0x00000001;
 
 		/// <summary>
 		/// Resets the count to 0 and every slot, not only the first iTotal; it stops at the first
@@ -70,13 +70,13 @@ namespace star_def
 			TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
 
 			// A version of 0, or one newer than this table knows, is treated as the latest; after
-			// that the only possible failure is a version older than TdrMetaCurVersion.
-			if (iVersion == (uint)0 || Tdr_ResGameQteResTab_LATEST_VERSION < iVersion)
+			// that the only possible failure is a version older than BASEVERSION.
+			if (iVersion == (uint)0 || CURRVERSION < iVersion)
 			{
-				iVersion = Tdr_ResGameQteResTab_LATEST_VERSION;
+				iVersion = CURRVERSION;
 			}
 
-			if (TdrMetaCurVersion > iVersion)
+			if (BASEVERSION > iVersion)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -132,12 +132,12 @@ namespace star_def
 		{
 			TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
 
-			if (iVersion == (uint)0 || Tdr_ResGameQteResTab_LATEST_VERSION < iVersion)
+			if (iVersion == (uint)0 || CURRVERSION < iVersion)
 			{
-				iVersion = Tdr_ResGameQteResTab_LATEST_VERSION;
+				iVersion = CURRVERSION;
 			}
 
-			if (TdrMetaCurVersion > iVersion)
+			if (BASEVERSION > iVersion)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}
@@ -199,12 +199,12 @@ namespace star_def
 
 			TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
 
-			if (iVersion == (uint)0 || Tdr_ResGameQteResTab_LATEST_VERSION < iVersion)
+			if (iVersion == (uint)0 || CURRVERSION < iVersion)
 			{
-				iVersion = Tdr_ResGameQteResTab_LATEST_VERSION;
+				iVersion = CURRVERSION;
 			}
 
-			if (TdrMetaCurVersion > iVersion)
+			if (BASEVERSION > iVersion)
 			{
 				return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 			}

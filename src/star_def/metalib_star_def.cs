@@ -10,7 +10,7 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 	public Int32 iValue;
 
 	public static readonly uint CURRVERSION = 1;
-	public static readonly uint PREVERSION = 1;
+	public static readonly uint BASEVERSION = 1;
 
 	public TdrError.ErrorType construct()
 	{
@@ -45,11 +45,11 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 		TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
 
 		// Version 0 or any version above CURRVERSION is treated as the current one; below
-		// PREVERSION is rejected.
+		// BASEVERSION is rejected.
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		// Wire layout is nId (2 bytes) then iValue (4 bytes), 6 bytes per entry; unpack and load
@@ -89,7 +89,7 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readInt16(ref nId);
@@ -130,7 +130,7 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readInt16(ref nId);
@@ -199,7 +199,7 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 	public ResGlobalInfo[] astGlobalInfo;
 
 	public static readonly uint CURRVERSION = 1;
-	public static readonly uint PREVERSION = 1;
+	public static readonly uint BASEVERSION = 1;
 
 	/// <summary>
 	/// All 200 slots are allocated up front so unpack and load can fill entries in place without
@@ -248,7 +248,7 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = destBuf.writeInt32(iTotal);
@@ -297,7 +297,7 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readInt32(ref iTotal);
@@ -349,7 +349,7 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readInt32(ref iTotal);
@@ -449,7 +449,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 	public Int16[] BlockGroupRateList;
 
 	public static readonly uint CURRVERSION = 1;
-	public static readonly uint PREVERSION = 1;
+	public static readonly uint BASEVERSION = 1;
 
 	/// <summary>
 	/// Both arrays are sized to the 5 entries that pack, unpack, load and visualize always walk.
@@ -495,7 +495,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		// Wire layout: dwID (4 bytes), nThemeTag (2), five group ids (10), five rates (10), 26
@@ -551,7 +551,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readUInt32(ref dwID);
@@ -607,7 +607,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 		if (iVersion == 0 || CURRVERSION < iVersion)
 			iVersion = CURRVERSION;
 
-		if (PREVERSION > iVersion)
+		if (BASEVERSION > iVersion)
 			return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
 
 		iRet = srcBuf.readUInt32(ref dwID);

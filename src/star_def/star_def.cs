@@ -18,8 +18,8 @@ namespace star_def {
         }
         public int iTotal;
         public ResGamePloy[] astGamePloy;
+        static public readonly uint BASEVERSION = 1;
         static public readonly uint CURRVERSION = 1;
-        static public readonly uint CURRVERSION_CLIENT = 1;
         /// <summary>
         /// Nothing needs initialising beyond the constructor, so this always succeeds.
         /// </summary>
@@ -50,14 +50,14 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // A cut version of 0, or one above the client version, is clamped to
-            // CURRVERSION_CLIENT. With both constants at 1, every input becomes 1, so the
+            // CURRVERSION. With both constants at 1, every input becomes 1, so the
             // too-small check below only fires if the constants diverge.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -104,12 +104,12 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // Same clamp as pack, so both directions agree on the version used.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -158,12 +158,12 @@ namespace star_def {
             // read paths therefore expect differently ordered bytes.
             srcBuf.disableEndian();
 
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -273,8 +273,8 @@ namespace star_def {
         public uint[] BlockList;
         public short[] BlockRateList;
         public byte bBossAppear;
+        static public readonly uint BASEVERSION = 1;
         static public readonly uint CURRVERSION = 1;
-        static public readonly uint CURRVERSION_CLIENT = 1;
         public tsf4g_tdr_csharp.TdrError.ErrorType construct()
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet =  tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
@@ -302,13 +302,13 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // A cut version of 0, or one above the client version, is clamped to
-            // CURRVERSION_CLIENT. With both constants at 1, every input ends as 1.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            // CURRVERSION. With both constants at 1, every input ends as 1.
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -361,12 +361,12 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // Same clamp as pack, so both directions agree on the version used.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -418,12 +418,12 @@ namespace star_def {
             // one unpack reads.
             srcBuf.disableEndian();
 
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -547,8 +547,8 @@ namespace star_def {
         }
         public int iTotal;
         public ResBlockPloy[] astBlockPloy;
+        static public readonly uint BASEVERSION = 1;
         static public readonly uint CURRVERSION = 1;
-        static public readonly uint CURRVERSION_CLIENT = 1;
         public tsf4g_tdr_csharp.TdrError.ErrorType construct()
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet =  tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
@@ -576,13 +576,13 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // A cut version of 0, or one above the client version, is clamped to
-            // CURRVERSION_CLIENT. With both constants at 1, every input ends as 1.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            // CURRVERSION. With both constants at 1, every input ends as 1.
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -629,12 +629,12 @@ namespace star_def {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             // Same clamp as pack, so both directions agree on the version used.
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -682,12 +682,12 @@ namespace star_def {
             // Load turns off endian conversion before any read, which unpack does not do.
             srcBuf.disableEndian();
 
-            if ((0 == iCutVer) || (CURRVERSION_CLIENT < iCutVer))
+            if ((0 == iCutVer) || (CURRVERSION < iCutVer))
             {
-                iCutVer = CURRVERSION_CLIENT;
+                iCutVer = CURRVERSION;
             }
 
-            if (CURRVERSION > iCutVer)
+            if (BASEVERSION > iCutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }

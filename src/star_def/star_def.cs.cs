@@ -18,7 +18,7 @@ namespace star_def{
     
     public int iSvrTime;
     //元信息
-    public static readonly uint VERSION = 1;
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
     /// <summary>
     /// Resets only the field belonging to the selected command; an unknown id leaves the object
@@ -70,7 +70,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -115,7 +115,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -158,7 +158,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -232,7 +232,7 @@ namespace star_def{
     public Int16 nCmd;
     public CSDataC stCData;
     //元信息
-    public static readonly uint VERSION = 1;
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
     public TdrError.ErrorType construct()     
     {
@@ -271,7 +271,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -319,7 +319,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -367,7 +367,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -478,7 +478,7 @@ namespace star_def{
     public Int16 nCmd;
     public CSDataS stSData;
     //元信息
-    public static readonly uint VERSION = 1;
+    public static readonly uint BASEVERSION = 1;
     public static readonly uint CURRVERSION = 1;
     public TdrError.ErrorType construct()     
     {
@@ -517,7 +517,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -569,7 +569,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
@@ -622,7 +622,7 @@ namespace star_def{
       {
         iVersion = CURRVERSION;
       }
-      if(VERSION > iVersion)
+      if(BASEVERSION > iVersion)
       {
         return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
       }
