@@ -257,10 +257,10 @@ namespace star_def
         return iRet;
         }//end of load function
 
-        public TdrError.ErrorType visualize(ref string szBuff, Int32 iBuff, Char chSeperator)
+        public TdrError.ErrorType visualize(ref string szBuff, Int32 iIndent, Char chSeperator)
         {
         TdrVisualBuf visualBuf = new TdrVisualBuf();
-        TdrError.ErrorType iRet = visualize(ref visualBuf, iBuff, chSeperator);
+        TdrError.ErrorType iRet = visualize(ref visualBuf, iIndent, chSeperator);
         szBuff = visualBuf.getVisualBuf();
         return iRet;
         }

@@ -48,12 +48,12 @@ public class ResGameBlockTab : tsf4g_csharp_interface
         {
             return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
         }
-        TdrWriteBuf srcBuf = new TdrWriteBuf(ref pszBuff, iBuff);
-        TdrError.ErrorType terr = pack(ref srcBuf,pack_version);
+        TdrWriteBuf destBuf = new TdrWriteBuf(ref pszBuff, iBuff);
+        TdrError.ErrorType terr = pack(ref destBuf,pack_version);
         if(terr==TdrError.ErrorType.TDR_NO_ERROR)
         {
-            pszBuff = srcBuf.getBeginPtr();
-            iUsed = srcBuf.getUsedSize();
+            pszBuff = destBuf.getBeginPtr();
+            iUsed = destBuf.getUsedSize();
         }
         return terr;
     }
@@ -195,10 +195,10 @@ public class ResGameBlockTab : tsf4g_csharp_interface
         }	/* 数据数组 */
         return terr;
     }
-    public TdrError.ErrorType visualize(ref string szBuff, int iBuff, char displayer)
+    public TdrError.ErrorType visualize(ref string szBuff, int iIndent, char displayer)
     {
        TdrVisualBuf visualBuf = new TdrVisualBuf();
-        TdrError.ErrorType terr =visualize(ref visualBuf, iBuff, displayer);
+        TdrError.ErrorType terr =visualize(ref visualBuf, iIndent, displayer);
         szBuff = visualBuf.getVisualBuf();
         return terr;
     }
@@ -259,8 +259,8 @@ public class ResGameBlockTab : tsf4g_csharp_interface
         {
             return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
         }
-        TdrReadBuf destBuf = new TdrReadBuf(ref srcBuf, srcBufLen);
-        TdrError.ErrorType terr = getSizeInfo(destBuf, ref pPkgLen);
+        TdrReadBuf readBuf = new TdrReadBuf(ref srcBuf, srcBufLen);
+        TdrError.ErrorType terr = getSizeInfo(readBuf, ref pPkgLen);
         return terr;
     }
     /// <summary>

@@ -344,46 +344,46 @@ namespace star_def
         /// Builds a fresh text buffer each call and returns whatever text was produced, even when
         /// an error stops it partway.
         /// </summary>
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int visualSize, char sep)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrVisualBuf visBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, visualSize, sep);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, indent, sep);
             visualBuff = visBuf.getVisualBuf();
             return iRet;
         }
-        //pack message to visualized format  visualBuf visualSize(reserve a place for last '\0')
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int visualSize, char sep)
+        //pack message to visualized format  visualBuf indent(reserve a place for last '\0')
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
     
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossID]", "{0:d}", dwBossID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossID]", "{0:d}", dwBossID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
             // printString is given the whole 256-byte array; text after the first zero is expected
             // to be ignored by the printer.
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printString(ref visualBuf, visualSize, sep, "[szBossPrefab]", szBossPrefab);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printString(ref visualBuf, indent, sep, "[szBossPrefab]", szBossPrefab);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBeginQteTeamID]", "{0:d}", dwBeginQteTeamID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBeginQteTeamID]", "{0:d}", dwBeginQteTeamID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossHealth]", "{0:d}", dwBossHealth);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossHealth]", "{0:d}", dwBossHealth);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossAttack]", "{0:d}", dwBossAttack);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossAttack]", "{0:d}", dwBossAttack);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossDefense]", "{0:d}", dwBossDefense);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossDefense]", "{0:d}", dwBossDefense);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;

@@ -204,21 +204,21 @@ namespace star_def
             return iRet;
         }
 
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int visualSize, char sep)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrVisualBuf visBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, visualSize, sep);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, indent, sep);
             visualBuff = visBuf.getVisualBuf();
             return iRet;
         }
-        //pack message to visualized format  visualBuf visualSize(reserve a place for last '\0')
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int visualSize, char sep)
+        //pack message to visualized format  visualBuf indent(reserve a place for last '\0')
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
     
             // The count is printed before it is validated, so an out-of-range iTotal still appears
             // in the output before the error.
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[iTotal]", "{0:d}", iTotal);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[iTotal]", "{0:d}", iTotal);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -240,20 +240,20 @@ namespace star_def
                     continue;
                 }
 	            // Prints the entry index as a header line before the entry's own fields.
-	            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[astGameBoss]", i1, true);
+	            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[astGameBoss]", i1, true);
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {
 	                return iRet;
 	            }
-	            // A negative visualSize is passed through unchanged; otherwise each nested entry
+	            // A negative indent is passed through unchanged; otherwise each nested entry
 	            // gets one more than this table's value.
-	            if(0 > visualSize)
+	            if(0 > indent)
 	            {
-	                iRet = astGameBoss[i1].visualize (ref visualBuf, visualSize, sep);
+	                iRet = astGameBoss[i1].visualize (ref visualBuf, indent, sep);
 	            }
 	            else
 	            {
-	                iRet = astGameBoss[i1].visualize (ref visualBuf, visualSize + 1, sep);
+	                iRet = astGameBoss[i1].visualize (ref visualBuf, indent + 1, sep);
 	            }
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {

@@ -229,41 +229,41 @@ namespace star_def
             return iRet;
         }
 
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int visualSize, char sep)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrVisualBuf visBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, visualSize, sep);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, indent, sep);
             visualBuff = visBuf.getVisualBuf();
             return iRet;
         }
-        //pack message to visualized format  visualBuf visualSize(reserve a place for last '\0')
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int visualSize, char sep)
+        //pack message to visualized format  visualBuf indent(reserve a place for last '\0')
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
     
             // The byte fields are printed in hexadecimal with two digits, so bType 5 appears as
             // 0x05, while the int fields print in decimal.
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[bThemeID]", "0x{0:x2}", bThemeID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[bThemeID]", "0x{0:x2}", bThemeID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[bType]", "0x{0:x2}", bType);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[bType]", "0x{0:x2}", bType);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[iActorID]", "{0:d}", iActorID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[iActorID]", "{0:d}", iActorID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[bPreCreateNum]", "0x{0:x2}", bPreCreateNum);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[bPreCreateNum]", "0x{0:x2}", bPreCreateNum);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[iLiveTime]", "{0:d}", iLiveTime);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[iLiveTime]", "{0:d}", iLiveTime);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;

@@ -175,9 +175,9 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 			return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 		}
 
-		TdrReadBuf destBuf = new TdrReadBuf(ref pszBuff, iBuff);
+		TdrReadBuf srcBuf = new TdrReadBuf(ref pszBuff, iBuff);
 
-		TdrError.ErrorType iRet = getSizeInfo(destBuf, ref sizeInfo);
+		TdrError.ErrorType iRet = getSizeInfo(srcBuf, ref sizeInfo);
 
 		return iRet;
 
@@ -423,9 +423,9 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 			return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 		}
 
-		TdrReadBuf destBuf = new TdrReadBuf(ref pszBuff, iBuff);
+		TdrReadBuf srcBuf = new TdrReadBuf(ref pszBuff, iBuff);
 
-		TdrError.ErrorType iRet = getSizeInfo(destBuf, ref sizeInfo);
+		TdrError.ErrorType iRet = getSizeInfo(srcBuf, ref sizeInfo);
 
 		return iRet;
 
@@ -699,9 +699,9 @@ public class ResGamePloy : tsf4g_csharp_interface
 			return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 		}
 
-		TdrReadBuf destBuf = new TdrReadBuf(ref pszBuff, iBuff);
+		TdrReadBuf srcBuf = new TdrReadBuf(ref pszBuff, iBuff);
 
-		TdrError.ErrorType iRet = getSizeInfo(destBuf, ref sizeInfo);
+		TdrError.ErrorType iRet = getSizeInfo(srcBuf, ref sizeInfo);
 
 		return iRet;
 

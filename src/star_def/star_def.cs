@@ -186,10 +186,10 @@ namespace star_def {
 
             return iRet;
         }
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iBuff, char cSeperator)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iIndent, char cSeperator)
         {
             tsf4g_tdr_csharp.TdrVisualBuf destBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iBuff, cSeperator);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iIndent, cSeperator);
             pszBuff = destBuf.getVisualBuf();
             return iRet;
         }
@@ -456,10 +456,10 @@ namespace star_def {
 
             return iRet;
         }
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iBuff, char cSeperator)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iIndent, char cSeperator)
         {
             tsf4g_tdr_csharp.TdrVisualBuf destBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iBuff, cSeperator);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iIndent, cSeperator);
             pszBuff = destBuf.getVisualBuf();
             return iRet;
         }
@@ -710,10 +710,10 @@ namespace star_def {
 
             return iRet;
         }
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iBuff, char cSeperator)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string pszBuff, int iIndent, char cSeperator)
         {
             tsf4g_tdr_csharp.TdrVisualBuf destBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iBuff, cSeperator);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref destBuf, iIndent, cSeperator);
             pszBuff = destBuf.getVisualBuf();
             return iRet;
         }

@@ -180,10 +180,10 @@ namespace star_def{
     }
     
     /*制作ASCII version的报文*/
-    private TdrError.ErrorType visualize(long iCutVer, ref string pszBuff, int iBuff, char chSeparator)     
+    private TdrError.ErrorType visualize(long iCutVer, ref string pszBuff, int iIndent, char chSeparator)     
     {
       TdrVisualBuf vvs = new TdrVisualBuf();
-      TdrError.ErrorType iRet = visualize(iCutVer,ref vvs,iBuff,chSeparator);
+      TdrError.ErrorType iRet = visualize(iCutVer,ref vvs,iIndent,chSeparator);
       pszBuff = vvs.getVisualBuf();
       return iRet;
     }
@@ -391,10 +391,10 @@ namespace star_def{
     }
     
     /*制作ASCII version的报文*/
-    public TdrError.ErrorType visualize(ref string pszBuff, int iBuff, char chSeparator)     
+    public TdrError.ErrorType visualize(ref string pszBuff, int iIndent, char chSeparator)     
     {
       TdrVisualBuf vvs = new TdrVisualBuf();
-      TdrError.ErrorType iRet = visualize(ref vvs,iBuff,chSeparator);
+      TdrError.ErrorType iRet = visualize(ref vvs,iIndent,chSeparator);
       pszBuff = vvs.getVisualBuf();
       return iRet;
     }
@@ -652,10 +652,10 @@ namespace star_def{
     }
     
     /*制作ASCII version的报文*/
-    public TdrError.ErrorType visualize(ref string pszBuff, int iBuff, char chSeparator)     
+    public TdrError.ErrorType visualize(ref string pszBuff, int iIndent, char chSeparator)     
     {
       TdrVisualBuf vvs = new TdrVisualBuf();
-      TdrError.ErrorType iRet = visualize(ref vvs,iBuff,chSeparator);
+      TdrError.ErrorType iRet = visualize(ref vvs,iIndent,chSeparator);
       pszBuff = vvs.getVisualBuf();
       return iRet;
     }
