@@ -281,11 +281,11 @@ namespace star_def
             return iRet;
         }
         //load message(struct error is packed as passbin using dr_pack()) from readbuf and convert them to host-order.
-        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf destBuf, uint cutVer)
+        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf srcBuf, uint cutVer)
         {
             // Turns off byte-order conversion on the shared read buffer, so numbers are taken as
             // stored; this setting stays on the buffer for everything read after it.
-            destBuf.disableEndian();
+            srcBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             if ((cutVer == 0) || (CURRVERSION < cutVer))
@@ -297,7 +297,7 @@ namespace star_def
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossID);
+            iRet = srcBuf.readUInt32(ref dwBossID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -307,31 +307,31 @@ namespace star_def
             // unlike the 4-byte length plus variable text used by pack and unpack; the two formats
             // cannot be mixed.
             int nLenUsed = 256;
-            iRet = destBuf.readCString(ref szBossPrefab, (int)nLenUsed);
+            iRet = srcBuf.readCString(ref szBossPrefab, (int)nLenUsed);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBeginQteTeamID);
+            iRet = srcBuf.readUInt32(ref dwBeginQteTeamID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossHealth);
+            iRet = srcBuf.readUInt32(ref dwBossHealth);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossAttack);
+            iRet = srcBuf.readUInt32(ref dwBossAttack);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossDefense);
+            iRet = srcBuf.readUInt32(ref dwBossDefense);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;

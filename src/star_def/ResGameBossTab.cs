@@ -168,9 +168,9 @@ namespace star_def
             return iRet;
         }
         //load message(struct error is packed as passbin using dr_pack()) from readbuf and convert them to host-order.
-        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf destBuf, uint cutVer)
+        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf srcBuf, uint cutVer)
         {
-            destBuf.disableEndian();
+            srcBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             if ((cutVer == 0) || (CURRVERSION < cutVer))
@@ -184,7 +184,7 @@ namespace star_def
 
             // In the load layout the count is stored but not range-checked, and it does not limit
             // how many entries follow.
-            iRet = destBuf.readInt32(ref iTotal);
+            iRet = srcBuf.readInt32(ref iTotal);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -194,7 +194,7 @@ namespace star_def
 	        // read.
 	        for (int i1 = 0; i1<1000; ++i1)
 	        {
-	            iRet = astGameBoss[i1].load (ref destBuf, cutVer );
+	            iRet = astGameBoss[i1].load (ref srcBuf, cutVer );
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {
 	                return iRet;

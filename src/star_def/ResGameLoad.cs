@@ -178,11 +178,11 @@ namespace star_def
             return iRet;
         }
         //load message(struct error is packed as passbin using dr_pack()) from readbuf and convert them to host-order.
-        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf destBuf, uint cutVer)
+        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf srcBuf, uint cutVer)
         {
             // Numbers are read in stored byte order; the setting stays on the buffer for any later
             // reads through it.
-            destBuf.disableEndian();
+            srcBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
             if ((cutVer == 0) || (CURRVERSION < cutVer))
@@ -196,31 +196,31 @@ namespace star_def
 
             // For this record the load layout matches the pack layout field for field, since there
             // is no variable-length field.
-            iRet = destBuf.readUInt8(ref bThemeID);
+            iRet = srcBuf.readUInt8(ref bThemeID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt8(ref bType);
+            iRet = srcBuf.readUInt8(ref bType);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readInt32(ref iActorID);
+            iRet = srcBuf.readInt32(ref iActorID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt8(ref bPreCreateNum);
+            iRet = srcBuf.readUInt8(ref bPreCreateNum);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readInt32(ref iLiveTime);
+            iRet = srcBuf.readInt32(ref iLiveTime);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;

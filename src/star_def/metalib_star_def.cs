@@ -183,7 +183,7 @@ public class ResGlobalInfo : tsf4g_csharp_interface
 
 	}
 
-	public TdrError.ErrorType getSizeInfo(TdrReadBuf destBuf, ref uint sizeInfo)
+	public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
 	{
 		// No size field is defined for this record, so this always reports the error.
 		return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
@@ -431,7 +431,7 @@ public class ResGlobalInfoTab : tsf4g_csharp_interface
 
 	}
 
-	public TdrError.ErrorType getSizeInfo(TdrReadBuf destBuf, ref uint sizeInfo)
+	public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
 	{
 		return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
 	}
@@ -707,7 +707,7 @@ public class ResGamePloy : tsf4g_csharp_interface
 
 	}
 
-	public TdrError.ErrorType getSizeInfo(TdrReadBuf destBuf, ref uint sizeInfo)
+	public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
 	{
 		return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
 	}
