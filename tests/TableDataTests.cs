@@ -18,7 +18,7 @@ public class TableDataTests
         List<SuitGamePloy> ploys = tables.GetGamePloyList(1);
         Assert.Equal(3, ploys.Count);
         SuitBlockPloy bossPloy = tables.GetBlockPloyList(ploys[2].lstBlockGroup[0])[0];
-        Assert.True(bossPloy.side_continue);
+        Assert.True(bossPloy.bossAppear);
         SuitGameBlock block = tables.GetGameBlock(bossPloy.listBlockID[0]);
         Assert.Equal("block_b", block.prefabName);
         Assert.Equal(new uint[] { 12101035 }, block.levelConfigArr);
@@ -32,7 +32,7 @@ public class TableDataTests
         while (true)
         {
             SuitGameQteRes res = tables.GetGameQteRes(team.qteResIDs[0]);
-            kinds.Add(tables.GetGameQteFunction(res.functionIDs[0]).eqqType);
+            kinds.Add(tables.GetGameQteFunction(res.functionIDs[0]).qteType);
             if (team.sectionType == QTESECTION_TYPE.QTESECTION_END) break;
             team = tables.GetGameBossQte(team.nextTeamHigh);
         }

@@ -24,8 +24,8 @@ public class ResGameBlock : tsf4g_csharp_interface
     }
 
     public UInt32 dwBlockID;	/* id */
-    public static readonly UInt32 PACKAGE_UPDATE_VERISON = 1;	/* 标签字段 */
-    public static readonly UInt32 PACKAGE_DEFAULT_VERISON = 1;	/* 标签字段 */
+    public static readonly UInt32 BASEVERSION = 1;	/* 标签字段 */
+    public static readonly UInt32 CURRVERSION = 1;	/* 标签字段 */
 
     public byte[] szBlockPrefab;	/* prefab name */
     public uint[] BossList;	/* new field */
@@ -64,12 +64,12 @@ public class ResGameBlock : tsf4g_csharp_interface
         {
             return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
         }
-        TdrWriteBuf srcBuf = new TdrWriteBuf(ref pszBuff, iBuff);
-        TdrError.ErrorType terr = pack(ref srcBuf,pack_version);
+        TdrWriteBuf destBuf = new TdrWriteBuf(ref pszBuff, iBuff);
+        TdrError.ErrorType terr = pack(ref destBuf,pack_version);
         if(terr==TdrError.ErrorType.TDR_NO_ERROR)
         {
-            pszBuff = srcBuf.getBeginPtr();
-            iUsed = srcBuf.getUsedSize();
+            pszBuff = destBuf.getBeginPtr();
+            iUsed = destBuf.getUsedSize();
         }
         return terr;
     }
@@ -81,12 +81,12 @@ public class ResGameBlock : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -192,12 +192,12 @@ public class ResGameBlock : tsf4g_csharp_interface
     {
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -304,12 +304,12 @@ public class ResGameBlock : tsf4g_csharp_interface
         srcBuf.disableEndian();
         TdrError.ErrorType terr = TdrError.ErrorType.TDR_NO_ERROR;
         ///version equal 0 means using the latest version
-        if(pack_version == 0 || PACKAGE_DEFAULT_VERISON < pack_version)
+        if(pack_version == 0 || CURRVERSION < pack_version)
         {
-            pack_version = PACKAGE_DEFAULT_VERISON;
+            pack_version = CURRVERSION;
         }
         ///ignore field can not set on level verion and cut version
-        if(PACKAGE_UPDATE_VERISON > pack_version)
+        if(BASEVERSION > pack_version)
         {
             return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
         }
@@ -362,10 +362,10 @@ public class ResGameBlock : tsf4g_csharp_interface
         }	/* new field */
         return terr;
     }
-    public TdrError.ErrorType visualize(ref string szBuff, int iBuff, char displayer)
+    public TdrError.ErrorType visualize(ref string szBuff, int iIndent, char displayer)
     {
        TdrVisualBuf visualBuf = new TdrVisualBuf();
-        TdrError.ErrorType terr =visualize(ref visualBuf, iBuff, displayer);
+        TdrError.ErrorType terr =visualize(ref visualBuf, iIndent, displayer);
         szBuff = visualBuf.getVisualBuf();
         return terr;
     }
@@ -453,8 +453,8 @@ public class ResGameBlock : tsf4g_csharp_interface
         {
             return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
         }
-        TdrReadBuf destBuf = new TdrReadBuf(ref srcBuf, srcBufLen);
-        TdrError.ErrorType terr = getSizeInfo(destBuf, ref pPkgLen);
+        TdrReadBuf readBuf = new TdrReadBuf(ref srcBuf, srcBufLen);
+        TdrError.ErrorType terr = getSizeInfo(readBuf, ref pPkgLen);
         return terr;
     }
     /// <summary>

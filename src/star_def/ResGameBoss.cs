@@ -12,8 +12,8 @@ namespace star_def
         }
 
         //The definition of macros
-        public static readonly uint DR_VERSION_MIN = (uint)(1);
-        public static readonly uint DR_VERSION = (uint)(1);
+        public static readonly uint BASEVERSION = (uint)(1);
+        public static readonly uint CURRVERSION = (uint)(1);
 
 
         //construct a message
@@ -71,13 +71,13 @@ namespace star_def
 
             // A cutVer of 0 or above the current version means "write the newest layout"; this
             // makes 0 the usual argument.
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
             // Both versions are 1 here, so after clamping any cutVer passes; the check only
-            // matters once a newer version raises DR_VERSION_MIN.
-            if (DR_VERSION_MIN > cutVer)
+            // matters once a newer version raises BASEVERSION.
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -178,11 +178,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -281,23 +281,23 @@ namespace star_def
             return iRet;
         }
         //load message(struct error is packed as passbin using dr_pack()) from readbuf and convert them to host-order.
-        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf destBuf, uint cutVer)
+        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf srcBuf, uint cutVer)
         {
             // Turns off byte-order conversion on the shared read buffer, so numbers are taken as
             // stored; this setting stays on the buffer for everything read after it.
-            destBuf.disableEndian();
+            srcBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossID);
+            iRet = srcBuf.readUInt32(ref dwBossID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -307,31 +307,31 @@ namespace star_def
             // unlike the 4-byte length plus variable text used by pack and unpack; the two formats
             // cannot be mixed.
             int nLenUsed = 256;
-            iRet = destBuf.readCString(ref szBossPrefab, (int)nLenUsed);
+            iRet = srcBuf.readCString(ref szBossPrefab, (int)nLenUsed);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBeginQteTeamID);
+            iRet = srcBuf.readUInt32(ref dwBeginQteTeamID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossHealth);
+            iRet = srcBuf.readUInt32(ref dwBossHealth);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossAttack);
+            iRet = srcBuf.readUInt32(ref dwBossAttack);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            iRet = destBuf.readUInt32(ref dwBossDefense);
+            iRet = srcBuf.readUInt32(ref dwBossDefense);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -344,46 +344,46 @@ namespace star_def
         /// Builds a fresh text buffer each call and returns whatever text was produced, even when
         /// an error stops it partway.
         /// </summary>
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int visualSize, char sep)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrVisualBuf visBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, visualSize, sep);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, indent, sep);
             visualBuff = visBuf.getVisualBuf();
             return iRet;
         }
-        //pack message to visualized format  visualBuf visualSize(reserve a place for last '\0')
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int visualSize, char sep)
+        //pack message to visualized format  visualBuf indent(reserve a place for last '\0')
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
     
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossID]", "{0:d}", dwBossID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossID]", "{0:d}", dwBossID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
             // printString is given the whole 256-byte array; text after the first zero is expected
             // to be ignored by the printer.
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printString(ref visualBuf, visualSize, sep, "[szBossPrefab]", szBossPrefab);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printString(ref visualBuf, indent, sep, "[szBossPrefab]", szBossPrefab);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBeginQteTeamID]", "{0:d}", dwBeginQteTeamID);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBeginQteTeamID]", "{0:d}", dwBeginQteTeamID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossHealth]", "{0:d}", dwBossHealth);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossHealth]", "{0:d}", dwBossHealth);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossAttack]", "{0:d}", dwBossAttack);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossAttack]", "{0:d}", dwBossAttack);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[dwBossDefense]", "{0:d}", dwBossDefense);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[dwBossDefense]", "{0:d}", dwBossDefense);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;

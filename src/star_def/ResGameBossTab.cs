@@ -16,8 +16,8 @@ namespace star_def
         }
 
         //The definition of macros
-        public static readonly uint DR_VERSION_MIN = (uint)(1);
-        public static readonly uint DR_VERSION = (uint)(1);
+        public static readonly uint BASEVERSION = (uint)(1);
+        public static readonly uint CURRVERSION = (uint)(1);
 
 
         //construct a message
@@ -60,11 +60,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -117,11 +117,11 @@ namespace star_def
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
@@ -168,23 +168,23 @@ namespace star_def
             return iRet;
         }
         //load message(struct error is packed as passbin using dr_pack()) from readbuf and convert them to host-order.
-        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf destBuf, uint cutVer)
+        public tsf4g_tdr_csharp.TdrError.ErrorType load(ref tsf4g_tdr_csharp.TdrReadBuf srcBuf, uint cutVer)
         {
-            destBuf.disableEndian();
+            srcBuf.disableEndian();
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 
-            if ((cutVer == 0) || (DR_VERSION < cutVer))
+            if ((cutVer == 0) || (CURRVERSION < cutVer))
             {
-                cutVer = DR_VERSION;
+                cutVer = CURRVERSION;
             }
-            if (DR_VERSION_MIN > cutVer)
+            if (BASEVERSION > cutVer)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
             // In the load layout the count is stored but not range-checked, and it does not limit
             // how many entries follow.
-            iRet = destBuf.readInt32(ref iTotal);
+            iRet = srcBuf.readInt32(ref iTotal);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -194,7 +194,7 @@ namespace star_def
 	        // read.
 	        for (int i1 = 0; i1<1000; ++i1)
 	        {
-	            iRet = astGameBoss[i1].load (ref destBuf, cutVer );
+	            iRet = astGameBoss[i1].load (ref srcBuf, cutVer );
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {
 	                return iRet;
@@ -204,21 +204,21 @@ namespace star_def
             return iRet;
         }
 
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int visualSize, char sep)
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref string visualBuff, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrVisualBuf visBuf = new tsf4g_tdr_csharp.TdrVisualBuf();
-            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, visualSize, sep);
+            tsf4g_tdr_csharp.TdrError.ErrorType iRet = visualize(ref visBuf, indent, sep);
             visualBuff = visBuf.getVisualBuf();
             return iRet;
         }
-        //pack message to visualized format  visualBuf visualSize(reserve a place for last '\0')
-        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int visualSize, char sep)
+        //pack message to visualized format  visualBuf indent(reserve a place for last '\0')
+        public tsf4g_tdr_csharp.TdrError.ErrorType visualize(ref tsf4g_tdr_csharp.TdrVisualBuf visualBuf, int indent, char sep)
         {
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
     
             // The count is printed before it is validated, so an out-of-range iTotal still appears
             // in the output before the error.
-            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[iTotal]", "{0:d}", iTotal);
+            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[iTotal]", "{0:d}", iTotal);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -240,20 +240,20 @@ namespace star_def
                     continue;
                 }
 	            // Prints the entry index as a header line before the entry's own fields.
-	            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, visualSize, sep, "[astGameBoss]", i1, true);
+	            iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref visualBuf, indent, sep, "[astGameBoss]", i1, true);
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {
 	                return iRet;
 	            }
-	            // A negative visualSize is passed through unchanged; otherwise each nested entry
+	            // A negative indent is passed through unchanged; otherwise each nested entry
 	            // gets one more than this table's value.
-	            if(0 > visualSize)
+	            if(0 > indent)
 	            {
-	                iRet = astGameBoss[i1].visualize (ref visualBuf, visualSize, sep);
+	                iRet = astGameBoss[i1].visualize (ref visualBuf, indent, sep);
 	            }
 	            else
 	            {
-	                iRet = astGameBoss[i1].visualize (ref visualBuf, visualSize + 1, sep);
+	                iRet = astGameBoss[i1].visualize (ref visualBuf, indent + 1, sep);
 	            }
 	            if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR !=  iRet)
 	            {
