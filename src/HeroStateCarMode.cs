@@ -24,7 +24,7 @@ public class HeroStateCarMode : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -45,7 +45,7 @@ public class HeroStateCarMode : IEventListener, IState
     {
         CheckLine();
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         GameObject obj = ComUtil.LoadInstance<GameObject>( "Effects/smoke01" );
         ComUtil.AddGameObjectTo(obj.transform, hero.transform);
 
@@ -68,7 +68,7 @@ public class HeroStateCarMode : IEventListener, IState
 
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         // The lane is picked again on exit, so the next state starts from the lane the hero is
         // nearest to.
@@ -81,7 +81,7 @@ public class HeroStateCarMode : IEventListener, IState
 
     public void OnUpdate()
     {
-        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), 28 );
+        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch );
     }
 
     public void OnFixedUpdate()

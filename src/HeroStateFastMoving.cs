@@ -23,7 +23,7 @@ public class HeroStateFastMoving : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -40,7 +40,7 @@ public class HeroStateFastMoving : IEventListener, IState
     {
         Log.LogPrint( "HeroStateRunning.OnEnter: from " + _fromState );
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
 
         hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
         hero.anictrl.Fly();
@@ -50,14 +50,14 @@ public class HeroStateFastMoving : IEventListener, IState
     {
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         hero.anictrl.Run();
     }
 
     public void OnUpdate()
     {
-        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), 28);
+        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch);
     }
 
     public void OnFixedUpdate()

@@ -36,7 +36,7 @@ public class HeroStateFlyRouting : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateFlyRouting.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -71,7 +71,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
         CalculateRouteEndInfo();
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
     }
 
     public void OnLeave( IState _toState, object param1, object param2 )
@@ -85,7 +85,7 @@ public class HeroStateFlyRouting : IEventListener, IState
 
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         CheckLine();
     }

@@ -24,7 +24,7 @@ public class HeroStateFlyRuning : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -41,7 +41,7 @@ public class HeroStateFlyRuning : IEventListener, IState
     {
         CheckLine();
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
 
         hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
         hero.anictrl.Fly();
@@ -55,7 +55,7 @@ public class HeroStateFlyRuning : IEventListener, IState
     {
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         hero.anictrl.Run();
         BlockCtrl.instance.HideFlyItem();
@@ -66,7 +66,7 @@ public class HeroStateFlyRuning : IEventListener, IState
 
     public void OnUpdate()
     {
-        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), 28);
+        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch);
     }
 
     public void OnFixedUpdate()

@@ -23,7 +23,7 @@ public class HeroStateLeftRun : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -42,7 +42,7 @@ public class HeroStateLeftRun : IEventListener, IState
 
         Log.LogPrint( "HeroStateRunning.OnEnter: from " + _fromState );
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
 
         hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
 
@@ -52,14 +52,14 @@ public class HeroStateLeftRun : IEventListener, IState
     {
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
 
         }
     }
 
     public void OnUpdate()
     {
-        hero.HandleInputForLeftRun( InputCtrl.GetCurrentInput(), 28);
+        hero.HandleInputForLeftRun( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch);
     }
 
     public void OnFixedUpdate()
