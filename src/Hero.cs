@@ -73,7 +73,7 @@ public class Hero : JRActor, IEventListener
 	Vector3 tempVector = Vector3.zero;
 	Quaternion tempRotation = Quaternion.identity;
 	RaycastHit hitInfo = new RaycastHit ();
-	Ray checkGround_Ray = new Ray (Vector3.zero, -MathUtilLite.zeroPoint5PeakArrow);
+	Ray checkGround_Ray = new Ray (Vector3.zero, -MathUtilLite.Up);
 	#endregion
 
 	#region state variable
@@ -82,7 +82,7 @@ public class Hero : JRActor, IEventListener
 	public Lane curLane = Lane.middleMain;
 	private Vector3 moveCurDir = MathUtilLite.defaultForward;
 	public Vector3 fallSpeed = Vector3.zero;
-	private Vector3 moveCurUp = MathUtilLite.zeroPoint5PeakArrow;		
+	private Vector3 moveCurUp = MathUtilLite.Up;		
 	public Vector3 pickUpDoorMovePos = Vector3.zero;
 	public Vector3 pickUpDoorWorldPos = Vector3.zero;
 	public Vector3 lastMoveDir = Vector3.zero;
@@ -213,7 +213,7 @@ public class Hero : JRActor, IEventListener
 		CachedTransform.position = GameInfoData.instance.StartGameOffset;
 		moveCurDir = MathUtilLite.defaultForward;
 		LastMoveDir = moveCurDir;
-		moveCurUp = MathUtilLite.zeroPoint5PeakArrow;
+		moveCurUp = MathUtilLite.Up;
 		curLane = Lane.middleMain;
 		pickUpDoorMovePos = BlockCtrl.instance.blockCur.transform.position;
 		pickUpDoorWorldPos =CachedTransform.position;
@@ -480,7 +480,7 @@ public class Hero : JRActor, IEventListener
 	{
 		Vector3 clearYDir = MoveCurDir;
 		clearYDir.y = 0;
-		CachedTransform.localRotation = Quaternion.LookRotation (clearYDir.normalized,MathUtilLite.zeroPoint5PeakArrow);
+		CachedTransform.localRotation = Quaternion.LookRotation (clearYDir.normalized,MathUtilLite.Up);
 	}
 
 	/// <summary>
@@ -503,13 +503,13 @@ public class Hero : JRActor, IEventListener
 	{
 		if ((hit.collider.gameObject.layer == TagLayerDef.groundLayer 
 			|| hit.collider.gameObject.layer == TagLayerDef.actorGroundLayer) 
-			&& Vector3.Dot (hit.normal, MathUtilLite.zeroPoint5PeakArrow) > MathUtilLite.FloatEpsilon)
+			&& Vector3.Dot (hit.normal, MathUtilLite.Up) > MathUtilLite.FloatEpsilon)
 		{
 		}
 		else
 		{
 			Log.LogError("Hero.OnControllerColliderHit: must be sth wrong!");
-			moveCurUp = MathUtilLite.zeroPoint5PeakArrow;//default
+			moveCurUp = MathUtilLite.Up;//default
 		}
 		
         onGround = true;
@@ -601,12 +601,12 @@ public class Hero : JRActor, IEventListener
 			{
 				centerXYAxisDir.Normalize();
 			}
-			centerXYAxisLight = Vector3.Cross(centerXYAxisDir,MathUtilLite.zeroPoint5PeakArrow);
+			centerXYAxisLight = Vector3.Cross(centerXYAxisDir,MathUtilLite.Up);
 			if(!MathUtilLite.IsEqualFloat(centerXYAxisLight.sqrMagnitude,1))
 			{
 				centerXYAxisLight.Normalize();
 			}
-			centerXYAxisLeft = Vector3.Cross(MathUtilLite.zeroPoint5PeakArrow,centerXYAxisDir);
+			centerXYAxisLeft = Vector3.Cross(MathUtilLite.Up,centerXYAxisDir);
 			if(!MathUtilLite.IsEqualFloat(centerXYAxisLeft.sqrMagnitude,1))
 			{
 				centerXYAxisLeft.Normalize();
@@ -674,7 +674,7 @@ public class Hero : JRActor, IEventListener
 		{
 			if (IsOnGround) {
 				Vector3 heroPos = CachedTransform.position;
-				if (Vector3.Dot (hitInfo.normal, MathUtilLite.zeroPoint5PeakArrow) > MathUtilLite.FloatEpsilon) {
+				if (Vector3.Dot (hitInfo.normal, MathUtilLite.Up) > MathUtilLite.FloatEpsilon) {
 					Vector3 hitInfoRestPos = new Vector3 (hitInfo.point.x, hitInfo.point.y + GameInfoData.instance.flyingDistanceKeepFromGround, hitInfo.point.z);
 					jumpMotion = Vector3.Lerp (Vector3.zero, hitInfoRestPos - heroPos, 2.0f * dt);	
 
@@ -688,7 +688,7 @@ public class Hero : JRActor, IEventListener
 					// On flat ground the up vector snaps straight to the normal; on a slope it
 					// turns partly toward it each step.
 					Quaternion rotation =
-						(hitInfo.normal == MathUtilLite.zeroPoint5PeakArrow)
+						(hitInfo.normal == MathUtilLite.Up)
 						? r
 						: Quaternion.Lerp(
 							Quaternion.identity, 
@@ -704,7 +704,7 @@ public class Hero : JRActor, IEventListener
 				else
 				{
 					Log.LogError("Hero.MoveHeroFlyByController: must be sth wrong!");
-					moveCurUp = MathUtilLite.zeroPoint5PeakArrow;//default
+					moveCurUp = MathUtilLite.Up;//default
 				}
 
 			}
@@ -854,7 +854,7 @@ public class Hero : JRActor, IEventListener
 			if (IsJustOnGround) {
 				GameLogic.Instance.QueueEventNow (EGameEvent.sound2DJump, null, null);
 				anictrl.Jump ();
-				fallSpeed += MathUtilLite.zeroPoint5PeakArrow*(GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
+				fallSpeed += MathUtilLite.Up*(GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
 			} else {
 				Log.LogError ("shit!");
 			}
@@ -863,7 +863,7 @@ public class Hero : JRActor, IEventListener
 			// Swiping down in the air adds the down adjustment to the fall velocity before the
 			// slide starts.
 			if (!IsJustOnGround) {
-				fallSpeed += MathUtilLite.zeroPoint5PeakArrow * GameInfoData.instance.jumpSpeedDownAdjust;
+				fallSpeed += MathUtilLite.Up * GameInfoData.instance.jumpSpeedDownAdjust;
 			}
 			GameLogic.Instance.QueueEventNow (EGameEvent.sound2DSlid, null, null);
 			anictrl.Slide ();
@@ -922,14 +922,14 @@ public class Hero : JRActor, IEventListener
 		case InputCtrl.InputType.swipeUp:
 			if (IsJustOnGround) {
 				anictrl.Jump ();
-				fallSpeed += MathUtilLite.zeroPoint5PeakArrow * (GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
+				fallSpeed += MathUtilLite.Up * (GameInfoData.instance.jumpSpeedUpInit + GameInfoData.instance.jumpSpeedUpDeltaAdjust);
 			} else {
 				Log.LogError ("shit!");
 			}
 			break;
 		case InputCtrl.InputType.swipeDown:
 			if (!IsJustOnGround) {
-				fallSpeed += MathUtilLite.zeroPoint5PeakArrow * GameInfoData.instance.jumpSpeedDownAdjust;
+				fallSpeed += MathUtilLite.Up * GameInfoData.instance.jumpSpeedDownAdjust;
 			}
 
 			Debug.Log( "InputCtrl.InputType.swipeDown:");

@@ -6,7 +6,6 @@ using UnityEngine;
 public class MathUtilLite
 {
 	/// <summary>Straight up, exactly (0, 1, 0): ground normals are compared to it with ==.</summary>
-	public static readonly Vector3 zeroPoint5PeakArrow = new Vector3(0, 1, 0);
 	public static readonly Vector3 Up = new Vector3(0, 1, 0);
 	public static readonly Vector3 UpDir = new Vector3(0, 1, 0);
 	public static readonly Vector3 defaultForward = new Vector3(0, 0, 1);
