@@ -62,7 +62,7 @@ public class Hero : JRActor, IEventListener
 	
 	#region static flag variable
 	private uint  m_lastTimePredicted;
-	private bool  onGround;
+	private bool  hadControllerHit;
 	#endregion
 	
 	#region component
@@ -90,7 +90,7 @@ public class Hero : JRActor, IEventListener
 	
 	#region slide up state variable	
 	private Vector3 centerXYAxisDir = Vector3.zero;
-	private Vector3 centerXYAxisLight = Vector3.zero;
+	private Vector3 centerXYAxisRight = Vector3.zero;
 	private Vector3 centerXYAxisLeft = Vector3.zero;
 	#endregion
 
@@ -397,12 +397,12 @@ public class Hero : JRActor, IEventListener
 		if(raycastHits.Length > 0)
 		{
 			isOnGround = true;
-			// onGround is set by OnControllerColliderHit and consumed here, so a contact counts as
+			// hadControllerHit is set by OnControllerColliderHit and consumed here, so a contact counts as
 			// just-landed for a single check.
-			if(onGround) 
+			if(hadControllerHit) 
 			{
 				isJustOnGround = true;
-				onGround = false;
+				hadControllerHit = false;
 			}
 			else
 		{
@@ -496,7 +496,7 @@ public class Hero : JRActor, IEventListener
 	}
 	
 	/// <summary>
-	/// Any controller hit sets onGround; a hit that is not an upward-facing ground or can-jump
+	/// Any controller hit sets hadControllerHit; a hit that is not an upward-facing ground or can-jump
 	/// surface also resets the up vector to the default.
 	/// </summary>
 	void OnControllerColliderHit (ControllerColliderHit hit)
@@ -512,7 +512,7 @@ public class Hero : JRActor, IEventListener
 			moveCurUp = MathUtilLite.Up;//default
 		}
 		
-        onGround = true;
+        hadControllerHit = true;
     }
 
 	/// <summary>
@@ -554,9 +554,9 @@ public class Hero : JRActor, IEventListener
 	}
 	
 	/// <summary>
-	/// Named after the world position but reads and writes the separate normalized direction field.
+	/// The door's direction; the setter stores it normalized.
 	/// </summary>
-	public Vector3 PickUpDoorWorldPos {
+	public Vector3 PickUpDoorDir {
 		get {
 			return pickUpDoorDir;
 		}
@@ -601,10 +601,10 @@ public class Hero : JRActor, IEventListener
 			{
 				centerXYAxisDir.Normalize();
 			}
-			centerXYAxisLight = Vector3.Cross(centerXYAxisDir,MathUtilLite.Up);
-			if(!MathUtilLite.IsEqualFloat(centerXYAxisLight.sqrMagnitude,1))
+			centerXYAxisRight = Vector3.Cross(centerXYAxisDir,MathUtilLite.Up);
+			if(!MathUtilLite.IsEqualFloat(centerXYAxisRight.sqrMagnitude,1))
 			{
-				centerXYAxisLight.Normalize();
+				centerXYAxisRight.Normalize();
 			}
 			centerXYAxisLeft = Vector3.Cross(MathUtilLite.Up,centerXYAxisDir);
 			if(!MathUtilLite.IsEqualFloat(centerXYAxisLeft.sqrMagnitude,1))
@@ -614,9 +614,9 @@ public class Hero : JRActor, IEventListener
 		}
 	}
 	
-	public Vector3 CenterXYAxisLight {
+	public Vector3 CenterXYAxisRight {
 		get {
-			return centerXYAxisLight;
+			return centerXYAxisRight;
 		}
 	}
 	
