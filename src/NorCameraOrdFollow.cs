@@ -75,7 +75,7 @@ public class NorCameraOrdFollow : IState
     }
 
     /// <summary>
-    /// Camera logic for the LeftMainRun state. The position goal is built from the road center, a
+    /// Camera logic for the LeftRun state. The position goal is built from the road center, a
     /// flattened look direction and the param offsets.
     /// </summary>
     private void HandleLeftRunMode(float delta, NormalParam nParam)
@@ -327,43 +327,43 @@ public class NorCameraOrdFollow : IState
         if (cam.hero.GetCurState() != null)
         {
             var curHeroStateID = cam.hero.GetCurState().GetStateID();
-            // Jump, Dizzy and Down share the normal settings, so these states do not move the
+            // Running, Routing and Start share the normal settings, so these states do not move the
             // camera framing.
-            if (curHeroStateID == (int)StateId.Jump ||
-                curHeroStateID == (int)StateId.Dizzy ||
-                curHeroStateID == (int)StateId.Down)
+            if (curHeroStateID == (int)StateId.Running ||
+                curHeroStateID == (int)StateId.Routing ||
+                curHeroStateID == (int)StateId.Start)
             {
                 cam.nowParam.LerpTo(cam.normalParam, delta);
                 HandleGround(delta, cam.nowParam);
             }   
-            else if (curHeroStateID == (int)StateId.Slide)
+            else if (curHeroStateID == (int)StateId.Shooting)
             {
                 cam.nowParam.LerpTo(cam.slideParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.Fly ||
-                curHeroStateID == (int)StateId.FlyForward)
+            else if (curHeroStateID == (int)StateId.FlyRunning ||
+                curHeroStateID == (int)StateId.FlyRouting)
             {
                 cam.nowParam.LerpTo(cam.flyParam, delta);
                 HandleFly(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.HighFly   
+            else if (curHeroStateID == (int)StateId.NoGravityRouting   
                 && cam.nowParam != cam.mainRunParam)
             {
                 cam.nowParam.LerpTo(cam.highFlyParam, delta);
                 HandleFly(delta, cam.nowParam);
             }
-            else if(curHeroStateID == (int)StateId.Shield)
+            else if(curHeroStateID == (int)StateId.CarMode)
             {
                 cam.nowParam.LerpTo(cam.shieldParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if(curHeroStateID == (int)StateId.Magnet)
+            else if(curHeroStateID == (int)StateId.FastMoving)
             {
                 cam.nowParam.LerpTo(cam.highGroundParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.LeftMainRun)
+            else if (curHeroStateID == (int)StateId.LeftRun)
             {
                 cam.nowParam.LerpTo(cam.mainRunParam, delta);
                 HandleLeftRunMode(delta, cam.nowParam);
