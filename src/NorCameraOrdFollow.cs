@@ -108,32 +108,32 @@ public class NorCameraOrdFollow : IState
         var heroPos2roadDisDotSign = Mathf.Sign(heroPos2roadDisDot);
 
         var LookPosOffset = heroRotLook * nParam.norStdPosFromHeroOffset.z;
-        var LPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
-        var UPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.x;
+        var upPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
+        var upPosOffsetFromX = heroUpDir * nParam.norStdPosFromHeroOffset.x;
         var norStdCamPos =
               heroCenterPos
             + LookPosOffset
-            + LPosOffset
-            + UPosOffset;
+            + upPosOffset
+            + upPosOffsetFromX;
 
         var C2NPos = norStdCamPos - camPos;
         // The gap is split into forward, side and up parts so each axis can ease at its own rate.
-        var NC2P0 = Vector3.Dot(C2NPos, heroRotLook);
-        var NC2P1 = Vector3.Dot(C2NPos, heroPos2road);
-        var NC2P2 = Vector3.Dot(C2NPos, heroUpDir);
+        var forwardGap = Vector3.Dot(C2NPos, heroRotLook);
+        var sideGap = Vector3.Dot(C2NPos, heroPos2road);
+        var upGap = Vector3.Dot(C2NPos, heroUpDir);
 
         // Lerp from zero by t moves a fraction t of the gap. For example, a ratio of 5 and a delta
         // of 0.02 moves 10% of the remaining distance this step. A t of 1 or more snaps to the
         // goal.
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P0 * heroRotLook, nParam.posFAdjRatio * delta);
+            Vector3.Lerp(Vector3.zero, forwardGap * heroRotLook, nParam.posFAdjRatio * delta);
 
 
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P1 * heroPos2road, nParam.posLAdjRatio * delta);
+            Vector3.Lerp(Vector3.zero, sideGap * heroPos2road, nParam.posLAdjRatio * delta);
 
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
+            Vector3.Lerp(Vector3.zero, upGap * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
 
         cam.CachedTransform.position = camPos;
@@ -190,17 +190,17 @@ public class NorCameraOrdFollow : IState
         var heroPos2roadDisDotSign = Mathf.Sign(heroPos2roadDisDot);
 
         var LookPosOffset = heroRotLook * nParam.norStdPosFromHeroOffset.z;
-        var LPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
+        var upPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
 
         // The sideways position offset is clamped separately from the look offset. This lets the
         // camera lag the hero laterally less than the aim point does.
         var heroDisAbs = heroPos2roadDisDotSign *
             (heroPos2roadDisDotAbs > nParam.posLOffLimitRoadCenter ? nParam.posLOffLimitRoadCenter : heroPos2roadDisDotAbs);
         
-        var UPosOffset = heroDisAbs * heroPos2road;
+        var sidePosOffset = heroDisAbs * heroPos2road;
 
         var norStdCamPos =
-              heroCenterPos + LookPosOffset + LPosOffset + UPosOffset;
+              heroCenterPos + LookPosOffset + upPosOffset + sidePosOffset;
 
         // The height cap is measured from the road center height, not the hero's, so a jump does
         // not lift the goal above posUOffLimitRoad.
@@ -209,18 +209,18 @@ public class NorCameraOrdFollow : IState
 
 
         var C2NPos = norStdCamPos - camPos;
-        var NC2P0 = Vector3.Dot(C2NPos, heroRotLook);
-        var NC2P1 = Vector3.Dot(C2NPos, heroPos2road);
-        var NC2P2 = Vector3.Dot(C2NPos, heroUpDir);
+        var forwardGap = Vector3.Dot(C2NPos, heroRotLook);
+        var sideGap = Vector3.Dot(C2NPos, heroPos2road);
+        var upGap = Vector3.Dot(C2NPos, heroUpDir);
 
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P0 * heroRotLook, nParam.posFAdjRatio * delta);
+            Vector3.Lerp(Vector3.zero, forwardGap * heroRotLook, nParam.posFAdjRatio * delta);
 
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P1 * heroPos2road, nParam.posLAdjRatio * delta);
+            Vector3.Lerp(Vector3.zero, sideGap * heroPos2road, nParam.posLAdjRatio * delta);
 
         camPos +=
-            Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
+            Vector3.Lerp(Vector3.zero, upGap * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
         cam.CachedTransform.position = camPos;
 
@@ -274,27 +274,27 @@ public class NorCameraOrdFollow : IState
         var heroPos2roadDisDotSign = Mathf.Sign(heroPos2roadDisDot);
 
         var LookPosOffset = heroRotLook * nParam.norStdPosFromHeroOffset.z;
-        var LPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
+        var upPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
         var heroDisAbs = heroPos2roadDisDotSign *
                 (heroPos2roadDisDotAbs > nParam.posLOffLimitRoadCenter ? nParam.posLOffLimitRoadCenter : heroPos2roadDisDotAbs);
 
-        var UPosOffset = heroDisAbs * heroPos2road;
+        var sidePosOffset = heroDisAbs * heroPos2road;
         var norStdCamPos =
-              heroCenterPos + LookPosOffset + LPosOffset + UPosOffset;
+              heroCenterPos + LookPosOffset + upPosOffset + sidePosOffset;
 
         if (norStdCamPos.y > (heroCenterPos.y + nParam.posUOffLimitRoad))
             norStdCamPos.y = heroCenterPos.y + nParam.posUOffLimitRoad;
 
         var C2NPos = norStdCamPos - camPos;
-        var NC2P0 = Vector3.Dot(C2NPos, heroRotLook);
-        var NC2P1 = Vector3.Dot(C2NPos, heroPos2road);
-        var NC2P2 = Vector3.Dot(C2NPos, heroUpDir);
+        var forwardGap = Vector3.Dot(C2NPos, heroRotLook);
+        var sideGap = Vector3.Dot(C2NPos, heroPos2road);
+        var upGap = Vector3.Dot(C2NPos, heroUpDir);
         
-        camPos += Vector3.Lerp(Vector3.zero, NC2P0 * heroRotLook, nParam.posFAdjRatio * delta);
+        camPos += Vector3.Lerp(Vector3.zero, forwardGap * heroRotLook, nParam.posFAdjRatio * delta);
 
-        camPos += Vector3.Lerp(Vector3.zero, NC2P1 * heroPos2road, nParam.posLAdjRatio *  delta);
+        camPos += Vector3.Lerp(Vector3.zero, sideGap * heroPos2road, nParam.posLAdjRatio *  delta);
 
-        camPos += Vector3.Lerp(Vector3.zero, NC2P2 * heroUpDir, nParam.posUAdjSpeedRatio * delta);
+        camPos += Vector3.Lerp(Vector3.zero, upGap * heroUpDir, nParam.posUAdjSpeedRatio * delta);
 
         cam.CachedTransform.position = camPos;
 
