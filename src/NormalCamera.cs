@@ -64,8 +64,7 @@ public class NormalCamera : JRActor, IEventListener
 
     public bool HandleEvent(uint ID, object oParam, object iParam)
     {
-        uint eventID = (uint)ID;
-        switch (eventID)
+        switch (ID)
         {
 
             default:
