@@ -129,15 +129,15 @@ public class HeroStateCarMode : IEventListener, IState
         speedUseForLane *= Mathf.Abs( Input.acceleration.x );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         hero.MoveHeroCarModeByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // When the duration runs out, the hero is snapped to the nearest lane.
-        if ( GameInfoData.instance.DecHeroCarDuration( curSpeed ) )
+        if ( GameInfoData.instance.DecHeroCarDuration( timeForward ) )
         {
             CheckLine();
         }

@@ -100,17 +100,17 @@ public class HeroStateFastMoving : IEventListener, IState
         float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // The factor 3 sets the dash pace; with a run speed of 10 and a step of 0.02 the hero
         // moves 0.6 per step.
-        Vector3 vDisplacementUse = 3 * hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = 3 * hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         hero.MoveHeroFastMovingByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // The dash duration only counts down here; leaving the state is handled elsewhere.
-        GameInfoData.instance.DecHeroFastMoveDuration(curSpeed);
+        GameInfoData.instance.DecHeroFastMoveDuration(timeForward);
     }
 
 }

@@ -108,22 +108,22 @@ public class HeroStateFlyRouting : IEventListener, IState
     void HandleMovements( float _deltaTime )
     {
         // no scale for hero itself
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
 
-        float nDisplacementGrade = curSpeed * GameInfoData.instance.RunSpeed;
+        float displacementDelta = timeForward * GameInfoData.instance.RunSpeed;
 
         // This is the progress at the start of the step, taken before distance is added. It is
         // used to work out how far the hero moves along the curve this frame.
-        float prevDisplacement = (curDistance) * (destRouteEnterDoor.InvRouteLength);
+        float prevProgress = (curDistance) * (destRouteEnterDoor.InvRouteLength);
 
-        curDistance += nDisplacementGrade;
+        curDistance += displacementDelta;
         // Distance is capped at the route length, so progress never goes beyond 1.
         if ( curDistance > destRouteEnterDoor.RouteLength )
             curDistance = destRouteEnterDoor.RouteLength;
 
         curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
-        CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        CalCurDirAndPos( prevProgress, curProgress, _deltaTime );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // The state switches only after the final position on the curve has been applied.
         if ( curDistance >= destRouteEnterDoor.RouteLength )
@@ -132,29 +132,29 @@ public class HeroStateFlyRouting : IEventListener, IState
         }
     }
 
-    private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
+    private void CalCurDirAndPos( float prevProgress, float progress, float _deltaTime )
     {
-        curDisplacement = Mathf.Clamp01( curDisplacement );
-        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevFrameDisplacement );
-        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement );
+        progress = Mathf.Clamp01( progress );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevProgress );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, progress );
 
         // if offset is not too small
-        if ( curDisplacement > 0.001f )
+        if ( progress > 0.001f )
         {
-            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement - 0.001f );
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, progress - 0.001f );
             hero.MoveCurDir = curPos - lastPos;
             hero.LastMoveDir = hero.MoveCurDir;
         }
 
         Vector3 deltaPosCur = curPos - prevPos;
-        float curSpeed = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        curSpeed *= Mathf.Abs( Input.acceleration.x );
+        float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        speedUseForLane *= Mathf.Abs( Input.acceleration.x );
         Vector3 vHeroCurPos = hero.transform.position;
         Vector3 vTargetPos = hero.LaneTargetPos;
         // The lateral target keeps the hero's own height, so lane steering never moves it up or
         // down; height comes only from the curve.
         vTargetPos.y = vHeroCurPos.y;
-        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, curSpeed) - vHeroCurPos;
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, speedUseForLane) - vHeroCurPos;
 
         // The hero moves by the change along the curve plus the lane correction, not to an
         // absolute position, so any lateral offset carries over from frame to frame.

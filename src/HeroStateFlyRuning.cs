@@ -106,12 +106,12 @@ public class HeroStateFlyRuning : IEventListener, IState
         float speedUseForLane = GameInfoData.instance.FlyLaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         hero.MoveHeroFlyByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         GameInfoData.instance.DecHeroFlyDuration( _deltaTime );
     }

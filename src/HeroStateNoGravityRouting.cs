@@ -107,9 +107,9 @@ public class HeroStateNoGravityRouting : IEventListener, IState
     void HandleMovements( float _deltaTime )
     {
         // no scale for hero itself
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
 
-        float prevDisplacement = (curDistance) * (destRouteEnterDoor.InvRouteLength);
+        float prevProgress = (curDistance) * (destRouteEnterDoor.InvRouteLength);
 
         // Going up slows the jump and going down speeds it up. As an example, a start speed of 20
         // with a heading whose up component is 0.5 drops to 19.5 after one step.
@@ -120,15 +120,15 @@ public class HeroStateNoGravityRouting : IEventListener, IState
         if ( routeSpeed < destRouteEnterDoor.fVelocityPlus )
             routeSpeed = destRouteEnterDoor.fVelocityPlus;
 
-        float displacementDelta = curSpeed * routeSpeed;
+        float displacementDelta = timeForward * routeSpeed;
 
         curDistance += displacementDelta;
         if ( curDistance > destRouteEnterDoor.RouteLength )
             curDistance = destRouteEnterDoor.RouteLength;
 
         curProgress = curDistance * destRouteEnterDoor.InvRouteLength;
-        CalCurDirAndPos( prevDisplacement, curProgress, _deltaTime );
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        CalCurDirAndPos( prevProgress, curProgress, _deltaTime );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // At the route end the hero returns to Running, not FlyRunning.
         if ( curDistance >= destRouteEnterDoor.RouteLength )
@@ -137,27 +137,27 @@ public class HeroStateNoGravityRouting : IEventListener, IState
         }
     }
 
-    private void CalCurDirAndPos( float prevFrameDisplacement, float curDisplacement, float _deltaTime )
+    private void CalCurDirAndPos( float prevProgress, float progress, float _deltaTime )
     {
-        curDisplacement = Mathf.Clamp01( curDisplacement );
-        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevFrameDisplacement );
-        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement );
+        progress = Mathf.Clamp01( progress );
+        prevPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, prevProgress );
+        curPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, progress );
 
         // if offset is not too small
-        if ( curDisplacement > 0.001f )
+        if ( progress > 0.001f )
         {
-            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, curDisplacement - 0.001f );
+            Vector3 lastPos = MathUtilLite.Interp( destRouteEnterDoor.routePointsArray, progress - 0.001f );
             hero.MoveCurDir = curPos - lastPos;
             hero.LastMoveDir = hero.MoveCurDir;
         }
 
         Vector3 deltaPosCur = curPos - prevPos;
         // This uses the normal lane-change speed with no tilt scaling, unlike FlyRouting.
-        float curSpeed = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 vHeroCurPos = hero.transform.position;
         Vector3 vTargetPos = hero.LaneTargetPos;
         vTargetPos.y = vHeroCurPos.y;
-        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, curSpeed) - vHeroCurPos;
+        Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed(vTargetPos, vHeroCurPos, 1.0f, speedUseForLane) - vHeroCurPos;
 
         hero.MoveHeroJumpByController(_deltaTime, laneAdjust + deltaPosCur );
 

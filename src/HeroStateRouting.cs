@@ -8,7 +8,7 @@ public class HeroStateRouting : IEventListener, IState
 {
     private Hero m_hero;
     public float m_distance;
-    private float m_routeDistance;
+    private float m_routeProgress;
     public RouteEnterDoor m_routeDoor;
     private Vector3 m_splineCurPos = Vector3.zero;
     private Vector3 m_splinePrePos = Vector3.zero;
@@ -64,7 +64,7 @@ public class HeroStateRouting : IEventListener, IState
             m_distance = (float)curParam;
         }
 
-        m_routeDistance = 0;
+        m_routeProgress = 0;
 
         // Route end position and direction are computed up front so OnLeave can hand them to the
         // running state.
@@ -107,7 +107,7 @@ public class HeroStateRouting : IEventListener, IState
 
         // Progress is a fraction scaled by the door's total distance; the previous position is
         // taken before advancing so the step offset can be found.
-        float routePreDistance = m_distance * m_routeDoor.InvRouteLength;
+        float prevProgress = m_distance * m_routeDoor.InvRouteLength;
 
         m_distance += newRouteDistanceBase;
         // Progress is capped at the door's maximum so the hero never runs past the route's end.
@@ -116,9 +116,9 @@ public class HeroStateRouting : IEventListener, IState
             m_distance = m_routeDoor.RouteLength;
         }
 
-        m_routeDistance = m_distance * m_routeDoor.InvRouteLength;
+        m_routeProgress = m_distance * m_routeDoor.InvRouteLength;
 
-        CalCurDirAndPos(routePreDistance, m_routeDistance, fDeltaTime);
+        CalCurDirAndPos(prevProgress, m_routeProgress, fDeltaTime);
 
         GameInfoData.instance.AccumRaceDistance(timeForward);
 
@@ -129,18 +129,18 @@ public class HeroStateRouting : IEventListener, IState
         }
     }
 
-    private void CalCurDirAndPos(float preRouteDistance, float routeDistance, float fSeconds)
+    private void CalCurDirAndPos(float prevProgress, float progress, float fSeconds)
     {
         // Spline sampling takes a 0 to 1 parameter, so the current distance is clamped.
-        routeDistance = Mathf.Clamp01(routeDistance);
-        m_splinePrePos = MathUtilLite.Interp(m_routeDoor.routePointsArray, preRouteDistance);
-        m_splineCurPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, routeDistance);
+        progress = Mathf.Clamp01(progress);
+        m_splinePrePos = MathUtilLite.Interp(m_routeDoor.routePointsArray, prevProgress);
+        m_splineCurPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, progress);
         // Direction is the chord over the last 0.001 of the route; near the start there is no
         // room, so the previous direction is kept.
-        if (routeDistance > 0.001f)
+        if (progress > 0.001f)
         {
-            Vector3 newPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, routeDistance - 0.001f);
-            m_hero.MoveCurDir = m_splineCurPos - newPos;
+            Vector3 lastPos = MathUtilLite.Interp(m_routeDoor.routePointsArray, progress - 0.001f);
+            m_hero.MoveCurDir = m_splineCurPos - lastPos;
             m_hero.LastMoveDir = m_hero.MoveCurDir;
         }
         Vector3 offset = m_splineCurPos - m_splinePrePos;
