@@ -145,17 +145,14 @@ public class GameCtrl : MonoBehaviour, IEventListener
     /// </summary>
     public void UpdateTimeScaleByRaceDistance()
     {
-        var zDelta = GameInfoData.instance.ZDelta;
         var raceProgress = GameInfoData.instance.RaceDistance;
 
         var deltaFromRace =
             runMaxDeltaTimeScale *
             Mathf.Min(1, raceProgress * invRunMaxDis);
         
-        var timeScale =  GameInfoData.instance.HeroFlyDur > 0 ? flyTimeScale:
+        TimeScale =  GameInfoData.instance.HeroFlyDur > 0 ? flyTimeScale:
             runBaseTimeScale + deltaFromRace;
-
-        TimeScale = timeScale;
     }
 
     public float FixByTimeScale(float delta)
@@ -187,7 +184,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         yield return null;
 
         hero = ActorUtil.CreateHero(curCharacter);
-        GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
+        ComUtil.LoadInstance<GameObject>("Effects/smoke02");
 
         yield return null;
 
@@ -213,7 +210,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         curCharacter = 1;
         hero = ActorUtil.CreateHero(curCharacter);
         hero.GameReset();
-        GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");        
+        ComUtil.LoadInstance<GameObject>("Effects/smoke02");        
 		mainCamera.getHero();
         Debug.Log(curCharacter);
     }
@@ -232,7 +229,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         }
         hero = ActorUtil.CreateHero(curCharacter);
         hero.GameReset();
-        GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
+        ComUtil.LoadInstance<GameObject>("Effects/smoke02");
 		
 		mainCamera.getHero();
         Debug.Log(curCharacter);
@@ -255,7 +252,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
         }
         hero = ActorUtil.CreateHero(curCharacter);
         hero.GameReset();
-        GameObject starMotionInstance = ComUtil.LoadInstance<GameObject>("Effects/smoke02");
+        ComUtil.LoadInstance<GameObject>("Effects/smoke02");
         mainCamera.getHero();
         Debug.Log(curCharacter);
 
@@ -335,10 +332,10 @@ public class GameCtrl : MonoBehaviour, IEventListener
         gameRest = true;
         
         GameProfiller.Instance.PauseGameTime(false);
-        var reliveBabys = BlockCtrl.instance.blockCur.GetRelivePos();
+        var relivePoints = BlockCtrl.instance.blockCur.GetRelivePos();
         // With no revive points in the current block, the run is fully reset and restarted
         // instead.
-        if (reliveBabys == null || reliveBabys.Length == 0)
+        if (relivePoints == null || relivePoints.Length == 0)
         {
             Log.LogPrint("GameCtrl::GameRelive->not found relive pos! block name=" + 
                 BlockCtrl.instance.blockCur.name);
@@ -364,13 +361,13 @@ public class GameCtrl : MonoBehaviour, IEventListener
         // hero's own position is kept.
         var minDis = float.MaxValue;
 
-        for (int i = 0, icnt = reliveBabys.Length; i < icnt; i++)
+        for (int i = 0, icnt = relivePoints.Length; i < icnt; i++)
         {
-            var curDis = MathUtilLite.DistancePow(heroPos, reliveBabys[i].CachedTransform.position);
+            var curDis = MathUtilLite.DistancePow(heroPos, relivePoints[i].CachedTransform.position);
             if(curDis<minDis)
             {
                 minDis = curDis;
-                reliveHeroPos = reliveBabys[i].CachedTransform.position;
+                reliveHeroPos = relivePoints[i].CachedTransform.position;
             }
             
         }
