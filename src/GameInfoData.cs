@@ -64,7 +64,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		if (LogicCore.IsExist) {
 			LogicCore.Instance.AttachDispatcherNow (this);
-			LogicCore.Instance.AttachListenerNow (this, (uint)GameEvent.STARTGAME);
+			LogicCore.Instance.AttachListenerNow (this, GameEvent.STARTGAME);
 		}
 		WapsUnitySDK.init ();
 		WapsUnitySDK.initUninstallAdAction ();
@@ -73,7 +73,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		if (LogicCore.IsExist) {
 			LogicCore.Instance.DetachDispatcherNow (this);
-			LogicCore.Instance.DetachListenerNow (this, (uint)GameEvent.STARTGAME);
+			LogicCore.Instance.DetachListenerNow (this, GameEvent.STARTGAME);
 		}
 	}
 	public bool HandleEvent(uint eventID, System.Object o1, System.Object o2)
@@ -95,10 +95,10 @@ public class GameInfoData : EventDispatcher, IEventListener
 		// revive or the reset starts it again.
 		gameDataManager.gameData.money += (int)m_GainCoin;//add coin number
 		
-		QueueEventNow(	(uint)GameEvent.GAIN_COIN, m_GainCoin );
+		QueueEventNow(	GameEvent.GAIN_COIN, m_GainCoin );
 		
 		CoinTotal = gameDataManager.gameData.money;
-		QueueEventNow((uint)GameEvent.COINTOTAL, CoinTotal);
+		QueueEventNow(GameEvent.COINTOTAL, CoinTotal);
 		
 		gameDataManager.Save ();
 	}
@@ -114,7 +114,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		}		
 		TotalScore = gameDataManager.gameData.DistanceTotal;
 		UnityEngine.Debug.Log (gameDataManager.gameData.DistanceTotal);
-		QueueEventNow((uint)GameEvent.TOTALANDSCORE, gameDataManager.gameData.DistanceTotal);
+		QueueEventNow(GameEvent.TOTALANDSCORE, gameDataManager.gameData.DistanceTotal);
 		
 		gameDataManager.Save();
 		
@@ -149,7 +149,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		gameRest = true;
 		
-		QueueEventNow((uint)GameEvent.GAME_PAUSE, gameRest);
+		QueueEventNow(GameEvent.GAME_PAUSE, gameRest);
 	}
 	/// <summary>
 	/// Resuming goes through a 3-second countdown. With byTrigger false, or if the panel is not a
@@ -170,7 +170,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 	{
 		gameRest = false;
 		
-		QueueEventNow((uint)GameEvent.GAME_PAUSE, gameRest);
+		QueueEventNow(GameEvent.GAME_PAUSE, gameRest);
 		
 		// GameCtrl keeps its own pause flag, so both must be cleared.
 		GameCtrl.Instance.gameRest = false;
@@ -191,17 +191,17 @@ public class GameInfoData : EventDispatcher, IEventListener
 			{
 				m_GainCoin = uint.MaxValue;
 			}
-			QueueEventNow(	(uint)GameEvent.GAIN_COIN, m_GainCoin );
+			QueueEventNow(	GameEvent.GAIN_COIN, m_GainCoin );
 		}
 	}
 	public	void ResetCoinNum()
 	{
 		m_GainCoin = 0;
-		QueueEventNow(	(uint)GameEvent.GAIN_COIN, m_GainCoin );
+		QueueEventNow(	GameEvent.GAIN_COIN, m_GainCoin );
 	}
 	public void getUsedCoin(int usedcoin)
 	{
-		QueueEventNow(	(uint)GameEvent.UedCoin, (uint)usedcoin );	//gain used coin
+		QueueEventNow(	GameEvent.UedCoin, (uint)usedcoin );	//gain used coin
 	}
 	public byte	Region
 	{
@@ -260,7 +260,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		float scale	= GetResultScore();
 
 		// Sends the new result score together with the distance before this step.
-		QueueEventNow((uint)GameEvent.SCORE_UPDATE, scale, oldRaceDistance );
+		QueueEventNow(GameEvent.SCORE_UPDATE, scale, oldRaceDistance );
 
 		GameProfiller.OnAccumRaceDistance ();
 	}
@@ -317,7 +317,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		
 		WindowMgr.instance.Show ("item/PanelItemFly");
 		
-		QueueEventNow((uint)GameEvent.FLYUPDATE, HeroFlyDuration);
+		QueueEventNow(GameEvent.FLYUPDATE, HeroFlyDuration);
 	}
 	public	bool DecHeroFlyDuration( float fDecValue)
 	{
@@ -372,7 +372,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		
 		WindowMgr.instance.Show ("item/PanelItemJiuwei");
 		
-		QueueEventNow((uint)GameEvent.CARUPDATE, HeroCarDuration);
+		QueueEventNow(GameEvent.CARUPDATE, HeroCarDuration);
 
 	}
 	public	bool DecHeroCarDuration( float fDecValue)
@@ -453,7 +453,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		
 		WindowMgr.instance.Show ("item/PanelItemMagnet");
 		
-		QueueEventNow((uint)GameEvent.MAGNETUPDATE, HeroMagnetDuration);
+		QueueEventNow(GameEvent.MAGNETUPDATE, HeroMagnetDuration);
 
 	}
 	public  bool DecHeroMagnetDuration( float fDecValue )
@@ -511,7 +511,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		GameCtrl.Instance.hero.PlayBigJumpEffect();
 		WindowMgr.instance.Show ("item/PanelItemBigJump");
 		
-		QueueEventNow((uint)GameEvent.BIGJUMPUPDATE, HeroBigJumpDuration);
+		QueueEventNow(GameEvent.BIGJUMPUPDATE, HeroBigJumpDuration);
 	}
 	public  bool DecHeroBigJumpDuration(float fDecValue )
 	{ 
@@ -569,10 +569,10 @@ public class GameInfoData : EventDispatcher, IEventListener
 		
 		UnityEngine.Debug.Log (HeroDoubleScoreDuration);
 		AddPlayerFlag((uint)PlayerFlag.PFlag.DoubleScore);
-		QueueEventNow((uint)GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
+		QueueEventNow(GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
 		
 					
-		QueueEventNow((uint)GameEvent.DOUBLESCOREUPDATE, HeroDoubleScoreDuration);
+		QueueEventNow(GameEvent.DOUBLESCOREUPDATE, HeroDoubleScoreDuration);
 		WindowMgr.instance.Show ("item/PanelItemDoubleScore");
 	}
 	public	bool DecHeroDoubleScoreDuration(float fDecValue)
@@ -593,7 +593,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		if(PlayerFlag.instance.hasFlag ((uint)PlayerFlag.PFlag.DoubleScore))
 		{
 			DoubleScoreProportion /= 2;
-			QueueEventNow((uint)GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
+			QueueEventNow(GameEvent.DOUBLE_SCORE, DoubleScoreProportion);
 			// Cleared with the halving, so the timer's next step does not halve it again.
 			RemovePlayerFlag((uint)PlayerFlag.PFlag.DoubleScore);
 
@@ -636,7 +636,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		AddPlayerFlag((uint)PlayerFlag.PFlag.HuDun);
 		WindowMgr.instance.Show ("item/PanelItemHuDun");
 		
-		QueueEventNow((uint)GameEvent.HUDUNUPDATE, HeroHuDunDuration);
+		QueueEventNow(GameEvent.HUDUNUPDATE, HeroHuDunDuration);
 	}
 	public	bool DecHeroHuDunDuration(float fDecValue)
 	{ 
@@ -688,7 +688,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		}
 		UnityEngine.Debug.Log (heroCurHealth);
 		epReason = reason;
-		QueueEventNow((uint)GameEvent.HERO_BLOOD_CHG, heroCurHealth, (System.Object)reason );
+		QueueEventNow(GameEvent.HERO_BLOOD_CHG, heroCurHealth, reason );
 	}
 	public	void IncreaseHP(uint value, EIncreaseHPReason reason )
 	{
@@ -705,7 +705,7 @@ public class GameInfoData : EventDispatcher, IEventListener
 		{
 			heroCurHealth += value;
 		}
-		QueueEventNow((uint)GameEvent.HERO_BLOOD_GAIN, heroCurHealth, (System.Object)reason );
+		QueueEventNow(GameEvent.HERO_BLOOD_GAIN, heroCurHealth, reason );
 	}
 	/// <summary>
 	/// Health comes from the hero record, or is 3 if PlayerData.Start has not set a hero yet. Of
