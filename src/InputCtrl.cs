@@ -121,9 +121,9 @@ public class InputCtrl : MonoBehaviour {
 	void OnTap(TapGesture gs) {
 
 			// Taps in the middle band, from 30% to 60% of the width, leave curInput unchanged.
-			if (gs.Position.x < (float)Screen.width * 0.3f) 
+			if (gs.Position.x < Screen.width * 0.3f) 
 						curInput = InputType.tapLeft;
-						else if (gs.Position.x > (float)Screen.width * 0.6f) 
+						else if (gs.Position.x > Screen.width * 0.6f) 
 						curInput = InputType.tapRight;
 	}
 	
@@ -263,9 +263,9 @@ public class InputCtrl : MonoBehaviour {
 				// A release within 20 px of the press point is a tap; squared distance avoids the
 				// square root. Dragging 15 px is a tap, 25 px is not.
 				if(MathUtilLite.DistancePow(downPos, curPos) < 20 * 20) {
-					if ( downPos.x < (float)Screen.width * 0.3f) {
+					if ( downPos.x < Screen.width * 0.3f) {
 						move_direction = InputType.tapLeft;
-					} else if ( downPos.x > (float)Screen.width * 0.6f) {
+					} else if ( downPos.x > Screen.width * 0.6f) {
 						move_direction = InputType.tapRight;
 					} else {
 						move_direction = InputType.none;
@@ -288,7 +288,7 @@ public class InputCtrl : MonoBehaviour {
 	/// </summary>
 	static public InputType[] tblDir = {InputType.butomLeft, InputType.swipeDown, InputType.butomRight, InputType.swipeLeft, InputType.none, InputType.swipeRight, InputType.tapLeft, InputType.swipeUp, InputType.tapRight};
 	static Vector2 mousePressPos;
-	static Vector2 mouseReleasePos;
+	static Vector2 mouseCurPos;
 	static Vector2 comparePos;
 	static bool canRespond_Dir = false;
 	public static InputType GetCurrentDir()
@@ -302,13 +302,13 @@ public class InputCtrl : MonoBehaviour {
 			
 		} if (Input.GetMouseButton (0) && canRespond_Dir) {
 			
-			mouseReleasePos = Input.mousePosition;
+			mouseCurPos = Input.mousePosition;
 
 			// Fires once more than 10 px is moved on either axis. One axis counts as moved only
 			// when it exceeds half of the other: (20,8) gives Lr 2 and Ud 3, index 5, swipeRight.
-			if(Mathf.Abs(mousePressPos.x - mouseReleasePos.x) > 10 || Mathf.Abs(mousePressPos.y - mouseReleasePos.y) > 10)
+			if(Mathf.Abs(mousePressPos.x - mouseCurPos.x) > 10 || Mathf.Abs(mousePressPos.y - mouseCurPos.y) > 10)
 			{
-					comparePos = new Vector2(mouseReleasePos.x - mousePressPos.x, mouseReleasePos.y - mousePressPos.y);
+					comparePos = new Vector2(mouseCurPos.x - mousePressPos.x, mouseCurPos.y - mousePressPos.y);
 					
 					int Lr, Ud;
 				if (comparePos.x < -Mathf.Abs(comparePos.y * 0.5f))
