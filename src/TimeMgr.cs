@@ -13,7 +13,7 @@ public class TimeMgr : MonoBehaviour
     private List<OnInterval> intervalDelFlag = new List<OnInterval>();
     // to avoid new operation in the Update(which may causes Garbage Collection Callback's calling frequency.
     List<OnNextUpdate> updateList = new List<OnNextUpdate>();
-    List<OnNextUpdate> update2 = new List<OnNextUpdate>();
+    List<OnNextUpdate> queuedUpdateList = new List<OnNextUpdate>();
 
 	private Dictionary<OnInterval, float> intervalLateList = new Dictionary<OnInterval, float>();
 	private List<OnInterval> intervalLateDelFlag = new List<OnInterval>();
@@ -63,8 +63,8 @@ public class TimeMgr : MonoBehaviour
         if (null == callback)
             return;
         // The same callback queued twice before it runs is called only once.
-        if (!update2.Contains(callback))
-            update2.Add(callback);
+        if (!queuedUpdateList.Contains(callback))
+            queuedUpdateList.Add(callback);
     }
 
     void Update()
@@ -97,13 +97,13 @@ public class TimeMgr : MonoBehaviour
 	void LateUpdate()
 	{
 		// next update list
-		if(update2.Count > 0)
+		if(queuedUpdateList.Count > 0)
 		{
             // Swapping the lists avoids allocation. The list handed back was already cleared by
             // Update, so callbacks queued before LateUpdate run in the next Update.
             List<OnNextUpdate> tmp = updateList;
-            updateList = update2;
-            update2 = tmp;
+            updateList = queuedUpdateList;
+            queuedUpdateList = tmp;
 		}
 
 		if (intervalLateList.Count > 0)
