@@ -141,9 +141,9 @@ public class NorCameraOrdFollow : IState
 
         // The look target follows the hero sideways but is clamped to lookLOffLimitRoadCenter.
         // With a limit of 1.5, an offset of -2.3 becomes -1.5.
-        var heroDisAbs = heroPos2roadDisDotSign *
+        var clampedSideDis = heroPos2roadDisDotSign *
                 (heroPos2roadDisDotAbs > nParam.lookLOffLimitRoadCenter ? nParam.lookLOffLimitRoadCenter : heroPos2roadDisDotAbs);
-        var heroLOff = heroDisAbs * heroPos2road;
+        var heroLOff = clampedSideDis * heroPos2road;
         var norStdCamLookAt =
             heroCenterPos
             + heroLOff
@@ -194,10 +194,10 @@ public class NorCameraOrdFollow : IState
 
         // The sideways position offset is clamped separately from the look offset. This lets the
         // camera lag the hero laterally less than the aim point does.
-        var heroDisAbs = heroPos2roadDisDotSign *
+        var clampedSideDis = heroPos2roadDisDotSign *
             (heroPos2roadDisDotAbs > nParam.posLOffLimitRoadCenter ? nParam.posLOffLimitRoadCenter : heroPos2roadDisDotAbs);
         
-        var sidePosOffset = heroDisAbs * heroPos2road;
+        var sidePosOffset = clampedSideDis * heroPos2road;
 
         var norStdCamPos =
               heroCenterPos + LookPosOffset + upPosOffset + sidePosOffset;
@@ -226,9 +226,9 @@ public class NorCameraOrdFollow : IState
 
         // Reuses the signed distance but clamps it with the look limit, which may differ from the
         // position limit used above.
-        heroDisAbs = heroPos2roadDisDotSign * 
+        clampedSideDis = heroPos2roadDisDotSign * 
             (heroPos2roadDisDotAbs > nParam.lookLOffLimitRoadCenter? nParam.lookLOffLimitRoadCenter: heroPos2roadDisDotAbs);
-        var heroLOff =  heroDisAbs * heroPos2road;
+        var heroLOff =  clampedSideDis * heroPos2road;
         var norStdCamLookAt =
                heroCenterPos + heroLOff
             + norHeroRotLook * nParam.norStdLookAtHeroOffset;
@@ -275,10 +275,10 @@ public class NorCameraOrdFollow : IState
 
         var LookPosOffset = heroRotLook * nParam.norStdPosFromHeroOffset.z;
         var upPosOffset = heroUpDir * nParam.norStdPosFromHeroOffset.y;
-        var heroDisAbs = heroPos2roadDisDotSign *
+        var clampedSideDis = heroPos2roadDisDotSign *
                 (heroPos2roadDisDotAbs > nParam.posLOffLimitRoadCenter ? nParam.posLOffLimitRoadCenter : heroPos2roadDisDotAbs);
 
-        var sidePosOffset = heroDisAbs * heroPos2road;
+        var sidePosOffset = clampedSideDis * heroPos2road;
         var norStdCamPos =
               heroCenterPos + LookPosOffset + upPosOffset + sidePosOffset;
 
@@ -299,9 +299,9 @@ public class NorCameraOrdFollow : IState
         cam.CachedTransform.position = camPos;
 
 
-        heroDisAbs = heroPos2roadDisDotSign * 
+        clampedSideDis = heroPos2roadDisDotSign * 
             (heroPos2roadDisDotAbs > nParam.lookLOffLimitRoadCenter? nParam.lookLOffLimitRoadCenter: heroPos2roadDisDotAbs);
-        var heroLOff = heroDisAbs * heroPos2road;
+        var heroLOff = clampedSideDis * heroPos2road;
         var norStdCamLookAt =
                heroCenterPos + heroLOff
             + norHeroRotLook * nParam.norStdLookAtHeroOffset;
