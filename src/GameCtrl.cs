@@ -94,7 +94,7 @@ public class GameCtrl : MonoBehaviour, IEventListener
             case (uint)eGameInfoEvent.Pause:
                 GamePause((bool)oParam);
                 break;
-            case (uint)eGameEvent.DashEnd_:
+            case (uint)eGameEvent.DashEnd:
                 break;
             
             case (uint)eGameInfoEvent.DistanceRaceEnd:

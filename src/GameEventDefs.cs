@@ -37,7 +37,7 @@ public enum eGameEvent : uint
     GameExit = GameEvent.GameExit,
     GameReset = GameEvent.GameReset,
     GameStart = GameEvent.STARTGAME,
-    DashEnd_ = GameEvent.DashEnd,
+    DashEnd = GameEvent.DashEnd,
 }
 
 public enum eGameInfoEvent : uint
