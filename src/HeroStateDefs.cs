@@ -77,24 +77,24 @@ public class EHeroState
 /// NorCameraOrdFollow is the camera's own state (100+). The other members are the hero states
 /// whose framing NorCameraOrdFollow.HandleMainRoad picks by comparing them with the hero's
 /// current state id, so they are hero ids; every hero state falls in one branch, and the camera
-/// follows whatever the hero does: running, routing and the start stand take the normal framing
-/// (ground); shooting the slide framing; fly running and fly routing the fly framing; the
-/// no-gravity route jump the high-fly framing; the car mode the shield framing (invincible); fast
-/// moving the high ground framing; left run the main-run framing.
+/// follows whatever the hero does: Jump/Dizzy/Down (normal framing, ground) = running, routing
+/// and the start stand; Slide = shooting; Fly/FlyForward (fly framing) = fly running and fly
+/// routing; HighFly = the no-gravity route jump; Shield = the car mode (invincible); Magnet (high
+/// ground framing) = fast moving; LeftMainRun = left run.
 /// </summary>
 public enum StateId
 {
 	NorCameraOrdFollow = CameraStateDefs.STATE_FOLLOW,
-	Running = HeroState.Run,
-	Routing = HeroState.Routing,
-	Start = HeroState.Start,
-	Shooting = HeroState.Shoot,
-	FlyRunning = HeroState.Fly,
-	FlyRouting = HeroState.RoutingFly,
-	NoGravityRouting = HeroState.NoGravityRouting,
-	CarMode = HeroState.Car,
-	FastMoving = HeroState.FastMove,
-	LeftRun = HeroState.LeftRun,
+	Jump = HeroState.Run,
+	Dizzy = HeroState.Routing,
+	Down = HeroState.Start,
+	Slide = HeroState.Shoot,
+	Fly = HeroState.Fly,
+	FlyForward = HeroState.RoutingFly,
+	HighFly = HeroState.NoGravityRouting,
+	Shield = HeroState.Car,
+	Magnet = HeroState.FastMove,
+	LeftMainRun = HeroState.LeftRun,
 }
 
 public class MainCameraState

@@ -75,7 +75,7 @@ public class NorCameraOrdFollow : IState
     }
 
     /// <summary>
-    /// Camera logic for the LeftRun state. The position goal is built from the road center, a
+    /// Camera logic for the LeftMainRun state. The position goal is built from the road center, a
     /// flattened look direction and the param offsets.
     /// </summary>
     private void HandleLeftRunMode(float delta, NormalParam nParam)
@@ -327,43 +327,43 @@ public class NorCameraOrdFollow : IState
         if (cam.hero.GetCurState() != null)
         {
             var curHeroStateID = cam.hero.GetCurState().GetStateID();
-            // Running, Routing and Start share the normal settings, so these states do not move the
+            // Jump, Dizzy and Down share the normal settings, so these states do not move the
             // camera framing.
-            if (curHeroStateID == (int)StateId.Running ||
-                curHeroStateID == (int)StateId.Routing ||
-                curHeroStateID == (int)StateId.Start)
+            if (curHeroStateID == (int)StateId.Jump ||
+                curHeroStateID == (int)StateId.Dizzy ||
+                curHeroStateID == (int)StateId.Down)
             {
                 cam.nowParam.LerpTo(cam.normalParam, delta);
                 HandleGround(delta, cam.nowParam);
             }   
-            else if (curHeroStateID == (int)StateId.Shooting)
+            else if (curHeroStateID == (int)StateId.Slide)
             {
                 cam.nowParam.LerpTo(cam.slideParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.FlyRunning ||
-                curHeroStateID == (int)StateId.FlyRouting)
+            else if (curHeroStateID == (int)StateId.Fly ||
+                curHeroStateID == (int)StateId.FlyForward)
             {
                 cam.nowParam.LerpTo(cam.flyParam, delta);
                 HandleFly(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.NoGravityRouting   
+            else if (curHeroStateID == (int)StateId.HighFly   
                 && cam.nowParam != cam.mainRunParam)
             {
                 cam.nowParam.LerpTo(cam.highFlyParam, delta);
                 HandleFly(delta, cam.nowParam);
             }
-            else if(curHeroStateID == (int)StateId.CarMode)
+            else if(curHeroStateID == (int)StateId.Shield)
             {
                 cam.nowParam.LerpTo(cam.shieldParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if(curHeroStateID == (int)StateId.FastMoving)
+            else if(curHeroStateID == (int)StateId.Magnet)
             {
                 cam.nowParam.LerpTo(cam.highGroundParam, delta);
                 HandleGround(delta, cam.nowParam);
             }
-            else if (curHeroStateID == (int)StateId.LeftRun)
+            else if (curHeroStateID == (int)StateId.LeftMainRun)
             {
                 cam.nowParam.LerpTo(cam.mainRunParam, delta);
                 HandleLeftRunMode(delta, cam.nowParam);

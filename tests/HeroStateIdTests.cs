@@ -18,8 +18,8 @@ public class HeroStateIdTests
 	{
 		// The branches of NorCameraOrdFollow.HandleMainRoad; a state outside them would leave the
 		// camera standing still.
-		int[] branches = { (int)StateId.Running, (int)StateId.Routing, (int)StateId.Start, (int)StateId.Shooting, (int)StateId.FlyRunning,
-			(int)StateId.FlyRouting, (int)StateId.NoGravityRouting, (int)StateId.CarMode, (int)StateId.FastMoving, (int)StateId.LeftRun };
+		int[] branches = { (int)StateId.Jump, (int)StateId.Dizzy, (int)StateId.Down, (int)StateId.Slide, (int)StateId.Fly,
+			(int)StateId.FlyForward, (int)StateId.HighFly, (int)StateId.Shield, (int)StateId.Magnet, (int)StateId.LeftMainRun };
 		int[] ids = HeroStates().Select(s => s.GetStateID()).ToArray();
 
 		Assert.Equal(ids.Length, ids.Distinct().Count());
