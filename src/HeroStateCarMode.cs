@@ -24,7 +24,7 @@ public class HeroStateCarMode : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateFlying.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -45,7 +45,7 @@ public class HeroStateCarMode : IEventListener, IState
     {
         CheckLine();
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         GameObject obj = ComUtil.LoadInstance<GameObject>( "Effects/smoke01" );
         ComUtil.AddGameObjectTo(obj.transform, hero.transform);
 
@@ -68,7 +68,7 @@ public class HeroStateCarMode : IEventListener, IState
 
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         // The lane is picked again on exit, so the next state starts from the lane the hero is
         // nearest to.
@@ -81,7 +81,7 @@ public class HeroStateCarMode : IEventListener, IState
 
     public void OnUpdate()
     {
-        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), 28 );
+        hero.HandleInputForFly( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch );
     }
 
     public void OnFixedUpdate()
@@ -129,15 +129,15 @@ public class HeroStateCarMode : IEventListener, IState
         speedUseForLane *= Mathf.Abs( Input.acceleration.x );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
-        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        Vector3 vDisplacementUse = hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         hero.MoveHeroCarModeByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // When the duration runs out, the hero is snapped to the nearest lane.
-        if ( GameInfoData.instance.DecHeroCarDuration( curSpeed ) )
+        if ( GameInfoData.instance.DecHeroCarDuration( timeForward ) )
         {
             CheckLine();
         }

@@ -23,7 +23,7 @@ public class HeroStateFastMoving : IEventListener, IState
         // common
         switch ( _eventId )
         {
-            case 2604u:
+            case (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE:
                 Log.LogPrint( "HeroStateRunning.HandleEvent: HERO_ENTER_BOSS_QTE" );
                 break;
         }
@@ -40,7 +40,7 @@ public class HeroStateFastMoving : IEventListener, IState
     {
         Log.LogPrint( "HeroStateRunning.OnEnter: from " + _fromState );
 
-        GameLogic.Instance.AttachListener( this, 2604u );
+        GameLogic.Instance.AttachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
 
         hero.MoveCurDir = MathUtilLite.ApproximateDir(hero.LastMoveDir);
         hero.anictrl.Fly();
@@ -50,14 +50,14 @@ public class HeroStateFastMoving : IEventListener, IState
     {
         if ( GameLogic.HasInstance )
         {
-            GameLogic.Instance.DetachListener( this, 2604u );
+            GameLogic.Instance.DetachListener( this, (uint)EGameIFEvent.HERO_ENTER_BOSS_QTE );
         }
         hero.anictrl.Run();
     }
 
     public void OnUpdate()
     {
-        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), 28);
+        hero.HandleInputForFastMoving( InputCtrl.GetCurrentInput(), Hero.powerUpAllSwitch);
     }
 
     public void OnFixedUpdate()
@@ -100,17 +100,17 @@ public class HeroStateFastMoving : IEventListener, IState
         float speedUseForLane = GameInfoData.instance.LaneChangeSpeed * GameCtrl.Instance.FixByTimeScale( _deltaTime );
         Vector3 laneAdjust = MathUtilLite.TryToMoveToPosWithSpeed( hero.LaneTargetPos, vHeroCurPos, 1.0f, speedUseForLane ) - vHeroCurPos;
 
-        float curSpeed = GameCtrl.Instance.FixByTimeScale( _deltaTime );
+        float timeForward = GameCtrl.Instance.FixByTimeScale( _deltaTime );
         // The factor 3 sets the dash pace; with a run speed of 10 and a step of 0.02 the hero
         // moves 0.6 per step.
-        Vector3 vDisplacementUse = 3 * hero.LastMoveDir * GameInfoData.instance.RunSpeed * curSpeed;
+        Vector3 vDisplacementUse = 3 * hero.LastMoveDir * GameInfoData.instance.RunSpeed * timeForward;
 
         hero.MoveHeroFastMovingByController( _deltaTime, vDisplacementUse + laneAdjust );
         hero.AdjustHeroDir();
-        GameInfoData.instance.AccumRaceDistance( curSpeed );
+        GameInfoData.instance.AccumRaceDistance( timeForward );
 
         // The dash duration only counts down here; leaving the state is handled elsewhere.
-        GameInfoData.instance.DecHeroFastMoveDuration(curSpeed);
+        GameInfoData.instance.DecHeroFastMoveDuration(timeForward);
     }
 
 }
