@@ -42,9 +42,8 @@ public class BossQTEStateDefs
 
 /// <summary>
 /// The hero state ids, one int space below 100. Hero.State, Hero.HeroStateID and EHeroState are
-/// other names for these; RouteEnterDoor writes Routing, RoutingFly (fly routing), Fly (fly
-/// running) and NoGravityRouting as the literals 3, 4, 5 and 6. Jump and Slide have no state
-/// class (the hero jumps and slides by animation inside its states), so they are never current.
+/// other names for these. Jump and Slide have no state class (the hero jumps and slides by
+/// animation inside its states), so they are never current.
 /// </summary>
 public class HeroState
 {
